@@ -1,0 +1,9 @@
+namespace MapDataDescription.Types
+{
+    /// <summary>
+    /// POI style with no fields beyond those of ObjectDesc.
+    /// </summary>
+    public class PoiDesc : ObjectDesc
+    {
+    }
+}

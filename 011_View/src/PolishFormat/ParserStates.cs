@@ -1,0 +1,11 @@
+namespace PolishFormat
+{
+    /// <summary>
+    /// States of a tag parser: outside a tag or inside one.
+    /// </summary>
+    enum ParserStates
+    {
+        WaitingTagBegin,
+        WaitingTagEnd
+    }
+}

@@ -1,0 +1,11 @@
+namespace SplitTree
+{
+    /// <summary>
+    /// Selects objects inside or outside a bounding box.
+    /// </summary>
+    public enum EnumeratorType
+    {
+        WithinBoundingBox,
+        BeyondBoundingBox
+    }
+}

@@ -1,0 +1,4 @@
+namespace Scout.SystemTables.Synchronization
+{
+	public delegate void DatabaseUpdatedDelegate(object sender, DatabaseUpdatedEventArgs e);
+}

@@ -1,0 +1,9 @@
+namespace ZalbeNex.Core.CurrentData
+{
+    public enum TableColumnType
+    {
+        Text,
+        DateTime,
+        Image
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZalbeNex.Core.Events
+{
+    public enum EventsManagerMode
+    {
+        OnlySensors,
+        All
+    }
+}

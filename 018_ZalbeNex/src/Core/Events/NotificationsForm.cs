@@ -1,0 +1,1144 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Crownwood.DotNetMagic.Controls;
+using OC.Core.BaseObjects;
+using ZalbeNex.Core.Components.FuelControlComponent;
+using ZalbeNex.Core.Events.ContextMenu;
+using ZalbeNex.Data;
+using ZalbeNex.Data.Drawing;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Database;
+using ZalbeNex.Database.DAO.Entities;
+using ZalbeNex.UI;
+using ZalbeNex.UI.Forms;
+using ZalbeNex.UI.Utils;
+using Node = Crownwood.DotNetMagic.Controls.Node;
+using TabControl = Crownwood.DotNetMagic.Controls.TabControl;
+using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
+using TabPageCollection = Crownwood.DotNetMagic.Controls.TabPageCollection;
+using TreeControl = Crownwood.DotNetMagic.Controls.TreeControl;
+
+#endregion
+
+namespace ZalbeNex.Core.Events
+{
+    public partial class NotificationsForm : BaseForm
+    {
+        private const string ReserveSensor = "ReserveSensor";
+        private const string TemperatureSensor = "TemperatureSensor";
+        private const string SpeedSensor = "SpeedSensor";
+
+        private readonly NonBlockingDatabaseManager _databaseManager;
+        private bool _dbManagerIsBusy;
+
+        private IContainer components;
+        private Button okButton;
+        private Panel panel1;
+        private SplitContainer splitContainer1;
+        private SplitContainer splitContainer2;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel1;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel2;
+        private XPTable.Models.ColumnModel columnModel1;
+        private XPTable.Models.CheckBoxColumn objectCheckBoxColumn;
+        private XPTable.Models.CheckBoxColumn mailCheckBoxColumn;
+        private XPTable.Models.CheckBoxColumn smsCheckBoxColumn;
+        private XPTable.Models.TableModel tableModel1;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel3;
+        private ComponentFactory.Krypton.Toolkit.KryptonBorderEdge kryptonBorderEdge1;
+        private BindingSource geoZoneEventRuleBindingSource;
+        private TabControl tabControl;
+        private TabPage notificationsTabPage;
+        private TabPage rulesTabPage;
+        private ToolStrip toolStrip2;
+        private ToolStrip toolStrip1;
+        private ToolStripButton addEventButton;
+        private ToolStripButton deleteEventButton;
+        private ToolStripButton editEventButton;
+        private ToolStripButton addEventRuleToolStripButton;
+        private ToolStripButton deleteEventRuleToolStripButton;
+        private SplitContainer splitContainer3;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel4;
+        public TreeControl zonesTreeControl;
+        public TreeControl vehiclesTreeControl;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox allObjectsCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel6;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox allZonesCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel7;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel8;
+        private FlowLayoutPanel flowLayoutPanel4;
+        private FlowLayoutPanel flowLayoutPanel3;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isInputControlKryptonCheckBox;
+        private BindingSource geoZoneEventRuleParamBindingSource;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isOutputControlKryptonCheckBox;
+        private FlowLayoutPanel stopTimeFlowLayoutPanel;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isStopInGeoZonesKryptonCheckBox;
+        private DateTimePicker stopTimeInGeoZonesDateTimePicker;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isShowAlarmMessageKryptonCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel9;
+        private FlowLayoutPanel timeRuleFlowLayoutPanel;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isDateControlDateCheckBox;
+        private Panel datePanel;
+        private Label label6;
+        private Label label5;
+        private DateTimePicker endDateDateTimePicker;
+        private DateTimePicker beginDateDateTimePicker;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isTimeControlTimeCheckBox;
+        private Panel timePanel;
+        private Label label8;
+        private DateTimePicker endTimeDateTimePicker;
+        private Label label7;
+        private DateTimePicker beginTimeDateTimePicker;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isWeekDaysControlCheckBox;
+        private FlowLayoutPanel weekDaysFlowLayoutPanel;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox mondayCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox tuesdayCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox wednesdayCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox thursdayCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox fridayCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox saturdayCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox sundayCheckBox;
+        private BindingSource bindingSource1;
+        private ImageList imageList;
+        public TreeControl rulesListBox;
+        private ListView clientListView;
+        private ColumnHeader clientColumnHeader;
+        private ColumnHeader mailColumnHeader;
+        private CheckedListBox clientRulesCheckedListBox;
+        private ListBox clientRuleVehiclesListBox;
+        private FlowLayoutPanel flowLayoutPanel9;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel12;
+        private ComboBox eventRuleTypeComboBox;
+        private FlowLayoutPanel flowLayoutPanel1;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel5;
+        private ComboBox sensorNameComboBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel10;
+        private FlowLayoutPanel flowLayoutPanel2;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox sensorMinValueControlCheckBox;
+        private TextBox sensorMinValueTextBox;
+        private FlowLayoutPanel flowLayoutPanel8;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox sensorMaxValueControlCheckBox;
+        private TextBox sensorMaxValueTextBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonLabel kryptonLabel11;
+        private ComboBox ruleActionRegionComboBox;
+        private FlowLayoutPanel sensorRuleFlowLayoutPanel;
+        private FlowLayoutPanel geoZoneRuleFlowLayoutPanel;
+        private Panel zonesPanel;
+        private FlowLayoutPanel ruleRegionFlowLayoutPanel;
+        private FlowLayoutPanel notificationRepeatParamsFlowLayoutPanel;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isRepeatNonificationCheckBox;
+        private DateTimePicker notificationRepeatTimeDateTimePicker;
+        private FlowLayoutPanel analyzeIntervalFlowLayoutPanel;
+        private Telerik.WinControls.UI.RadLabel analyzeIntervalRadLabel1;
+        private Telerik.WinControls.UI.RadLabel radLabel1;
+        private TextBox analyzeIntervalTextBox;
+        private Telerik.WinControls.UI.RadLabel analyzeIntervalRadLabel2;
+        private FuelControlView fuelControlView1;
+        private FlowLayoutPanel reservedFlowLayoutPanel;
+        private FlowLayoutPanel ruleFlowLayoutPanel;
+        private Telerik.WinControls.UI.RadLabel radLabel3;
+        private Telerik.WinControls.UI.RadPanel radPanel1;
+        private Telerik.WinControls.UI.RadLabel radLabel2;
+        private DateTimePicker reserveIntervalDateTimePicker;
+        private Telerik.WinControls.UI.RadLabel radLabel4;
+        private FlowLayoutPanel flowLayoutPanel5;
+        private FlowLayoutPanel flowLayoutPanel7;
+        private FlowLayoutPanel infringementMinTimeflowLayoutPanel;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox infringementMinTimeKryptonCheckBox;
+        private DateTimePicker infringementMinTimeDateTimePicker;
+
+        public NotificationsForm(List<Vehicle> objects)
+        {
+            InitializeComponent();
+
+            eventRuleTypeComboBox.DataSource = Enum.GetValues(typeof (EventRuleType));
+        }
+
+        private void FillClients(IEnumerable<NotificationClient> clients)
+        {
+            clientListView.Items.Clear();
+
+            foreach (NotificationClient client in clients)
+            {
+                AddClientToListView(client);
+            }
+        }
+
+        private void AddClientToListView(NotificationClient client)
+        {
+            var item = new ListViewItem
+                           {
+                               Text = client.Description,
+                               Tag = client,
+                               Checked = client.IsActive,
+                           };
+
+            int mailItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.Email &&
+                                                          o.IsActive);
+            int smsItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.SMS &&
+                                                         o.IsActive);
+
+            item.SubItems.Add(mailItemsCount.ToString());
+            item.SubItems.Add(smsItemsCount.ToString());
+
+            clientListView.Items.Add(item);
+        }
+
+        private void AddEventRuleToolStripButtonClick(object sender, EventArgs e)
+        {
+            AddRuleToListBox(new GeoZoneEventRule());
+        }
+
+        private Node AddRuleToListBox(GeoZoneEventRule rule)
+        {
+            var node = new Node(rule.Description)
+                           {
+                               Tag = rule,
+                               ImageIndex = 0,
+                               SelectedImageIndex = 0,
+                           };
+
+            // Each added rule also reloads the vehicle, zone and parameter editors, so after
+            // FillRulesListBox the editors show the last rule in the list.
+            rulesListBox.Nodes.Add(node);
+
+            rulesListBox.TopNode = node;
+
+            FillObjects(rule);
+            FillGeoZonesTreeView(rule);
+
+            if (rule.EventRuleSensor != null)
+            {
+                isInputControlKryptonCheckBox.Checked = rule.EventRuleSensor
+                                                            .HasControl(EventRuleSensorControl.InputTriggered);
+                isOutputControlKryptonCheckBox.Checked =
+                    rule.EventRuleSensor.HasControl(EventRuleSensorControl.OutputTriggered);
+
+                sensorMinValueControlCheckBox.Checked = rule.EventRuleSensor.SensorMinValueIsChecked;
+                sensorMinValueTextBox.Text = rule.EventRuleSensor.SensorMinValue.ToString();
+                sensorMaxValueControlCheckBox.Checked = rule.EventRuleSensor.SensorMaxValueIsChecked;
+                sensorMaxValueTextBox.Text = rule.EventRuleSensor.SensorMaxValue.ToString();
+                sensorNameComboBox.Text = rule.EventRuleSensor.SensorName;
+            }
+            else
+            {
+                isInputControlKryptonCheckBox.Checked =
+                    isOutputControlKryptonCheckBox.Checked = sensorMaxValueControlCheckBox.Checked =
+                    sensorMinValueControlCheckBox.Checked = false;
+                sensorMinValueTextBox.Text = sensorMaxValueTextBox.Text = sensorNameComboBox.Text = String.Empty;
+            }
+
+            isStopInGeoZonesKryptonCheckBox.Checked = rule.EventRuleTime.IsStayGeoZone;
+
+            // The picker rejects values outside its MinDate..MaxDate range, so an out-of-range
+            // stored stay time falls back to MinDate instead of throwing.
+            stopTimeInGeoZonesDateTimePicker.Value = rule.EventRuleTime.StayMinTime < stopTimeInGeoZonesDateTimePicker.MinDate ||
+                                                     rule.EventRuleTime.StayMinTime > stopTimeInGeoZonesDateTimePicker.MaxDate
+                ? stopTimeInGeoZonesDateTimePicker.MinDate
+                : rule.EventRuleTime.StayMinTime;
+
+            // IsStayOutsideGeoZone is read with .Value, so a null here throws
+            // InvalidOperationException.
+            infringementMinTimeKryptonCheckBox.Checked = rule.EventRuleTime.IsStayOutsideGeoZone.Value;
+
+            // Same clamp as the stay time: values outside the picker range show as MinDate.
+            infringementMinTimeDateTimePicker.Value = rule.EventRuleTime.StayOutsideMinTime < infringementMinTimeDateTimePicker.MinDate ||
+                                                      rule.EventRuleTime.StayOutsideMinTime > infringementMinTimeDateTimePicker.MaxDate
+                ? infringementMinTimeDateTimePicker.MinDate
+                : rule.EventRuleTime.StayOutsideMinTime;
+
+            isDateControlDateCheckBox.Checked = rule.EventRuleTime.IsDatePeriod;
+            beginDateDateTimePicker.Value = rule.EventRuleTime.DateBegin.Date;
+            endDateDateTimePicker.Value = rule.EventRuleTime.DateEnd.Date;
+
+            isTimeControlTimeCheckBox.Checked = rule.EventRuleTime.IsTimePeriod;
+            beginTimeDateTimePicker.Value = rule.EventRuleTime.TimeBegin.Value;
+            endTimeDateTimePicker.Value = rule.EventRuleTime.TimeEnd.Value;
+
+            isWeekDaysControlCheckBox.Checked = rule.EventRuleTime.IsWeekDayPeriod;
+
+            // The stored weekday value is read as a WeekDays flag set, so each checkbox reflects
+            // one bit and any mix of days can be stored.
+            var days = (WeekDays)rule.EventRuleTime.WeekDays;
+
+            mondayCheckBox.Checked = days.HasFlag(WeekDays.Monday);
+            tuesdayCheckBox.Checked = days.HasFlag(WeekDays.Tuesday);
+            wednesdayCheckBox.Checked = days.HasFlag(WeekDays.Wednesday);
+            thursdayCheckBox.Checked = days.HasFlag(WeekDays.Thursday);
+            fridayCheckBox.Checked = days.HasFlag(WeekDays.Friday);
+            saturdayCheckBox.Checked = days.HasFlag(WeekDays.Saturday);
+            sundayCheckBox.Checked = days.HasFlag(WeekDays.Sunday);
+
+            ruleActionRegionComboBox.SelectedItem = rule.EventRuleRegion.RegionStayCondition;
+
+            eventRuleTypeComboBox.SelectedItem = rule.EventRuleType;
+
+            if ((EventRuleType) eventRuleTypeComboBox.SelectedItem == EventRuleType.Sensor)
+            {
+                flowLayoutPanel3.Visible = true;
+                flowLayoutPanel4.Visible = false;
+            }
+            else
+            {
+                flowLayoutPanel3.Visible = false;
+                flowLayoutPanel4.Visible = true;
+            }
+
+            if (rule.EventRuleSendCommand != null)
+            {
+                isShowAlarmMessageKryptonCheckBox.Checked = rule.EventRuleSendCommand.IsParamChecked;
+            }
+            else
+            {
+                isShowAlarmMessageKryptonCheckBox.Checked = false;
+            }
+            isRepeatNonificationCheckBox.Checked = rule.Repeatable.IsRepeat;
+
+            // RepeatNotificationStep is taken as a tick count, so it becomes a DateTime whose time
+            // of day shows the interval; for example 36000000000 ticks reads as 01:00:00.
+            var repeatNotificationStepTime =
+                    new DateTime(rule.Repeatable.RepeatNotificationStep);
+
+            // A step below the picker range (including zero ticks) shows as MinDate, and
+            // OkButtonClick rejects MinDate while repeat is enabled.
+            notificationRepeatTimeDateTimePicker.Value =
+                repeatNotificationStepTime < notificationRepeatTimeDateTimePicker.MinDate ||
+                repeatNotificationStepTime > notificationRepeatTimeDateTimePicker.MaxDate
+                    ? notificationRepeatTimeDateTimePicker.MinDate
+                    : repeatNotificationStepTime;
+
+            analyzeIntervalTextBox.Text = rule.Reserved.AnalyzeInterval.ToString();
+
+            fuelControlView1.BindModel(rule.Reserved);
+
+            return node;
+        }
+
+        private void FillObjects(GeoZoneEventRule rule)
+        {
+            vehiclesTreeControl.Nodes.Clear();
+
+            var groups = OC.DatabaseManager.Instance.GetVehicleGroupsCatalog().Cast<VehicleGroup>();
+
+            // Only active vehicles are listed; a vehicle in several groups appears under each
+            // group name.
+            foreach (IGrouping<string, Vehicle> grouping in from g in groups
+                                                            from vehicle in g.GetVehicles()
+                                                            where vehicle.IsActive
+                                                            group vehicle by g.Name)
+            {
+                AddObjectGroupToTreeView(grouping, rule);
+            }
+        }
+
+        private void AddObjectGroupToTreeView(IGrouping<string, Vehicle> grouping, GeoZoneEventRule rule)
+        {
+            var groupImageIndex = grouping.First().GroupImageIndex;
+            // Image indexes come from the first vehicle of the group only; the +3 and +3+6 offsets
+            // pick entries in the image list by fix status.
+            var vehicleImageIndex = new Pair<int>(grouping.First().SatelliteFixStatus + 3,
+                                                  grouping.First().SatelliteFixStatusRemoved + 3 + 6);
+
+            int checkedVehicleCount = 0;
+
+            var groupNode = new Node(grouping.Key)
+                                {
+                                    Tag = -1,
+                                    ImageIndex = groupImageIndex,
+                                    SelectedImageIndex = groupImageIndex
+                                };
+
+            foreach (Vehicle vehicle in from o in grouping
+                                        orderby o.Name
+                                        select o)
+            {
+                var node = new Node(vehicle.Name)
+                               {
+                                   Tag = vehicle.Id,
+                                   ImageIndex = vehicleImageIndex.Item1,
+                                   SelectedImageIndex = vehicleImageIndex.Item1,
+                               };
+
+                // A vehicle counts as selected only if it has at least one active entry for the
+                // rule; inactive entries leave it unchecked.
+                if (rule.EventRuleVehicle.ContainsKey(vehicle.Id) &&
+                    rule.EventRuleVehicle[vehicle.Id].Any(o => o.IsActive))
+                {
+                    node.CheckBox = true;
+                    node.Checked = true;
+                    checkedVehicleCount++;
+                }
+
+                groupNode.Nodes.Add(node);
+            }
+
+            groupNode.CheckBox = true;
+
+            // Once any vehicle is checked, the group loses its checkbox and shows a count, e.g.
+            // "Group (2)"; the image is marked selected only when all vehicles in the group are
+            // checked.
+            if (checkedVehicleCount > 0)
+            {
+                bool isSelected = checkedVehicleCount == grouping.Count();
+                groupNode.CheckBox = false;
+                groupNode.Image = FormUtil.ToBitmap(imageList.Images[7], isSelected);
+                groupNode.Text = String.Format("{0} ({1})", grouping.Key, checkedVehicleCount);
+            }
+
+            vehiclesTreeControl.Nodes.Add(groupNode);
+        }
+
+        private void FillGeoZonesTreeView(GeoZoneEventRule rule)
+        {
+            // Only groups that hold a zone of this rule get a node, plus one trailing node for
+            // ungrouped zones.
+            IEnumerable<GeoZoneGroup> groups = rule.Zones.Where(o => o.GeoZone.Group != null)
+                                                 .Select(o => o.GeoZone.Group)
+                                                 .Distinct();
+
+            // The appended null yields the "Без группы" node for zones with no group; it is always
+            // added, even when empty.
+            foreach (GeoZoneGroup geoZoneGroup in groups.Concat(new GeoZoneGroup[] { null }))
+            {
+                AddGeoZoneGroupToTreeView(geoZoneGroup, rule);
+            }
+        }
+
+        private void AddGeoZoneGroupToTreeView(GeoZoneGroup geoZoneGroup, GeoZoneEventRule rule)
+        {
+            int bitIndex = (int) WaterMarkData.GreenCircle;
+            const int versionId = 0;
+
+            // Grouped nodes take the group colour; the ungrouped node picks its icon from the data
+            // type reported for version 0.
+            int groupImageIndex = geoZoneGroup != null
+                                      ? WaterMarkData.GetImageIndexForGeoZone(bitIndex, geoZoneGroup.Color)
+                                      : (int) ((GeoZoneData.GetVersion(versionId) == GeoZoneData.DataType.GeoZone)
+                                                   ? WaterMarkData.EmptyArrow
+                                                   : WaterMarkData.GreenCircle);
+
+            var groupNode = new Node(geoZoneGroup == null ? "Без группы" : geoZoneGroup.Name)
+            {
+                Tag = geoZoneGroup,
+                ImageIndex = groupImageIndex,
+                SelectedImageIndex = groupImageIndex
+            };
+
+            // A null group matches zones with no group; otherwise zones are matched by group Id,
+            // not by reference.
+            foreach (EventRuleZone zone in rule.Zones.Where(o => geoZoneGroup == null
+                                                                     ? o.GeoZone.Group == null
+                                                                     : o.GeoZone.Group != null &&
+                                                                       o.GeoZone.Group.Id == geoZoneGroup.Id))
+            {
+                const int vehicleRegionImageIndex = (int) WaterMarkData.GreenCircle;
+
+                Color circleColor = zone.GeoZone.Color;
+
+                int circleImageIndex = geoZoneGroup != null ? WaterMarkData.GetImageIndexForGeoZone(vehicleRegionImageIndex, circleColor) : vehicleRegionImageIndex;
+
+                var node = new Node(zone.GeoZone.Name)
+                {
+                    Tag = zone,
+                    ImageIndex = circleImageIndex,
+                    SelectedImageIndex = circleImageIndex,
+                };
+
+                groupNode.Nodes.Add(node);
+            }
+
+            zonesTreeControl.Nodes.Add(groupNode);
+        }
+
+        private void NotificationsFormLoad(object sender, EventArgs e)
+        {
+            IEnumerable<NotificationClient> clients = _databaseManager.GetClientsCatalog()
+                                                                      .Cast<NotificationClient>();
+
+            FillClients(clients);
+
+            IOrderedEnumerable<GeoZoneEventRule> rules = _databaseManager.GetGeoZoneEventRulesCatalog()
+                                                                         .Cast<GeoZoneEventRule>()
+                                                                         .OrderBy(o => o.Description);
+            FillRulesListBox(rules);
+        }
+
+        private void FillRulesListBox(IEnumerable<GeoZoneEventRule> rules)
+        {
+            rulesListBox.Nodes.Clear();
+
+            foreach (GeoZoneEventRule rule in rules)
+            {
+                AddRuleToListBox(rule);
+            }
+        }
+
+        private void AllZonesCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void AllObjectsCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            vehiclesTreeControl.Enabled = !allObjectsCheckBox.Checked;
+        }
+
+        private void IsStopInGeoZonesKryptonCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            stopTimeFlowLayoutPanel.Enabled = isStopInGeoZonesKryptonCheckBox.Checked;
+        }
+
+        private void IsDateControlDateCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            datePanel.Enabled = isDateControlDateCheckBox.Checked;
+        }
+
+        private void IsTimeControlTimeCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            timePanel.Enabled = isTimeControlTimeCheckBox.Checked;
+        }
+
+        private void IsWeekDaysControlCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            weekDaysFlowLayoutPanel.Enabled = isWeekDaysControlCheckBox.Checked;
+        }
+
+        private void ZonesTreeControlAfterCheck(TreeControl tc, NodeEventArgs e)
+        {
+            bool check = e.Node.Checked;
+            bool hasChildNodes = e.Node.Nodes.Count > 0;
+
+            // A change on a group cascades the same checked state to all its children.
+            foreach (Node node in e.Node.Nodes)
+            {
+                if (hasChildNodes)
+                {
+                    node.Checked = check;
+                }
+            }
+
+            // The parent checkbox is shown, set, hidden and shown again so that its checked state
+            // and image (8 checked, 7 unchecked) follow the child.
+            if (e.Node.Parent != null)
+            {
+                e.Node.Parent.CheckBox = true;
+
+                if (e.Node.Checked)
+                {
+                    e.Node.Parent.Checked = true;
+                }
+
+                var n = e.Node.Parent as Node;
+
+                e.Node.Parent.CheckBox = false;
+                
+                n.Checked = e.Node.Checked;
+                n.ImageIndex = n.Checked ? 8 : 7;
+
+                e.Node.Parent.CheckBox = true;
+            }
+
+            int selectedZones = 0;
+
+            string checkedZones = String.Empty;
+
+            foreach (Node eNode in zonesTreeControl.Nodes)
+            {
+                int tmp = 0;
+
+                foreach (Node node in eNode.Nodes)
+                {
+                    if (node.Checked)
+                    {
+                        selectedZones++;
+                        tmp++;
+                    }
+                    else
+                    {
+                        // Any unchecked child clears the group check, except for a group whose Id
+                        // is -1.
+                        var zone = eNode.Tag as GeoZoneGroup;
+                        if (zone == null || zone.Id != -1)
+                        {
+                            eNode.Checked = false;
+                        }
+                    }
+                }
+
+                // A group is shown as fully selected only when every child is checked; with none
+                // checked it regains its checkbox and plain name.
+                bool isSelected = eNode.Nodes.Count == tmp;
+                if (tmp > 0)
+                {
+                    eNode.CheckBox = false;
+                    eNode.Image = FormUtil.ToBitmap(imageList.Images[8], isSelected);
+                    eNode.Text = eNode.Tag is GeoZoneGroup ? String.Format("{0} ({1})", ((GeoZoneGroup)eNode.Tag).Name, tmp) : String.Format("Без группы ({0})",tmp);
+                }
+                else
+                {
+                    eNode.CheckBox = true;
+                    eNode.Image = FormUtil.ToBitmap(imageList.Images[7]);
+                    eNode.Text = eNode.Tag is GeoZoneGroup ? ((GeoZoneGroup)eNode.Tag).Name : "Без группы";
+                }
+            }
+
+            // Nodes[2] works as the region flag and needs at least three group nodes; with fewer
+            // this throws. Geozone options are enabled only while some zone is checked.
+            geoZoneRuleFlowLayoutPanel.Enabled = zonesTreeControl.Nodes[2].Checked = selectedZones != 0;
+
+            // With no zone selected, stay and sensor trigger options are cleared so a rule without
+            // zones keeps no zone-dependent settings.
+            if (geoZoneRuleFlowLayoutPanel.Enabled == false)
+            {
+                isStopInGeoZonesKryptonCheckBox.Checked = false;
+                isInputControlKryptonCheckBox.Checked = false;
+                isOutputControlKryptonCheckBox.Checked = false;
+            }
+        }
+
+        private void DeleteEventRuleToolStripButtonClick(object sender, EventArgs e)
+        {
+            if (rulesListBox.SelectedNode != null)
+            {
+                if (rulesListBox.SelectedNode.Tag is GeoZoneEventRule &&
+                    MessageBoxAdv.Show("Вы хотите удалить выбранное условие?", "Внимание", MessageBoxButtons.YesNo) ==
+                    DialogResult.Yes)
+                {
+                    // Only the tree node is removed here; no database call is made.
+                    rulesListBox.Nodes.Remove(rulesListBox.SelectedNode);
+                }
+            }
+            else
+            {
+                MessageBoxAdv.Show(Resources.ItIsNessesaryToSelectARuleForDeleting);
+            }
+        }
+
+        private void RulesListBoxAfterSelect(TreeControl tc, NodeEventArgs e)
+        {
+            deleteEventRuleToolStripButton.Enabled = rulesListBox.SelectedNode != null;
+        }
+
+        private void RulesListBoxAfterLabelEdit(TreeControl tc, LabelEditEventArgs e)
+        {
+        }
+
+        private void OkButtonClick(object sender, EventArgs e)
+        {
+            // A lone "-" is rejected along with empty text, as it is the start of a negative
+            // number and cannot be parsed.
+            if ((sensorMinValueControlCheckBox.Checked && (String.IsNullOrEmpty(sensorMinValueTextBox.Text) || sensorMinValueTextBox.Text.Equals("-"))) ||
+                (sensorMaxValueControlCheckBox.Checked && (String.IsNullOrEmpty(sensorMaxValueTextBox.Text) || sensorMaxValueTextBox.Text.Equals("-"))))
+            {
+                MessageBoxAdv.Show(Resources.CheckSensorRuleSettings);
+                tabControl.SelectedIndex = tabControl.TabPages.IndexOf(rulesTabPage);
+                // DialogResult.None keeps the dialog open after a failed check and the rules tab
+                // is shown so the user can correct it.
+                DialogResult = DialogResult.None;
+                return;
+            }
+
+            // A sensor rule needs at least one of the input or output triggers.
+            if ((int) eventRuleTypeComboBox.SelectedItem == (int) EventRuleType.Sensor && !isOutputControlKryptonCheckBox.Checked && !isInputControlKryptonCheckBox.Checked)
+            {
+                MessageBoxAdv.Show(Resources.ItIsNecessarySelectAtleastOneSensorNameOrOutput);
+                tabControl.SelectedIndex = tabControl.TabPages.IndexOf(rulesTabPage);
+                DialogResult = DialogResult.None;
+                return;
+            }
+            // MinDate counts as "no interval set", so repeat cannot be enabled with a zero step.
+            if (notificationRepeatTimeDateTimePicker.Value == notificationRepeatTimeDateTimePicker.MinDate &&
+                isRepeatNonificationCheckBox.Checked)
+            {
+                MessageBoxAdv.Show(Resources.CheckRepeatNotificationTimerValue);
+                tabControl.SelectedIndex = tabControl.TabPages.IndexOf(rulesTabPage);
+                DialogResult = DialogResult.None;
+                return;            
+            }
+            // A fuel reserve rule cannot be saved without a fuel sensor.
+            if ((int)eventRuleTypeComboBox.SelectedItem == (int)EventRuleType.Reserved &&
+                fuelControlView1.ControlModel.FuelSensor == null)
+            {
+                MessageBoxAdv.Show(Resources.YouHavetogiveGasSensorName);
+                tabControl.SelectedIndex = tabControl.TabPages.IndexOf(rulesTabPage);
+                DialogResult = DialogResult.None;
+                return; 
+            }
+        }
+
+        private void AddEventButtonClick(object sender, EventArgs e)
+        {
+            var eventsForm = new EventsForm();
+            IOrderedEnumerable<GeoZoneEventRule> rules = _databaseManager.GetGeoZoneEventRulesCatalog()
+                                                                         .Cast<GeoZoneEventRule>()
+                                                                         .OrderBy(o => o.Description);
+            eventsForm.FillRuleListBox(rules);
+
+            if (eventsForm.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            var client = new NotificationClient
+                             {
+                                 Description = eventsForm.clientDescriptionTextBox.Text,
+                                 NotificationType = eventsForm.SelectedNotificationType,
+                                 IsActive = eventsForm.isActiveKryptonCheckBox.Checked,
+                             };
+
+            // Contact fields are copied only for the chosen channel; All fills both e-mail and
+            // phone fields.
+            if (client.NotificationType == NotificationType.E_mail || client.NotificationType == NotificationType.All)
+            {
+                client.Email = eventsForm.mailToTextBox.Text;
+                client.EmailCopyTo = eventsForm.copyToTextBox.Text;
+                client.EmailHiddenCopyTo = eventsForm.blindCopyToTextBox.Text;
+            }
+
+            if (client.NotificationType == NotificationType.SMS || client.NotificationType == NotificationType.All)
+            {
+                client.PhoneNumber = eventsForm.phoneNumberTextBox.Text;
+                client.AdditionalPhoneNumber = eventsForm.additionalPhoneNumberTextBox.Text;
+            }
+
+            AddClient(client);
+        }
+
+        private void AddClient(NotificationClient client)
+        {
+            if (client == null)
+            {
+                return;
+            }
+
+            // The client is saved to the database before it appears in the list.
+            _databaseManager.AddCatalogObject(client);
+            AddClientToListView(client);
+        }
+
+        private void DeleteEventButtonClick(object sender, EventArgs e)
+        {
+            if (clientListView.SelectedItems.Count > 0)
+            {
+                var eventRuleList = new List<NotificationClientEvent>();
+
+                foreach (ListViewItem item in clientListView.SelectedItems)
+                {
+                    eventRuleList.AddRange(((NotificationClient) item.Tag).Events);
+                }
+
+                // The count test alone is already true here, so the prompt is shown even for
+                // clients with no events.
+                if (eventRuleList.Count > 0 || clientListView.SelectedItems.Count > 0)
+                {
+                    string title = String.Format("{0} {1} ?", clientListView.SelectedItems.Count ==
+                                                               1
+                                                                   ? Resources.Wish
+                                                                   : Resources.Wish, clientListView.SelectedItems.Count ==
+                                                                                     1
+                                                                                         ? Resources.Delite
+                                                                                         : Resources.Deletes);
+
+                    DialogResult result = MessageBoxAdv.Show(title, FormUtil.GetFormTitle(this),
+                                                             MessageBoxButtons.YesNo);
+
+                    if (result == DialogResult.Yes)
+                    {
+                        rulesListBox.SelectedNode = null;
+
+                        // Client events are removed before their clients.
+                        eventRuleList.ForEach(o => _databaseManager.RemoveCatalogObject(o));
+
+                        // Each selected client is removed from the database and then from the list
+                        // view.
+                        foreach (ListViewItem item in clientListView.SelectedItems)
+                        {
+                            _databaseManager.RemoveCatalogObject((NotificationClient) item.Tag);
+                            item.Remove();
+                        }
+                    }
+                }
+            }
+            else
+            {
+                MessageBoxAdv.Show(Resources.ItIsNecessarySelectSeveralObjects, Resources.Attention,
+                                                 MessageBoxButtons.OK);
+            }
+        }
+
+        private void EditEventButtonClick(object sender, EventArgs e)
+        {
+            if (clientListView.SelectedItems.Count > 0)
+            {
+                var properties = new List<PropertyDescriptor>();
+
+                #region Формирование списка свойств для редактирования
+
+                PropertyDescriptorCollection propertyDescriptorCollection =
+                    TypeDescriptor.GetProperties(typeof(NotificationClient));
+
+                foreach (PropertyDescriptor pd in from object descriptor in propertyDescriptorCollection
+                                                  select descriptor as PropertyDescriptor
+                                                  into pd
+                                                  where pd != null
+                                                  where !pd.IsReadOnly
+                                                  where pd.SerializationVisibility == DesignerSerializationVisibility.Visible
+                                                  select pd)
+                {
+                    properties.Add(pd);
+                }
+
+                #endregion
+
+                var propertyEditorForm = new PropertyEditorForm(exceptPropertyNames: new[] {"Events"})
+                                             {
+                                                 Properties = properties
+                                             };
+
+                var item = clientListView.SelectedItems[0];
+                var client = ((NotificationClient) item.Tag);
+
+                // Fields for the channel the client does not use are passed as excluded: phone
+                // fields for e-mail, e-mail fields for SMS; other types edit everything.
+                switch ((NotificationType) client.NotificationType)
+                {
+                    case NotificationType.E_mail:
+                    {
+                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager,
+                                                           () => new[]
+                                                                     {
+                                                                         "PhoneNumber",
+                                                                         "AdditionalPhoneNumber"
+                                                                     },
+                                                           () => UpdateClientInListView(item, client));
+                        break;
+                    }
+                    case NotificationType.SMS:
+                    {
+                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager,
+                                                           () => new[]
+                                                                     {
+                                                                         "Email", "EmailCopyTo",
+                                                                         "EmailHiddenCopyTo"
+                                                                     },
+                                                           () => UpdateClientInListView(item, client));
+                        break;
+                    }
+                    default:
+                    {
+                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager,
+                                                           () => new string[] {},
+                                                           () => UpdateClientInListView(item, client));
+                        break;
+                    }
+                }
+            }
+            else
+            {
+                MessageBoxAdv.Show(Resources.ItIsNecessarySelectSeveralObjects, Resources.Attention,
+                                                 MessageBoxButtons.OK);
+            }
+        }
+
+        private void UpdateClientInListView(ListViewItem item, NotificationClient client)
+        {
+            int mailItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.Email &&
+                                                          o.IsActive);
+            int smsItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.SMS &&
+                                                         o.IsActive);
+
+            // SubItems.Clear keeps the first sub-item, which holds Text, so the counts are added
+            // back in the same columns as in AddClientToListView.
+            item.SubItems.Clear();
+
+            item.Text = client.Description;
+            item.Tag = client;
+
+            item.SubItems.Add(mailItemsCount.ToString());
+            item.SubItems.Add(smsItemsCount.ToString());
+        }
+
+        private void ClientListViewSelectedIndexChanged(object sender, EventArgs e)
+        {
+            bool isHaveSelection = clientListView.SelectedItems.Count > 0;
+
+            if (isHaveSelection)
+            {
+                // With several clients selected, the detail panels appear only when all share one
+                // notification type.
+                if (clientListView.SelectedItems.Count > 1)
+                {
+                    var firstItem = (NotificationClient) clientListView.SelectedItems[0].Tag;
+                    NotificationType type = firstItem.NotificationType;
+                    bool allSameType = true;
+
+                    foreach (ListViewItem item in clientListView.SelectedItems)
+                    {
+                        var eventSender = (NotificationClient) item.Tag;
+
+                        if (type != eventSender.NotificationType)
+                        {
+                            allSameType = false;
+                            break;
+                        }
+                    }
+
+                    flowLayoutPanel5.Visible = flowLayoutPanel7.Visible = allSameType;
+                }
+                else
+                {
+                    var client = (NotificationClient) clientListView.SelectedItems[0].Tag;
+
+                    flowLayoutPanel5.Visible = flowLayoutPanel7.Visible = true;
+
+                    // The rule list of a client is filled only for a single selection.
+                    FillClientRulesListBox(client, _databaseManager.GetGeoZoneEventRulesCatalog()
+                                                       .Cast<GeoZoneEventRule>());
+                }
+
+                ClientRulesCheckedListBoxSelectedIndexChanged(clientRulesCheckedListBox, null);
+            }
+            else
+            {
+                flowLayoutPanel5.Visible = flowLayoutPanel7.Visible = false;
+            }
+        }
+
+        private void FillClientRulesListBox(NotificationClient client, IEnumerable<GeoZoneEventRule> rules)
+        {
+            clientRulesCheckedListBox.Items.Clear();
+
+            bool itemAdded = false;
+
+            foreach (NotificationClientEvent eventSender in client.Events)
+            {
+                // Events whose rule is no longer in the catalogue are skipped.
+                GeoZoneEventRule rule =
+                    rules.FirstOrDefault(o => o.Id == eventSender.EventRuleId);
+
+                if (rule != null)
+                {
+                    // An item is checked only when both the client event and the rule are active.
+                    clientRulesCheckedListBox.Items.Add(rule, eventSender.IsActive && rule.IsActive);
+                    itemAdded = true;
+                }
+            }
+
+            // Sorting is turned on only when there are items.
+            clientRulesCheckedListBox.Sorted = itemAdded;
+        }
+
+        private void ClientRulesCheckedListBoxItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            if (e.Index < 0)
+            {
+                return;
+            }
+
+            var rule = clientRulesCheckedListBox.Items[e.Index] as GeoZoneEventRule;
+
+            if (rule != null)
+            {
+                bool isItemChecked = e.NewValue == CheckState.Checked;
+
+                // Unchecking is always allowed; checking needs an active rule, otherwise the check
+                // is undone.
+                if (rule.IsActive || !isItemChecked)
+                {
+                    // The client is taken from the first selected item, so this handler relies on
+                    // a client being selected.
+                    var client = (NotificationClient) clientListView.SelectedItems[0].Tag;
+
+                    NotificationClientEvent eventSender =
+                        client.Events.FirstOrDefault(o => o.EventRuleId == rule.Id);
+
+                    // The database is written only when the state really changes.
+                    if (eventSender != null && eventSender.IsActive != isItemChecked)
+                    {
+                        eventSender.IsActive = isItemChecked;
+                        _databaseManager.UpdateCatalogObject(eventSender);
+                    }
+                }
+                else
+                {
+                    MessageBoxAdv.Show(Resources.TheRuleIsInactive);
+                    e.NewValue = CheckState.Unchecked;
+                }
+            }
+            else
+            {
+                MessageBoxAdv.Show(Resources.AnErrorAccured);
+                e.NewValue = CheckState.Unchecked;
+            }
+        }
+
+        private void ClientRulesCheckedListBoxSelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void RulesListBoxAfterDeselect(TreeControl tc, NodeEventArgs e)
+        {
+            vehiclesTreeControl.Enabled = false;
+            geoZoneRuleFlowLayoutPanel.Enabled = false;
+            timeRuleFlowLayoutPanel.Enabled = false;
+        }
+
+        private void SensorMinValueControlCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            sensorMinValueTextBox.Enabled = sensorMinValueControlCheckBox.Checked;
+        }
+
+        private void SensorMaxValueControlCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            sensorMaxValueTextBox.Enabled = sensorMaxValueControlCheckBox.Checked;
+        }
+
+        private void EventRuleTypeComboBoxSelectedValueChanged(object sender, EventArgs e)
+        {
+            // Sensor and geozone panels exclude each other; repeat and fuel panels appear only for
+            // the Reserved type.
+            bool sensorRuleFlowLayoutPanelState = (int)eventRuleTypeComboBox.SelectedValue ==
+                                                  (int) EventRuleType.Sensor;
+
+            sensorRuleFlowLayoutPanel.Visible = sensorRuleFlowLayoutPanelState;
+            geoZoneRuleFlowLayoutPanel.Visible = !sensorRuleFlowLayoutPanelState;
+
+            notificationRepeatParamsFlowLayoutPanel.Visible = (int)eventRuleTypeComboBox.SelectedValue == (int)EventRuleType.Reserved;
+            fuelControlView1.Visible = reservedFlowLayoutPanel.Visible = (int)eventRuleTypeComboBox.SelectedValue == (int)EventRuleType.Reserved;
+        }
+
+        private void RuleActionRegionComboBoxSelectedValueChanged(object sender, EventArgs e)
+        {
+            geoZoneRuleFlowLayoutPanel.Enabled = zonesTreeControl.Nodes[2].Checked;
+        }
+
+        private void CheckRegionRule()
+        {
+            // Toggles the Nodes[2] flag and keeps the geozone panel in step with it.
+            zonesTreeControl.Nodes[2].Checked = !zonesTreeControl.Nodes[2].Checked;
+            geoZoneRuleFlowLayoutPanel.Enabled = zonesTreeControl.Nodes[2].Checked;
+        }
+
+        private void SensorNameComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            var sensor = sensorNameComboBox.SelectedValue as DigitalSensor;
+
+            if (sensor != null)
+            {
+                // Reserve, temperature and speed sensors hide the min/max limits; only reserve
+                // sensors also disable the stay-in-zone option.
+                switch (sensor.Structure)
+                {
+                    case "ReserveSensor":
+                        {
+                            sensorMinValueControlCheckBox.Visible =
+                                sensorMaxValueControlCheckBox.Visible = sensorMinValueTextBox.Visible =
+                                sensorMaxValueTextBox.Visible = false;
+                            isStopInGeoZonesKryptonCheckBox.Enabled = false;
+                            break;
+                        }
+                    case "TemperatureSensor":
+                        {
+                            sensorMinValueControlCheckBox.Visible =
+                                sensorMaxValueControlCheckBox.Visible = sensorMinValueTextBox.Visible =
+                                sensorMaxValueTextBox.Visible = false;
+                            isStopInGeoZonesKryptonCheckBox.Enabled = true;
+                            break;
+                        }
+                    case "SpeedSensor":
+                        {
+                            sensorMinValueControlCheckBox.Visible =
+                                sensorMaxValueControlCheckBox.Visible = sensorMinValueTextBox.Visible =
+                                sensorMaxValueTextBox.Visible = false;
+                            isStopInGeoZonesKryptonCheckBox.Enabled = true;
+                            break;
+                        }
+                    default:
+                        {
+                            sensorMinValueControlCheckBox.Visible =
+                                sensorMaxValueControlCheckBox.Visible = sensorMinValueTextBox.Visible =
+                                sensorMaxValueTextBox.Visible = true;
+                            isStopInGeoZonesKryptonCheckBox.Enabled = true;
+                            break;
+                        }
+                }
+            }
+        }
+
+        private void IsShowAlarmMessageKryptonCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            
+        }
+
+        private void NotificationsForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // While a database update runs, closing asks for confirmation; on yes the manager is
+            // disposed and Close is called again, now with the flag cleared.
+            if (_dbManagerIsBusy)
+            {
+                string message = "База данных обновляется. Вы уверены, что хотите закрыть программу?";
+
+                if (MessageBoxAdv.Show(message, FormUtil.GetFormTitle(this), MessageBoxButtons.YesNo) ==
+                    DialogResult.Yes)
+                {
+                    _dbManagerIsBusy = false;
+                    _databaseManager.Dispose();
+                    Close();
+                }
+
+                // Cancels this closing attempt; the nested Close on confirmation does the real
+                // close.
+                e.Cancel = true;
+            }
+        }
+
+        private void ReserveIntervalDateTimePicker_ValueChanged(object sender, EventArgs e)
+        {
+            // Only zones in a group named "ReserveSensor" get the picker hour as their sensor stay
+            // time.
+            foreach (Node child in zonesTreeControl.Nodes)
+            {
+                if (child.Tag is GeoZoneGroup && ((GeoZoneGroup) child.Tag).Name == ReserveSensor)
+                {
+                    foreach (Node ch in child.Nodes)
+                    {
+                        if (ch.Tag is EventRuleZone)
+                        {
+                            ((EventRuleZone) ch.Tag).TimeOfSensorStay = reserveIntervalDateTimePicker.Value.Hour;
+                        }
+                    }
+                }
+            }
+        }
+
+        private void InfringementMinTimeDateTimePicker_ValueChanged(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Moves the picker by a tick count, clamped to MinDate..MaxDate so that Value never gets
+        /// an out-of-range value.
+        /// </summary>
+        private static void AddTicksToDateTimePicker(DateTimePicker dateTimePicker, long value)
+        {
+            if (dateTimePicker.MinDate.Ticks > (dateTimePicker.Value.Ticks + value))
+            {
+                dateTimePicker.Value = dateTimePicker.MinDate;
+            }
+            else if (dateTimePicker.MaxDate.Ticks < (dateTimePicker.Value.Ticks + value))
+            {
+                dateTimePicker.Value = dateTimePicker.MaxDate;
+            }
+            else
+            {
+                dateTimePicker.Value = dateTimePicker.Value.AddTicks(value);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalbeNex.Core.Forms
+{
+    public enum ChartType
+    {
+        OriginalValues,
+        CalibratedValues,
+        CalibrationCharacteristic
+    }
+}

@@ -1,0 +1,66 @@
+using System.Drawing;
+using System.Windows.Forms;
+using ZalbeNex.Data.Interfaces;
+
+namespace ZalbeNex.Core.Forms.FullScreen
+{
+	public class FullScreen
+	{
+		private readonly Form _form;
+		private FormWindowState _formWindowState;
+		private FormBorderStyle _formBorderState;
+		private Rectangle _formBounds;
+		private bool _fullScreenFlag;
+		private readonly FullScreenBackBorm _backForm;
+
+		public FullScreen(IPluginHost host, Form form)
+		{
+			_form = form;
+		}
+
+		/// <summary>
+		/// Restores border, bounds and window state saved for this form, then closes any back form;
+		/// does nothing to the form unless full screen is on.
+		/// </summary>
+		public void HideFullScreen()
+		{
+			if (_fullScreenFlag) {
+				ResetTaskBar();
+				_form.FormBorderStyle = _formBorderState;
+				_form.Bounds = _formBounds;
+				_form.WindowState = _formWindowState;
+				_fullScreenFlag = false;
+			}
+
+			// The IsDisposed check lets this run again without closing a disposed back form.
+			if (_backForm != null && !_backForm.IsDisposed) {
+				_backForm.Close();
+				_backForm.Dispose();
+			}
+		}
+
+		public void ShowFullScreen()
+		{
+			_form.Activated += delegate {
+				if (_fullScreenFlag) {
+					_form.FormBorderStyle = _formBorderState;
+					_form.Bounds = _formBounds;
+					_form.WindowState = _formWindowState;
+				}
+			};
+
+			_form.Deactivate += delegate {
+				if (_fullScreenFlag) {
+					ResetTaskBar();
+					_form.FormBorderStyle = _formBorderState;
+					_form.Bounds = _formBounds;
+					_form.WindowState = _formWindowState;
+				}
+			};
+		}
+
+		public void ResetTaskBar()
+		{
+		}
+	}
+}

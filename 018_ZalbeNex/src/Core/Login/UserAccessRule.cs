@@ -1,0 +1,9 @@
+namespace ZalbeNex.Core.Login
+{
+    public enum UserAccessRule
+    {
+        Admin,
+        PowerUser,
+        User
+    }
+}

@@ -1,0 +1,426 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+using ZedGraph;
+using Crownwood.DotNetMagic.Controls;
+using System.IO;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reports.Fuel;
+
+namespace ZalbeNex.Core.Reports.Forms
+{
+    public partial class ReportFuelGraphForm : ZalbeNex.UI.Forms.BaseForm, IReportGraphView
+    {
+
+        private Crownwood.DotNetMagic.Controls.TabControl _tabControl;
+        private Crownwood.DotNetMagic.Controls.TabPage _tabPage;
+
+        private readonly string _caption;
+
+        public ReportFuelGraphForm(string caption)
+        {
+            InitializeComponent();
+            _caption = caption;
+        }
+
+
+        #region ToolBar braphs listeners
+
+        private void tbtnZoomAll_Click(object sender, EventArgs e)
+        {
+            // Restores the first pane to its full extent. Other panes in the master pane are not
+            // reset here.
+            graph.ZoomOutAll(graph.MasterPane.PaneList[0]);
+        }
+
+        private void tbtnZoomIn_Click(object sender, EventArgs e)
+        {
+            // The centre and half-widths come from graph.GraphPane only, and the result is then
+            // copied to every pane. Panes with different ranges all snap to the first pane's
+            // window.
+            double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min)/2;
+            double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
+
+            // A half-width of 10% of the span leaves 20% of the range visible. For example, a span
+            // of 0..100 becomes 40..60, a five-fold zoom in.
+            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 0.1;
+            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 0.1;
+
+            for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
+            {
+                graph.MasterPane.PaneList[i].XAxis.Scale.Max = x + xd;
+                graph.MasterPane.PaneList[i].XAxis.Scale.Min = x - xd;
+
+                graph.MasterPane.PaneList[i].YAxis.Scale.Max = y + yd;
+                graph.MasterPane.PaneList[i].YAxis.Scale.Min = y - yd;
+            }
+            graph.AxisChange();  
+        }
+
+        private void tbtnZoomOut_Click(object sender, EventArgs e)
+        {
+            double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min) / 2;
+            double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
+
+            // A half-width of 15% of the span makes the new span 30% of the old one. For example,
+            // 0..100 becomes 35..65, so this button also narrows the view.
+            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 0.15;
+            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 0.15;
+
+            for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
+            {
+                graph.MasterPane.PaneList[i].XAxis.Scale.Max = x + xd;
+                graph.MasterPane.PaneList[i].XAxis.Scale.Min = x - xd;
+
+                graph.MasterPane.PaneList[i].YAxis.Scale.Max = y + yd;
+                graph.MasterPane.PaneList[i].YAxis.Scale.Min = y - yd;
+            }
+            graph.AxisChange();  
+        }
+        #endregion
+        #region ToolBar button listeners
+        private void tbtnGetImage_Click(object sender, EventArgs e)
+        {
+            Image img = graph.MasterPane.GetImage();
+            // GetTempFileName creates an empty .tmp file. Appending ".bmp" gives a different name,
+            // so the file at the new name is deleted before saving.
+            string fileName = Path.GetTempFileName()+".bmp";
+            File.Delete(fileName);
+            img.Save(fileName);
+            // Opens the image with whatever program the shell has registered for the extension.
+            System.Diagnostics.Process.Start(fileName);
+        }
+        #endregion
+
+
+        private GraphPane CreateGraphPane(string caption, string xName, string yName)
+        {
+            GraphPane pane = new GraphPane();
+            pane.Fill = new Fill(Color.White);
+            pane.Border.IsVisible = false;
+            // Задаём отступ графиков от края рисунка
+            pane.Margin.All = 5;
+
+            // The leading newline pushes the Y axis title away from the tick labels.
+            pane.YAxis.Title.Text = '\n'+yName;
+            pane.XAxis.Title.Text = xName;
+            pane.Title.Text = caption;
+
+
+            pane.Title.FontSpec.Size = 12;
+            pane.Title.FontSpec.IsBold = true;
+            pane.Title.FontSpec.IsItalic = false;
+
+
+            pane.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0F);
+
+            pane.XAxis.MajorGrid.IsZeroLine = false;
+            pane.XAxis.MajorGrid.IsVisible = true;
+            pane.XAxis.MajorGrid.DashOff = 0;
+            pane.XAxis.MajorGrid.Color = Color.Gray;
+            pane.XAxis.MajorGrid.PenWidth = 1;  
+
+            pane.YAxis.MajorGrid.IsZeroLine = false;
+            pane.YAxis.MajorGrid.IsVisible = true;
+            pane.YAxis.MajorGrid.Color = Color.Gray;
+            pane.YAxis.MajorGrid.PenWidth = 1;
+            return pane;
+        }
+
+
+        public void AddSubPlot(string caption, double[] x, double[] y, Color color, string xName, string yName)
+        {
+            GraphPane pane = CreateGraphPane(caption, xName, yName);
+            // Draws a straight segment from the first point to the last point. Empty arrays throw
+            // an exception here.
+            LineObj line = new LineObj(color, x[0], y[0], x[x.Length - 1], y[y.Length - 1]);
+            pane.GraphObjList.Add(line);
+
+            PointPairList list = new PointPairList();
+            // The loop runs over x.Length, so y must be at least as long as x.
+            for (int i = 0; i < x.Length; ++i)
+                list.Add(x[i], y[i]);
+            LineItem f = pane.AddCurve("",
+                list, color, SymbolType.None);
+            f.Line.Width = 1.5F;
+            pane.AxisChange();
+            graph.MasterPane.Add(pane);
+        }
+
+        public void AddSubPlot(string caption, DateTime[] x, double[] y, Color color, string xName, string yName)
+        {
+            GraphPane pane = CreateGraphPane(caption, xName, yName);
+            PointPairList list = new PointPairList();
+            pane.XAxis.Type = AxisType.Date;
+            pane.Legend.FontSpec.Size = 10;
+
+            for (int i = 0; i < x.Length; ++i)
+            {
+                // The date is converted to an XDate double because a Date axis plots its values as
+                // numbers.
+                list.Add((double)new XDate(x[i]), y[i]);
+            }
+
+            // Forces full opacity whatever alpha the caller's colour carries.
+            LineItem line = pane.AddCurve(caption, list, Color.FromArgb(255,color.R,color.G,color.B), SymbolType.None);
+            line.Line.Width = 1.5F;
+            pane.AxisChange();  
+            graph.MasterPane.Add(pane);
+        }
+
+        public void AddSubPlotStick(string caption, DateTime[] x, double[] y, Color color, string xName, string yName)
+        {
+            GraphPane pane = CreateGraphPane(caption, xName, yName);
+            PointPairList list = new PointPairList();
+            pane.XAxis.Type = AxisType.Date;
+            pane.Legend.FontSpec.Size = 10;
+
+            for (int i = 0; i < x.Length; ++i)
+            {
+                list.Add((double)new XDate(x[i]), y[i]);
+            }
+
+            StickItem line = pane.AddStick(caption, list, Color.FromArgb(255, color.R, color.G, color.B));
+
+            // This repeats the grid setup that CreateGraphPane has already applied.
+            pane.XAxis.MajorGrid.IsZeroLine = false;
+            pane.XAxis.MajorGrid.IsVisible = true;
+            pane.XAxis.MajorGrid.DashOff = 0;
+            pane.XAxis.MajorGrid.Color = Color.Gray;
+            pane.XAxis.MajorGrid.PenWidth = 1;
+
+            pane.YAxis.MajorGrid.IsZeroLine = false;
+            pane.YAxis.MajorGrid.IsVisible = true;
+            pane.YAxis.MajorGrid.Color = Color.Gray;
+            pane.YAxis.MajorGrid.PenWidth = 1;
+
+            pane.AxisChange();
+            graph.MasterPane.Add(pane);
+        }
+
+        /// <summary>
+        /// Both series share one pane and one pair of axes. Each x and y pair must have matching
+        /// lengths.
+        /// </summary>
+        public void AddSubPlot(string caption, double[] x1, double[] y1, Color color1, double[] x2, double[] y2, Color color2, string xName, string yName)
+        {
+            GraphPane pane = CreateGraphPane(caption, xName, yName);
+
+            PointPairList list1 = new PointPairList();
+            for (int i = 0; i < x1.Length; ++i)
+                list1.Add(x1[i], y1[i]);
+            LineItem f1 = pane.AddCurve("",
+                list1, color1, SymbolType.None);
+            f1.Line.Width = 1.5F;
+
+            PointPairList list2 = new PointPairList();
+            for (int i = 0; i < x2.Length; ++i)
+                list2.Add(x2[i], y2[i]);
+            LineItem f2 = pane.AddCurve("",
+                list2, color2, SymbolType.None);
+            f2.Line.Width = 1.5F;
+
+            pane.AxisChange();  
+            graph.MasterPane.Add(pane);
+        }
+
+        public void AddSubPlot(string caption, DateTime[] x1, double[] y1, Color color1, DateTime[] x2, double[] y2, Color color2, string xName, string yName)
+        {
+            GraphPane pane = CreateGraphPane(caption,xName,yName);
+
+            pane.XAxis.Type = AxisType.Date;
+            pane.Legend.FontSpec.Size = 10;
+
+            PointPairList list1 = new PointPairList();
+            for (int i = 0; i < x1.Length; ++i)
+                list1.Add((double)new XDate(x1[i]), y1[i]);
+            LineItem f1 = pane.AddCurve("",
+                list1, color1, SymbolType.None);
+            f1.Line.Width = 1.5F;
+
+            PointPairList list2 = new PointPairList();
+            for (int i = 0; i < x2.Length; ++i)
+                list2.Add((double)new XDate(x2[i]), y2[i]);
+            LineItem f2 = pane.AddCurve("",
+                list2, color2, SymbolType.None);
+            f2.Line.Width = 1.5F;
+            pane.AxisChange();  
+
+            graph.MasterPane.Add(pane);
+        }
+
+
+        public void DockTo(Crownwood.DotNetMagic.Controls.TabControl tab)
+        {
+            _tabPage = new Crownwood.DotNetMagic.Controls.TabPage(_caption, this, null);
+            _tabControl = tab;
+            _tabControl.TabPages.Add(_tabPage);
+        }
+
+        private void ReportFuelGraphForm_Shown(object sender, EventArgs e)
+        {
+            graph.AxisChange();
+        }
+
+        private void UpdateGraph()
+        {
+            graph.AxisChange();
+            Refresh();
+        }
+
+        private void ReportFuelGraphForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (_tabPage != null)
+                _tabControl.TabPages.Remove(_tabPage);
+        }
+
+
+        #region IReportGraphView Members
+
+        /// <summary>
+        /// There are two passes. The first creates every pane and stores it in p.gpane, and the
+        /// second decorates those panes, so the first pass must finish before the second starts.
+        /// </summary>
+        public void AddPanes(List<Pane> panes)
+        {
+            foreach (Pane p in panes)
+            {
+                GraphPane graphPane = CreateGraphPane("Оперативные данные с разгрузки", "Время", "Уровень, л.");
+                LineItem line = graphPane.AddCurve(p.CaptionPane, p.plots.points, Color.Orange, SymbolType.None);
+                line.Line.Width = 1.5F;
+                p.gpane = graphPane;
+                graph.MasterPane.Add(graphPane);
+            }
+
+            foreach (Pane p in panes)
+            {
+                GraphPane pane1 = p.gpane;
+                pane1.XAxis.Cross = 0;
+
+                # region далее идет код для создания точек у ЭТОГО plot (фактический plot, который изображает режим)
+                // The indices returned here drive both the mode labels and the fuel labels,
+                // through valFuel and labelFuel.
+                List<int> booksKey = p.plots.GetCrossPoints(2, 3);
+                SymbolType type = SymbolType.Diamond;
+                TextObj text;
+                double[] valFuel = new double[booksKey.Count];
+                string[] labelFuel = new string[booksKey.Count];
+                // visually display points of mode changes, if there's more that 2 modes
+                if (p.modes.Count > 2)
+                {
+                    int j = 0;
+                    // A sixth of the drop between the first and last points gives the label
+                    // offset. The sign flips after each label so that labels alternate above and
+                    // below the curve.
+                    double yOffsetText = (p.plots.points.List[0].Y - p.plots.points.List[p.plots.points.Count - 1].Y) / 6;
+
+                    foreach (int i in booksKey)
+                    {
+                        // modePlots is indexed by a counter, not by the cross index, so it needs
+                        // at least booksKey.Count entries.
+                        LineItem li = pane1.AddCurve(p.modePlots[j].Caption, p.modePlots[j].List, p.modePlots[j].GetColor(), type);
+                        li.Symbol.Fill = new Fill(p.modePlots[j].GetColor());
+                        // A positive offset places the label above its anchor and aligns it from
+                        // the top. Otherwise the text hangs from the bottom.
+                        if (yOffsetText > 0)
+                        {
+                            text = new TextObj(p.modePlots[j].Caption, p.modePlots[j].List.points[0].X, p.modePlots[j].List.points[0].Y + yOffsetText,
+                                      CoordType.AxisXYScale, AlignH.Left, AlignV.Top);
+                        }
+                        else
+                        {
+                            text = new TextObj(p.modePlots[j].Caption, p.modePlots[j].List.points[0].X, p.modePlots[j].List.points[0].Y + yOffsetText,
+                                  CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
+                        }
+                        text.FontSpec.Size = 14;
+                        text.FontSpec.Border.IsVisible = false;
+                        text.FontSpec.Fill.IsVisible = false;
+                        // Text goes into graph.GraphPane, the first pane, even when p.gpane is a
+                        // different pane.
+                        graph.GraphPane.GraphObjList.Add(text);
+                        text.ZOrder = ZOrder.A_InFront;
+
+                        // Point Books
+                        valFuel[j] = p.valuesFuel[booksKey[j]];
+                        labelFuel[j] = p.labelsFuel[booksKey[j]];
+
+                        ++j;
+                        yOffsetText = -yOffsetText;
+
+
+                    }
+
+                    for (int z = 0; z < booksKey.Count; ++z)
+                    {
+                        // The X value is cast to int and used as an index into labelsDates, so X
+                        // must be a valid index into that array.
+                        text = new TextObj(String.Format("{0}\n{1}\n{2}", p.labelsDates[(int)p.plots.points.List[booksKey[z]].X], (int)p.plots.points.List[booksKey[z]].X, p.labelsTime[booksKey[z]]),
+                                        p.plots.points.List[booksKey[z]].X, p.plots.points.List[booksKey[z]].Y,
+                                        CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
+                        text.FontSpec.Size = 10;
+                        text.FontSpec.Fill.IsVisible = false;
+                        text.FontSpec.Border.IsVisible = false;
+                        graph.GraphPane.GraphObjList.Add(text);
+                        text.ZOrder = ZOrder.A_InFront;
+                    }
+                }
+
+                # endregion
+
+                // Point Books
+                for (int z = 0; z < valFuel.Length; ++z)
+                {
+                    string label = String.Format("{0}\n{1}", valFuel[z], labelFuel[z]);
+                    text = new TextObj(label,
+                        p.plots.points.List[booksKey[z]].X, p.plots.points.List[booksKey[z]].Y,
+                        CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
+                    text.IsClippedToChartRect = true;
+                    text.FontSpec.Size = 10;
+                    text.FontSpec.Fill.IsVisible = false;
+                    text.FontSpec.Border.IsVisible = false;
+                    graph.GraphPane.GraphObjList.Add(text);
+                    text.ZOrder = ZOrder.A_InFront;
+                }
+
+            }
+            graph.AxisChange();
+        }
+
+        public void UpdateView()
+        {
+            Refresh();
+        }
+
+        /// <summary>
+        /// The docking object must be a DotNetMagic TabControl, or the cast throws.
+        /// </summary>
+        public void DockTo(object dockingObject)
+        {
+            DockTo((Crownwood.DotNetMagic.Controls.TabControl)dockingObject);
+        }
+
+        #endregion
+
+        private void ReportFuelGraphForm_Load(object sender, EventArgs e)
+        {
+        }
+
+        public ZedGraphControl GraphControl
+        {
+            get { return graph; }
+        }
+
+        void IReportGraphView.Show()
+        {
+            this.Show();
+        }
+
+        /// <summary>
+        /// This explicit implementation is an auto-property separate from Form.MdiParent. Setting
+        /// it does not make the form an MDI child.
+        /// </summary>
+        Form IReportGraphView.MdiParent { get; set; }
+    }
+}

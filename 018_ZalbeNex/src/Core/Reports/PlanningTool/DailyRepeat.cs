@@ -1,0 +1,9 @@
+namespace ZalbeNex.Core.Reports.PlanningTool
+{
+    public enum DailyRepeat
+    {
+        Once,
+        EveryDay,
+        WorkDay
+    }
+}

@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Options;
+using NLog;
+using ZalbeNex.Core.Properties;
+
+namespace ZalbeNex.Core.Reports.Views
+{
+	/// <summary>
+	/// Контрол для параметров отчета о показаниях аналоговых датчиков.
+	/// </summary>
+	public class AnalogSensorReportView : BaseReportView
+	{
+		/// <summary>
+		/// The logger is taken per instance, named after this class, before InitializeComponent
+		/// runs.
+		/// </summary>
+		private readonly Logger _logger;
+		/// <summary>
+		/// This is the message for the case where no sensor is checked. It is reset every time the
+		/// sensor list is refilled.
+		/// </summary>
+		private string noSensorValidationFaultText;
+		private System.ComponentModel.IContainer components = null;
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Label label8;
+		public System.Windows.Forms.CheckBox standAloneGraphsCheckBox;
+		private System.Windows.Forms.GroupBox groupBox1;
+		public System.Windows.Forms.ListView analogSensorListView;
+		private System.Windows.Forms.GroupBox groupBox2;
+		private System.Windows.Forms.CheckBox sumCheckBox;
+
+		/// <summary>
+		/// Создает экземпляр AnalogSensorReportControl.
+		/// </summary>
+		public AnalogSensorReportView()
+		{
+			_logger = LogManager.GetCurrentClassLogger();
+			InitializeComponent();
+		}
+
+		void SelectedNodeChanged(object sender, Telerik.WinControls.UI.RadTreeViewEventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// Обновляет параметры контрола отображения отчета о показаниях аналоговых датчиков.
+		/// </summary>
+		public override void FillParams()
+		{
+			// Entities are cleared first, so repeated calls do not keep entities from an earlier
+			// selection.
+			Options.Entities.Clear();
+		}
+
+		private void FillAnalogSensorsList( AnalogSensorCollection aSensors )
+		{
+			// Old items are removed before refilling, so calling this twice for the same vehicle
+			// does not duplicate sensors.
+			analogSensorListView.Items.Clear();
+			noSensorValidationFaultText = Resources.AnalogSensorNotSelected;
+		}
+
+		private void AnalogSensorListViewItemChecked(object sender, ItemCheckedEventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// Проверяет корректность параметров для построения отчета о показаниях аналоговых датчиков.
+		/// </summary>
+		/// <returns>Результат проверки.</returns>
+		public override ValidationResult ValidateOptions()
+		{
+			return null;
+
+		}
+		
+		/// <summary>
+		/// Releases the resources used by the System.Windows.Forms.ContainerControlEx.
+		/// </summary>
+		/// <param name="disposing">
+		/// true to release both managed and unmanaged resources; false to release
+		/// only unmanaged resources.
+		/// </param>
+		protected override void Dispose( bool disposing )
+		{
+			base.Dispose( disposing );
+		}
+
+		/// <summary>
+		/// Layout is suspended on each container while children are added and resumed at the end,
+		/// so docking is computed once. groupBox1 fills whatever space is left after groupBox2
+		/// docks to the top.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.label8 = new System.Windows.Forms.Label();
+			this.standAloneGraphsCheckBox = new System.Windows.Forms.CheckBox();
+			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.analogSensorListView = new System.Windows.Forms.ListView();
+			this.groupBox2 = new System.Windows.Forms.GroupBox();
+			this.sumCheckBox = new System.Windows.Forms.CheckBox();
+			this.panel1.SuspendLayout();
+			this.groupBox1.SuspendLayout();
+			this.groupBox2.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// analogSensorListView
+			// 
+			this.analogSensorListView.CheckBoxes = true;
+			this.analogSensorListView.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.analogSensorListView.View = System.Windows.Forms.View.List;
+			this.analogSensorListView.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.AnalogSensorListViewItemChecked);
+			// 
+			// groupBox1
+			// 
+			this.groupBox1.Controls.Add(this.analogSensorListView);
+			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
+			// 
+			// groupBox2
+			// 
+			this.groupBox2.Controls.Add(this.standAloneGraphsCheckBox);
+			this.groupBox2.Controls.Add(this.sumCheckBox);
+			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
+			// 
+			// panel1
+			// 
+			this.panel1.Controls.Add(this.groupBox1);
+			this.panel1.Controls.Add(this.groupBox2);
+			this.panel1.Controls.Add(this.label8);
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			// 
+			// AnalogSensorReportView
+			// 
+			this.Controls.Add(this.panel1);
+			this.panel1.ResumeLayout(false);
+			this.groupBox1.ResumeLayout(false);
+			this.groupBox2.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Индикатор использования расчета суммарного графика по выбранным каналам.
+		/// </summary>
+		public CheckBox SumCheckBox
+		{
+			// The setter only replaces the field. The new checkbox is not added to groupBox2, and
+			// the old one stays on screen.
+			get { return sumCheckBox; }
+			set { sumCheckBox = value; }
+		}
+	}
+}

@@ -1,0 +1,122 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Options;
+using ZalbeNex.Reporting.Options.Columns;
+using ZalbeNex.Core.Properties;
+
+namespace ZalbeNex.Core.Reports.Views
+{
+	/// <summary>
+	/// Контрол для параметров отчета "Объекты за период".
+	/// </summary>
+	public class ObjectReportView : BaseReportView
+	{
+		private ObjectReportColumns _reportColumns;
+		private System.ComponentModel.IContainer components = null;
+		private System.Windows.Forms.CheckBox messagesWithReservePower;
+		private System.Windows.Forms.CheckBox onlyWithoutSatellites;
+		private System.Windows.Forms.CheckBox showAllMessages;
+		private System.Windows.Forms.NumericUpDown satellitesCount;
+		private System.Windows.Forms.CheckBox showBreaks;
+		private System.Windows.Forms.DateTimePicker breakTime;
+		private Telerik.WinControls.UI.RadButton btnReportColumns;
+	
+		/// <summary>
+		/// Создает новый экземпляр ObjectReportView.
+		/// </summary>
+		public ObjectReportView()
+		{
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Проверяет корректность параметров для построения отчета "Объекты за период".
+		/// </summary>
+		public override ValidationResult ValidateOptions()
+		{
+			return new ValidationResult{IsSuccess = true};
+		}
+
+		private void ShowAllMessagesCheckedChanged( object sender, EventArgs e )
+		{
+			// Showing all messages disables every filter control, and unchecking enables them
+			// again. The chained assignment gives all five the same value.
+			bool enabled = !showAllMessages.Checked;
+			messagesWithReservePower.Enabled = 
+			onlyWithoutSatellites.Enabled = 
+			showBreaks.Enabled = 
+			satellitesCount.Enabled = 
+			breakTime.Enabled = enabled;
+		}
+
+		private void BtnReportColumnsClick( object sender, EventArgs e )
+		{
+		}
+
+		/// <summary>
+		/// Releases the resources used by the System.Windows.Forms.ContainerControlEx.
+		/// </summary>
+		/// <param name="disposing">
+		/// true to release both managed and unmanaged resources; false to release
+		/// only unmanaged resources.
+		/// </param>
+		protected override void Dispose( bool disposing )
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		/// <summary>
+		/// BeginInit and EndInit bracket the setup of the NumericUpDown and RadButton, so their
+		/// values are applied together rather than one by one.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.messagesWithReservePower = new System.Windows.Forms.CheckBox();
+			this.onlyWithoutSatellites = new System.Windows.Forms.CheckBox();
+			this.showAllMessages = new System.Windows.Forms.CheckBox();
+			this.satellitesCount = new System.Windows.Forms.NumericUpDown();
+			this.showBreaks = new System.Windows.Forms.CheckBox();
+			this.breakTime = new System.Windows.Forms.DateTimePicker();
+			this.btnReportColumns = new Telerik.WinControls.UI.RadButton();
+			((System.ComponentModel.ISupportInitialize)(this.satellitesCount)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnReportColumns)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// showAllMessages
+			// 
+			this.showAllMessages.CheckedChanged += new System.EventHandler(this.ShowAllMessagesCheckedChanged);
+			// 
+			// breakTime
+			// 
+			this.breakTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+			this.breakTime.ShowUpDown = true;
+			// 
+			// btnReportColumns
+			// 
+			this.btnReportColumns.Click += new System.EventHandler(this.BtnReportColumnsClick);
+			// 
+			// ObjectReportView
+			// 
+			this.Controls.Add(this.showAllMessages);
+			this.Controls.Add(this.messagesWithReservePower);
+			this.Controls.Add(this.onlyWithoutSatellites);
+			this.Controls.Add(this.satellitesCount);
+			this.Controls.Add(this.showBreaks);
+			this.Controls.Add(this.breakTime);
+			this.Controls.Add(this.btnReportColumns);
+			((System.ComponentModel.ISupportInitialize)(this.satellitesCount)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnReportColumns)).EndInit();
+			this.ResumeLayout(false);
+		}
+	}
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Options;
+using ZalbeNex.Data.Reports;
+using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Core.Properties;
+using ZalbeNex.Reporting.Options.Columns;
+
+namespace ZalbeNex.Core.Reports.Views
+{
+	/// <summary>
+	/// Контрол параметров отображения отчета "Отчет о потоке пассажиров"
+	/// </summary>
+	public class PassengersFlowReportView : BaseReportView
+	{
+		private System.ComponentModel.IContainer components = null;
+		private System.Windows.Forms.GroupBox groupBox2;
+		/// <summary>
+		/// These fields are public, so code outside the class can read or change the sensor list
+		/// and checkboxes directly.
+		/// </summary>
+		public System.Windows.Forms.ListView sensorsListView;
+		private System.Windows.Forms.GroupBox groupBox1;
+		public System.Windows.Forms.CheckBox summCheckBox;
+		public System.Windows.Forms.CheckBox buildSummGraphCheckBox;
+		public System.Windows.Forms.CheckBox buildGraphCheckBox;
+		private System.Windows.Forms.Button sensorSettingsButton;
+
+		/// <summary>
+		/// Создает экземпляр PassengersFlowReportView
+		/// </summary>
+		public PassengersFlowReportView()
+		{
+			InitializeComponent();
+		}
+
+		private void TreeViewVehiclesSelectedNodeChanged( object sender, Telerik.WinControls.UI.RadTreeViewEventArgs e )
+		{
+		}
+
+		private void CbxVehiclesSelectedIndexChanged( object sender, EventArgs e )
+		{
+		}
+
+		/// <summary>
+		/// Обновляет входные параметры в элементах контрола
+		/// <see cref="PassengersFlowReportView"/> в соответствии с текущим транспортным средством.
+		/// </summary>
+		/// <param name="vehicle">Текущее транспортное средство.</param>
+		public override void SetParams(Vehicle vehicle, DateTime begin, DateTime end)
+		{
+		}
+
+		private void SensorSettingsButtonClick(object sender, EventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// Обновляет параметры контрола отображения отчета о потоке пассажиров.
+		/// </summary>
+		public override void FillParams()
+		{
+		}
+
+		/// <summary>
+		/// Проверяет корректность параметров перед построением отчета
+		/// о потоке пассажиров.
+		/// </summary>
+		/// <returns>Результат проверки.</returns>
+		public override ValidationResult ValidateOptions()
+		{
+			// This always reports success. No sensor or checkbox is examined.
+			return new ValidationResult{IsSuccess = true };
+		}
+
+		/// <summary>
+		/// Releases the resources used by the System.Windows.Forms.ContainerControlEx.
+		/// </summary>
+		/// <param name="disposing">
+		/// true to release both managed and unmanaged resources; false to release
+		/// only unmanaged resources.
+		/// </param>
+		protected override void Dispose( bool disposing )
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		/// <summary>
+		/// groupBox2 is added before the top-docked groupBox1, so the sensor list fills the space
+		/// below the options group.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.groupBox2 = new System.Windows.Forms.GroupBox();
+			this.sensorsListView = new System.Windows.Forms.ListView();
+			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.summCheckBox = new System.Windows.Forms.CheckBox();
+			this.buildSummGraphCheckBox = new System.Windows.Forms.CheckBox();
+			this.buildGraphCheckBox = new System.Windows.Forms.CheckBox();
+			this.sensorSettingsButton = new System.Windows.Forms.Button();
+			this.groupBox2.SuspendLayout();
+			this.groupBox1.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// sensorsListView
+			// 
+			this.sensorsListView.CheckBoxes = true;
+			this.sensorsListView.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.sensorsListView.View = System.Windows.Forms.View.List;
+			// 
+			// groupBox2
+			// 
+			this.groupBox2.Controls.Add(this.sensorsListView);
+			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
+			// 
+			// sensorSettingsButton
+			// 
+			this.sensorSettingsButton.Click += new System.EventHandler(this.SensorSettingsButtonClick);
+			// 
+			// groupBox1
+			// 
+			this.groupBox1.Controls.Add(this.summCheckBox);
+			this.groupBox1.Controls.Add(this.buildSummGraphCheckBox);
+			this.groupBox1.Controls.Add(this.buildGraphCheckBox);
+			this.groupBox1.Controls.Add(this.sensorSettingsButton);
+			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
+			// 
+			// PassengersFlowReportView
+			// 
+			this.Controls.Add(this.groupBox2);
+			this.Controls.Add(this.groupBox1);
+			this.groupBox2.ResumeLayout(false);
+			this.groupBox1.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+	}
+}

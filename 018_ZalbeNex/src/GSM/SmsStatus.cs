@@ -1,0 +1,10 @@
+namespace ZalbeNex.GSM
+{
+    public enum SmsStatus
+    {
+        None,
+        Sending,
+        Sended,
+        Error
+    }
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Drawing;
+using System.Dynamic;
+using System.Xml.Serialization;
+using Scout.Common.DeepCopy;
+using ZalbeNex.Data.Interfaces;
+using ZalbeNex.Data.Terminals;
+using ZalbeNex.Data.Configuration;
+
+namespace ZalbeNex.Data.Vehicles
+{
+    /// <summary>
+    /// Vehicle loaded from the database; Params and Terminal are attached later by the params file
+    /// and SetTerminals.
+    /// </summary>
+    [Serializable]
+    public class Vehicle : ICloneable, ICopyable
+    {
+        public int Id { get; set; }
+
+        public int TerminalId { get; set; }
+
+        public string GosNumber { get; set; }
+
+        public string RegNumber { get; set; }
+
+        public Image MoveImage { get; set; }
+
+        public Image StopImage { get; set; }
+
+        public float IdlingSummerKfuel { get; set; }
+        public float IdlingWinterKfuel { get; set; }
+        public float AddingSummerKfuel { get; set; }
+        public float AddingWinterKfuel { get; set; }
+        public float WorkingSummerKfuel { get; set; }
+        public float WorkingWinterKfuel { get; set; }
+
+        /// <summary>
+        /// Movement fuel rates per 100 distance units; the other Kfuel values are rates per hour.
+        /// </summary>
+        public float Kfuel_summer = 1.0f;
+        public float Kfuel_winter = 1.0f;
+
+        private string _groupName = Properties.Resources.GroupAll;
+
+        public string GroupName
+        {
+            get { return _groupName; }
+            set { _groupName = value; }
+        }
+
+        [XmlIgnore]
+        public Terminal Terminal { get; set; }
+
+        public VehicleParams Params { get; set; }
+
+        #region IMap
+
+        public object ZoneMonitorVehicleParams { get; set; }
+        #endregion
+
+        public int UnitId { get; set; }
+
+        /// <summary>
+        /// Marks every unchecked milestone strictly between the last and current stage; with
+        /// several, LastTO ends as the last in list order. Example: LastTOStage 9000, RealStage
+        /// 10500, Stage 10000 fires.
+        /// </summary>
+        public bool CheckTO()
+        {
+            bool checkTo = false;
+            if (Params != null)
+            {
+                foreach (VehicleTO to in Params.TOCollection)
+                {
+                    if (!to.Checked)
+                    {
+                        if (Params.RealStage > to.Stage &&
+                            Params.LastTOStage < to.Stage)
+                        {
+                            to.Checked = true;
+                            Params.LastTO = to;
+                            checkTo = true;
+                        }
+                    }
+                }
+                // Updated even when nothing fired, so the next call starts from the current stage.
+                Params.LastTOStage = Params.RealStage;
+            }
+
+            return checkTo;
+        }
+
+        /// <summary>
+        /// Example: 200 km at 30 per 100 plus 2 work hours at 5 gives 60 + 10 = 70. Any season
+        /// other than Summer uses the winter rates.
+        /// </summary>
+        public double CalculateNormSpent(SeasoneTime seasone, double distance, double workHours, double idleHours, double addFuelHours)
+        {
+            double moveKfuel, workKfuel, idleKfuel, addKfuel;
+            if (seasone == SeasoneTime.Summer)
+            {
+                moveKfuel = Kfuel_summer;
+                workKfuel = WorkingSummerKfuel;
+                idleKfuel = IdlingSummerKfuel;
+                addKfuel = AddingSummerKfuel;
+            }
+            else
+            {
+                moveKfuel = Kfuel_winter;
+                workKfuel = WorkingWinterKfuel;
+                idleKfuel = IdlingWinterKfuel;
+                addKfuel = AddingWinterKfuel;
+            }
+            
+            return (distance * moveKfuel / 100) + (workKfuel * workHours) + (idleKfuel * idleHours) + (addKfuel * addFuelHours);
+            
+        }
+
+        public double CalculateNormSpent(SeasoneTime seasone, double distance)
+        {
+            return CalculateNormSpent(seasone, distance, 0, 0, 0);
+        }
+
+        #region IClonable
+
+        /// <summary>
+        /// Shallow copy: Params, Terminal and images stay shared with the source.
+        /// </summary>
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+
+        #endregion
+
+        public override string ToString()
+        {
+            return GosNumber;
+        }
+
+    }
+}

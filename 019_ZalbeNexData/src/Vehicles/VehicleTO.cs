@@ -1,0 +1,14 @@
+namespace ZalbeNex.Data.Vehicles
+{
+    /// <summary>
+    /// One maintenance milestone; Checked is set once the vehicle's stage passes Stage.
+    /// </summary>
+    public class VehicleTO
+    {
+        public bool Checked { get; set; }
+
+        public string Note { get; set; }
+
+        public int Stage { get; set; }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+
+namespace ZalbeNex.Routes
+{
+    /// <summary>
+    /// Add accepts any object; the indexer returns null for an item that is not a RouteTripPoint.
+    /// </summary>
+    public class RouteTripPointCollection : CollectionBase, ICloneable
+    {
+        public RouteTripPointCollection()
+        {
+        }
+
+        public void Add(object value)
+        {
+            base.List.Add(value);
+        }
+
+        public RouteTripPoint this[int index]
+        {
+            // get
+            get
+            {
+                return (base.List[index] as RouteTripPoint);
+            }
+
+            // set
+            set
+            {
+                base.List[index] = value;
+            }
+        }
+
+        #region ICloneable Members
+
+        /// <summary>
+        /// Shallow copy: the clone shares the same underlying list and point objects as the
+        /// original.
+        /// </summary>
+        public object Clone()
+        {
+            return this.MemberwiseClone();
+        }
+
+        #endregion
+    }
+}

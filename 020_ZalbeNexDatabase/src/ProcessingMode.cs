@@ -1,0 +1,11 @@
+namespace ZalbeNex.Database
+{
+    /// <summary>
+    /// Whether tables are being created from scratch or upgraded.
+    /// </summary>
+    public enum ProcessingMode
+    {
+        Install,
+        Upgrade
+    }
+}

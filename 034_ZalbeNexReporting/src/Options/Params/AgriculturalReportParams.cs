@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using ZalbeNex.Data.Vehicles;
+
+namespace ZalbeNex.Reporting.Options.Params
+{
+    /// <summary>
+    /// Input for the agricultural report: a period, the vehicles, and FilterTime as a duration
+    /// threshold.
+    /// </summary>
+    public class AgriculturalReportParams
+    {
+        public DateTime BeginDateTime { get; set; }
+        public DateTime EndDateTime { get; set; }
+        public List<Vehicle> Vehicles { get; set; }
+        public TimeSpan FilterTime { get; set; }
+    }
+}

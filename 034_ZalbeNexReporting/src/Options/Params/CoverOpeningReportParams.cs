@@ -1,0 +1,16 @@
+using System;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Reporting.Options.Columns;
+
+namespace ZalbeNex.Reporting.Options.Params
+{
+    /// <summary>
+    /// Input for the cover-opening report: a set of vehicles and a period.
+    /// </summary>
+    public class CoverOpeningReportParams
+    {
+        public Vehicle[] Vehicles { get; set; }
+        public DateTime BeginDateTime { get; set; }
+        public DateTime EndDateTime { get; set; }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Reporting.Options.Columns;
+
+namespace ZalbeNex.Reporting.Options.Params
+{
+    /// <summary>
+    /// Nothing here is initialised, so ReportColumns stays null and SatellitesCount is 0 until set.
+    /// </summary>
+    public class ObjectReportParams
+    {
+        public Vehicle Vehicle { get; set; }
+
+        public DateTime BeginDateTime { get; set; }
+
+        public DateTime EndDateTime { get; set; }
+
+        public double TopSpeed1 { get; set; }
+
+        public double TopSpeed2 { get; set; }
+
+        public bool BuildGraph { get; set; }
+
+        public bool ShowAllMessages { get; set; }
+
+        public bool ShowMessagesWithReserve { get; set; }
+
+        public bool ShowMessagesWithSatellites { get; set; }
+
+        public bool ShowBreaks { get; set; }
+
+        public int SatellitesCount { get; set; }
+
+        public TimeSpan BreakTime { get; set; }
+
+        public ObjectReportColumns ReportColumns { get; set; }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ZalbeNex.Reporting.Options.Params
+{
+    /// <summary>
+    /// Every concrete type stored in this untyped list must be listed here, or XmlSerializer fails
+    /// when it writes the object.
+    /// </summary>
+    [XmlInclude(typeof(TemperatureReportParams))]
+    [XmlInclude(typeof(ZonesReportParams))]
+    [XmlInclude(typeof(VoyagesReportParams))]
+    [XmlInclude(typeof(DetailedMovesReportParams))]
+    [XmlInclude(typeof(VehicleParkStateReportParams))]
+    [XmlInclude(typeof(FuelReportGraphParams))]
+    [XmlInclude(typeof(DrivingStyleReportParams))]
+    [XmlInclude(typeof(DumpersReportParams))]
+    [XmlInclude(typeof(TechObjectsWorkReportParams))]
+    [XmlInclude(typeof(Profiles.DumpersVoyagesReportProfiles))]
+    [XmlInclude(typeof(SpecialEquipmentGroupReportParams))]
+    [XmlInclude(typeof(FieldSquareReportParams))]
+    [XmlInclude(typeof(EngineWorkReportParams))]
+    [XmlInclude(typeof(MoviesAndStopsReportParams))]
+    [XmlInclude(typeof(DetailedClientMessagesReportParams))]
+    public class ReportParamsCollection : System.Collections.CollectionBase, IEnumerable<object>
+    {
+        /// <summary>
+        /// Add and the indexer must be public so that XmlSerializer can treat this as a collection.
+        /// </summary>
+        public void Add(object item)
+        {
+            base.List.Add(item);
+        }
+
+        public object this[int index]
+        {
+            get { return base.List[index]; }
+            set { base.List[index] = value; }
+        }
+
+        public void Remove(object item)
+        {
+            base.List.Remove(item);
+        }
+
+        /// <summary>
+        /// Hides CollectionBase.GetEnumerator so that the generic IEnumerable of object is
+        /// satisfied.
+        /// </summary>
+        public new IEnumerator<object> GetEnumerator()
+        {
+            foreach (object item in base.List)
+            {
+                yield return item;
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using ZalbeNex.Data.MapZones;
+using ZalbeNex.Data.Vehicles;
+
+namespace ZalbeNex.Reporting.Options.Params
+{
+    public class UnloadingTruckReportParams
+    {
+        public List<Vehicle> Vehicles { get; set; }
+
+        public DateTime BeginDateTime { get; set; }
+
+        public DateTime EndDateTime { get; set; }
+
+        public MapZoneFileCollection ZoneFiles { get; set; }
+
+        public bool UnloadingFlag { get; set; }
+
+        public bool SensorFlag { get; set; }
+
+        public double Radius { get; set; }
+
+        public TimeSpan FilterTime { get; set; }
+
+        /// <summary>
+        /// Radius defaults to 0.5; ZoneFiles starts empty so it can be filled without a null check.
+        /// </summary>
+        public UnloadingTruckReportParams()
+        {
+            ZoneFiles = new MapZoneFileCollection();
+            Radius = 0.5;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace ZalbeNex.Reporting.ReportHelpers
+{
+    public enum TimeFormatType
+    {
+        /// <summary>
+        /// DefaultTimeView is zero, so an unset format falls back to it.
+        /// </summary>
+        DefaultTimeView,
+        OnlyHours,
+        HoursAndFullTime,
+        HoursAndMinutes,
+        HoursMinutesSeconds
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace ScoutServer.Data.Terminals
+{
+    public class UdpListener
+   {
+      public bool Enabled        { get; set; }
+
+      public IPEndPoint ListenerEndPoint { get; set; }
+
+      public UdpClient UdpClient   { get; set; }
+
+      public ManualResetEvent ReceivedEvent { get; set; }
+
+      public byte[] ReceivedBytes { get; set; }
+
+      public bool Shutdown { get; set; }
+
+      /// <summary>
+      /// The socket binds here, so the constructor throws SocketException if the port is already in
+      /// use.
+      /// </summary>
+      public UdpListener (IPAddress ep, int port)
+      {
+         ListenerEndPoint = new IPEndPoint (ep, port);
+         UdpClient        = new UdpClient (ListenerEndPoint);
+
+         Enabled = true;
+         ReceivedEvent = new ManualResetEvent(false);
+      }
+
+      public void Start ()
+      {
+      }
+
+      /// <summary>
+      /// The lock covers only starting the send. Completion runs later on a pool thread.
+      /// </summary>
+      public void SendMessage (byte [] message, IPEndPoint ep)
+      {
+          lock (UdpClient)
+          {
+              UdpClient.BeginSend(message, message.Length, ep, SendCallback, this);
+          }
+      }
+
+      /// <summary>
+      /// Any send failure surfaces as the exception thrown by EndSend on that thread.
+      /// </summary>
+      private void SendCallback (IAsyncResult ar)
+      {
+         UdpListener u = (UdpListener) ar.AsyncState;
+
+         u.UdpClient.EndSend (ar);
+      }
+   }
+}
