@@ -11,6 +11,8 @@ namespace ZalbeNex.GIS
         GoogleMaps = 2,
         CityGuide = 3,
         Resident = 4,
-        PolishFormat = 5
+        PolishFormat = 5,
+        Map2011 = 6,
+        Gis33701 = 7
     }
 }

@@ -13,7 +13,7 @@ using CytaNex.ProxyClient;
 using ZalbeNex.Data.Helpers;
 using ZalbeNex.GIS.GoogleMaps.Properties;
 using ZalbeNex.GIS.Interface;
-using ZalbeNex.GIS.Interface.GIS_EventHandlers;
+using static ZalbeNex.GIS.Interface.GIS_EventHandlers;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 using Size = System.Drawing.Size;
@@ -34,8 +34,8 @@ namespace ZalbeNex.GIS.GoogleMaps
 		private ToolStripComboBox _comboBoxMapType;
 		private Point _curMousePoint;
 		private Point _endZoomPoint;
-		private GIS_MouseType _mouseLeftType = GIS_MouseType.Pan;
-		private GIS_MouseType _mouseRightType = GIS_MouseType.ZoomWindow;
+		private GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
+		private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeZoomWindow;
 		private bool _leftMouseDown;
 		private bool _rightMouseDown;
 		private GoogleMapsConfig _config;
@@ -243,7 +243,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 
 		GIS.Interface.MapType IMapControl.MapType
 		{
-			get { return GIS.Interface.MapType.MapTypeGoogle; }
+			get { return GIS.Interface.MapType.GoogleMaps; }
 		}
 
 		public string DisplayName
@@ -356,7 +356,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 		public void GetMapInfo(out object typeMap, out int scale, out object paGeoFrame, out object paMetreFrame)
 		{
 			scale = 15;
-			typeMap = GIS.Interface.MapType.MapTypeGoogle;
+			typeMap = GIS.Interface.MapType.GoogleMaps;
 			paGeoFrame = new double[4];
 			paMetreFrame = new double[4];
 		}
@@ -497,7 +497,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 		/// Two or more points set a view that fits their bounding box. A single point is centred
 		/// three levels below the library's maximum zoom. An empty list leaves the map unchanged.
 		/// </summary>
-		public void ScaleMap(List<ZalbeNex.Data.Helpers.GeoPoint> geoPoins)
+		public void ScaleMap(List<GeoPoint> geoPoins)
 		{
 			// Вычисление оптимального масштаба карты с учетом положения тегов.
 			if (geoPoins.Count > 1)
@@ -610,14 +610,14 @@ namespace ZalbeNex.GIS.GoogleMaps
 				// continue a drag.
 				_leftMouseDown = false;
 				_rightMouseDown = false;
-				var ev = new MouseActionEventArgs(GIS_MouseAction.MouseDblClick, e.X, e.Y);
+				var ev = new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDblClk, e.X, e.Y);
 				MouseAction(this, ev);
 			}
 		}
 
 		private void DocumentMouseUp(MouseEventArgs e)
 		{
-			if (e.Button == MouseButtons.Left && (_mouseLeftType == GIS_MouseType.Pan))
+			if (e.Button == MouseButtons.Left && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove))
 			{
 				Cursor = Cursors.Arrow;
 				_leftMouseDown = false;
@@ -629,7 +629,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 
 				if (MouseAction != null)
 				{
-					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseLButtonUp, e.X, e.Y));
+					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonUp, e.X, e.Y));
 				}
 			}
 
@@ -638,12 +638,12 @@ namespace ZalbeNex.GIS.GoogleMaps
 				_rightMouseDown = false;
 				if (MouseAction != null)
 				{
-					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseRButtonUp, e.X, e.Y));
+					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonUp, e.X, e.Y));
 				}
 			}
 
-			if ((e.Button == MouseButtons.Left && _mouseLeftType == GIS_MouseType.ZoomWindow) ||
-				(e.Button == MouseButtons.Right && _mouseRightType == GIS_MouseType.ZoomWindow))
+			if ((e.Button == MouseButtons.Left && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) ||
+				(e.Button == MouseButtons.Right && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
 			{
 				// The zoom runs only when the dragged box has both width and height. A plain click
 				// or a line-shaped drag leaves the zoom as it was.
@@ -657,8 +657,8 @@ namespace ZalbeNex.GIS.GoogleMaps
 
 				_rightMouseDown = false;
 			}
-			if ((e.Button == MouseButtons.Left && _mouseLeftType == GIS_MouseType.SelectWindow) ||
-				(e.Button == MouseButtons.Right && _mouseRightType == GIS_MouseType.SelectWindow))
+			if ((e.Button == MouseButtons.Left && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+				(e.Button == MouseButtons.Right && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
 			{
 				CanDragMap = true;
 				_endZoomPoint = e.Location;
@@ -691,9 +691,9 @@ namespace ZalbeNex.GIS.GoogleMaps
 			_curMousePoint = new Point(e.X, e.Y);
 
 			// Проверяем выделить область или переместить карту.
-			if ((_rightMouseDown && _mouseRightType == GIS_MouseType.Pan) ||
-				((_leftMouseDown && _mouseLeftType == GIS_MouseType.SelectWindow) ||
-				 (_rightMouseDown && _mouseRightType == GIS_MouseType.ZoomWindow)))
+			if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove) ||
+				((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+				 (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
 			{
 				CanDragMap = false;
 				var pt = new Point(e.X, e.Y);
@@ -723,7 +723,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 			}
 			if (MouseAction != null)
 			{
-				MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseMove, e.X, e.Y));
+				MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_MouseMove, e.X, e.Y));
 			}
 
 		}
@@ -738,10 +738,10 @@ namespace ZalbeNex.GIS.GoogleMaps
 				Cursor = Cursors.Arrow;
 				if (MouseAction != null)
 				{
-					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseLButtonDown, e.X, e.Y));
+					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDown, e.X, e.Y));
 				}
 
-				if (_mouseLeftType == GIS_MouseType.Pan)
+				if (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
 				{
 					Cursor = Cursors.Hand;
 					CanDragMap = true;
@@ -753,15 +753,15 @@ namespace ZalbeNex.GIS.GoogleMaps
 				_rightMouseDown = true;
 				if (MouseAction != null)
 				{
-					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseRButtonDown, e.X, e.Y));
+					MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonDown, e.X, e.Y));
 				}
 			}
 
 			_curMousePoint = new Point(e.X, e.Y);
 			// Box modes take over from dragging. Both corners start at the pressed point, so a
 			// press without movement gives a zero-size box.
-			if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.SelectWindow) || 
-				((_rightMouseDown && _mouseRightType == GIS_MouseType.SelectWindow || (_rightMouseDown && _mouseRightType == GIS_MouseType.ZoomWindow))))
+			if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) || 
+				((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))))
 			{
 				CanDragMap = false;
 				_beginZoomPoint = _curMousePoint;
@@ -1045,7 +1045,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 				// Начало обработки рисования прямоугольника в ручную.
 				if (_beginZoomPoint != Point.Empty)
 				{
-					if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.SelectWindow))
+					if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow))
 					{
 						// The live mouse position is used rather than the stored end point, so the
 						// box follows the cursor between move events.

@@ -7,7 +7,7 @@ using ZalbeNex.Data.Helpers;
 using ZalbeNex.GIS.Ingit.GWX5;
 using ZalbeNex.GIS.Ingit.GWX6;
 using ZalbeNex.GIS.Interface;
-using ZalbeNex.GIS.Interface.GIS_EventHandlers;
+using static ZalbeNex.GIS.Interface.GIS_EventHandlers;
 
 namespace ZalbeNex.GIS.Ingit
 {

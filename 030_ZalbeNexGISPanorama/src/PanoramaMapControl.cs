@@ -35,8 +35,8 @@ namespace ZalbeNex.GIS.Panorama
         private Size _viewSize = new Size();
         private string _mapName = "";
         private static string StatusMesage = "Карта не загружена";
-        private GIS_MouseType _mouseLeftType = GIS_MouseType.MT_Mover;
-        private GIS_MouseType _mouseRightType = GIS_MouseType.MT_Zoom;
+        private GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
+        private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeZoomWindow;
         private Point mapTop;
 
         public PanoramaMapControl()
@@ -1032,9 +1032,9 @@ namespace ZalbeNex.GIS.Panorama
                 this._leftMouseDown = true;
                 if (this.MouseAction != null)
                 {
-                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MA_Left_Dorder, e.X, e.Y));
+                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDown, e.X, e.Y));
                 }
-                if (this._mouseLeftType == GIS_MouseType.MT_Mover)
+                if (this._mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
                 {
                     this.Cursor = Cursors.Hand;
                 }
@@ -1044,13 +1044,13 @@ namespace ZalbeNex.GIS.Panorama
                 this._rightMouseDown = true;
                 if (this.MouseAction != null)
                 {
-                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MA_Right_Dorder, e.X, e.Y));
+                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonDown, e.X, e.Y));
                 }
             }
             this._curMousePoint = e.Location;
             // A frame selection or frame zoom starts by recording the anchor corner. Both path
             // points start at the press location.
-            if ((((this._leftMouseDown && this._mouseLeftType == GIS_MouseType.MT_Select_Frame) || (this._rightMouseDown && this._mouseRightType == GIS_MouseType.MT_Select_Frame)) || (this._rightMouseDown && this._mouseRightType == GIS_MouseType.MT_Zoom)))
+            if ((((this._leftMouseDown && this._mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) || (this._rightMouseDown && this._mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow)) || (this._rightMouseDown && this._mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
             {
                 this._beginSelectPoint = e.Location;
                 this._leftPathPoint1 = e.Location;
@@ -1061,7 +1061,7 @@ namespace ZalbeNex.GIS.Panorama
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if ((this._leftMouseDown && (this._mouseLeftType == GIS_MouseType.MT_Mover)))
+            if ((this._leftMouseDown && (this._mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)))
             {
                 // Dragging moves the view opposite to the mouse, so the map follows the cursor.
                 this.mapTop = new Point(this.mapTop.X - (e.X - this._curMousePoint.X), this.mapTop.Y - (e.Y - this._curMousePoint.Y));
@@ -1084,7 +1084,7 @@ namespace ZalbeNex.GIS.Panorama
             Point point;
             // The rubber-band point is clamped to the client area. The previous frame is erased by
             // redrawing it with XOR before the new one is drawn.
-            if ((((this._rightMouseDown && this._mouseRightType == GIS_MouseType.MT_Zoom) || (this._leftMouseDown && this._mouseLeftType == GIS_MouseType.MT_Select_Frame)) || (this._rightMouseDown && this._mouseRightType == GIS_MouseType.MT_Select_Frame)))
+            if ((((this._rightMouseDown && this._mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow) || (this._leftMouseDown && this._mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)) || (this._rightMouseDown && this._mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow)))
             {
                 point = new Point(e.X, e.Y);
                 if (point.Y < base.ClientRectangle.Top)
@@ -1121,7 +1121,7 @@ namespace ZalbeNex.GIS.Panorama
                 this._leftMouseDown = false;
                 if (this.MouseAction != null)
                 {
-                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MA_DblClick, this._curMousePoint.X, this._curMousePoint.Y));
+                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDblClk, this._curMousePoint.X, this._curMousePoint.Y));
                 }
             }
         }
@@ -1133,15 +1133,15 @@ namespace ZalbeNex.GIS.Panorama
                 this._leftMouseDown = false;
                 if (this.MouseAction != null)
                 {
-                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MA_Left_Up, e.X, e.Y));
+                    this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonUp, e.X, e.Y));
                 }
             }
             if ((e.Button == MouseButtons.Right) && (this.MouseAction != null))
             {
-                this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MA_Right_Up, e.X, e.Y));
+                this.MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonUp, e.X, e.Y));
             }
-            if ((e.Button == MouseButtons.Left && this._mouseLeftType == GIS_MouseType.MT_Zoom) || 
-                (e.Button == MouseButtons.Right && this._mouseRightType == GIS_MouseType.MT_Zoom))
+            if ((e.Button == MouseButtons.Left && this._mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) || 
+                (e.Button == MouseButtons.Right && this._mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
             {
                 this._endSelectPoint = e.Location;
                 // A frame zoom happens only after a right press, and only if the frame has a
@@ -1154,8 +1154,8 @@ namespace ZalbeNex.GIS.Panorama
                 this._rightMouseDown = false;
             }
             if ((
-                (e.Button == MouseButtons.Left && this._mouseLeftType == GIS_MouseType.MT_Select_Frame) ||
-                (e.Button == MouseButtons.Right && this._mouseRightType == GIS_MouseType.MT_Select_Frame)))
+                (e.Button == MouseButtons.Left && this._mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                (e.Button == MouseButtons.Right && this._mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow)))
             {
                 this._endSelectPoint = e.Location;
                 if (this.MouseSelect != null)

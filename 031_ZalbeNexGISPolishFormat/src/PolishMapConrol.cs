@@ -16,7 +16,7 @@ using Data;
 using ZalbeNex.Data.Helpers;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.GIS.Interface;
-using ZalbeNex.GIS.Interface.GIS_EventHandlers;
+using static ZalbeNex.GIS.Interface.GIS_EventHandlers;
 using ZalbeNex.GIS.Maps;
 using ZalbeNex.GIS.PolishFormat.Properties;
 using Control = System.Windows.Forms.Control;
@@ -43,8 +43,8 @@ namespace ZalbeNex.GIS.PolishFormat
         private ToolStripComboBox _comboBoxMapType;
         private string _selectedMap;
         private bool _isInitiated;
-        private GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MOUSETYPE_VIEW;
-        private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MOUSETYPE_SELECTRECT;
+        private GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
+        private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeSelectWindow;
         private readonly SolidColorBrush _selectionBrush = new SolidColorBrush(System.Windows.Media.Color.FromArgb(70, 41, 105, 171));
         private readonly SolidColorBrush _frameBrush = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 51, 151, 255));
 
@@ -72,19 +72,19 @@ namespace ZalbeNex.GIS.PolishFormat
             // changes, rectangle zoom and MouseSelect are then all skipped, not only the
             // forwarding.
             if (MouseAction == null) return;
-            if (e.action == GIS_MouseAction.GIS_MOUSEACTION_MOVE)
+            if (e.action == GIS_MouseAction.GIS_MouseMove)
             {
                 // Move actions are raised here with this control as sender. The forwarding at the
                 // end of the method raises every action again with the original sender.
-                MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_MOUSEACTION_MOVE, e.x, e.y));
+                MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_MouseMove, e.x, e.y));
             }
-            if (e.action == GIS_MouseAction.GIS_MOUSEACTION_LBUTTONUP ||
-                e.action == GIS_MouseAction.GIS_MOUSEACTION_RBUTTONUP)
+            if (e.action == GIS_MouseAction.GIS_LButtonUp ||
+                e.action == GIS_MouseAction.GIS_RButtonUp)
             {
-                if (e.action == GIS_MouseAction.GIS_MOUSEACTION_LBUTTONUP)
+                if (e.action == GIS_MouseAction.GIS_LButtonUp)
                 {
                     _leftMouseDown = false;
-                    if (_mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_VIEW)
+                    if (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
                     {
                         Cursor = System.Windows.Forms.Cursors.Arrow;
                     }
@@ -92,14 +92,14 @@ namespace ZalbeNex.GIS.PolishFormat
                     // The controller receives every left release, whatever the left-button mode.
                     _polishMapWpfControl.MapController.LeftButtonUpHandler(new System.Windows.Point(e.x, e.y));
                 }
-                else if (e.action == GIS_MouseAction.GIS_MOUSEACTION_RBUTTONUP)
+                else if (e.action == GIS_MouseAction.GIS_RButtonUp)
                 {
                     _rightMouseDown = false;
                     Cursor = System.Windows.Forms.Cursors.Arrow;
                 }
 
-                if ((e.action == GIS_MouseAction.GIS_MOUSEACTION_LBUTTONUP && _mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_SELECTRECT) ||
-                    (e.action == GIS_MouseAction.GIS_MOUSEACTION_RBUTTONUP && _mouseRightType == GIS_MouseType.GIS_MOUSETYPE_SELECTRECT))
+                if ((e.action == GIS_MouseAction.GIS_LButtonUp && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                    (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                 {
                     // A rectangle with zero width or zero height never zooms, so a plain click
                     // leaves the view unchanged. _endZoomPoint changes only in the wheel branch
@@ -116,8 +116,8 @@ namespace ZalbeNex.GIS.PolishFormat
                     _rightMouseDown = false;
                 }
 
-                if ((e.action == GIS_MouseAction.GIS_MOUSEACTION_LBUTTONUP && _mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_SELECTOBJECT) ||
-                    (e.action == GIS_MouseAction.GIS_MOUSEACTION_RBUTTONUP && _mouseRightType == GIS_MouseType.GIS_MOUSETYPE_SELECTOBJECT))
+                if ((e.action == GIS_MouseAction.GIS_LButtonUp && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject) ||
+                    (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectObject))
                 {
                     // In select-object mode the release point is the far corner, and the press
                     // point is the near one.
@@ -139,22 +139,22 @@ namespace ZalbeNex.GIS.PolishFormat
                     }
                 }
             }
-            else if (e.action == GIS_MouseAction.GIS_MOUSEACTION_LBUTTONDOWN ||
-                     e.action == GIS_MouseAction.GIS_MOUSEACTION_RBUTTONDOWN)
+            else if (e.action == GIS_MouseAction.GIS_LButtonDown ||
+                     e.action == GIS_MouseAction.GIS_RButtonDown)
             {
-                if (e.action == GIS_MouseAction.GIS_MOUSEACTION_LBUTTONDOWN)
+                if (e.action == GIS_MouseAction.GIS_LButtonDown)
                 {
                     _leftMouseDown = true;
                     _beginZoomPoint = new Point(e.x, e.y);
                     _endZoomPoint = new Point(e.x, e.y);
                     Cursor = System.Windows.Forms.Cursors.Arrow;
-                    if (_mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_VIEW)
+                    if (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
                     {
                         Cursor = System.Windows.Forms.Cursors.Hand;
                     }
                 }
 
-                if (e.action == GIS_MouseAction.GIS_MOUSEACTION_RBUTTONDOWN)
+                if (e.action == GIS_MouseAction.GIS_RButtonDown)
                 {
                     _rightMouseDown = true;
                 }
@@ -164,30 +164,30 @@ namespace ZalbeNex.GIS.PolishFormat
                 // In the select modes a press restarts the rectangle at the press point and shows
                 // the cross cursor. The left button in select-rect mode keeps the begin and end
                 // points set just above.
-                if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_SELECTOBJECT)
-                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MOUSETYPE_SELECTRECT)
-                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MOUSETYPE_SELECTOBJECT))
+                if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject)
+                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow)
+                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectObject))
                 {
                     _beginZoomPoint = _curMousePoint;
                     _endZoomPoint = _curMousePoint;
                     Cursor = System.Windows.Forms.Cursors.Cross;
                 }
             }
-            else if (e.action == GIS_MouseAction.GIS_MOUSEACTION_MWHEEL)
+            else if (e.action == GIS_MouseAction.GIS_MouseWheel)
             {
                 _curMousePoint = new Point(e.x, e.y);
 
                 // _endZoomPoint is updated only in this branch. With the left button held in view
                 // mode, the point goes to the controller's LeftButtonDownHandler. In the selection
                 // modes below, the point becomes the new far corner.
-                if (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_VIEW)
+                if (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
                 {
                     _polishMapWpfControl.MapController.LeftButtonDownHandler(new System.Windows.Point(e.x, e.y));
                 }
 
-                if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MOUSETYPE_VIEW) ||
-                    (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_SELECTOBJECT) ||
-                    (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MOUSETYPE_SELECTRECT))
+                if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove) ||
+                    (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject) ||
+                    (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                 {
                     var point = new Point(e.x, e.y);
                     // The point is clamped to the control bounds, so dragging outside keeps the
@@ -374,7 +374,7 @@ namespace ZalbeNex.GIS.PolishFormat
         }
         public MapType MapType
         {
-            get { return MapType.MAP_POLISHMAP; }
+            get { return MapType.PolishFormat; }
         }
         public string DisplayName
         {
@@ -764,7 +764,7 @@ namespace ZalbeNex.GIS.PolishFormat
             {
                 // && binds tighter than ||. The rectangle is drawn while the right button is down
                 // in any mode, or while the left button is down in select-object mode.
-                if (_rightMouseDown || _leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MOUSETYPE_SELECTOBJECT)
+                if (_rightMouseDown || _leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject)
                 {
 
                     var curMousePos = PointToClient(MousePosition);

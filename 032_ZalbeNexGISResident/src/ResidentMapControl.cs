@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using NLog;
 using ZalbeNex.GIS.Interface;
-using ZalbeNex.GIS.Interface.GIS_EventHandlers;
+using static ZalbeNex.GIS.Interface.GIS_EventHandlers;
 using ZalbeNex.GIS.Maps;
 using ZalbeNex.GIS.Resident.Properties;
 
@@ -96,12 +96,12 @@ namespace ZalbeNex.GIS.Resident
         /// <summary>
         /// тип действия левой кнопкой мыши
         /// </summary>
-        private GIS_MouseType _mouseLeftType = GIS_MouseType.MouseScroll;
+        private GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
 
         /// <summary>
         /// тип действия правой кнопкой мыши
         /// </summary>
-        private GIS_MouseType _mouseRightType = GIS_MouseType.MouseZoomWindow;
+        private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeZoomWindow;
 
         /// <summary>
         /// контролы карты
@@ -535,11 +535,11 @@ namespace ZalbeNex.GIS.Resident
                 {
                     // Left button events are reported as map-move up and down, and right button
                     // events as plain mouse up and down.
-                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseMoveMapUp, e.x, e.y));
+                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonUp, e.x, e.y));
                 }
             }
 
-            if (_mouseLeftType == GIS_MouseType.MouseSelectWindow)
+            if (_mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
             {
                 _mapControl.CurrentTool = wmclient.TxMapTool.mtScroll;
             }
@@ -549,13 +549,13 @@ namespace ZalbeNex.GIS.Resident
                 _rightMouseDown = false;
                 if (_mouseAction != null)
                 {
-                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseUp, e.x, e.y));
+                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonUp, e.x, e.y));
                 }
             }
 
             // зумирование по выделенной рамке
-            if ((e.button == wmclient.TxMouseButton.mbLeft && _mouseLeftType == GIS_MouseType.MouseZoomWindow) ||
-                (e.button == wmclient.TxMouseButton.mbRight && _mouseRightType == GIS_MouseType.MouseZoomWindow))
+            if ((e.button == wmclient.TxMouseButton.mbLeft && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) ||
+                (e.button == wmclient.TxMouseButton.mbRight && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
             {
                 // The frame must have a non-zero width and height. A plain click leaves the begin
                 // and end points equal, and a zero height would also make the factor in
@@ -569,8 +569,8 @@ namespace ZalbeNex.GIS.Resident
             Cursor = Cursors.Arrow;
 
             //выделение объектов
-            if ((e.button == wmclient.TxMouseButton.mbLeft && _mouseLeftType == GIS_MouseType.MouseSelectWindow) ||
-                (e.button == wmclient.TxMouseButton.mbRight && _mouseRightType == GIS_MouseType.MouseSelectWindow))
+            if ((e.button == wmclient.TxMouseButton.mbLeft && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                (e.button == wmclient.TxMouseButton.mbRight && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
             {
                 if (_mouseSelect != null)
                 {
@@ -602,11 +602,11 @@ namespace ZalbeNex.GIS.Resident
                 Cursor = Cursors.Hand;
                 if (_mouseAction != null)
                 {
-                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseMoveMapDown, e.x, e.y));
+                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDown, e.x, e.y));
                 }
             }
 
-            if (_mouseLeftType == GIS_MouseType.MouseSelectWindow)
+            if (_mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
             {
                 // In select mode the component's own rectangle tool is used while the button is
                 // held, so it does not scroll the map under the drag.
@@ -618,16 +618,16 @@ namespace ZalbeNex.GIS.Resident
                 _rightMouseDown = true;
                 if (_mouseAction != null)
                 {
-                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseDown, e.x, e.y));
+                    _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonDown, e.x, e.y));
                 }
             }
 
             // сохраняем координаты
             _curMousePoint = new Point(e.x, e.y);
             // если ЛКМ + выделение по рамке или ПКМ + выделение по рамке/зумирование по рамке
-            if (((_leftMouseDown && _mouseLeftType == GIS_MouseType.MouseSelectWindow) ||
-                 (_rightMouseDown && _mouseRightType == GIS_MouseType.MouseSelectWindow) ||
-                 (_rightMouseDown && _mouseRightType == GIS_MouseType.MouseZoomWindow)))
+            if (((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                 (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                 (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
             {
                 // For frame modes the frame restarts at the press point. Otherwise the frame would
                 // span from an earlier gesture.
@@ -645,7 +645,7 @@ namespace ZalbeNex.GIS.Resident
         {
             // The double click is reported at the last left button press position, because the
             // component's double-click event carries no coordinates.
-            var ne = new MouseActionEventArgs(GIS_MouseAction.DblClick, _lastClickPoint.X, _lastClickPoint.Y);
+            var ne = new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDblClk, _lastClickPoint.X, _lastClickPoint.Y);
             if (_mouseAction != null)
             {
                 _mouseAction(this, ne);
@@ -661,9 +661,9 @@ namespace ZalbeNex.GIS.Resident
         {
             // если нажата правая кнопка и выделена действия перемещения карты или зумирования области
             _curMousePoint = new Point(e.x, e.y);
-            if ((_rightMouseDown && _mouseRightType == GIS_MouseType.MouseScroll) ||
-                (_leftMouseDown && _mouseLeftType == GIS_MouseType.MouseSelectWindow) ||
-                (_rightMouseDown && _mouseRightType == GIS_MouseType.MouseZoomWindow))
+            if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove) ||
+                (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
             {
                 Point currPoint = new Point(e.x, e.y);
                 Cursor = Cursors.Cross;
@@ -684,7 +684,7 @@ namespace ZalbeNex.GIS.Resident
             }
             else
             {
-                if (_leftMouseDown && (_mouseLeftType == GIS_MouseType.MouseScroll || _mouseLeftType == GIS_MouseType.MouseZoomWindow))
+                if (_leftMouseDown && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove || _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow))
                 {
                     Cursor = Cursors.Hand;
                 }
@@ -696,7 +696,7 @@ namespace ZalbeNex.GIS.Resident
 
             if (_mouseAction != null)
             {
-                _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseMove, e.x, e.y));
+                _mouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_MouseMove, e.x, e.y));
             }
         }
 
@@ -752,7 +752,7 @@ namespace ZalbeNex.GIS.Resident
 
         public MapType MapType
         {
-            get { return MapType.MAP_RESIDENT; }
+            get { return MapType.Resident; }
         }
 
         /// <summary>
@@ -917,7 +917,7 @@ namespace ZalbeNex.GIS.Resident
         /// <param name="paMetreFrame">метры</param>
         public void GetMapInfo(out object typeMap, out int scale, out object paGeoFrame, out object paMetreFrame)
         {
-            typeMap = MapType.MAP_RESIDENT;
+            typeMap = MapType.Resident;
             scale = 15;
             paGeoFrame = new double[4];
             paMetreFrame = new double[4];
@@ -1683,7 +1683,7 @@ namespace ZalbeNex.GIS.Resident
                     //прямоугольник создания увеличения
                     if (_beginZoomPoint != Point.Empty)
                     {
-                        if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.MouseSelectWindow))
+                        if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                         {
                             // The live cursor position is used rather than _endZoomPoint, so the
                             // drawn frame follows the mouse even outside the clamped range.

@@ -199,12 +199,12 @@ namespace View
             // subscribes never count toward a double click.
             if (MouseAction != null)
             {
-                if (e.action == GIS_MouseAction.LEFT_BUTTON)
+                if (e.action == GIS_MouseAction.GIS_LButtonUp)
                 {
                     if ((DateTime.Now - _lastLeftClick).TotalMilliseconds < 600.0)
                     {
                         _lastLeftClick = DateTime.Now;
-                        MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.DOUBLE_CLICK, e.x, e.y));
+                        MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDblClk, e.x, e.y));
                         return;
                     }
                     _lastLeftClick = DateTime.Now;

@@ -104,7 +104,7 @@ namespace ZalbeNex.GIS
             }
         }
 
-        public List<string> VehicleTypes
+        public System.Collections.Generic.List<string> VehicleTypes
         {
             get { return mapControl.GetVehicleTypes(this.obj); }
         }

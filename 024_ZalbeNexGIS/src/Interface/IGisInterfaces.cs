@@ -7,7 +7,6 @@ using ZalbeNex.GIS.Maps;
 using System.Drawing.Drawing2D;
 using Scout.Common.Libraries.Helpers;
 using System.Data;
-using Scout.SystemTables.Shared;
 using Scout.SystemTables;
 using Scout.SystemTables.BusinessObjects;
 using System.Windows.Controls;
@@ -26,7 +25,8 @@ namespace ZalbeNex.GIS.Interface
         GIS_RButtonUp = 8,
         GIS_MouseMove = 16,
         GIS_LButtonDblClk = 32,
-        GIS_RButtonDblClk = 64
+        GIS_RButtonDblClk = 64,
+        GIS_MouseWheel = 128
     }
 
     /// <summary>
@@ -42,7 +42,10 @@ namespace ZalbeNex.GIS.Interface
         GIS_MouseTypeDownUp = 5,
         GIS_MouseTypeRotate = 6,
         GIS_MouseTypeCenter = 7,
-        GIS_MouseTypeLocate = 8
+        GIS_MouseTypeLocate = 8,
+        GIS_MouseTypeZoomWindow = 9,
+        GIS_MouseTypeSelectWindow = 10,
+        GIS_MouseTypeSelectObject = 11
     }
 
     public interface IMapControlConfig

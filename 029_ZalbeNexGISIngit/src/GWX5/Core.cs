@@ -529,7 +529,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
 
         public MapType MapType
         {
-            get { return MapType.GeoWindow; }
+            get { return MapType.Ingit; }
         }
 
         public bool SupportRstCorrection

@@ -150,7 +150,7 @@ namespace ZalbeNex.Reporting.Builders
                 {
                     // Tiles are always taken from the TilesServer map control, even when the
                     // current control is Ingit. First throws if no such control is registered.
-                    IMapControl mapTileControlBase = ReportManager.GisManager.MapControls.First(m => m.MapType == MapType.TilesServer);
+                    IMapControl mapTileControlBase = ReportManager.GisManager.MapControls.First(m => m.MapType == MapType.GoogleMaps);
                     centerGeoLocation = ImageCreator.FindCenter(route);
                     var vehicleStates = from point in route.AllPoints
                                         select new PointLatLng

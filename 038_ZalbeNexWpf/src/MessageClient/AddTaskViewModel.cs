@@ -307,8 +307,8 @@ namespace ZalbeNex.Wpf.MessageClient
 
             switch (e.action)
             {
-                case GIS_MouseAction.MouseClick:
-                case GIS_MouseAction.MouseDblClick:
+                case GIS_MouseAction.GIS_LButtonUp:
+                case GIS_MouseAction.GIS_LButtonDblClk:
 
                     double x, y;
                     MapControl.Dev2Geo(e.x, e.y, out x, out y);
@@ -319,7 +319,7 @@ namespace ZalbeNex.Wpf.MessageClient
                     Address = GisManager.GetPointAddress(x, y, false); 
                     // A single click picks the address and returns to text input. A double click
                     // keeps map picking active.
-                    if (e.action == GIS_MouseAction.MouseClick)
+                    if (e.action == GIS_MouseAction.GIS_LButtonUp)
                     {
                         MapAddressTextInputMode = true;
                     }

@@ -223,8 +223,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             _mapControl.MouseSelect -= MapControl_MouseSelect;
             if (_mapControl.IsWpfControl) ((IWpfMapControl)_mapControl).WpfSelfDraw -= MapControl_WpfSelfDraw;
             // On dispose the mouse is restored to pointer on the left button and pan on the right.
-            _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-            _mapControl.MouseRightType = GIS_MouseType.Pane;
+            _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+            _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
 
             _gisManager.GeoZoneEditMode = false;
             ZoneEditMode = false;
@@ -497,7 +497,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 // segment can follow the cursor.
                 _nextPoint.X = e.x;
                 _nextPoint.Y = e.y;
-                if (e.action == GIS_MouseAction.LeftDown)
+                if (e.action == GIS_MouseAction.GIS_LButtonDown)
                 {
 
                     // The tunnel starts with a default width of 10 and an empty bounding box.
@@ -523,7 +523,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
                     _mapControl.Refresh();
                 }
-                else if (e.action == GIS_MouseAction.LeftDoubleClick)
+                else if (e.action == GIS_MouseAction.GIS_LButtonDblClk)
                 {
                     // A double click finishes the tunnel. The double click also arrives as a
                     // LeftDown before this, so that click has already added a vertex.
@@ -538,7 +538,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             // polygon mode apart.
             if (_zoneSelectShapeType == GeoZoneShapeType.Polygon && SelectPolygoneMode)
             {
-                if (e.action == GIS_MouseAction.LeftDown)
+                if (e.action == GIS_MouseAction.GIS_LButtonDown)
                 {
                     if (_addedZone == null)
                     {
@@ -560,7 +560,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
                     _mapControl.Refresh();
                 }
-                else if (e.action == GIS_MouseAction.LeftDoubleClick)
+                else if (e.action == GIS_MouseAction.GIS_LButtonDblClk)
                 {
                     AddPolygonZone();
                 }
@@ -568,7 +568,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
             // In edit mode a left click moves the selected vertex to the clicked location, then
             // the zone and its vertices are queued for saving.
-            if (_isEdit && e.action == GIS_MouseAction.LeftDown)
+            if (_isEdit && e.action == GIS_MouseAction.GIS_LButtonDown)
             {
                 if (_editedZone != null && _editedZone.GeoPoints != null && _selectedPoint != null)
                 {
@@ -703,8 +703,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
             // Drawing modes are switched off after every finished shape, so the next click does
             // not start another one.
-            _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-            _mapControl.MouseRightType = GIS_MouseType.Pane;
+            _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+            _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
             SelectRectangleMode = false;
             SelectEllipseMode = false;
             SelectPolygoneMode = false;
@@ -744,8 +744,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                     zoneVm.IsSelected = true;
                     zoneVm.IsInEditMode = true;
 
-                    _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-                    _mapControl.MouseRightType = GIS_MouseType.Pane;
+                    _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+                    _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
                     SelectRectangleMode = false;
                     SelectEllipseMode = false;
                     SelectPolygoneMode = false;
@@ -1698,7 +1698,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                     var group = SelectedGeoZoneGroup;
                     if (group != null)
                     {
-                        _mapControl.MouseLeftType = GIS_MouseType.RectangleZoom;
+                        _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeSelectWindow;
                         _zoneSelectShapeType = GeoZoneShapeType.Rectangle;
                     }
                     else
@@ -1710,8 +1710,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 }
                 else
                 {
-                    _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-                    _mapControl.MouseRightType = GIS_MouseType.Pane;
+                    _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+                    _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
                 }
             }
         }
@@ -1744,7 +1744,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 if (group != null)
                 {
                     _zoneSelectShapeType = GeoZoneShapeType.Tunnel;
-                    _mapControl.MouseLeftType = GIS_MouseType.ZonePolygon;
+                    _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
                 }
                 else
                 {
@@ -1753,8 +1753,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             } 
             else
             {
-                _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-                _mapControl.MouseRightType = GIS_MouseType.Pane;
+                _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+                _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
                 _editedZone = null;
                 _isEdit = false;
             }
@@ -1789,7 +1789,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 {
                
                     _zoneSelectShapeType = GeoZoneShapeType.Ellipse;
-                    _mapControl.MouseLeftType = GIS_MouseType.RectangleZoom;
+                    _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeSelectWindow;
                 }
                 else
                 {
@@ -1798,8 +1798,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             }
             else
             {
-                _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-                _mapControl.MouseRightType = GIS_MouseType.Pane;
+                _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+                _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
             }
         }
 
@@ -1903,7 +1903,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 if (group != null)
                 {
                     _zoneSelectShapeType = GeoZoneShapeType.Polygon;
-                    _mapControl.MouseLeftType = GIS_MouseType.ZonePolygon;
+                    _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
                 }
                 else
                 {
@@ -1912,8 +1912,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             }
             else
             {
-                _mapControl.MouseLeftType = GIS_MouseType.Pointer;
-                _mapControl.MouseRightType = GIS_MouseType.Pane;
+                _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
+                _mapControl.MouseRightType = GIS_MouseType.GIS_MouseTypeMove;
                 _editedZone = null;
                 _isEdit = false;
             }
@@ -1997,7 +1997,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                         // обновление списка точек
                         UpdateSelectedPoints(zone);
 
-                        _mapControl.MouseLeftType = GIS_MouseType.Zoom;
+                        _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
                         return;
                     }
                     // Rectangles and ellipses are edited by dragging a new box, which arrives
@@ -2008,7 +2008,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                         _editedZone = zone;
                         _isEdit = true;
                    
-                        _mapControl.MouseLeftType = GIS_MouseType.RectangleZoom;
+                        _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeSelectWindow;
                         return;
                     }
                 }
@@ -2023,7 +2023,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 }
                 _selectedPoint = null;
                 _editedZone = null;
-                _mapControl.MouseLeftType = GIS_MouseType.Pointer;
+                _mapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
             }
         }
 

@@ -410,7 +410,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                     PrecisePointMode = false;
                     return;
                 }
-                MapControl.MouseLeftType = GIS_MouseType.LEFT_MOUSE__OFFLINE_FLATTEN_POI;
+                MapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeNull;
             }
             // Precise mode and new-point mode are kept exclusive. Turning one on turns the other
             // off.
@@ -461,7 +461,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         }
         public void DropModes()
         {
-            MapControl.MouseLeftType = GIS_MouseType.LEFT_MOUSE__DEFAULT;
+            MapControl.MouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
             PrecisePointMode = false;
             SetNewGeoPointMode = false;
         }
@@ -481,7 +481,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             // Screen coordinates from the mouse event are converted to latitude and longitude.
             MapControl.Dev2Geo(e.x, e.y, out lat, out lon);
 
-            if (e.action == GIS_MouseAction.LEFT_MOUSE_DOWN)
+            if (e.action == GIS_MouseAction.GIS_LButtonDown)
             {
                 // If both modes were on, one click would move the selected point and also add a
                 // new point at the same place. The commands keep the modes apart.
@@ -514,7 +514,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             }
 
             // A right click leaves both click modes and restores the default mouse behaviour.
-            if (e.action == GIS_MouseAction.RIGHT_MOUSE_DOWN)
+            if (e.action == GIS_MouseAction.GIS_RButtonDown)
                 DropModes();
         }
 

@@ -136,7 +136,7 @@ namespace View.NavigateControl
             if (MouseAction != null)
             {
                 MouseAction(this, new ZalbeNex.GIS.Interface.MouseActionEventArgs(
-                    ZalbeNex.GIS.Interface.GIS_MouseAction.LEFT_DOWN,
+                    ZalbeNex.GIS.Interface.GIS_MouseAction.GIS_LButtonDown,
                     (int)e.GetPosition(_staticMapLayout).X,
                     (int)e.GetPosition(_staticMapLayout).Y));
             }
@@ -155,7 +155,7 @@ namespace View.NavigateControl
             if (MouseAction != null)
             {
                 MouseAction(this, new ZalbeNex.GIS.Interface.MouseActionEventArgs(
-                    ZalbeNex.GIS.Interface.GIS_MouseAction.LEFT_UP,
+                    ZalbeNex.GIS.Interface.GIS_MouseAction.GIS_LButtonUp,
                     (int)e.GetPosition(_staticMapLayout).X,
                     (int)e.GetPosition(_staticMapLayout).Y));
             }
@@ -175,7 +175,7 @@ namespace View.NavigateControl
             if (MouseAction != null)
             {
                 MouseAction(this, new ZalbeNex.GIS.Interface.MouseActionEventArgs(
-                   ZalbeNex.GIS.Interface.GIS_MouseAction.MOVE,
+                   ZalbeNex.GIS.Interface.GIS_MouseAction.GIS_MouseMove,
                    (int)e.GetPosition(_staticMapLayout).X,
                    (int)e.GetPosition(_staticMapLayout).Y));
             }
@@ -196,7 +196,7 @@ namespace View.NavigateControl
             if (MouseAction != null)
             {
                 MouseAction(this, new ZalbeNex.GIS.Interface.MouseActionEventArgs(
-                   ZalbeNex.GIS.Interface.GIS_MouseAction.RIGHT_UP,
+                   ZalbeNex.GIS.Interface.GIS_MouseAction.GIS_RButtonUp,
                    (int)e.GetPosition(_staticMapLayout).X,
                    (int)e.GetPosition(_staticMapLayout).Y));
                 // Handled only when a subscriber exists; otherwise the event keeps bubbling.
@@ -213,7 +213,7 @@ namespace View.NavigateControl
             if (MouseAction != null)
             {
                 MouseAction(this, new ZalbeNex.GIS.Interface.MouseActionEventArgs(
-                    ZalbeNex.GIS.Interface.GIS_MouseAction.RIGHT_DOWN,
+                    ZalbeNex.GIS.Interface.GIS_MouseAction.GIS_RButtonDown,
                     (int)e.GetPosition(_staticMapLayout).X,
                     (int)e.GetPosition(_staticMapLayout).Y));
                 e.Handled = true;

@@ -20,11 +20,11 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
             get
             {
                 var returnType = StageType.None;
-                if (Points.Any(p => p.Type == PointType.TopLeft || p.Type == PointType.ExLift))
+                if (Points.Any(p => p.Type == PointType.LeftTop || p.Type == PointType.LeftBottom))
                 {
                     returnType = StageType.Left;
                 }
-                else if (Points.Any(p => p.Type == PointType.TopRight || p.Type == PointType.ExRight))
+                else if (Points.Any(p => p.Type == PointType.RightTop || p.Type == PointType.RightBottom))
                 {
                     returnType = StageType.Right;
                 }
@@ -51,18 +51,18 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
             // Single throws unless exactly one Center point exists, so the stage must hold one
             // centre before offsets are asked for.
             var cp = Points.Where(p => p.Type == PointType.Center).Single();
-            // Only TopLeft and ExLift are handled; any other type returns the default point (0,0).
+            // Only LeftTop and LeftBottom are handled; any other type returns the default point (0,0).
             switch (type)
             {
-                case PointType.TopLeft:
-                    var point = Points.Where(p => p.Type == PointType.ExLift).Single();
-                    // Shifts next by the centre minus ExLift; for example next (10,10), centre
-                    // (5,5) and ExLift (2,3) give (13,12).
+                case PointType.LeftTop:
+                    var point = Points.Where(p => p.Type == PointType.LeftBottom).Single();
+                    // Shifts next by the centre minus LeftBottom; for example next (10,10), centre
+                    // (5,5) and LeftBottom (2,3) give (13,12).
                     newPoint = new PointF {X = next.X+cp.Location.X-point.Location.X, Y = next.Y + cp.Location.Y - point.Location.Y };
                     break;
-                case PointType.ExLift:
-                    var ext = Points.Where(p => p.Type == PointType.TopLeft).Single();
-                    // Mirror case: shifts by the centre minus TopLeft, which must also occur
+                case PointType.LeftBottom:
+                    var ext = Points.Where(p => p.Type == PointType.LeftTop).Single();
+                    // Mirror case: shifts by the centre minus LeftTop, which must also occur
                     // exactly once.
                     newPoint = new PointF { X = next.X + cp.Location.X - ext.Location.X, Y = next.Y + cp.Location.Y - ext.Location.Y };
                     break;
@@ -84,11 +84,11 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
 
         public TunnelPoint GetLeftTopPoint()
         {
-            return Points.Where(p => p.Type == PointType.TopLeft).Single();
+            return Points.Where(p => p.Type == PointType.LeftTop).Single();
         }
         public TunnelPoint GetRightTopPoint()
         {
-            return Points.Where(p => p.Type == PointType.TopRight).Single();
+            return Points.Where(p => p.Type == PointType.RightTop).Single();
         }
 
         public TunnelPoint GetInternalPoint()
@@ -98,11 +98,11 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
 
         public TunnelPoint GetRightBottomPoint()
         {
-            return Points.Where(p => p.Type == PointType.ExRight).Single();
+            return Points.Where(p => p.Type == PointType.RightBottom).Single();
         }
         public TunnelPoint GetLeftBottomPoint()
         {
-            return Points.Where(p => p.Type == PointType.ExLift).Single();
+            return Points.Where(p => p.Type == PointType.LeftBottom).Single();
         }
 
         public void SetSourceInternalPointAsSpecifiedPoint(TunnelStage source,PointType pointType)

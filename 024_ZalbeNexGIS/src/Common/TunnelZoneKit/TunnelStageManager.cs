@@ -12,6 +12,7 @@ using Scout.SystemTables.BusinessObjects;
 
 namespace ZalbeNex.GIS.Common.TunnelZoneKit
 {
+    using GeoPoint = Scout.SystemTables.BusinessObjects.GeoPoint;
     public class TunnelStageManager
     {
         private List<Point> _pointsFromDataProvider = new List<Point>();
@@ -560,7 +561,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
                 {
                     break;
                 }
-                var middlePoint = Stages[next].Points.Where(p => p.Type == PointType.Middle).Single().Location;
+                var middlePoint = Stages[next].Points.Where(p => p.Type == PointType.Center).Single().Location;
                 var lt = Stages[before].GetOffset(middlePoint, PointType.LeftTop);
                 var lb = Stages[before].GetOffset(middlePoint, PointType.LeftBottom);
                 var stage = middlePoint.CreateStage();
@@ -657,7 +658,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
                 // independent of the corridor width.
                 var point = GeometricCalculationsHelper.GetCoordinates(angle, points[i], points[i+1],
                                                                       20);
-                this.DrawTunnelPoint(g, pen, point.CreateTunnelPoint(PointType.CenterPoint), ellipseWidth, ellipseHeigth);
+                this.DrawTunnelPoint(g, pen, point.CreateTunnelPoint(PointType.Center), ellipseWidth, ellipseHeigth);
                 i++;
             }
         }
@@ -699,7 +700,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
             this.Stages[stageIndex].Points.Add(leftTop);
             this.Stages[stageIndex].Points.Add(leftBottom);
 
-            PointF center = this.Stages.Last().Points.Where(p => p.Type == PointType.Middle).Single().Location;
+            PointF center = this.Stages.Last().Points.Where(p => p.Type == PointType.Center).Single().Location;
             PointF lt = this.Stages[stageIndex].GetOffset(center, PointType.LeftTop);
             PointF lb = this.Stages[stageIndex].GetOffset(center, PointType.LeftBottom);
             stageIndex = stageIndex + 1;
@@ -715,7 +716,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
         {
             var stageIndex = this.Stages.Count - 4;
 
-            PointF center = Stages[stageIndex].Points.Where(p => p.Type == PointType.Middle).Single().Location;
+            PointF center = Stages[stageIndex].Points.Where(p => p.Type == PointType.Center).Single().Location;
             var newStage = center.CreateStage();
             newStage.Points.Add(external);
             newStage.Points.Add(@internal);

@@ -364,7 +364,7 @@ namespace ZalbeNex.GIS.Controls
                 var city = builder.Text;
                 city = "нас. п. " + city;
 
-                var len = GeoHelper.CalcStage(lat, lon, builder.LatCx, builder.LonCx);
+                var len = Scout.Common.Geo.GeoHelper.CalcStage(lat, lon, builder.LatCx, builder.LonCx);
                 // The distance is only appended when it is over 0.2, so a town centre closer than
                 // that shows the name alone. For example, 3.46 shows as "(3.5км)".
                 if (len > 0.2)

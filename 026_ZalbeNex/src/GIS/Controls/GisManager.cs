@@ -26,6 +26,7 @@ using ZalbeNex.UI;
 
 namespace ZalbeNex.GIS.Controls
 {
+	using GeoPoint = Scout.SystemTables.BusinessObjects.GeoPoint;
 	public class GisManager : IGisPluginHost, IGisManager
 	{
 		private readonly Dispatcher _currentDispatcher;
@@ -448,7 +449,7 @@ namespace ZalbeNex.GIS.Controls
 			
 			// Google and Bing results are used as is, without the distance and settlement
 			// refinement below.
-			if (CurrentMapControl.MapType == MapType.Google || CurrentMapControl.MapType == MapType.Bing)
+			if (CurrentMapControl.MapType == MapType.GoogleMaps)
 			{
 				return sPointAddress != "" ? sPointAddress : Resources.GisManager_NoData;
 			}

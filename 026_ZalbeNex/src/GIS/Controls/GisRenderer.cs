@@ -26,7 +26,6 @@ using FontStyles = System.Windows.FontStyles;
 using FontWeight = System.Windows.FontWeight;
 using FontWeights = System.Windows.FontWeights;
 using FormattedText = System.Windows.Media.FormattedText;
-using GeoPoint = Scout.SystemTables.BusinessObjects.GeoPoint;
 using GraphicsUnit = System.Drawing.GraphicsUnit;
 using Pen = System.Drawing.Pen;
 using Point = System.Drawing.Point;
@@ -39,6 +38,7 @@ using ZalbeNex.Data.MapZones;
 
 namespace ZalbeNex.GIS.Controls
 {
+    using GeoPoint = Scout.SystemTables.BusinessObjects.GeoPoint;
     public class GisRenderer
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();

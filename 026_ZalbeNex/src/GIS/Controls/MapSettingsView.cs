@@ -115,7 +115,7 @@ namespace ZalbeNex.GIS.Controls
 			{
 				var mapControl = (IMapControl)mapsListControl.SelectedValue;
 
-				if (mapControl.MapType == MapType.GMap)
+				if (mapControl.MapType == MapType.Ingit)
 				{
 					var mapSelectForm = new MapSelectForm(Resources.MapSettingsView_MapAdding, mapControl);
 
@@ -146,7 +146,7 @@ namespace ZalbeNex.GIS.Controls
 				{
 					SelectCityGuideMaps(mapControl);
 				}
-				else if (mapControl.MapType == MapType.PolishMap)
+				else if (mapControl.MapType == MapType.PolishFormat)
 				{
 					SelectPolishMap(mapControl);
 				}
@@ -240,7 +240,7 @@ namespace ZalbeNex.GIS.Controls
 
 					if (mapEd.ShowDialog() == DialogResult.OK)
 					{
-						var newMap = new MapInfo(mapEd.MapName, MapType.PolishMap, fileName);
+						var newMap = new MapInfo(mapEd.MapName, MapType.PolishFormat, fileName);
 						AddMap(control, newMap);
 					}
 				}
@@ -284,7 +284,7 @@ namespace ZalbeNex.GIS.Controls
 			{
 				var mapControl = (IMapControl)(mapsListControl.SelectedValue);
 
-				if (mapControl.MapType == MapType.GMap)
+				if (mapControl.MapType == MapType.Ingit)
 				{
 					var mapSelectForm = new MapSelectForm(Resources.MapSettingsView_AtlasCreate, mapControl);
 
@@ -426,7 +426,7 @@ namespace ZalbeNex.GIS.Controls
 						break;
 
 					// A Telerik engine shows only its options tab, with no map list.
-					case MapType.Telerik:
+					case MapType.GoogleMaps:
 						page.Text = Resources.MapSettingsView_ExtraOptions;
 						radPageView.Pages.Add(page);
 						page.ResumeLayout();

@@ -161,7 +161,7 @@ namespace ZalbeNex.GIS.Controls
                     }
                     else
                         // _gisRoute == null
-                        tsbCalcRoute.Enabled = _gisManager.CurrentMapControl.MapType == MapType.INTERNET;
+                        tsbCalcRoute.Enabled = _gisManager.CurrentMapControl.MapType == MapType.GoogleMaps;
                 }
                 catch (Exception e)
                 {
@@ -202,8 +202,8 @@ namespace ZalbeNex.GIS.Controls
                 // to hold one of the two ids passed here (i or i + 1), which is then used directly
                 // as an index into points.
                 _gisRoute.DeletePoints();
-                _gisRoute.AddPoint(points[i].Lat, points[i].Lon, GIS_RoutePointType.NORMAL, "0", i);
-                _gisRoute.AddPoint(points[i + 1].Lat, points[i + 1].Lon, GIS_RoutePointType.BREAK, "1", i + 1);
+                _gisRoute.AddPoint(points[i].Lat, points[i].Lon, GIS_RoutePointType.GIS_RoutePointStart, "0", i);
+                _gisRoute.AddPoint(points[i + 1].Lat, points[i + 1].Lon, GIS_RoutePointType.GIS_RoutePointFinish, "1", i + 1);
                 _gisRoute.CalculateRoute();
                 var table = _gisRoute.GetRoute();
 
@@ -306,11 +306,11 @@ namespace ZalbeNex.GIS.Controls
         /// </summary>
         private void MapControlMouseAction(object sender, MouseActionEventArgs e)
         {
-            if (e.action == GIS_MouseAction.LBUTTONDOWN) _lButtonDown = true;
+            if (e.action == GIS_MouseAction.GIS_LButtonDown) _lButtonDown = true;
 
-            if (e.action == GIS_MouseAction.LBUTTONUP) _lButtonDown = false;
+            if (e.action == GIS_MouseAction.GIS_LButtonUp) _lButtonDown = false;
 
-            if ((e.action == GIS_MouseAction.MOUSEMOVE) && _lButtonDown)
+            if ((e.action == GIS_MouseAction.GIS_MouseMove) && _lButtonDown)
             {
                 _lButtonClick = true;
                 _lButtonDown = false;
@@ -357,7 +357,7 @@ namespace ZalbeNex.GIS.Controls
                 _routeTrack.Points.Add(point);
                 setFinishToolStripButton.Checked = false;
 
-                if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                     CalculateRouteInInternetMap(_routeTrack);
                 else
                     CalculateRoute(_routeTrack);
@@ -462,7 +462,7 @@ namespace ZalbeNex.GIS.Controls
                     }
                 }
 
-                if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                     CalculateRouteInInternetMap(_routeTrack);
                 else
                     CalculateRoute(_routeTrack);
@@ -509,7 +509,7 @@ namespace ZalbeNex.GIS.Controls
                 }
                 setStartToolStripButton.Checked = false;
 
-                if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                     CalculateRouteInInternetMap(_routeTrack);
                 else
                     CalculateRoute(_routeTrack);
@@ -601,14 +601,14 @@ namespace ZalbeNex.GIS.Controls
                     _gisRoute = _gisManager.CurrentMapControl.CreateGWRoute("");
                 if ((_gisRoute != null) && (_routeTrack != null))
                 {
-                    if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                    if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                         CalculateRouteInInternetMap(_routeTrack);
                     else
                         CalculateRoute(_routeTrack);
                     UpdatePointsListView();
                     _gisManager.CurrentMapControl.Refresh();
                 }
-                else if ((_gisManager.CurrentMapControl.MapType == MapType.INTERNET) && (_routeTrack != null))
+                else if ((_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps) && (_routeTrack != null))
                 {
                     CalculateRouteInInternetMap(_routeTrack);
                     UpdatePointsListView();
@@ -637,7 +637,7 @@ namespace ZalbeNex.GIS.Controls
                     setFinishToolStripButton.Enabled = true;
                 }
               
-                if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                 {
                     CalculateRouteInInternetMap(_routeTrack);
                     SaveRouteTrack();
@@ -746,7 +746,7 @@ namespace ZalbeNex.GIS.Controls
                     string temp = prevTrackPoint.Name;
                     prevTrackPoint.Name = trackPoint.Name;
                     trackPoint.Name = temp;
-                    if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                    if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                         CalculateRouteInInternetMap(_routeTrack);
                     else
                         CalculateRoute(_routeTrack);
@@ -790,7 +790,7 @@ namespace ZalbeNex.GIS.Controls
                     string temp = nextTrackPoint.Name;
                     nextTrackPoint.Name = trackPoint.Name;
                     trackPoint.Name = temp;
-                    if (_gisManager.CurrentMapControl.MapType == MapType.INTERNET)
+                    if (_gisManager.CurrentMapControl.MapType == MapType.GoogleMaps)
                         CalculateRouteInInternetMap(_routeTrack);
                     else
                         CalculateRoute(_routeTrack);

@@ -61,8 +61,8 @@ namespace ZalbeNex.GIS.CityGuide
             set { _config = (CityGuideMapsConfig)value; }
         }
         
-        GIS_MouseType _mouseLeftType = GIS_MouseType.Navigation;
-        GIS_MouseType _mouseRightType = GIS_MouseType.Selection;
+        GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
+        GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeZoomWindow;
         readonly List<ToolStripItem> _mapControls = new List<ToolStripItem>();
         
         #endregion
@@ -287,7 +287,7 @@ namespace ZalbeNex.GIS.CityGuide
             {
                 _leftMouseDown = false;
                 _rightMouseDown = false;
-                var eventArgs = new MouseActionEventArgs(GIS_MouseAction.DblClick,
+                var eventArgs = new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDblClk,
                                                          _lastClickPoint.X, _lastClickPoint.Y);
                 MouseAction(this, eventArgs);
             }
@@ -317,7 +317,7 @@ namespace ZalbeNex.GIS.CityGuide
                 if (_beginZoomPoint != Point.Empty)
                 {
                     // Увеличение области по прямоугольному выделению
-                    if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.RubberBand))
+                    if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                     {
                         Point curMousePoint = PointToClient(MousePosition);
                         // The rectangle is normalized so dragging in any direction works. Example:
@@ -445,7 +445,7 @@ namespace ZalbeNex.GIS.CityGuide
         /// </summary>
         public MapType MapType
         {
-            get { return MapType.cgmMITcityGuide; }
+            get { return MapType.CityGuide; }
         }
 
         /// <summary>
@@ -600,7 +600,7 @@ namespace ZalbeNex.GIS.CityGuide
         public void GetMapInfo(out Object typeMap, out int scale, out Object paGeoFrame, out Object paMetreFrame)
         {
             scale = 15;
-            typeMap = MapType.cgmMITcityGuide;
+            typeMap = MapType.CityGuide;
             paGeoFrame = new Double[4];
             paMetreFrame = new Double[4];
         }
@@ -943,14 +943,14 @@ namespace ZalbeNex.GIS.CityGuide
             double geoLon = lon * (Math.PI / 180);
             switch (pointType)
             {
-                case GIS_RoutePointType.cgmPT_RouteStart:
+                case GIS_RoutePointType.GIS_RoutePointStart:
                     route.SetStart(geoLat, geoLon);
                     _indexstart = index;
                     break;
-                case GIS_RoutePointType.cgmPT_RoutePassed:
+                case GIS_RoutePointType.GIS_RoutePointIntermediate:
                     route.AddPoint(geoLat, geoLon);
                     break;
-                case GIS_RoutePointType.cgmPT_RouteFinish:
+                case GIS_RoutePointType.GIS_RoutePointFinish:
                     route.SetFinish(geoLat, geoLon);
                     _indexfinish = index;
                     break;
@@ -1092,7 +1092,7 @@ namespace ZalbeNex.GIS.CityGuide
         /// <param name="e"></param>
         private void DocumentMouseUp(object sender, MouseEventArgs e)
         {
-            if ((e.Button == MouseButtons.Left) && (_mouseLeftType == GIS_MouseType.Navigation))
+            if ((e.Button == MouseButtons.Left) && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove))
             {
                 Cursor = Cursors.Arrow;
                 _leftMouseDown = false;
@@ -1103,7 +1103,7 @@ namespace ZalbeNex.GIS.CityGuide
                 _leftMouseDown = false;
                 if (MouseAction != null)
                 {
-                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.LeftButtonUp, e.X, e.Y));
+                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonUp, e.X, e.Y));
                 }
             }
 
@@ -1112,13 +1112,13 @@ namespace ZalbeNex.GIS.CityGuide
             {
                 if (MouseAction != null)
                 {
-                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.RightButtonUp, e.X, e.Y));
+                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonUp, e.X, e.Y));
                 }
             }
 
             // Увеличение области по прямоугольному выделению
-            if ((((e.Button == MouseButtons.Left) && (_mouseLeftType == GIS_MouseType.Selection)) ||
-                ((e.Button == MouseButtons.Right) && (_mouseRightType == GIS_MouseType.Selection))))
+            if ((((e.Button == MouseButtons.Left) && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow)) ||
+                ((e.Button == MouseButtons.Right) && (_mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))))
             {
                 // A rectangle with zero width or height does not zoom, so a plain click in
                 // selection mode leaves the view unchanged.
@@ -1133,8 +1133,8 @@ namespace ZalbeNex.GIS.CityGuide
                 _rightMouseDown = false;
             }
             // Оповещаем программу о выбранном объекте
-            if ((((e.Button == MouseButtons.Left) && (_mouseLeftType == GIS_MouseType.RubberBand)) ||
-                 ((e.Button == MouseButtons.Right) && (_mouseRightType == GIS_MouseType.RubberBand))))
+            if ((((e.Button == MouseButtons.Left) && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)) ||
+                 ((e.Button == MouseButtons.Right) && (_mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))))
             {
                 // Rubber band reports the geographic corners of the dragged rectangle through
                 // MouseSelect instead of zooming.
@@ -1191,7 +1191,7 @@ namespace ZalbeNex.GIS.CityGuide
         {
             // Обрабатываем перемещение
             _curMousePoint = new Point(e.X, e.Y);
-            if (_leftMouseDown && _mouseLeftType == GIS_MouseType.Navigation)
+            if (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
             {
                 // The deltas are incremental, because _beginDragPoint moves to the cursor on every
                 // event. Example: last (200,150), now (210,140) shifts the screen by (-10, 10).
@@ -1205,11 +1205,11 @@ namespace ZalbeNex.GIS.CityGuide
             }
 
             // Обрабатываем только перемещение правой копки и выделение увеличиваемой области
-            if (((_rightMouseDown && _mouseRightType == GIS_MouseType.Navigation)
+            if (((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove)
                  ||
-                 (_leftMouseDown && _mouseLeftType == GIS_MouseType.RubberBand)
+                 (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
                  ||
-                 (_rightMouseDown && _mouseRightType == GIS_MouseType.Selection)))
+                 (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
             {
                 var movePoint = new Point(e.X, e.Y);
                 // Clamps the selection corner to the control bounds so the zoom area cannot extend
@@ -1229,7 +1229,7 @@ namespace ZalbeNex.GIS.CityGuide
             // Оповещаем о перемещении курсора
             if (MouseAction != null)
             {
-                MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.MouseMove, e.X, e.Y));
+                MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_MouseMove, e.X, e.Y));
             }
         }
 
@@ -1257,9 +1257,9 @@ namespace ZalbeNex.GIS.CityGuide
                 Cursor = Cursors.Arrow;
                 if (MouseAction != null)
                 {
-                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.LeftButtonDown, e.X, e.Y));
+                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_LButtonDown, e.X, e.Y));
                 }
-                if (_mouseLeftType == GIS_MouseType.Navigation)
+                if (_mouseLeftType == GIS_MouseType.GIS_MouseTypeMove)
                 {
                     _beginDragPoint = new Point(e.X, e.Y);
                     _beginDragCenterPoint = new Point(Width / 2, Height / 2);
@@ -1273,16 +1273,16 @@ namespace ZalbeNex.GIS.CityGuide
                 _rightMouseDown = true;
                 if (MouseAction != null)
                 {
-                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.RightButtonDown, e.X, e.Y));
+                    MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonDown, e.X, e.Y));
                 }
             }
 
             _curMousePoint = new Point(e.X, e.Y);
-            if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.RubberBand)
+            if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
                 ||
-                (_rightMouseDown && _mouseRightType == GIS_MouseType.RubberBand)
+                (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow)
                 ||
-                (_rightMouseDown && _mouseRightType == GIS_MouseType.Selection)
+                (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)
                  )
             {
                 _beginZoomPoint = _curMousePoint;

@@ -48,7 +48,7 @@ namespace ZalbeNex.Controls.GIS.Tools
             wait.Show();
 
             var geoFrame = GisHelper.GetGeoFrame(mapControl);
-            if (mapControl.MapType == MapType.EMap)
+            if (mapControl.MapType == MapType.CityGuide)
             {
                 string[] mapNames;
                 var mapIndex = mapControl.GetMapList(out mapNames);
@@ -131,7 +131,7 @@ namespace ZalbeNex.Controls.GIS.Tools
                     }
                 }
             }
-            else if (mapControl.MapType == MapType.EMap)
+            else if (mapControl.MapType == MapType.CityGuide)
             {
                 foreach (DataRow row in table.Rows)
                 {
@@ -196,7 +196,7 @@ namespace ZalbeNex.Controls.GIS.Tools
             if (ind < 0) return;
 
             var address = "";
-            if (mapControl.MapType == MapType.EMap)
+            if (mapControl.MapType == MapType.CityGuide)
             {
                 // An EMap address is the street code, a slash and the building number, not the
                 // street name.
@@ -242,7 +242,7 @@ namespace ZalbeNex.Controls.GIS.Tools
                 var address = ((Street)addressListBox.SelectedItem).Address;
                 mapControl.MarkObject(address, 10);
             }
-            else if (mapControl.MapType == MapType.EMap)
+            else if (mapControl.MapType == MapType.CityGuide)
             {
                 var ind = addressListBox.SelectedIndex;
                 if (ind < 0) return;

@@ -46,7 +46,7 @@ namespace ZalbeNex.GIS.Controls.Forms
             {
                 switch (_mapControl.MapType)
                 {
-                    case MapType.MapScout:
+                    case MapType.Ingit:
                         {
                             // An existing folder is scanned for *.chart and *.gwt maps; any other
                             // text scans the root of drive C instead, so partial or mistyped paths
@@ -72,7 +72,7 @@ namespace ZalbeNex.GIS.Controls.Forms
                                 {
                                     var ini2 = new IniFile(ini);
                                     string s2 = ini2.IniReadValue("RUSSIAN", "Descr");
-                                    var item2 = new MapInfo(s2, MapType.MapScout, s);
+                                    var item2 = new MapInfo(s2, MapType.Ingit, s);
                                     var item0 = new ListItem(s2, item2);
                                     lbxMaps.Items.Add(item0);
                                 }
@@ -101,7 +101,7 @@ namespace ZalbeNex.GIS.Controls.Forms
                                 string mapName = _mapControl.GetMapName(s);
                                 try
                                 {
-                                    var item2 = new MapInfo(mapName, MapType.MapScout, s);
+                                    var item2 = new MapInfo(mapName, MapType.Ingit, s);
                                     var item0 = new ListItem(mapName, item2);
                                     lbxMaps.Items.Add(item0);
                                 }

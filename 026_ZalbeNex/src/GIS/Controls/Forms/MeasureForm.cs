@@ -55,9 +55,9 @@ namespace ZalbeNex.GIS.Controls.Forms
         private void MapControlMouseAction(object sender, MouseActionEventArgs e)
         {
             // нажата ЛК
-            if (e.action == GIS_MouseAction.lButtonDown)
+            if (e.action == GIS_MouseAction.GIS_LButtonDown)
                 _lButtonDown = true;
-            if (e.action == GIS_MouseAction.lButtonUp)
+            if (e.action == GIS_MouseAction.GIS_LButtonUp)
             {
                 _lButtonDown = false;
                 double lat, lon;
@@ -65,7 +65,7 @@ namespace ZalbeNex.GIS.Controls.Forms
                 latLonLabel.Text = string.Format("Lat = {0}, Lon = {1}", lat.ToString("#.0000"), lon.ToString("#.0000"));
             }
             // ЛК была нажата
-            if (e.action == GIS_MouseAction.lButtonClk && _lButtonDown)
+            if (e.action == GIS_MouseAction.GIS_LButtonDown && _lButtonDown)
             {
                 _lButtonClick = true;
                 _lButtonDown = false;
@@ -112,8 +112,8 @@ namespace ZalbeNex.GIS.Controls.Forms
                 if (jj > _points.Count - 1) jj = 0;
                 // The sign restores the direction that the distance alone loses; without it all
                 // terms add and the area is overstated.
-                double sylat = Math.Sign(_points[i].Lat - x0) * GeoHelper.CalcStage(_points[i].Lat, y0, x0, y0);
-                double sylon = Math.Sign(_points[jj].Lon - _points[ii].Lon) * GeoHelper.CalcStage(x0, _points[jj].Lon, x0, _points[ii].Lon);
+                double sylat = Math.Sign(_points[i].Lat - x0) * Scout.Common.Geo.GeoHelper.CalcStage(_points[i].Lat, y0, x0, y0);
+                double sylon = Math.Sign(_points[jj].Lon - _points[ii].Lon) * Scout.Common.Geo.GeoHelper.CalcStage(x0, _points[jj].Lon, x0, _points[ii].Lon);
                 sum += sylat*sylon;
             }
             // Vertex order can be clockwise or counterclockwise, hence the absolute value.

@@ -72,11 +72,11 @@ namespace ZalbeNex.GIS.Controls.Forms
         /// </summary>
         void MapControlMouseAction(object sender, MouseActionEventArgs e)
         {
-            if (e.action == GIS_MouseAction.LButtonDown)
+            if (e.action == GIS_MouseAction.GIS_LButtonDown)
             {
                 _lButtonDown = true;
             }
-            if (e.action == GIS_MouseAction.MouseMove)
+            if (e.action == GIS_MouseAction.GIS_MouseMove)
             {
                 _lButtonDown = false;
                 double lat, lon;
@@ -84,7 +84,7 @@ namespace ZalbeNex.GIS.Controls.Forms
                 latLonLabel.Text = String.Format("Lat = {0}, Lon = {1}", lat.ToString("#.0000"), lon.ToString("#.0000"));
             }
 
-            if (e.action == GIS_MouseAction.LButtonUp && _lButtonDown)
+            if (e.action == GIS_MouseAction.GIS_LButtonUp && _lButtonDown)
             {
                 _lButtonClick = true;
                 _lButtonDown = false;
@@ -175,14 +175,14 @@ namespace ZalbeNex.GIS.Controls.Forms
         {
             if (_points.Count == 2)
             {
-                _dx = GeoHelper.CalcStage(_points[0].Lat, _points[0].Lon, _points[0].Lat, _points[1].Lon);
-                // GeoHelper.CalcStage is scaled by 1000 here to give metres, as the labels show.
+                _dx = Scout.Common.Geo.GeoHelper.CalcStage(_points[0].Lat, _points[0].Lon, _points[0].Lat, _points[1].Lon);
+                // Scout.Common.Geo.GeoHelper.CalcStage is scaled by 1000 here to give metres, as the labels show.
                 _dx *= 1000;
                 if (_points[0].Lon > _points[1].Lon)
                 {
                     _dx = -_dx;
                 }
-                _dy = GeoHelper.CalcStage(_points[0].Lat, _points[0].Lon, _points[1].Lat, _points[0].Lon);
+                _dy = Scout.Common.Geo.GeoHelper.CalcStage(_points[0].Lat, _points[0].Lon, _points[1].Lat, _points[0].Lon);
                 _dy *= 1000;
                 if (_points[0].Lat > _points[1].Lat)
                 {
