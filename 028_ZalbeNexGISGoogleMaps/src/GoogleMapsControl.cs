@@ -241,9 +241,9 @@ namespace ZalbeNex.GIS.GoogleMaps
             }
         }
 
-		GIS.Interface.MapType IMapControl.MapType
+		GIS.MapType IMapControl.MapType
 		{
-			get { return GIS.Interface.MapType.GoogleMaps; }
+			get { return GIS.MapType.GoogleMaps; }
 		}
 
 		public string DisplayName
@@ -356,7 +356,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 		public void GetMapInfo(out object typeMap, out int scale, out object paGeoFrame, out object paMetreFrame)
 		{
 			scale = 15;
-			typeMap = GIS.Interface.MapType.GoogleMaps;
+			typeMap = GIS.MapType.GoogleMaps;
 			paGeoFrame = new double[4];
 			paMetreFrame = new double[4];
 		}

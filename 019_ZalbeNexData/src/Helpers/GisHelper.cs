@@ -28,7 +28,7 @@ namespace ZalbeNex.Data.Helpers
 
 
         //------------------ Функции преобразования точек -------------------------
-        public static System.Drawing.Point[] GetPoints(IList<GeoPoint> geoPointCollection,
+        public static System.Drawing.Point[] GetPoints(IList<Scout.SystemTables.BusinessObjects.GeoPoint> geoPointCollection,
                                                        GeoHelper.Geo2DevHandler geo2Dev)
         {
             // The result has the same length and order as the input; an empty list gives an empty
