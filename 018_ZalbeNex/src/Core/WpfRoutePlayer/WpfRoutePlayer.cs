@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NLog;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
-using XPTable.Editors;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Messaging.Types;

@@ -1,0 +1,194 @@
+// Stands in for Crownwood DotNetMagic's TreeControl: the WinForms TreeView, whose nodes may hide their check boxes.
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Crownwood.DotNetMagic.Controls
+{
+    public delegate void NodeEventHandler(TreeControl tc, NodeEventArgs e);
+
+    public enum CheckStates { None, TwoStateCheck }
+
+    public class NodeEventArgs : System.EventArgs
+    {
+        public NodeEventArgs(Node node)
+        {
+            Node = node;
+        }
+
+        public Node Node { get; private set; }
+    }
+
+    /// <summary>
+    /// The child nodes of a tree or of a node.
+    /// </summary>
+    public class NodeCollection : IEnumerable
+    {
+        private readonly TreeNodeCollection _nodes;
+
+        public NodeCollection(TreeNodeCollection nodes)
+        {
+            _nodes = nodes;
+        }
+
+        public int Count
+        {
+            get { return _nodes.Count; }
+        }
+
+        public Node this[int index]
+        {
+            get { return (Node)_nodes[index]; }
+        }
+
+        public void Add(Node node)
+        {
+            _nodes.Add(node);
+        }
+
+        public void AddRange(Node[] nodes)
+        {
+            _nodes.AddRange(nodes);
+        }
+
+        public void Remove(Node node)
+        {
+            _nodes.Remove(node);
+        }
+
+        public void Clear()
+        {
+            _nodes.Clear();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return _nodes.GetEnumerator();
+        }
+    }
+
+    public class TreeControl : TreeView
+    {
+        public new NodeCollection Nodes
+        {
+            get { return new NodeCollection(base.Nodes); }
+        }
+
+        public int Depth { get; set; }
+
+        public Common.VisualStyle Style { get; set; }
+
+        public bool BreakLines { get; set; }
+
+        public int IndentAmount
+        {
+            get { return Indent; }
+            set { Indent = value; }
+        }
+
+        public CheckStates CheckStates
+        {
+            get { return CheckBoxes ? CheckStates.TwoStateCheck : CheckStates.None; }
+            set { CheckBoxes = value != CheckStates.None; }
+        }
+
+        public new Node SelectedNode
+        {
+            get { return base.SelectedNode as Node; }
+            set { base.SelectedNode = value; }
+        }
+
+        /// <summary>
+        /// The selected node, in a list (empty when none is selected).
+        /// </summary>
+        public List<Node> SelectedNodes
+        {
+            get { return SelectedNode != null ? new List<Node> { SelectedNode } : new List<Node>(); }
+        }
+
+        public new event NodeEventHandler AfterCheck;
+
+        /// <summary>
+        /// The user can't check a node whose check box is hidden.
+        /// </summary>
+        protected override void OnBeforeCheck(TreeViewCancelEventArgs e)
+        {
+            var node = e.Node as Node;
+            if (e.Action != TreeViewAction.Unknown && node != null && !node.CheckBox)
+                e.Cancel = true;
+            base.OnBeforeCheck(e);
+        }
+
+        /// <summary>
+        /// Reports checks only of nodes that show their check box.
+        /// </summary>
+        protected override void OnAfterCheck(TreeViewEventArgs e)
+        {
+            base.OnAfterCheck(e);
+            var node = e.Node as Node;
+            var handler = AfterCheck;
+            if (handler != null && node != null && node.CheckBox)
+                handler(this, new NodeEventArgs(node));
+        }
+    }
+
+    public class Node : TreeNode
+    {
+        private bool _checkBox = true;
+
+        public Node()
+        {
+        }
+
+        public Node(string text) : base(text)
+        {
+        }
+
+        public Node(string text, int imageIndex) : base(text, imageIndex, imageIndex)
+        {
+        }
+
+        /// <summary>
+        /// Whether the node shows a check box and reports its checks.
+        /// </summary>
+        public bool CheckBox
+        {
+            get { return _checkBox; }
+            set { _checkBox = value; }
+        }
+
+        public bool CheckBoxVisible
+        {
+            get { return CheckBox; }
+            set { CheckBox = value; }
+        }
+
+        private System.Drawing.Image _image;
+
+        /// <summary>
+        /// The node's picture, put in its tree's image list when the tree has one.
+        /// </summary>
+        public System.Drawing.Image Image
+        {
+            get { return _image; }
+            set
+            {
+                _image = value;
+                if (value == null || TreeView == null || TreeView.ImageList == null)
+                    return;
+                TreeView.ImageList.Images.Add(value);
+                ImageIndex = SelectedImageIndex = TreeView.ImageList.Images.Count - 1;
+            }
+        }
+
+        public new NodeCollection Nodes
+        {
+            get { return new NodeCollection(base.Nodes); }
+        }
+
+        public new Node Parent
+        {
+            get { return base.Parent as Node; }
+        }
+    }
+}
