@@ -18,7 +18,7 @@ namespace AlvaTro.Windows.Stock.Data
     /// </summary>
     [ContentProperty("Items")]
     [DefaultProperty("Items")]
-    public class DataSet : FrameworkElement, INotifyPropertyChanged
+    public partial class DataSet : FrameworkElement, INotifyPropertyChanged
     {
         // these fields are for optimisation purposes, not meant to be public 
         private ObservableCollection<DataItem> _items = new ObservableCollection<DataItem>();
