@@ -156,6 +156,7 @@ namespace Telerik.WinControls.UI
         public string ThemeName { get; set; }
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
         public DateTime NullDate { get; set; }
+        public int LeftMargin { get; set; }
     }
 
     public class RadSpinEditor : NumericUpDown
@@ -164,6 +165,8 @@ namespace Telerik.WinControls.UI
         public string ThemeName { get; set; }
         public bool ShowBorder { get; set; }
         public bool InterceptMouseWheel { get; set; } = true;
+        public bool ShowValueLabel { get; set; }
+        public ContentAlignment SpinAlignment { get; set; }
     }
 
     public class RadDropDownList : ComboBox

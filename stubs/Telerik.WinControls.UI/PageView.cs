@@ -33,6 +33,7 @@ namespace Telerik.WinControls.UI
         public int Count => _pages.Count;
         public RadPageViewPage this[int index] => (RadPageViewPage)_pages[index];
         public void Add(RadPageViewPage page) => _pages.Add(page);
+        public void AddRange(params RadPageViewPage[] pages) => _pages.AddRange(pages);
         public void Remove(RadPageViewPage page) => _pages.Remove(page);
         public void Clear() => _pages.Clear();
         public IEnumerator<RadPageViewPage> GetEnumerator() => _pages.Cast<RadPageViewPage>().GetEnumerator();

@@ -88,3 +88,15 @@ namespace Telerik.WinControls.Primitives
         public ToggleState ToggleState { get; set; }
     }
 }
+
+namespace Telerik.WinControls.Data
+{
+    /// <summary>Only holds the namespace that the forms' using lines name; they use none of its types.</summary>
+    internal static class NamespaceHolder { }
+}
+
+namespace Telerik.WinControls.Themes
+{
+    /// <summary>Only holds the namespace that the forms' using lines name; they use none of its types.</summary>
+    internal static class NamespaceHolder { }
+}

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls.Enumerations;
@@ -24,7 +25,11 @@ namespace Telerik.WinControls.UI
 
         public new RadTreeNodeCollection Nodes { get; }
         public new RadTreeNode Parent => (RadTreeNode)base.Parent;
+        public RadTreeNode ParentNode => Parent;
         public object Value { get; set; }
+        public Font Font { get => NodeFont; set => NodeFont = value; }
+        public Image Image { get; set; }
+        public bool Selected { get => IsSelected; set { if (value && TreeView != null) TreeView.SelectedNode = this; } }
         public bool ShowCheckBox { get; set; } = true;
         public bool Expanded { get => IsExpanded; set { if (value) Expand(); else Collapse(); } }
 
@@ -72,6 +77,8 @@ namespace Telerik.WinControls.UI
         public new RadTreeNodeCollection Nodes { get; }
         public new RadTreeNode SelectedNode { get => (RadTreeNode)base.SelectedNode; set => base.SelectedNode = value; }
         public bool AllowDragDrop { get; set; }
+        public object Filter { get; set; }
+        public List<RadTreeNode> SelectedNodes => SelectedNode == null ? new List<RadTreeNode>() : new List<RadTreeNode> { SelectedNode };
 
         /// <summary>Every checked node, at any depth.</summary>
         public List<RadTreeNode> CheckedNodes => All(Nodes).Where(n => n.Checked).ToList();

@@ -7,6 +7,7 @@ using ZalbeNex.Core.GSM;
 using ZalbeNex.Core.Properties;
 using ZalbeNex.Data.Interfaces.Options;
 using ZalbeNex.GSM;
+using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
 
 namespace ZalbeNex.Core.Views
