@@ -55,9 +55,16 @@ namespace Telerik.WinControls.UI
         public bool IsChecked { get => Checked; set => Checked = value; }
         public ToggleState ToggleState { get => (ToggleState)CheckState; set => CheckState = (CheckState)value; }
 
-        protected override void OnCheckStateChanged(EventArgs e)
+        private ToggleState _raised;
+
+        // Mono and .NET raise CheckedChanged and CheckStateChanged in different cases: each change is told once.
+        protected override void OnCheckStateChanged(EventArgs e) { base.OnCheckStateChanged(e); RaiseToggleStateChanged(); }
+        protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); RaiseToggleStateChanged(); }
+
+        private void RaiseToggleStateChanged()
         {
-            base.OnCheckStateChanged(e);
+            if (_raised == ToggleState) return;
+            _raised = ToggleState;
             ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
         }
     }
