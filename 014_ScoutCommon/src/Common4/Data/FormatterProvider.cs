@@ -1,4 +1,4 @@
-using Scout.Common.Enums;
+using Scout.Common.Protocols.Enums;
 
 namespace Scout.Common.Common4.Data
 {

@@ -1,18 +1,20 @@
 using System;
-using Microsoft.Practices.ObjectBuilder2;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.ObjectBuilder;
+using System.Collections.Generic;
+using Unity.Builder;
+using Unity.Extension;
+using Unity.Strategies;
 
 namespace Scout.Common.Libraries.MicrosoftUnity
 {
     /// <summary>
     /// Resolves interface types assignable to T through the factory and caches each instance in the
-    /// extension's locator, so later resolutions get the same object.
+    /// strategy's locator (Unity 5 has none of its own), so later resolutions get the same object.
     /// </summary>
     public class CustomFactoryBuildStrategy<T> : BuilderStrategy
     {
         private readonly Func<Type, T> _factory;
         private readonly ExtensionContext _baseContext;
+        private readonly Dictionary<Type, object> _locator = new Dictionary<Type, object>();
 
         public CustomFactoryBuildStrategy(Func<Type, T> factory, ExtensionContext baseContext)
         {
@@ -20,26 +22,27 @@ namespace Scout.Common.Libraries.MicrosoftUnity
             _baseContext = baseContext;
         }
 
-        public override void PreBuildUp(IBuilderContext context)
+        public override void PreBuildUp(ref BuilderContext context)
         {
-            // The cast assumes the build key is a NamedTypeBuildKey.
-            var key = (NamedTypeBuildKey)context.OriginalBuildKey;
+            var type = context.RegistrationType;
             // Concrete types and interfaces not assignable to T pass through to the normal
             // strategies.
-            if (key.Type.IsInterface && typeof(T).IsAssignableFrom(key.Type))
+            if (type.IsInterface && typeof(T).IsAssignableFrom(type))
             {
-                var test = _baseContext.Locator.Get(key.Type);
-                if (test == null)
+                object test;
+                if (!_locator.TryGetValue(type, out test))
                 {
                     // The first resolution creates the object and stores it under its interface
                     // type; later resolutions take the branch below.
-                    context.Existing = _factory(key.Type);
-                    _baseContext.Locator.Add(key.Type, context.Existing);
+                    context.Existing = _factory(type);
+                    _locator.Add(type, context.Existing);
                 }
                 else
                 {
                     context.Existing = test;
                 }
+                // Unity 5 goes on to build the type unless told the build is complete.
+                context.BuildComplete = true;
             }
         }
     }

@@ -25,7 +25,6 @@ namespace Scout.Common.Protocols.ExtraDataFormatters
             {
                 case ProtocolCode.SkyWave:
                     return new SkyWave.ExtraDataFormatter();
-                case ProtocolCode.Scout:
                 case ProtocolCode.Autograph:
                 case ProtocolCode.ScoutMT510:
                 case ProtocolCode.AutographWiFi:

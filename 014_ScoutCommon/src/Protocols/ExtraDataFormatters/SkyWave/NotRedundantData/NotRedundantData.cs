@@ -1,4 +1,3 @@
-using Scout.Common.Protocols.ReportAttributes;
 using Scout.Common.Protocols.ExtraDataFormatters;
 
 namespace Scout.Common.Protocols.ExtraDataFormatters.SkyWave.NotRedundantData
