@@ -11,6 +11,7 @@ namespace Scout.Common.Libraries.Utils
         AccessDenies,
         InvalidId,
         DataError,
-        InternalError
+        InternalError,
+        AuthorizationNeed
     }
 }
