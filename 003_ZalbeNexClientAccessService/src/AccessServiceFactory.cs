@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Scout.Common.Libraries.MicrosoftUnity;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Configuration;

@@ -3,7 +3,7 @@ using ZalbeNex.Data.Interfaces;
 using ZalbeNex.RouteMonitorService.RouteMonitorReference;
 using Scout.Common.Libraries.MicrosoftUnity;
 using ScoutServer.MessageCompressor;
-using Microsoft.Practices.Unity;
+using Unity;
 using NLog;
 using System;
 using System.Collections.Generic;

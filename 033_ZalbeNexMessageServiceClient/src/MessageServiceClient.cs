@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using Microsoft.Practices.Unity;
+using Unity;
 using NLog;
 using Scout.Common.Libraries.MicrosoftUnity;
 using ZalbeNex.Data;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using Scout.Common.Libraries.MicrosoftUnity;
 using Scout.Common.Libraries.Utils;

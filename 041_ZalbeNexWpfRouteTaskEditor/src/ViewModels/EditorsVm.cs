@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Collections.Generic;
 
 using NLog;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.Mvvm.Core;

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using NLog;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Interfaces;

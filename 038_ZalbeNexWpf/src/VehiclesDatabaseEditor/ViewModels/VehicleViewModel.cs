@@ -16,7 +16,7 @@ using ZalbeNex.Data.Terminals;
 using ZalbeNex.UI.Forms;
 using ZalbeNex.Wpf.VehiclesDatabaseEditor.Base;
 using ZalbeNex.Wpf.VehiclesDatabaseEditor.Views;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.ObjectModel;
 using ZalbeNex.Database.DAO.Entities;
 using System.Collections.Specialized;
