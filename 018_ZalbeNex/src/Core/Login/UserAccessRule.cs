@@ -1,9 +1,15 @@
-namespace ZalbeNex.Core.Login
+namespace ZalbeNex.Common
 {
+    /// <summary>
+    /// A user's access level. Two sets of names stand for the same three levels.
+    /// </summary>
     public enum UserAccessRule
     {
         Admin,
         PowerUser,
-        User
+        User,
+        Supervisor = Admin,
+        Boss = PowerUser,
+        Dispatcher = User
     }
 }
