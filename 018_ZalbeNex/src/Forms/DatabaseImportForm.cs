@@ -15,6 +15,7 @@ using ZalbeNex.Database;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Database.DAO;
 using ZalbeNex.Database.DataSets;
+using ZalbeNex.UI.Components.Wizards;
 using ZalbeNex.UI.Forms;
 
 using ZalbeNex.UI.Properties;

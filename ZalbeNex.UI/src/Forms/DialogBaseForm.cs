@@ -1,0 +1,77 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalbeNex.UI.Forms
+{
+    /// <summary>
+    /// Base of the program's dialogs: a header line on top, an image list for the dialog's buttons,
+    /// and the handlers that end the dialog with OK or Cancel.
+    /// </summary>
+    public class DialogBaseForm : BaseForm
+    {
+        protected Label Title;
+        protected ImageList uiImageList;
+
+        public DialogBaseForm()
+        {
+            Title = new Label
+                {
+                    Dock = DockStyle.Top,
+                    Height = 31,
+                    Font = new Font(Font, FontStyle.Bold),
+                    TextAlign = ContentAlignment.MiddleLeft,
+                    Visible = false
+                };
+            uiImageList = new ImageList();
+            Controls.Add(Title);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
+        /// <summary>
+        /// The header line's text; the line is shown once it has one.
+        /// </summary>
+        public string Header
+        {
+            get { return Title.Text; }
+            set
+            {
+                Title.Text = value;
+                Title.Visible = !string.IsNullOrEmpty(value);
+            }
+        }
+
+        /// <summary>
+        /// Called by a dialog once all its texts are set: lays the dialog out again for them.
+        /// </summary>
+        protected void AllControlsLocalized()
+        {
+            PerformLayout();
+        }
+
+        protected virtual void OkButtonClick(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        protected virtual void CancelButtonClick(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                uiImageList.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
