@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Manco.Licensing;
+
+namespace ZalbeNex.Common
+{
+    /// <summary>
+    /// The program's licence checks: the base licence of the program and the add-on modules it
+    /// carries. A module's attribute in the base licence reads "edition#expiry" (see LicenseHelper).
+    /// </summary>
+    public static class Licensing
+    {
+        public const string StageControlLicName = "StageControl";
+        public const string RouteModuleLicName = "RouteControl";
+        public const string FuelModuleLicName = "FuelControl";
+        public const string GisModuleLicName = "GIS";
+        public const string ReadingOwnerApiModuleLicName = "ReadingOwnerApi";
+        public const string ArmaLicName = "Arma";
+
+        private static readonly string[] ModuleLicNames =
+            {
+                StageControlLicName, RouteModuleLicName, FuelModuleLicName, GisModuleLicName,
+                ReadingOwnerApiModuleLicName, ArmaLicName
+            };
+
+        public static License GetBaseLicense()
+        {
+            return License.Load(typeof(Licensing).Assembly);
+        }
+
+        /// <summary>
+        /// The edition the licence names.
+        /// </summary>
+        public static string GetLicenseType(License license)
+        {
+            return license.Attributes["Edition"];
+        }
+
+        /// <summary>
+        /// "FloatingLicense" reads "floating license".
+        /// </summary>
+        public static string GetFriendlyLicenseTypeName(LicenseType type)
+        {
+            return Regex.Replace(type.ToString(), "(?<=[a-z])(?=[A-Z])", " ").ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// The data block of the base licence lists the modules bought.
+        /// </summary>
+        public static bool IsModuleIncluded(string moduleLicName, string dataBlock)
+        {
+            return dataBlock != null && dataBlock.Contains(moduleLicName);
+        }
+
+        /// <summary>
+        /// A module is licensed when the valid base licence with this lock code and data block
+        /// carries the module's attribute with an expiry not yet passed.
+        /// </summary>
+        public static bool ValidateModuleLicense(string lockCode, string dataBlock, out License moduleLicense, string moduleLicName)
+        {
+            moduleLicense = null;
+            var license = GetBaseLicense();
+            if (!license.Valid || license.Header == null || license.Header.Lock.Code != lockCode ||
+                license.DataBlock != dataBlock || !license.Attributes.Contains(moduleLicName))
+            {
+                return false;
+            }
+            var parts = license.Attributes[moduleLicName].Split('#');
+            DateTime expiry;
+            if (parts.Length < 2 || !DateTime.TryParse(parts[1], out expiry) || expiry < DateTime.Now)
+            {
+                return false;
+            }
+            moduleLicense = license;
+            return true;
+        }
+
+        /// <summary>
+        /// True when a module the licence includes has no valid licence yet.
+        /// </summary>
+        public static bool HaveAnyMissingModuleLicense(License license)
+        {
+            License moduleLicense;
+            return license.Valid && license.Header != null &&
+                   ModuleLicNames.Any(name => IsModuleIncluded(name, license.DataBlock) &&
+                                              !ValidateModuleLicense(license.Header.Lock.Code, license.DataBlock, out moduleLicense, name));
+        }
+    }
+}
