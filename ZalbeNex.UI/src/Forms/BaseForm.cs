@@ -1,12 +1,12 @@
-using System.Windows.Forms;
 using NLog;
+using Telerik.WinControls.UI;
 
 namespace ZalbeNex.UI.Forms
 {
     /// <summary>
     /// Base of the program's windows: a form with a logger named after the window's class.
     /// </summary>
-    public class BaseForm : Form
+    public class BaseForm : RadForm
     {
         private Logger _logger;
 

@@ -1,17 +1,20 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Telerik.WinControls.UI;
 
 namespace ZalbeNex.UI.Forms
 {
     /// <summary>
-    /// Base of the program's dialogs: a header line on top, an image list for the dialog's buttons,
-    /// and the handlers that end the dialog with OK or Cancel.
+    /// Base of the program's dialogs: a header line on top, a panel for the dialog's content (shown once
+    /// it holds a control, so controls put straight on the form stay uncovered), an image list for the
+    /// dialog's buttons, and the handlers that end the dialog with OK or Cancel.
     /// </summary>
     public class DialogBaseForm : BaseForm
     {
         protected Label Title;
         protected ImageList uiImageList;
+        protected RadPanel BaseRadPanel;
 
         public DialogBaseForm()
         {
@@ -24,6 +27,9 @@ namespace ZalbeNex.UI.Forms
                     Visible = false
                 };
             uiImageList = new ImageList();
+            BaseRadPanel = new RadPanel { Dock = DockStyle.Fill, Visible = false };
+            BaseRadPanel.ControlAdded += (s, e) => BaseRadPanel.Visible = true;
+            Controls.Add(BaseRadPanel);
             Controls.Add(Title);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
