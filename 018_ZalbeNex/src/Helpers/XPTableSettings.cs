@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using ZalbeNex.UI.XPTableUI.Models;
 using System.Linq;
 
 namespace ZalbeNex.Helpers

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using ZalbeNex.Common;
 using ZalbeNex.Core.Login;
 using ZalbeNex.UI.Forms;
 

@@ -10,6 +10,7 @@ using Crownwood.DotNetMagic.Controls;
 using NLog;
 using ZalbeNex.Core.Geo;
 using ZalbeNex.Core.GSM;
+using ZalbeNex.Common;
 using ZalbeNex.Core.Login;
 using ZalbeNex.Core.Other;
 using ZalbeNex.Core.Properties;

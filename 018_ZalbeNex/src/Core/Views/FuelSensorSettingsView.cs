@@ -14,7 +14,6 @@ namespace ZalbeNex.Core.Views
     using ZalbeNex.Data.Interfaces;
     using ZalbeNex.Data.Reports;
     using ZalbeNex.Reporting;
-    using cm = ZalbeNex.UI.Forms.CaptionMessages;
     using modules = ZalbeNex.Data.Terminals.TerminalModule;
     using common = ZalbeNex.Common;
     using sd = ZalbeNex.Data;
