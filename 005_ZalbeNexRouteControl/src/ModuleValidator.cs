@@ -6,6 +6,8 @@ using System.Web;
 using Manco.Licensing;
 using NLog;
 using ZalbeNex.Data.Interfaces;
+using License = Manco.Licensing.License;
+using LicenseProvider = Manco.Licensing.LicenseProvider;
 #endregion
 namespace ZalbeNex.RouteControl
 {

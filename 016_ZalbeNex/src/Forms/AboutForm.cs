@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Manco.Licensing;
+using License = Manco.Licensing.License;
 using NLog;
 using ZalbeNex.Common;
 using ZalbeNex.Properties;

@@ -9,7 +9,7 @@ using ZalbeNex.Core.Events;
 using ZalbeNex.Database;
 using ZalbeNex.UI.Forms;
 
-namespace ZalbeNex.License
+namespace ZalbeNex.LicenseForms
 {
     public class LicenseForm : BaseForm
     {

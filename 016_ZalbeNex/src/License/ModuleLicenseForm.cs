@@ -7,7 +7,7 @@ using NLog;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.UI.Forms;
 
-namespace ZalbeNex.License
+namespace ZalbeNex.LicenseForms
 {
     public class ModuleLicenseForm : BaseForm
     {

@@ -10,7 +10,7 @@ using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Data.Routes;
-using Cylarel.Licensing;
+using Manco.Licensing;
 using ZalbeNex.Data.Drawing;
 using Stimulsoft.Report;
 using ZalbeNex.Data.Interfaces;

@@ -12,7 +12,7 @@ using ZalbeNex.Database.DAO.Entities;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
-using Cylarel.Licensing;
+using Manco.Licensing;
 using ZalbeNex.Data.Drawing;
 using Scout.Common.FuelTanks;
 
