@@ -4,6 +4,7 @@ using ZalbeNex.GIS.GoogleMaps;
 
 namespace ZalbeNex.GIS.GoogleMaps
 {
+    using MapType = GMap.NET.MapType;
     #region Extensions
     public static class GoogleMapExtensions
     {

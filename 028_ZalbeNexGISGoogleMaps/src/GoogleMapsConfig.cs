@@ -10,6 +10,7 @@ using ZalbeNex.GIS.Maps;
 
 namespace ZalbeNex.GIS.GoogleMaps
 {
+	using MapType = GMap.NET.MapType;
 	/// <summary>
 	/// Класс с настройками для Google Maps objects.
 	/// </summary>

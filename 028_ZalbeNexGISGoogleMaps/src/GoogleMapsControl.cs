@@ -17,10 +17,10 @@ using ZalbeNex.GIS.Interface.GIS_EventHandlers;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 using Size = System.Drawing.Size;
-using MapType = GMap.NET.MapType;
 
 namespace ZalbeNex.GIS.GoogleMaps
 {
+	using MapType = GMap.NET.MapType;
 	[ComVisible(true)]
 	public class GoogleMapsControl : GMapControl, IMapControl, IToolbarSupport, System.ComponentModel.ISupportInitialize
 	{

@@ -13,6 +13,7 @@ using Scout.Common;
 
 namespace ZalbeNex.GIS.GoogleMaps
 {
+    using MapType = GMap.NET.MapType;
     public partial class MapSettingsView : UserControl
     {
         private GoogleMapsConfig _config;

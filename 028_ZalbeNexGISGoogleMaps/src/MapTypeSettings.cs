@@ -4,6 +4,7 @@ using GMap.NET;
 
 namespace ZalbeNex.GIS.GoogleMaps
 {
+    using MapType = GMap.NET.MapType;
     [Serializable]
     public class MapTypeSettings
     {

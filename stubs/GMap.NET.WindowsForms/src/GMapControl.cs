@@ -81,6 +81,14 @@ namespace GMap.NET.WindowsForms
         }
 
         /// <summary>
+        /// Loads the view's tiles again: with none to fetch, only repaints.
+        /// </summary>
+        public void ReloadMap()
+        {
+            Invalidate();
+        }
+
+        /// <summary>
         /// Draws the view and reports it loaded.
         /// </summary>
         public void StartPaint()

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 
 using GMap.NET;
+using Point = System.Drawing.Point;
 
 using Scout.Common.Geo;
 using Scout.SystemTables.BusinessLogic;
