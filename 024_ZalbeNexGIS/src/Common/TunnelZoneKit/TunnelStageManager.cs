@@ -14,7 +14,6 @@ using Scout.SystemTables.BusinessObjects;
 namespace ZalbeNex.GIS.Common.TunnelZoneKit
 {
     using GeoPoint = Scout.SystemTables.BusinessObjects.GeoPoint;
-    using Point = System.Drawing.Point;
     public class TunnelStageManager
     {
         private List<Point> _pointsFromDataProvider = new List<Point>();
