@@ -2,6 +2,7 @@
 // with the Telerik members that the project's forms use. RootElement, ThemeName and the element tree hold values only.
 using System;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -19,8 +20,9 @@ namespace Telerik.WinControls.UI
         public ToggleState ToggleState { get; }
     }
 
-    public class RadForm : Form
+    public class RadForm : Form, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
     }
@@ -35,8 +37,9 @@ namespace Telerik.WinControls.UI
         public RadCheckBoxElement() { Children[0] = new ToggleButtonPrimitive(); }
     }
 
-    public class RadButton : Button
+    public class RadButton : Button, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RadButton() { RootElement = new RootRadElement(ButtonElement); }
         public RootRadElement RootElement { get; }
         public string ThemeName { get; set; }
@@ -45,8 +48,9 @@ namespace Telerik.WinControls.UI
         public string ToolTipText { get; set; }
     }
 
-    public class RadCheckBox : CheckBox
+    public class RadCheckBox : CheckBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement(new RadCheckBoxElement());
         public string ThemeName { get; set; }
         public RadElement GetChildAt(int index) => RootElement.GetChildAt(index);
@@ -69,8 +73,9 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    public class RadRadioButton : RadioButton
+    public class RadRadioButton : RadioButton, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement(new RadCheckBoxElement());
         public string ThemeName { get; set; }
 
@@ -85,15 +90,17 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    public class RadTextBox : TextBox
+    public class RadTextBox : TextBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public HorizontalAlignment TextAlignment { get => TextAlign; set => TextAlign = value; }
     }
 
-    public class RadLabel : Label
+    public class RadLabel : Label, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement(new TextPrimitive());
         public string ThemeName { get; set; }
         public RadElement GetChildAt(int index) => RootElement.GetChildAt(index);
@@ -112,8 +119,9 @@ namespace Telerik.WinControls.UI
         public RadPanelElement() : base(new FillPrimitive()) { }
     }
 
-    public class RadPanel : Panel
+    public class RadPanel : Panel, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RadPanel() { RootElement = new RootRadElement(PanelElement); }
         public RootRadElement RootElement { get; }
         public string ThemeName { get; set; }
@@ -140,8 +148,9 @@ namespace Telerik.WinControls.UI
         public HorizontalAlignment FooterTextAlignment { get; set; }
     }
 
-    public class RadGroupBox : GroupBox
+    public class RadGroupBox : GroupBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement(new RadGroupBoxElement());
         public string ThemeName { get; set; }
         public RadElement GetChildAt(int index) => RootElement.GetChildAt(index);
@@ -157,8 +166,9 @@ namespace Telerik.WinControls.UI
         public string FooterImageKey { get; set; }
     }
 
-    public class RadDateTimePicker : DateTimePicker
+    public class RadDateTimePicker : DateTimePicker, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
@@ -176,8 +186,9 @@ namespace Telerik.WinControls.UI
         public ContentAlignment SpinAlignment { get; set; }
     }
 
-    public class RadDropDownList : ComboBox
+    public class RadDropDownList : ComboBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public new RadDropDownStyle DropDownStyle
@@ -195,8 +206,9 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    public class RadComboBox : ComboBox
+    public class RadComboBox : ComboBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public new RadDropDownStyle DropDownStyle
@@ -206,15 +218,17 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    public class RadListControl : ListBox
+    public class RadListControl : ListBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public bool CaseSensitiveSort { get; set; }
     }
 
-    public class RadWaitingBar : ProgressBar
+    public class RadWaitingBar : ProgressBar, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public int WaitingSpeed { get => MarqueeAnimationSpeed; set => MarqueeAnimationSpeed = value; }
         public void StartWaiting() => Style = ProgressBarStyle.Marquee;
         public void StopWaiting() => Style = ProgressBarStyle.Blocks;
@@ -226,15 +240,17 @@ namespace Telerik.WinControls.UI
         public Size SplitterCorrection { get; set; }
     }
 
-    public class SplitPanel : Panel
+    public class SplitPanel : Panel, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public SplitPanelSizeInfo SizeInfo { get; } = new SplitPanelSizeInfo();
     }
 
     /// <summary>Lays its split panels side by side, each of equal width plus its SizeInfo correction.</summary>
-    public class RadSplitContainer : Panel
+    public class RadSplitContainer : Panel, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RootRadElement RootElement { get; } = new RootRadElement();
         public int SplitterWidth { get; set; } = 4;
 
@@ -269,8 +285,9 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    public class RadStatusStrip : StatusStrip
+    public class RadStatusStrip : StatusStrip, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RadStatusStrip() { Items = new RadItemCollection(this); }
         public new RadItemCollection Items { get; }
         public RadStatusBarLayoutStyle LayoutStyle { get; set; }

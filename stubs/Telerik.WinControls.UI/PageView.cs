@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -40,8 +41,9 @@ namespace Telerik.WinControls.UI
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class RadPageView : TabControl
+    public class RadPageView : TabControl, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public RadPageView() { Pages = new RadPageViewPageCollection(TabPages); }
 
         public RootRadElement RootElement { get; } = new RootRadElement(new RadPageViewStripElement());
@@ -98,8 +100,9 @@ namespace Telerik.WinControls.UI
     }
 
     /// <summary>Shows the buttons of its rows' strips, a separator between strips.</summary>
-    public class RadCommandBar : ToolStrip
+    public class RadCommandBar : ToolStrip, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public List<CommandBarRowElement> Rows { get; } = new List<CommandBarRowElement>();
 
         protected override void OnCreateControl()

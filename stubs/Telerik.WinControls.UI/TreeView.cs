@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -60,8 +61,9 @@ namespace Telerik.WinControls.UI
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class RadTreeView : TreeView
+    public class RadTreeView : TreeView, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { } void ISupportInitialize.EndInit() { }
         public delegate void RadTreeViewEventHandler(object sender, RadTreeViewEventArgs e);
         public delegate void TreeViewEventHandler(object sender, RadTreeViewEventArgs e);
 
