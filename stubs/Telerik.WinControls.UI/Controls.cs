@@ -158,8 +158,9 @@ namespace Telerik.WinControls.UI
         public RadGroupBoxStyle GroupBoxStyle { get; set; }
         public HeaderAlignment HeaderAlignment { get; set; }
         public Padding HeaderMargin { get; set; }
-        public HorizontalAlignment HeaderTextAlignment { get; set; }
-        public HorizontalAlignment FooterTextAlignment { get; set; }
+        // The forms set these to a HorizontalAlignment or (older designer code) a ContentAlignment.
+        public Enum HeaderTextAlignment { get; set; }
+        public Enum FooterTextAlignment { get; set; }
         public int HeaderImageIndex { get; set; }
         public string HeaderImageKey { get; set; }
         public int FooterImageIndex { get; set; }

@@ -62,6 +62,7 @@ namespace Telerik.WinControls.UI
         public StripViewItemAlignment ItemAlignment { get; set; }
         public ViewItemSizingMode ItemSizingMode { get; set; }
         public int ItemSpacing { get; set; }
+        public new SizeF ItemSize { get; set; }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
