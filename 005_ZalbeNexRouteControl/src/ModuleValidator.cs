@@ -162,6 +162,8 @@ namespace ZalbeNex.RouteControl
             }
         }
 
+        public string LicenseEdition { get; set; }
+
         public string ModuleName
         {
             get

@@ -116,6 +116,8 @@ namespace ZalbeNex.FuelControl
         }
 
 
+        public string LicenseEdition { get; set; }
+
         public string ModuleName
         {
             get { return "FuelControl"; }

@@ -1,7 +1,11 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Manco.Licensing;
+using ZalbeNex.Data.Interfaces;
+using ZalbeNex.LicenseForms;
+using ZalbeNex.Properties;
 
 namespace ZalbeNex.Common
 {
@@ -85,6 +89,49 @@ namespace ZalbeNex.Common
             return license.Valid && license.Header != null &&
                    ModuleLicNames.Any(name => IsModuleIncluded(name, license.DataBlock) &&
                                               !ValidateModuleLicense(license.Header.Lock.Code, license.DataBlock, out moduleLicense, name));
+        }
+
+        /// <summary>
+        /// Shows the activation window of each module that the base licence includes and that has
+        /// no valid licence yet.
+        /// </summary>
+        public static void ShowModuleActivationForm()
+        {
+            var license = GetBaseLicense();
+            if (!license.Valid || license.Header == null)
+            {
+                return;
+            }
+            License moduleLicense;
+            var validators = new IModuleValidator[]
+                {
+                    new StageControl.ModuleValidator(), new RouteControl.ModuleValidator(), new FuelControl.ModuleValidator()
+                };
+            foreach (var validator in validators.Where(v => IsModuleIncluded(v.ModuleName, license.DataBlock) &&
+                !ValidateModuleLicense(license.Header.Lock.Code, license.DataBlock, out moduleLicense, v.ModuleName)))
+            {
+                // The window closes itself at once when the licence it loads is already valid.
+                using (var form = new ModuleLicenseForm(validator))
+                {
+                    if (!form.IsDisposed)
+                    {
+                        form.ShowDialog();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The logo of the About window: Stage Control's own while that module is licensed, else the program's.
+        /// </summary>
+        public static Image GetModuleSpecificImage()
+        {
+            var license = GetBaseLicense();
+            License moduleLicense;
+            return license.Valid && license.Header != null &&
+                   ValidateModuleLicense(license.Header.Lock.Code, license.DataBlock, out moduleLicense, StageControlLicName)
+                ? Resources.StageControl
+                : Resources.scout_logo_about;
         }
     }
 }

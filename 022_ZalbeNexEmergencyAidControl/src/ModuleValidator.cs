@@ -104,6 +104,8 @@ namespace ZalbeNex.EmergencyAidControl
         }
         #endregion
 
+        public string LicenseEdition { get; set; }
+
         public string ModuleName 
         { get { return "EmergencyAidControl"; }}
         public bool Validate(License mainLicense)

@@ -132,6 +132,8 @@ namespace ZalbeNex.SkywaveMessaging
             get { return "SEFC"; }
         }
 
+        public string LicenseEdition { get; set; }
+
         public string ModuleName
         {
             get { return "SkywaveControl"; }

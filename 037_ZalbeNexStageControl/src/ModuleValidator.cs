@@ -121,6 +121,8 @@ namespace ZalbeNex.StageControl
             get { return "SESC"; }
         }
 
+        public string LicenseEdition { get; set; }
+
         public string ModuleName
         {
             get { return "StageControl"; }

@@ -49,7 +49,7 @@ namespace ZalbeNex.LicenseForms
 
             _validator = validator;
 
-            ProductNameLabel.Text = validator.Name;
+            ProductNameLabel.Text = validator.ModuleDescription;
 
             _logger = LogManager.GetCurrentClassLogger();
             try
@@ -135,7 +135,7 @@ namespace ZalbeNex.LicenseForms
             try
             {
                 _license.Activate(activationKeyTextBox.Text);
-                _validator.ApplyLicense(_license);
+                _validator.Validate(_license);
                 ShowSuccessfullMessage();
                 Close();
             }

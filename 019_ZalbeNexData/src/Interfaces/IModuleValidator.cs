@@ -12,6 +12,10 @@ namespace ZalbeNex.Data.Interfaces
 		string ModuleName { get; }
 		string ModuleDescription { get; }
 		/// <summary>
+		/// The edition that the main licence grants this module.
+		/// </summary>
+		string LicenseEdition { get; set; }
+		/// <summary>
 		/// Returns whether this module is allowed under the given main license.
 		/// </summary>
 		bool Validate(License mainLicense);

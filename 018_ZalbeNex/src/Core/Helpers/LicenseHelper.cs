@@ -27,7 +27,7 @@ namespace ZalbeNex.Core.Helpers
                    
                 var exp = attr.Split('#')[1];
 
-                validator.Validate(exp);
+                validator.Validate(mainLicense);
             }
         }
     }
