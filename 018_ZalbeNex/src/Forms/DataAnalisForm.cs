@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using ZalbeNex.Common.Extensions;
 using ZalbeNex.Data.Routes;
 
 namespace ZalbeNex.Forms

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using ZalbeNex.Core.Tools;
 
 using ZalbeNex.Common;
-using ZalbeNex.Common.Centering;
-using ZalbeNex.Common.ServiceActions;
 using ZalbeNex.Controls;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Database;
@@ -18,7 +16,6 @@ using ZalbeNex.Database.DataSets;
 using ZalbeNex.UI.Components.Wizards;
 using ZalbeNex.UI.Forms;
 
-using ZalbeNex.UI.Properties;
 
 namespace ZalbeNex.Forms
 {

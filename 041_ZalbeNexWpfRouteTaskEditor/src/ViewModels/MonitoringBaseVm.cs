@@ -14,7 +14,6 @@ using ZalbeNex.GIS;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.GIS.PolishFormat;
 using ZalbeNex.Mvvm.Core;
-using ZalbeNex.UI.Controls;
 using ZalbeNex.Wpf.RouteTaskEditor.Classes;
 using ZalbeNex.Wpf.RouteTaskEditor.Drawing;
 using ZalbeNex.Wpf.RouteTaskEditor.Models;
@@ -28,7 +27,6 @@ using GeoPoint = ZalbeNex.GIS.GeoPoint;
 using MessageBox = System.Windows.MessageBox;
 using Point = System.Windows.Point;
 using Scout.Common.Libraries.MicrosoftUnity;
-using DefaultClasses = ZalbeNex.UI.Controls.DefaultClasses;
 using ToolTipService = System.Windows.Controls.ToolTipService;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels

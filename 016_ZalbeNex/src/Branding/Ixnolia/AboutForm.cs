@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Manco.Licensing;
 using NLog;
 using ZalbeNex.Common;
-using ZalbeNex.Common.DeveloperTools;
 using ZalbeNex.Core;
 using ZalbeNex.UI.Forms;
 

@@ -6,7 +6,6 @@ namespace ZalbeNex.Branding.Tetra
     using Manco.Licensing;
     using NLog;
     using ZalbeNex.Common;
-    using ZalbeNex.Common.DeveloperTools;
     using ZalbeNex.UI.Forms;
 
     internal partial class AboutForm : DialogBaseForm

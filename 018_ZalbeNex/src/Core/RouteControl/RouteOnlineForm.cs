@@ -17,7 +17,6 @@ using ZalbeNex.Reports.Fuel;
 using ZalbeNex.Reports.Monitoring;
 using ZalbeNex.RouteControl;
 using ZalbeNex.RouteControl.Reports;
-using ZalbeNex.UI.Controls;
 using System.Collections.Generic;
 using System.Windows.Forms.VisualStyles;
 using Scout.Common.Constants;

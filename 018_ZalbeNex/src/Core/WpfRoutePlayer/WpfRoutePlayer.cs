@@ -20,7 +20,6 @@ using Rectangle = System.Windows.Shapes.Rectangle;
 using ZalbeNex.Data.Helpers;
 using ZalbeNex.Reporting.Enums;
 using ZalbeNex.Reporting.Builders;
-using ZalbeNex.UI.Enums;
 using ZalbeNex.Reporting.Base;
 
 namespace ZalbeNex.Core.WpfRoutePlayer
