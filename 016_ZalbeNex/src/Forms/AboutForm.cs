@@ -9,6 +9,9 @@ using ZalbeNex.Properties;
 
 namespace ZalbeNex.Forms
 {
+    // Inside the namespace, so that View's top-level namespace Log does not hide the type.
+    using Log = ZalbeNex.Common.Log;
+
     partial class AboutForm : ZalbeNex.UI.Forms.DialogBaseForm
     {
         private readonly Logger _logger = Singleton<Log>.Instance.GetLogger("AboutForm");

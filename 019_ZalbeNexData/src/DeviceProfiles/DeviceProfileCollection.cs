@@ -105,7 +105,7 @@ namespace ZalbeNex.Data.DeviceProfiles
 
                 foreach (DeviceProfile profile in collection)
                 {
-                    Common.UpdateOldProfile(profile);
+                    Helpers.Common.UpdateOldProfile(profile);
                 }
 
                 foreach (Terminal terminal in terminals)

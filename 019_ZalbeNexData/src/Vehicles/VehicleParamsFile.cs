@@ -85,8 +85,8 @@ namespace ZalbeNex.Data.Vehicles
                         {
                             // Both casts assume the deserialized options are ReportFuelOptions;
                             // any other type throws and is caught below.
-                            Common.UpdateOldProfile((ReportFuelOptions) data.ReportFuelParams);
-                            Common.UpdateOldProfile((ReportFuelOptions) data.ReportAdditionalFuelParams);
+                            Helpers.Common.UpdateOldProfile((ReportFuelOptions) data.ReportFuelParams);
+                            Helpers.Common.UpdateOldProfile((ReportFuelOptions) data.ReportAdditionalFuelParams);
                         }
                         newFile.FileName = fileName;
                     }

@@ -9,8 +9,6 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
     using System.Windows.Input;
     using System.Windows.Threading;
 
-    using Common.Data.DictionaryValues;
-
     using ZalbeNex.Mvvm.Core;
     using Wpf.CatalogOptions.WayBills;
     using Scout.SystemTables.BusinessObjects;

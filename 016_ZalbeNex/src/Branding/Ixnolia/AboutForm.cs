@@ -9,6 +9,9 @@ using ZalbeNex.UI.Forms;
 
 namespace ZalbeNex.Branding.Ixnolia
 {
+    // Inside the namespace, so that View's top-level namespace Log does not hide the type.
+    using Log = ZalbeNex.Common.Log;
+
     internal partial class AboutForm : DialogBaseForm
     {
         private readonly Logger _logger = Singleton<Log>.Instance.GetLogger("AboutForm");
