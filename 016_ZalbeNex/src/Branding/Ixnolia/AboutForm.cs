@@ -4,12 +4,14 @@ using System.Windows.Forms;
 using Manco.Licensing;
 using NLog;
 using ZalbeNex.Common;
-using ZalbeNex.Common.DeveloperTools;
 using ZalbeNex.Core;
 using ZalbeNex.UI.Forms;
 
 namespace ZalbeNex.Branding.Ixnolia
 {
+    // Inside the namespace, so that View's top-level namespace Log does not hide the type.
+    using Log = ZalbeNex.Common.Log;
+
     internal partial class AboutForm : DialogBaseForm
     {
         private readonly Logger _logger = Singleton<Log>.Instance.GetLogger("AboutForm");
