@@ -13,7 +13,7 @@ namespace Scout.SystemTables
 		/// Matches the enum member name exactly and case-sensitively; an unmatched, empty or null
 		/// name yields default(Table), which is Unknown.
 		/// </summary>
-		public static Table GetTableByName(string tableName)
+		public static Table GetTableByName(this string tableName)
 		{
 			return Enum.GetValues(typeof(Table)).Cast<Table>().Where(item => item.ToString() == tableName).FirstOrDefault();
 		}
@@ -85,7 +85,7 @@ namespace Scout.SystemTables
 			switch (table)
 			{
 				case Table.DbVersion:
-					return typeof (DbVersion);
+					return typeof (BusinessObjects.DbVersion);
 				case Table.Drivers:
 					return typeof (Driver);
 				case Table.Functionalities:
@@ -120,15 +120,15 @@ namespace Scout.SystemTables
 		}
         
 		/// <summary>
-		/// The global:: prefix picks the storage class DbVersion rather than the business class of
-		/// the same name; anything unlisted, Unknown included, falls back to EntityObject.
+		/// The full name picks the storage class DbVersion rather than the business class of the same
+		/// name; anything unlisted, Unknown included, falls back to EntityObject.
 		/// </summary>
 		public static Type GetTableDaoObjectType(this Table table)
 		{
 			switch (table)
 			{
 				case Table.DbVersion:
-					return typeof (global::DbVersion);
+					return typeof (Scout.SystemTables.DbVersion);
 				case Table.Drivers:
 					return typeof (Drivers);
 				case Table.Functionalities:

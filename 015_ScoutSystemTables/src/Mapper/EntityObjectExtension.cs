@@ -17,32 +17,32 @@ namespace Scout.SystemTables.Mapper
         /// </summary>
         public static Int64 GetId(this EntityObject entityObject)
         {
-            if (entityObject is Scout.SystemTables.DAL.Drivers)
-                return ((Scout.SystemTables.DAL.Drivers)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.Functionalities)
-                return ((Scout.SystemTables.DAL.Functionalities)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.Messages)
-                return ((Scout.SystemTables.DAL.Messages)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.Tasks)
-                return ((Scout.SystemTables.DAL.Tasks)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.TaskCheckPoints)
-                return ((Scout.SystemTables.DAL.TaskCheckPoints)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.TaskControlAreas)
-                return ((Scout.SystemTables.DAL.TaskControlAreas)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.Vehicles)
-                return ((Scout.SystemTables.DAL.Vehicles)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.WayBills)
-                return ((Scout.SystemTables.DAL.WayBills)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.WayBillFactPoints)
-                return ((Scout.SystemTables.DAL.WayBillFactPoints)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.GeoZones)
-                return ((Scout.SystemTables.DAL.GeoZones)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.GeoZoneGroups)
-                return ((Scout.SystemTables.DAL.GeoZoneGroups)entityObject).Id;
-            if (entityObject is Scout.SystemTables.DAL.GeoPoints)
-                return ((Scout.SystemTables.DAL.GeoPoints)entityObject).id;
-            if (entityObject is Scout.SystemTables.DAL.WayBillTasks)
-                return ((Scout.SystemTables.DAL.WayBillTasks)entityObject).Id;
+            if (entityObject is Scout.SystemTables.Drivers)
+                return ((Scout.SystemTables.Drivers)entityObject).Id;
+            if (entityObject is Scout.SystemTables.Functionalities)
+                return ((Scout.SystemTables.Functionalities)entityObject).Id;
+            if (entityObject is Scout.SystemTables.Messages)
+                return ((Scout.SystemTables.Messages)entityObject).Id;
+            if (entityObject is Scout.SystemTables.Tasks)
+                return ((Scout.SystemTables.Tasks)entityObject).Id;
+            if (entityObject is Scout.SystemTables.TaskCheckPoints)
+                return ((Scout.SystemTables.TaskCheckPoints)entityObject).Id;
+            if (entityObject is Scout.SystemTables.TaskControlAreas)
+                return ((Scout.SystemTables.TaskControlAreas)entityObject).Id;
+            if (entityObject is Scout.SystemTables.Vehicles)
+                return ((Scout.SystemTables.Vehicles)entityObject).Id;
+            if (entityObject is Scout.SystemTables.WayBills)
+                return ((Scout.SystemTables.WayBills)entityObject).Id;
+            if (entityObject is Scout.SystemTables.WayBillFactPoints)
+                return ((Scout.SystemTables.WayBillFactPoints)entityObject).Id;
+            if (entityObject is Scout.SystemTables.GeoZones)
+                return ((Scout.SystemTables.GeoZones)entityObject).Id;
+            if (entityObject is Scout.SystemTables.GeoZoneGroups)
+                return ((Scout.SystemTables.GeoZoneGroups)entityObject).Id;
+            if (entityObject is Scout.SystemTables.GeoPoints)
+                return ((Scout.SystemTables.GeoPoints)entityObject).id;
+            if (entityObject is Scout.SystemTables.WayBillTasks)
+                return ((Scout.SystemTables.WayBillTasks)entityObject).Id;
             // Thrown for a null argument as well, because a null reference fails every "is" test.
             throw new Exception("Unknown entity type");
         }
@@ -54,31 +54,31 @@ namespace Scout.SystemTables.Mapper
         /// </summary>
         public static Guid GetUniqueId(this EntityObject entityObject)
         {
-            if (entityObject is Scout.SystemTables.DAL.Drivers)
-                return ((Scout.SystemTables.DAL.Drivers)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.Functionalities)
-                return ((Scout.SystemTables.DAL.Functionalities)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.Messages)
-                return ((Scout.SystemTables.DAL.Messages)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.Tasks)
-                return ((Scout.SystemTables.DAL.Tasks)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.TaskCheckPoints)
-                return ((Scout.SystemTables.DAL.TaskCheckPoints)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.TaskControlAreas)
-                return ((Scout.SystemTables.DAL.TaskControlAreas)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.Vehicles)
-                return ((Scout.SystemTables.DAL.Vehicles)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.WayBills)
-                return ((Scout.SystemTables.DAL.WayBills)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.WayBillFactPoints)
-                return ((Scout.SystemTables.DAL.WayBillFactPoints)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.GeoZones)
-                return ((Scout.SystemTables.DAL.GeoZones)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.GeoZoneGroups)
-                return ((Scout.SystemTables.DAL.GeoZoneGroups)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.GeoPoints)
-                return ((Scout.SystemTables.DAL.GeoPoints)entityObject).UniqueId;
-            if (entityObject is Scout.SystemTables.DAL.WayBillTasks)
+            if (entityObject is Scout.SystemTables.Drivers)
+                return ((Scout.SystemTables.Drivers)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.Functionalities)
+                return ((Scout.SystemTables.Functionalities)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.Messages)
+                return ((Scout.SystemTables.Messages)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.Tasks)
+                return ((Scout.SystemTables.Tasks)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.TaskCheckPoints)
+                return ((Scout.SystemTables.TaskCheckPoints)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.TaskControlAreas)
+                return ((Scout.SystemTables.TaskControlAreas)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.Vehicles)
+                return ((Scout.SystemTables.Vehicles)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.WayBills)
+                return ((Scout.SystemTables.WayBills)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.WayBillFactPoints)
+                return ((Scout.SystemTables.WayBillFactPoints)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.GeoZones)
+                return ((Scout.SystemTables.GeoZones)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.GeoZoneGroups)
+                return ((Scout.SystemTables.GeoZoneGroups)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.GeoPoints)
+                return ((Scout.SystemTables.GeoPoints)entityObject).UniqueId;
+            if (entityObject is Scout.SystemTables.WayBillTasks)
                 return Guid.Empty;
             throw new Exception("Unknown entity type");
         }

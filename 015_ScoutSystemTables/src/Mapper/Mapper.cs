@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;
 using Scout.SystemTables.BusinessObjects;
-using Scout.SystemTables.DAL;
-using DbVersion = Scout.SystemTables.BusinessObjects.DbVersion;
-using History = Scout.SystemTables.BusinessObjects.History;
-using Task = Scout.SystemTables.BusinessObjects.Task;
 
 namespace Scout.SystemTables.Mapper
 {
+    using DbVersion = Scout.SystemTables.BusinessObjects.DbVersion;
+    using History = Scout.SystemTables.BusinessObjects.History;
+    using Task = Scout.SystemTables.BusinessObjects.Task;
+
     /// <summary>
-    /// Static two-way mapper between the Entity Framework entities (plural names, DAL namespace)
-    /// and the business objects. Each Map(entity) builds a new business object; each Map(entity,
+    /// Static two-way mapper between the Entity Framework entities (plural names, namespace
+    /// Scout.SystemTables) and the business objects. Each Map(entity) builds a new business object; each Map(entity,
     /// businessObject) copies values into an existing entity so the ObjectContext keeps tracking
     /// it.
     /// </summary>
@@ -131,7 +131,7 @@ namespace Scout.SystemTables.Mapper
         /// Missing version parts become 0. For example, Major 2, Minor null, Build 5, Revision null
         /// reads as 2.0.5.0.
         /// </summary>
-        public static DbVersion Map(DAL.DbVersion daoVersion)
+        public static DbVersion Map(Scout.SystemTables.DbVersion daoVersion)
         {
             var version = new DbVersion()
             {
@@ -149,9 +149,9 @@ namespace Scout.SystemTables.Mapper
         /// This builds a new entity rather than updating a tracked one, so the caller has to attach
         /// or add it to the context.
         /// </summary>
-        public static DAL.DbVersion Map(DbVersion version)
+        public static Scout.SystemTables.DbVersion Map(DbVersion version)
         {
-            var daoVersion = new DAL.DbVersion()
+            var daoVersion = new Scout.SystemTables.DbVersion()
             {
                 Build = version.Build,
                 Id = version.Id,
@@ -167,7 +167,7 @@ namespace Scout.SystemTables.Mapper
         /// Needs the HistoryChangeTypes and Tables navigation properties to be loaded. The table is
         /// resolved from its stored name through GetTableByName.
         /// </summary>
-        public static History Map(DAL.History daoHystory)
+        public static History Map(Scout.SystemTables.History daoHystory)
         {
             var result = new History()
             {
@@ -186,7 +186,7 @@ namespace Scout.SystemTables.Mapper
         /// The change-type row's Id is cast directly to the enum, so row ids and enum values must
         /// stay in step.
         /// </summary>
-        public static HistoryChangeType Map(DAL.HistoryChangeTypes daoHistoryChangeType)
+        public static HistoryChangeType Map(Scout.SystemTables.HistoryChangeTypes daoHistoryChangeType)
         {
             return (HistoryChangeType)daoHistoryChangeType.Id;
         }
@@ -517,7 +517,7 @@ namespace Scout.SystemTables.Mapper
         }
 
 
-        public static void Map(Scout.SystemTables.DAL.WayBillTasks daotask, WayBillTask task)
+        public static void Map(Scout.SystemTables.WayBillTasks daotask, WayBillTask task)
         {
             // Unlike the other entity-updating overloads, this one also copies Id, so the entity's
             // numeric key follows the business object.
@@ -530,15 +530,15 @@ namespace Scout.SystemTables.Mapper
             daotask.Position = task.Position;
         }
 
-        public static WayBillTask Map(Scout.SystemTables.DAL.WayBillTasks daotask)
+        public static WayBillTask Map(Scout.SystemTables.WayBillTasks daotask)
         {
-            // A stored TaskState of 0 is read as TaskState.Ready, so a row saved with no state
-            // comes back as Ready rather than as the enum's zero value. Saving writes the actual
-            // enum byte back, so a round trip can turn 0 into Ready's value.
+            // A stored TaskState of 0 is read as TaskState.Planned, so a row saved with no state
+            // comes back as Planned rather than as the enum's zero value. Saving writes the actual
+            // enum byte back, so a round trip can turn 0 into Planned's value.
             var result = new WayBillTask
             {
                 AssociatedTaskId = daotask.TaskId,
-                TaskState = (TaskState)(daotask.TaskState == 0 ? (byte)TaskState.Ready : daotask.TaskState),
+                TaskState = (TaskState)(daotask.TaskState == 0 ? (byte)TaskState.Planned : daotask.TaskState),
                 Id = daotask.Id,
                 UniqueId = daotask.UniqueId,
                 WayBillId = daotask.WaybillId,

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Scout.SystemTables.BusinessObjects;
-using Dao = Scout.SystemTables.Repository.Drivers;
+using Dao = Scout.SystemTables.Drivers;
 using BO = Scout.SystemTables.BusinessObjects.Driver;
 using mapper=Scout.SystemTables.Mapper.Mapper;
     

@@ -8,7 +8,6 @@ using System.Text;
 using NLog;
 using Scout.Common.Libraries.Utils;
 using Scout.SystemTables.BusinessObjects;
-using Excpt = Scout.Common.Libraries.Utils.ScoutException;
 
 namespace Scout.SystemTables.Repository
 {
@@ -36,8 +35,9 @@ namespace Scout.SystemTables.Repository
 
         /// <summary>
         /// Loads the SQLite LINQ provider assembly once per process so the EF provider named in the
-        /// connection string can be resolved. The flag is not locked, so two threads may both call
-        /// Assembly.Load, which does no harm.
+        /// connection string can be resolved, and hands Entity Framework its schema resources where
+        /// the runtime's System.Data.Entity lacks them (Mono). The flag is not locked, so two
+        /// threads may both call Assembly.Load, which does no harm.
         /// </summary>
         private static void LoadAssembly()
         {
@@ -45,8 +45,29 @@ namespace Scout.SystemTables.Repository
                 return;
             
             Assembly.Load("System.Data.SQLite.Linq");
+            AppDomain.CurrentDomain.ResourceResolve += OnSchemaResourceResolve;
 
             _isLoaded = true;
+        }
+
+        private static Assembly _schemaResourceAssembly;
+
+        /// <summary>
+        /// Mono's System.Data.Entity ships without EF's schema resources (CSDL, SSDL, MSL and provider
+        /// manifest schemas) and asks for them through ResourceResolve. Entity Framework 6's
+        /// assembly, kept in the EF6 folder beside this one so that nothing binds to it, holds them
+        /// under the same names.
+        /// </summary>
+        private static Assembly OnSchemaResourceResolve(object sender, ResolveEventArgs args)
+        {
+            if (_schemaResourceAssembly == null)
+            {
+                var path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "EF6", "EntityFramework.dll");
+                if (!File.Exists(path))
+                    return null;
+                _schemaResourceAssembly = Assembly.LoadFile(path);
+            }
+            return _schemaResourceAssembly.GetManifestResourceNames().Contains(args.Name) ? _schemaResourceAssembly : null;
         }
 
         public RepositoryFactory(Guid firmGuid)

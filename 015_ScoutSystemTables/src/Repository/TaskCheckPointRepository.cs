@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Scout.SystemTables.BusinessObjects;
 using System.Linq;
 using TaskCheckPoint = Scout.SystemTables.BusinessObjects.TaskCheckPoint;
-using daoTaskCheckPoint = Scout.SystemTables.Repository.TaskCheckPoints;
-using GeoZone = Scout.SystemTables.Repository.GeoZones;
+using daoTaskCheckPoint = Scout.SystemTables.TaskCheckPoints;
+using GeoZone = Scout.SystemTables.GeoZones;
 
 namespace Scout.SystemTables.Repository
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Scout.SystemTables.BusinessObjects;
 using System.Linq;
 using TaskControlArea = Scout.SystemTables.BusinessObjects.TaskControlArea;
-using daoTaskControlArea = Scout.SystemTables.Repository.TaskControlAreas;
+using daoTaskControlArea = Scout.SystemTables.TaskControlAreas;
 
 namespace Scout.SystemTables.Repository
 {

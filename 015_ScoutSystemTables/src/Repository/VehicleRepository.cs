@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Vehicle = Scout.SystemTables.BusinessObjects.Vehicle;
-using daoVehicle = Scout.SystemTables.Repository.Vehicles;
+using daoVehicle = Scout.SystemTables.Vehicles;
 
 namespace Scout.SystemTables.Repository
 {

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Scout.SystemTables.BusinessObjects;
-using WayBill = Scout.SystemTables.Repository.WayBills;
-using TaskCheckPoint = Scout.SystemTables.Repository.TaskCheckPoints;
-using FactPoint = Scout.SystemTables.Repository.WayBillFactPoints;
+using WayBill = Scout.SystemTables.WayBills;
+using TaskCheckPoint = Scout.SystemTables.TaskCheckPoints;
+using FactPoint = Scout.SystemTables.WayBillFactPoints;
 using Message = Scout.SystemTables.BusinessObjects.Message;
-using Driver = Scout.SystemTables.Repository.Drivers;
+using Driver = Scout.SystemTables.Drivers;
 
 namespace Scout.SystemTables.Repository
 {

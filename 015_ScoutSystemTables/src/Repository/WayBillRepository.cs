@@ -4,8 +4,8 @@ using Scout.SystemTables.BusinessObjects;
 using System.Linq;
 using WayBill = Scout.SystemTables.BusinessObjects.WayBill;
 using WayBillTask = Scout.SystemTables.BusinessObjects.WayBillTask;
-using Vehicle = Scout.SystemTables.Repository.Vehicles;
-using Driver = Scout.SystemTables.Repository.Drivers;
+using Vehicle = Scout.SystemTables.Vehicles;
+using Driver = Scout.SystemTables.Drivers;
 
 namespace Scout.SystemTables.Repository
 {
@@ -32,12 +32,12 @@ namespace Scout.SystemTables.Repository
         }
 
         /// <summary>
-        /// Online means not deleted and in Active or Draft status.
+        /// Online means not deleted and in Actual or Awaiting status.
         /// </summary>
         public List<WayBill> GetOnline()
         {
             var wayBills = new List<WayBill>();
-            foreach (var daoWayBill in ObjectSet.Where(x=>!x.IsDeleted && (x.StatusId == (int)WayBillStatuses.Active || x.StatusId == (int)WayBillStatuses.Draft)))
+            foreach (var daoWayBill in ObjectSet.Where(x=>!x.IsDeleted && (x.StatusId == (int)WayBillStatus.Actual || x.StatusId == (int)WayBillStatus.Awaiting)))
             {
                 wayBills.Add(MapWayBill(daoWayBill));
             }
@@ -62,7 +62,7 @@ namespace Scout.SystemTables.Repository
         public List<WayBill> GetPlannedAndActual()
         {
             var wayBills = new List<WayBill>();
-            foreach (var daoWayBill in ObjectSet.Where(x => !x.IsDeleted && (x.StatusId == (int)WayBillStatuses.Planned || x.StatusId == (int)WayBillStatuses.Active)))
+            foreach (var daoWayBill in ObjectSet.Where(x => !x.IsDeleted && (x.StatusId == (int)WayBillStatus.Planned || x.StatusId == (int)WayBillStatus.Actual)))
             {
                 wayBills.Add(MapWayBill(daoWayBill));
             }

@@ -5,7 +5,7 @@ using System.Linq;
 using BusinessObjects = Scout.SystemTables.BusinessObjects;
 using Scout.SystemTables.Mapper;
 using BO = Scout.SystemTables.BusinessObjects.WayBillTask;
-using Dao = Scout.SystemTables.Repository.WayBillTasks;
+using Dao = Scout.SystemTables.WayBillTasks;
 
 namespace Scout.SystemTables.Repository
 {
