@@ -1,9 +1,6 @@
 using System.Xml.Serialization;
-using ZalbeNex.Data.Demo.Controllers;
 using ZalbeNex.Data.Drawing;
 using ZalbeNex.Data.Interfaces;
-using Scout.Common.Libraries.Helpers.Loggers.Entries;
-using Scout.Common.Serialization;
 
 namespace ZalbeNex.Data.Configuration
 {

@@ -3,7 +3,6 @@ using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Database.DAO;
 using ZalbeNex.Database.DAO.Entities;
-using ZalbeNex.Database.Info;
 
 namespace ZalbeNex.Data.Interfaces
 {

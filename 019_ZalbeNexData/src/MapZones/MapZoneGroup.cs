@@ -52,6 +52,7 @@ namespace ZalbeNex.Data.MapZones {
         public MapZoneGroup() {
             this.Zones = new MapZoneCollection();
             this.Zones.ZoneAdded += new MapZoneEventHandler(ZoneAdded);
+            this.Zones.ZoneRemoved += new MapZoneEventHandler(ZoneRemoved);
         }
 
         /// <summary>

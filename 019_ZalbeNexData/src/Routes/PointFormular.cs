@@ -1,5 +1,4 @@
 using System;
-using Scout.Common.Globalization;
 
 namespace ZalbeNex.Data.Routes
 {

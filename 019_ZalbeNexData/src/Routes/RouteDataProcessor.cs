@@ -6,6 +6,7 @@ using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using NLog;
+using Scout.Common.Libraries.Helpers;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Data.Routes.Validation;
 using ZalbeNex.Data.Properties;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
-using ZalbeNex.Data.DeviceProfiles.Sensors.Universal;
 using ZalbeNex.Data.Helpers;
 using Scout.Common.Enums;
 using Scout.Common.Protocols.ExtraDataFormatters;
@@ -234,7 +233,7 @@ namespace ZalbeNex.Data.Routes
                     // item type.
                     foreach (var d in ditems.Where(dItem => dItem.Port < point.Ain.Length))
                     {
-                        if (d.Type == ExtraDataItemType.Digital)
+                        if (d.Type == ExtraDataItemType.DigitData)
                         {
                             if (d.Value == 0)
                             {
@@ -247,7 +246,7 @@ namespace ZalbeNex.Data.Routes
                                 point.DIG_IO |= (ushort) (1 << d.Port);
                             }
                         }
-                        else if (d.Type == ExtraDataItemType.Pulse)
+                        else if (d.Type == ExtraDataItemType.BinaryData)
                         {
                             // This is an overwrite or insert, so when a port repeats, its last
                             // Pulse item wins.
@@ -279,7 +278,7 @@ namespace ZalbeNex.Data.Routes
                 }
                 else if (formatter is Scout.Common.Protocols.ExtraDataFormatters.SkyWave.ExtraDataFormatter) {
                     var values = formatter.Parse(pack.Data);
-                    var sensorValues = values.Where(item => item.Type == ExtraDataItemType.Analog || item.Type == ExtraDataItemType.DRS).ToList();
+                    var sensorValues = values.Where(item => item.Type == ExtraDataItemType.AnalogData || item.Type == ExtraDataItemType.CountData).ToList();
                     // Unlike the default branch, values fill from Ain[0] and overwrite ADC0 and
                     // ADC1 from the pack. Slots beyond the value count keep their earlier
                     // contents.
@@ -289,7 +288,7 @@ namespace ZalbeNex.Data.Routes
                         point.Ain[i] = sensorValues[i].Value;
                     }
 
-                    var digitalValues = values.Where(item => item.Type == ExtraDataItemType.Digital).ToArray();
+                    var digitalValues = values.Where(item => item.Type == ExtraDataItemType.DigitData).ToArray();
                     // Up to 16 digital values map in order onto bits 0..15 of DIG_IO. Each one
                     // sets or clears its bit, so any pack bit without a matching value is left as
                     // it was.
@@ -308,7 +307,7 @@ namespace ZalbeNex.Data.Routes
                 else
                 {
                     var values = formatter.Parse(pack.Data);
-                    var sensorValues = values.Where(o =>o.Type == ExtraDataItemType.Analog || o.Type == ExtraDataItemType.DRS).ToList();
+                    var sensorValues = values.Where(o =>o.Type == ExtraDataItemType.AnalogData || o.Type == ExtraDataItemType.CountData).ToList();
                     // Ain[0] and Ain[1] already hold ADC0 and ADC1 from the pack, so extra analog
                     // and DRS values are written from index 2, and at most Ain.Length - 2 of them
                     // fit. With 8 slots and 10 values, values 0..5 go to Ain[2..7] and the rest
@@ -324,7 +323,7 @@ namespace ZalbeNex.Data.Routes
                     {
                         point.Altitude = sensorValues.Last().Value;
                     }
-                    var digitalValues = values.Where(item => item.Type == ExtraDataItemType.Digital).ToArray();
+                    var digitalValues = values.Where(item => item.Type == ExtraDataItemType.DigitData).ToArray();
                     // Only the first 8 digital values are used, mapped to bits 8..15, so the low
                     // byte keeps the DIO taken from the pack. Value index 3 sets or clears bit 11,
                     // mask 0x0800.

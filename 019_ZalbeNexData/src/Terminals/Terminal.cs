@@ -12,6 +12,7 @@ using ZalbeNex.Database.DAO;
 using Scout.Common.Data;
 using Scout.Common.Protocols;
 using Scout.Common.Protocols.Enums;
+using DeviceProfile = ZalbeNex.Data.DeviceProfiles.DeviceProfile;
 
 namespace ZalbeNex.Data.Terminals
 {

@@ -61,7 +61,7 @@ namespace ZalbeNex.Data.Vehicles
         public bool IsFuelChanged
         {
             // Uses > 0, which fails for a flag in the sign bit (1 << 31).
-            get { return (_flags & (int)VehicleChangedType.Fuel) > 0; }
+            get { return (_flags & (int)VehicleChangedType.FuelNormsChanged) > 0; }
         }
 
         public bool IsSensorAdded
@@ -76,22 +76,22 @@ namespace ZalbeNex.Data.Vehicles
 
         public bool IsSensorChanged
         {
-            get { return (_flags & (int)VehicleChangedType.Sensor) > 0; }
+            get { return (_flags & (int)VehicleChangedType.SensorChanged) > 0; }
         }
 
         public bool IsDigitalSensorChanged
         {
-            get { return (_flags & (int)VehicleChangedType.DigitalSensor) > 0; }
+            get { return (_flags & (int)VehicleChangedType.DigitalSensorChanged) > 0; }
         }
 
         public bool IsAnalogSensorChanged
         {
-            get { return (_flags & (int)VehicleChangedType.AnalogSensor) > 0; }
+            get { return (_flags & (int)VehicleChangedType.AnalogSensorChanged) > 0; }
         }
 
         public bool IsVehicleParamsChanged
         {
-            get { return (_flags & (int)VehicleChangedType.VehicleParams) > 0; }
+            get { return (_flags & (int)VehicleChangedType.VehicleParamsChanged) > 0; }
         }
     }
 }

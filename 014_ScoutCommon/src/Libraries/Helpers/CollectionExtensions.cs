@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -24,6 +25,19 @@ namespace Scout.Common.Libraries.Helpers
         public static void Do<T>(this T obj, Action<T> action) where T : class
         {
             if (obj != null) action(obj);
+        }
+
+        /// <summary>
+        /// Sorts a non-generic list in place by the comparison of its items as T.
+        /// </summary>
+        public static void Sort<T>(this IList list, Comparison<T> comparison)
+        {
+            var sorted = list.Cast<T>().ToList();
+            sorted.Sort(comparison);
+            for (var i = 0; i < sorted.Count; i++)
+            {
+                list[i] = sorted[i];
+            }
         }
 
         /// <summary>

@@ -147,7 +147,19 @@ namespace Scout.Common.Protocols.Enums
         [EnumMember]
         ScoutMt700 = 245,
         [EnumMember]
-        ScoutMt700_285 = 246
+        ScoutMt700_285 = 246,
+        [EnumMember]
+        Arnavi = 247,
+        [EnumMember]
+        EgtsGalileosky = 248,
+        [EnumMember]
+        Boss = 249,
+        [EnumMember]
+        Dnipro = 250,
+        [EnumMember]
+        AdaptracPro = 251,
+        [EnumMember]
+        AdaptracPro2 = 252
 
 
     }

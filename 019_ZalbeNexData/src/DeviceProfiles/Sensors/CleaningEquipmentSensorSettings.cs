@@ -25,7 +25,7 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             InitializeComponent();          
             _sensor = setSensor;
             dinComboBox.Items.Clear();
-            foreach (var s in digitalSensors)
+            foreach (DigitalSensor s in digitalSensors)
             {
                 dinComboBox.Items.Add(s.Name);
             }

@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Data.Routes;
 
 namespace ZalbeNex.Data.DeviceProfiles.Sensors
 {
@@ -75,6 +81,155 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             ModemInvalidStateError      = 22,
             MeashurelogError            = 23,
             MeashoreBacktimeError       = 24
+        }
+    }
+
+    /// <summary>
+    /// Maps each ErrorFlagsSensor.ErrorType to its text in the Data resources, so the display
+    /// language follows the resource culture.
+    /// </summary>
+    public static class ErrorFlagsTypeExtensions
+    {
+        /// <summary>
+        /// Every named member has its own resource string. A new enum member with no case here
+        /// still displays, through the default branch.
+        /// </summary>
+        public static string ToLocalizationString(this ErrorFlagsSensor.ErrorType type)
+        {
+            switch (type)
+            {
+                case ErrorFlagsSensor.ErrorType.RealClockError:
+                    return Data.Properties.Resources.StateFlagsPack_IsRealClockError;
+                case ErrorFlagsSensor.ErrorType.MainMemoryError:
+                    return Data.Properties.Resources.StateFlagsPack_IsMainMermoryError;
+                case ErrorFlagsSensor.ErrorType.ReservMemoryError:
+                    return Data.Properties.Resources.StateFlagsPack_IsReservMermoryError;
+                case ErrorFlagsSensor.ErrorType.OutputVoltageError:
+                    return Data.Properties.Resources.StateFlagsPack_OutputVoltageError;
+                case ErrorFlagsSensor.ErrorType.BattaryVoltageError:
+                    return Data.Properties.Resources.StateFlagsPack_BattaryVoltageError;
+                case ErrorFlagsSensor.ErrorType.NavigationError:
+                    return Data.Properties.Resources.StateFlagsPack_IsSystemNavigationError;
+                case ErrorFlagsSensor.ErrorType.SystemModemError:
+                    return Data.Properties.Resources.StateFlagsPack_IsSystemModemError;
+                case ErrorFlagsSensor.ErrorType.AccelgageError:
+                    return Data.Properties.Resources.StateFlagsPack_AccelgageError;
+                case ErrorFlagsSensor.ErrorType.OpenCaseSensor:
+                    return Data.Properties.Resources.StateFlagsPack_OpenCaseSensor;
+                case ErrorFlagsSensor.ErrorType.PortInputOutputError:
+                    return Data.Properties.Resources.StateFlagsPack_PortInputOutputError;
+                case ErrorFlagsSensor.ErrorType.CanError:
+                    return Data.Properties.Resources.StateFlagsPack_CanError;
+                case ErrorFlagsSensor.ErrorType.Rs485Error:
+                    return Data.Properties.Resources.StateFlagsPack_Rs485Error;
+                case ErrorFlagsSensor.ErrorType.NavigationFixError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_NavigationFixError;
+                case ErrorFlagsSensor.ErrorType.NavigationAntennaShort:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_NavigationAntennaShort;
+                case ErrorFlagsSensor.ErrorType.ModemConnectError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemConnectError;
+                case ErrorFlagsSensor.ErrorType.ModemSimCheckError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemSimCheckError;
+                case ErrorFlagsSensor.ErrorType.ModemRegistrationError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemRegistrationError;
+                case ErrorFlagsSensor.ErrorType.ModemSmsError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemSmsError;
+                case ErrorFlagsSensor.ErrorType.ModemGprsError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemGprsError;
+                case ErrorFlagsSensor.ErrorType.ModemServerConnectError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemServerConnectError;
+                case ErrorFlagsSensor.ErrorType.ExtPwrShortError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ExtPwrShortError;
+                case ErrorFlagsSensor.ErrorType.OnewWireShortError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_OnewWireShortError;
+                case ErrorFlagsSensor.ErrorType.ModemInvalidStateError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_ModemInvalidStateError;
+                case ErrorFlagsSensor.ErrorType.MeashurelogError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_MeashurelogError;
+                case ErrorFlagsSensor.ErrorType.MeashoreBacktimeError:
+                    return Data.Properties.Resources.ErrorFlagsTypeExtensions_ToLocalizationString_MeashoreBacktimeError;
+                // Any value with no case falls back to Enum.ToString: a named member shows its
+                // identifier, and a numeric value outside the enum shows as digits.
+                default:
+                    return type.ToString();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Panel that chooses which analog port the error-flags sensor reads. The stored port is an
+    /// index into the combo list.
+    /// </summary>
+    public class ErrorFlagsSensorSettings : SensorSettingsBase
+    {
+        private readonly ErrorFlagsSensor _sensor;
+        private IContainer components;
+        private Label label1;
+        private ComboBox comboBoxPorts;
+
+        /// <summary>
+        /// The combo is filled in the order of analogSensors, so item index N is the Nth analog
+        /// sensor. PortNumer only makes sense against that same order.
+        /// </summary>
+        public ErrorFlagsSensorSettings(ErrorFlagsSensor setSensor, AnalogSensorCollection analogSensors)
+        {
+            InitializeComponent();
+            _sensor = setSensor;
+            comboBoxPorts.Items.Clear();
+            foreach (AnalogSensor analogSensor in analogSensors)
+            {
+                comboBoxPorts.Items.Add(analogSensor.Name);
+            }
+            // The handler is already wired in InitializeComponent, so the selection made here
+            // fires ComboBoxDin0SelectedIndexChanged. That writes the same port back and raises
+            // SensorChanged during construction.
+            SetSettings(_sensor);
+        }
+
+        private void SetSettings(ErrorFlagsSensor s)
+        {
+            // PortNumer must be below the number of listed ports. For example, with no analog
+            // sensors any value throws ArgumentOutOfRangeException.
+            comboBoxPorts.SelectedIndex = s.PortNumer;
+        }
+
+        private void ComboBoxDin0SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // The combo index is stored as the port number, narrowed to byte.
+            _sensor.PortNumer = (byte) comboBoxPorts.SelectedIndex;
+            // No vehicle is passed, and SensorChanged carries no input number.
+            OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            var resources = new ComponentResourceManager(typeof(ErrorFlagsSensorSettings));
+            label1 = new Label();
+            comboBoxPorts = new ComboBox();
+            SuspendLayout();
+            resources.ApplyResources(label1, "label1");
+            label1.Name = "label1";
+            comboBoxPorts.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBoxPorts.FormattingEnabled = true;
+            resources.ApplyResources(comboBoxPorts, "comboBoxPorts");
+            comboBoxPorts.Name = "comboBoxPorts";
+            comboBoxPorts.SelectedIndexChanged += ComboBoxDin0SelectedIndexChanged;
+            resources.ApplyResources(this, "$this");
+            AutoScaleMode = AutoScaleMode.Font;
+            Controls.Add(label1);
+            Controls.Add(comboBoxPorts);
+            Name = "ErrorFlagsSensorSettings";
+            ResumeLayout(false);
+            PerformLayout();
         }
     }
 }

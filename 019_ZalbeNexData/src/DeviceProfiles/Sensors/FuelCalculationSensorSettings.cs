@@ -23,7 +23,7 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             // Only the first combo box is cleared; the others are filled once, so the control must
             // not be reused with a second collection.
             adcComboBox1.Items.Clear();
-            foreach (var analogSensor in analogSensors)
+            foreach (AnalogSensor analogSensor in analogSensors)
             {
                 adcComboBox1.Items.Add(analogSensor.Name);
                 adcComboBox2.Items.Add(analogSensor.Name);

@@ -6,12 +6,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalbeNex.Data.Demo.Utils;
-using ZalbeNex.Data.GIS.Interfaces;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Routes.Validation;
 using ZalbeNex.Data.Terminals;
-using ZalbeNex.Data.Terminals.Extentions;
-using ZalbeNex.Data.UI.Automation.Attributes;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.UI.Forms;
 

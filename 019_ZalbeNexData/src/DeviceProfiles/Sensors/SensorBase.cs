@@ -1,5 +1,37 @@
+using System;
+
 namespace ZalbeNex.Data.DeviceProfiles.Sensors
 {
+    /// <summary>
+    /// Base of every sensor a device profile holds: its display name, whether it is used, its id
+    /// and a free description. Clone is shallow.
+    /// </summary>
+    [Serializable]
+    public abstract class SensorBase : ISensor, ICloneable
+    {
+        protected SensorBase()
+        {
+        }
+
+        public string Name { get; set; }
+
+        public bool Enabled { get; set; }
+
+        public int ID { get; set; }
+
+        public string Description { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+
     /// <summary>
     /// NoDetermine is the first value, so it is the default.
     /// </summary>

@@ -3,7 +3,6 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
     using ZalbeNex;
     using ZalbeNex.Data.DeviceProfiles;
     using ZalbeNex.Data.DeviceProfiles.Sensors;
-    using ZalbeNex.Data.Drawing.WpfDrawing.Components;
     using ZalbeNex.Data.Interfaces;
     using ZalbeNex.Data.Routes;
     using ZalbeNex.Data.Vehicles;

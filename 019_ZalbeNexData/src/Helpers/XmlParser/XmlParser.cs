@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ProxyClient;
 using ZalbeNex.Data.Helpers.HelpObjects;
 using ZalbeNex.Data.Reports;
 using System.Xml.Linq;

@@ -31,7 +31,7 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors.Analog
             IComparable icomp1 = val1 as IComparable;
             IComparable icomp2 = val2 as IComparable;
             // Any order other than ASC sorts descending by swapping the operands.
-            if (_order == SortOrder.ASC)
+            if (_order == SortOrder.Asc)
                 result = icomp1.CompareTo(icomp2);
             else
                 result = icomp2.CompareTo(icomp1);

@@ -1,0 +1,37 @@
+using System;
+using System.Xml.Serialization;
+using ZalbeNex.Data.Interfaces;
+
+namespace ZalbeNex.Data.Configuration
+{
+    /// <summary>
+    /// Settings of the connection that current data comes through; the configuration keeps them as
+    /// its network profile. The interval is stored through its ticks.
+    /// </summary>
+    [Serializable]
+    public class CurrentDataSettings : IReplicatorOptionsProfile
+    {
+        public string Description { get; set; }
+
+        public string Host { get; set; }
+
+        public int Port { get; set; }
+
+        public string Login { get; set; }
+
+        public string Password { get; set; }
+
+        [XmlIgnore]
+        public TimeSpan Interval { get; set; }
+
+        public long IntervalTick
+        {
+            get { return Interval.Ticks; }
+            set { Interval = new TimeSpan(value); }
+        }
+
+        public bool AutoStart { get; set; }
+
+        public ServerType ServerType { get; set; }
+    }
+}
