@@ -140,8 +140,8 @@ namespace ZalbeNex.Database {
             FbConnection c = new FbConnection(csb.ToString());
             c.Open();
             FbBatchExecution fbe = new FbBatchExecution(c);
-            foreach (string statement in script.Results) {
-                fbe.SqlStatements.Add(statement);
+            foreach (FbStatement statement in script.Results) {
+                fbe.Statements.Add(statement);
             }
             fbe.Execute(true);
             c.Close();
@@ -155,8 +155,8 @@ namespace ZalbeNex.Database {
             FbScript script = new FbScript(sb.ToString());
             script.Parse();
             FbBatchExecution fbe = new FbBatchExecution(c);
-            foreach (string statement in script.Results) {
-                fbe.SqlStatements.Add(statement);
+            foreach (FbStatement statement in script.Results) {
+                fbe.Statements.Add(statement);
             }
             fbe.Execute(false);
         }

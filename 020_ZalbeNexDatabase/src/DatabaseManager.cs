@@ -839,7 +839,7 @@ namespace ZalbeNex.Database
         {
             const string toTerminalRepare = "SELECT GEN_ID(\"GEN_TERMINALS_ID\", 0) FROM RDB$DATABASE;";
             long gen_id = (long)ExecuteScalar(toTerminalRepare);
-            int max_id = (int)ExecuteScalar("SELECT MAX(ID) FROM TERMINALS;");
+            int max_id = ExecuteScalar("SELECT MAX(ID) FROM TERMINALS;") as int? ?? 0;
             // MAX(ID) is read as int while GEN_ID returns a long; the generator is only moved when
             // the table already holds an ID at or past its current value, so a generator at 40
             // with MAX(ID) 57 is set to 58 and the next insert gets 59.
@@ -854,7 +854,7 @@ namespace ZalbeNex.Database
             // Same repair as for terminals, applied to the CARS table and its generator.
             const string toTerminalRepare = "SELECT GEN_ID(\"GEN_CARS_ID\", 0) FROM RDB$DATABASE;";
             long gen_id = (long)ExecuteScalar(toTerminalRepare);
-            int max_id = (int)ExecuteScalar("SELECT MAX(ID) FROM CARS;");
+            int max_id = ExecuteScalar("SELECT MAX(ID) FROM CARS;") as int? ?? 0;
             if (max_id > gen_id)
             {
                 ExecuteScalar(string.Format("SET GENERATOR \"GEN_CARS_ID\" TO {0};", max_id + 1));

@@ -230,6 +230,14 @@ namespace ZalbeNex.Database {
 			return messages;
 		}
 
+		/// <summary>
+		/// The newest message (the first of SelectAllMessages), or null when there is none.
+		/// </summary>
+		public AlarmMessage SelectLastMessage() {
+			List<AlarmMessage> messages = SelectAllMessages();
+			return messages.Count > 0 ? messages[0] : null;
+		}
+
 		public void DeleteOldMessages() {
 			// The cutoff is local midnight converted to UTC, minus 15 days. For example, with
 			// UTC+3 on the 20th, it is the 4th at 21:00 UTC. Rows older than that are removed.

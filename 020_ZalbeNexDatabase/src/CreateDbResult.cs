@@ -1,0 +1,11 @@
+namespace ZalbeNex.Database
+{
+    /// <summary>
+    /// Result of KnownDatabases.CreateDb.
+    /// </summary>
+    public enum CreateDbResult
+    {
+        Ok,
+        Error
+    }
+}
