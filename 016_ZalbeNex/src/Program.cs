@@ -2,13 +2,10 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using Manco.Licensing;
-using ProxyClient;
-using ProxyClient.Interfaces;
 using Scout.Common.Libraries.Utils;
 using ZalbeNex.Core;
 using ZalbeNex.Data;
-using ZalbeNex.Exceptions;
-using ZalbeNex.ReportBuilder;
+using ZalbeNex.Properties;
 using ZalbeNex.UI;
 using NLog;
 
@@ -81,8 +78,12 @@ namespace ZalbeNex
             Application.Run(new MainForm());
         }
 
+        /// <summary>
+        /// An error outside the UI thread ends the program: it is logged and shown first.
+        /// </summary>
         private static void CurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
+            ThreadExceptionHandler.ShowFatalError(e.ExceptionObject as Exception);
         }
     }
 
@@ -91,6 +92,17 @@ namespace ZalbeNex
     {
         public void ApplicationThreadException(object sender, ThreadExceptionEventArgs e)
         {
+            ShowFatalError(e.Exception);
+        }
+
+        /// <summary>
+        /// Logs the error through Program.UnhandledExceptionLogger and shows it to the user.
+        /// </summary>
+        internal static void ShowFatalError(Exception exception)
+        {
+            Program.UnhandledExceptionLogger.Fatal(exception, "Unhandled exception");
+            MessageBoxAdv.Show(Resources.ApplicationThreadException_FatalError + Environment.NewLine + (exception != null ? exception.Message : null),
+                Resources.ApplicationThreadException_FatalErrorTitle, MessageBoxButtons.OK);
         }
     }
 }

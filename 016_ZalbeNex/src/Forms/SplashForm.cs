@@ -1,6 +1,9 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using ZalbeNex.Branding.Tetra;
+using ZalbeNex.Common;
+using ZalbeNex.Properties;
 
 namespace ZalbeNex.Forms
 {
@@ -11,8 +14,18 @@ namespace ZalbeNex.Forms
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The brand's product, its version and build, copyright and web site.
+        /// </summary>
         private void SplashFormLoad(object sender, EventArgs e)
         {
+            var version = Assembly.GetExecutingAssembly().GetName().Version;
+            productNameLabel.Text = Tetra.ProdName;
+            versionLabel.Text = Resources.SplashForm_SplashFormLoad_Version + " " + version.ToString(2) + " " +
+                                Resources.SplashForm_SplashFormLoad_Build + " " + version.Build;
+            copyRightLabel.Text = Tetra.CopyrightText;
+            webLabel.Text = Tetra.WebSiteUrl;
+            logoPictureBox.Image = Resources.scout_logo;
         }
 
         public string StatusText

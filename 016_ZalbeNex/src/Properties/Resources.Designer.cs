@@ -868,6 +868,66 @@ namespace ZalbeNex.Properties {
                 return null;
             }
         }
+        
+        internal static string ArmaPanel {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string BaseLic {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string FuelModule {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string GIS_Module {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string MissingActivationKey {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string NotExisting {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string NotPurchased {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string ReadingOwnerApi {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string RouteModule {
+            get {
+                return null;
+            }
+        }
+        
+        internal static string Verified {
+            get {
+                return null;
+            }
+        }
     }
 }
 #pragma warning restore 1591

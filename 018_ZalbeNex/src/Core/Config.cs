@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -19,11 +20,11 @@ using ZalbeNex.Login;
 using System.Globalization;
 using ZalbeNex.Mail;
 using ZalbeNex.GIS.Maps;
-using Scout.Utils;
 using ZalbeNex.Core.Database;
 using ZalbeNex.Data;
 using ZalbeNex.Properties;
 using Scout.Common.Helpers;
+using ServerType = ZalbeNex.Database.ServerType;
 
 namespace ZalbeNex.Core
 {
@@ -36,7 +37,7 @@ namespace ZalbeNex.Core
         /// The file sits under the application folder in a Config subfolder; Load and Save both use
         /// this one fixed path.
         /// </summary>
-        private static readonly string _fileName = Application.StartupPath + "\\Config\\ZalbeNex.pref";
+        private static readonly string _fileName = Path.Combine(Path.Combine(Application.StartupPath, "Config"), "ZalbeNex.pref");
         public static string FileName
         {
             get { return Config._fileName; }
@@ -157,6 +158,7 @@ namespace ZalbeNex.Core
         {
             // Always writes the shared instance, never a clone, so a clone must go through
             // NewConfig before saving.
+            Directory.CreateDirectory(Path.GetDirectoryName(_fileName));
             SerializationHelper.SaveToFile(_fileName, Instance);
         }
 
@@ -204,6 +206,11 @@ namespace ZalbeNex.Core
         public string DatabaseServerName { set; get; }
 
         public double KFuel { set; get; }
+
+        /// <summary>
+        /// Принудительный демо режим
+        /// </summary>
+        public bool IsDemo { set; get; }
 
         public MapSettings MapSettings
         {
@@ -534,9 +541,9 @@ namespace ZalbeNex.Core
         {
             get
             {
-                // CultureInfoName has no default here; if the file leaves it null or names an
-                // unknown culture, GetCultureInfo throws instead of falling back.
-                return CultureInfo.GetCultureInfo(Config.Instance.CultureInfoName);
+                // A file that names no culture (as a new one does) leaves the system's; an unknown
+                // name throws.
+                return string.IsNullOrEmpty(Config.Instance.CultureInfoName) ? CultureInfo.CurrentCulture : CultureInfo.GetCultureInfo(Config.Instance.CultureInfoName);
             }
         }
 

@@ -46,9 +46,18 @@ namespace Crownwood.DotNetMagic.Controls
             _nodes.Add(node);
         }
 
+        /// <summary>
+        /// Nodes that a form's resources do not hold (null) are left out.
+        /// </summary>
         public void AddRange(Node[] nodes)
         {
-            _nodes.AddRange(nodes);
+            foreach (var node in nodes)
+            {
+                if (node != null)
+                {
+                    _nodes.Add(node);
+                }
+            }
         }
 
         public void Remove(Node node)
@@ -92,10 +101,27 @@ namespace Crownwood.DotNetMagic.Controls
             set { CheckBoxes = value != CheckStates.None; }
         }
 
+        private Node _selected;
+
+        /// <summary>
+        /// The selected node, kept by the control itself: Mono's TreeView forgets its selection when
+        /// its window is hidden, as a dialog's is when it closes.
+        /// </summary>
         public new Node SelectedNode
         {
-            get { return base.SelectedNode as Node; }
-            set { base.SelectedNode = value; }
+            get { return _selected != null && _selected.TreeView == this ? _selected : null; }
+            set
+            {
+                _selected = value;
+                base.SelectedNode = value;
+            }
+        }
+
+        protected override void OnAfterSelect(TreeViewEventArgs e)
+        {
+            if (e.Node is Node)
+                _selected = (Node)e.Node;
+            base.OnAfterSelect(e);
         }
 
         /// <summary>

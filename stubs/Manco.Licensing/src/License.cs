@@ -72,6 +72,13 @@ namespace Manco.Licensing
         {
         }
 
+        /// <summary>
+        /// Forgets the activation stored for this computer; as none is ever stored, nothing is to forget.
+        /// </summary>
+        public void Reset()
+        {
+        }
+
         public override void Dispose()
         {
         }

@@ -6,6 +6,7 @@ namespace ZalbeNex.Branding.Tetra
     using Manco.Licensing;
     using NLog;
     using ZalbeNex.Common;
+    using ZalbeNex.Properties;
     using ZalbeNex.UI.Forms;
 
     internal partial class AboutForm : DialogBaseForm
@@ -78,7 +79,7 @@ namespace ZalbeNex.Branding.Tetra
         private void FillModulesLicenseList(License lic)
         {
 
-            FillModuleLicense(Licensing.StageControlLicName, lic, Resources.StageControl);
+            FillModuleLicense(Licensing.StageControlLicName, lic, Resources.AboutForm_StageControl);
             FillModuleLicense(Licensing.RouteModuleLicName, lic, Resources.RouteModule);
             FillModuleLicense(Licensing.FuelModuleLicName, lic, Resources.FuelModule);
             FillModuleLicense(Licensing.GisModuleLicName, lic, Resources.GIS_Module);

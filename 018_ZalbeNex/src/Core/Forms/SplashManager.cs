@@ -32,21 +32,21 @@ namespace ZalbeNex.Core.Forms
             Logger = LogManager.GetCurrentClassLogger();
 		}
 
-		private static void DoSplash()
+		private static void DoSplash(object splash)
 		{
 			Logger.Info("Start Splash");
-			Splash = new FormSplash {
-				Opacity = 0
-			};
+			Splash = (ISplash)splash;
+			Splash.Opacity = 0;
 			var isDoFadein = Settings.Default.FadeinSplash;
 			Splash.Show();
 			Splash.Click += SplashClick;
-			Splash.MouseClick += SplashMouseClick;
+			Splash.PanelMouseClick += SplashMouseClick;
 			// Steps of 0.03 every 20 ms take about 34 steps, roughly 0.7 s; a click or EndSplash
 			// cuts it short.
 			while (isDoFadein && Splash.Opacity < 1)
 			{
 				Splash.Opacity += 0.03;
+				Splash.RefreshStatus();
 				Thread.Sleep(20);
 				if (!_doSplash)
 					break;
@@ -60,17 +60,19 @@ namespace ZalbeNex.Core.Forms
 					Thread.Sleep(500);
 					continue;
 				}
-				Splash.Message = _message;
+				Splash.StatusText = _message;
+				Splash.RefreshStatus();
 				Thread.Sleep(10);
 			}
 			var isDoFadeout = Settings.Default.FadeoutSplash;
 			while (isDoFadeout && Splash.Opacity > 0)
 			{
 				Splash.Opacity -= 0.03;
+				Splash.RefreshStatus();
 				Thread.Sleep(20);
 			}
 			Splash.Click -= SplashClick;
-			Splash.MouseClick -= SplashMouseClick;
+			Splash.PanelMouseClick -= SplashMouseClick;
 
 			Splash.Close();
 			if (Splash as Form != null) {
@@ -95,7 +97,7 @@ namespace ZalbeNex.Core.Forms
 		/// </summary>
 		public static void BeginSplash(ISplash splash)
 		{
-			Thread.Start();
+			Thread.Start(splash);
 			while (Splash == null)
 			{
 				Thread.Sleep(10);
@@ -123,7 +125,7 @@ namespace ZalbeNex.Core.Forms
 
 		public static void SetMessage(string setMessage)
 		{
-			Logger.Info("Message Splash <{0}>", setMessage.Replace("\n", ""));
+			Logger.Info("Message Splash <{0}>", setMessage != null ? setMessage.Replace("\n", "") : null);
 			_message = setMessage;
 		}
 	}

@@ -74,6 +74,8 @@ namespace ZalbeNex.Core.GSM
             set { _moduleEnabled = value; }
         }
 
+        public SmsConvertOptions SmsConvertOptions { get; set; } = new SmsConvertOptions();
+
         /// <summary>
         /// Unicode and RemoteSecurity default to true; every other field keeps its type default, so
         /// ServerPort starts at 0.

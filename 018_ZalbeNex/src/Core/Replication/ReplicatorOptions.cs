@@ -32,6 +32,26 @@ namespace ZalbeNex.Core.Replication
             get { return _profiles; }
             set { _profiles = value; }
         }
+
+        /// <summary>
+        /// The replicator's state and the times of its last run, kept with the settings
+        /// (Config.Reload sets them back).
+        /// </summary>
+        public ReplicatorStatus Status { get; set; }
+
+        public DateTime ReplicateStartTime { get; set; }
+
+        public DateTime ReplicateFinishTime { get; set; }
+
+        public DateTime ReplicateElapsedTime { get; set; }
+    }
+
+    /// <summary>
+    /// What the replicator is doing.
+    /// </summary>
+    public enum ReplicatorStatus
+    {
+        Idle
     }
 
     

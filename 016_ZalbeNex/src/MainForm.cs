@@ -1,0 +1,406 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Manco.Licensing;
+using NLog;
+using Scout.Common.Libraries.MicrosoftUnity;
+using Telerik.WinControls.UI.Docking;
+using Unity;
+using ZalbeNex.Common;
+using ZalbeNex.Core;
+using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.Login;
+using ZalbeNex.Data.Demo.Abstract;
+using ZalbeNex.Data.DeviceProfiles;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.Interfaces;
+using ZalbeNex.Data.Interfaces.Options;
+using ZalbeNex.Data.Routes;
+using ZalbeNex.Data.Terminals;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Database;
+using ZalbeNex.Forms;
+using ZalbeNex.GIS.Interface;
+using ZalbeNex.LicenseForms;
+using ZalbeNex.Properties;
+using ZalbeNex.UI;
+using License = Manco.Licensing.License;
+
+namespace ZalbeNex
+{
+    /// <summary>
+    /// The main window. On load it checks the licence; behind the check it loads the settings, lets the
+    /// user log in, registers the services the parts resolve, opens the database with its vehicles, and
+    /// builds the docking frame where the parts (IPluginHost) put their windows. Closing it saves the
+    /// settings.
+    /// </summary>
+    public class MainForm : Form, IPluginHost
+    {
+        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+
+        private readonly List<IPlugin> _plugins = new List<IPlugin>();
+        private LoginManager _loginManager;
+
+        public MainForm()
+        {
+            Name = "MainForm";
+            Routes = new RouteCollection();
+        }
+
+        #region Start
+
+        /// <summary>
+        /// The splash window shows the start; a licence that is not valid ends it with a message.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SplashManager.BeginSplash(new SplashForm());
+            SplashManager.SetMessage(Resources.MainForm_Init_Initialization);
+
+            var status = CheckLicense();
+            if (status != LicenseStatus.OK)
+            {
+                Logger.Warn("Licence {0}: the program closes", status);
+                SplashManager.EndSplash();
+                MessageBoxAdv.Show(status == LicenseStatus.Expired ? Resources.MainForm_LicenseExpired : Resources.MainForm_InvalidLicense,
+                    Resources.MainForm_ErrorTitle, MessageBoxButtons.OK);
+                Close();
+                return;
+            }
+
+            if (!Initialize())
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// Loads the program's licence, reset first when the program was started with "reset". When it
+        /// is not valid, the licence window lets the user activate it; the status is then read again,
+        /// whatever the window answered.
+        /// </summary>
+        private LicenseStatus CheckLicense()
+        {
+            var license = License.Load(Assembly.GetExecutingAssembly());
+            if (Program.IsLicenseReset)
+            {
+                license.Reset();
+            }
+            if (license.Status != LicenseStatus.OK)
+            {
+                using (var form = new LicenseForm(license))
+                {
+                    // The window closes itself at once when it has activated the licence online.
+                    if (license.Status != LicenseStatus.OK)
+                    {
+                        form.ShowDialog();
+                    }
+                }
+            }
+            return license.Status;
+        }
+
+        /// <summary>
+        /// All that comes after the licence check: the settings, the login, the services the parts
+        /// resolve, the database with its groups, vehicles, terminals, device profiles and zones, the
+        /// docking frame and the title. False when the program cannot go on.
+        /// </summary>
+        internal bool Initialize()
+        {
+            SplashManager.SetMessage(Resources.MainForm_Init_LoadConfig);
+            var config = Config.Instance;
+            _loginManager = new LoginManager(config.LoginManagerSettings);
+            if (!_loginManager.Login())
+            {
+                SplashManager.EndSplash();
+                return false;
+            }
+
+            IoC.Container.RegisterInstance<IConfig>(config);
+            IoC.Container.RegisterInstance<IPluginHost>(this);
+
+            SplashManager.SetMessage(Resources.MainForm_Init_CheckDatabase);
+            Database.Database.IsDemo = config.IsDemo;
+            var connection = config.GetDatabaseConnectionString();
+            if (!Database.Database.TestConnection(connection))
+            {
+                Logger.Error("No database at {0} on {1}", config.DatabasePath, config.DatabaseServerName);
+                SplashManager.EndSplash();
+                MessageBoxAdv.Show(Resources.MainForm_Init_FirebirdError, Resources.MainForm_ErrorTitle, MessageBoxButtons.OK);
+                return false;
+            }
+            DatabaseManager = new DatabaseManager(connection.ToString());
+            DatabaseManagerControl = new DatabaseManagerControl();
+            IoC.Container.RegisterInstance(DatabaseManager);
+
+            SplashManager.SetMessage(Resources.MainForm_Init_LoadGroups);
+            Groups = new VehicleGroupCollection();
+            foreach (var group in DatabaseManager.Groups)
+            {
+                Groups.Add(new VehicleGroup(group.Name));
+            }
+
+            SplashManager.SetMessage(Resources.MainForm_Init_LoadVehicles);
+            Terminals = new TerminalCollection();
+            Terminals.LoadTerminals(DatabaseManager, true);
+            Vehicles = new VehicleCollection();
+            Vehicles.LoadVehicles(DatabaseManager);
+            Vehicles.SetTerminals(Terminals);
+            foreach (var vehicle in Vehicles)
+            {
+                var group = Groups[vehicle.GroupName];
+                if (group == null)
+                {
+                    Groups.Add(group = new VehicleGroup(vehicle.GroupName));
+                }
+                group.Vehicles.Add(vehicle);
+            }
+
+            SplashManager.SetMessage(Resources.MainForm_Init_LoadSensors);
+            Profiles = DeviceProfileCollection.Load(Path.Combine(Path.GetDirectoryName(Config.FileName), "profiles.xml"), Terminals);
+            Terminals.SetSensors(Profiles);
+
+            SplashManager.SetMessage(Resources.MainForm_Init_LoadZones);
+            DatabaseManager.GeoZoneGroups = DatabaseManager.LoadGeoZoneGroups();
+
+            SplashManager.SetMessage(Resources.MainForm_InitDocking);
+            InitDocking();
+            WindowState = FormWindowState.Maximized;
+
+            Text = Tetra.ProdName + " " + Resources.MainForm_TitleVersion + " " + Tetra.ProdVersion +
+                   (config.IsDemo ? " " + Resources.MainForm_TitleDemo : string.Empty);
+            FormClosed += MainFormFormClosed;
+            Logger.Info("{0} vehicles in {1} groups, {2} terminals", Vehicles.Count, Groups.Count, Terminals.Count);
+            SplashManager.EndSplash();
+            return true;
+        }
+
+        /// <summary>
+        /// The docking frame that holds the parts' windows, under the main tool strip and the map's.
+        /// </summary>
+        private void InitDocking()
+        {
+            DockingManagerImageList = new ImageList();
+            DockingManager = new RadDock { Dock = DockStyle.Fill, Name = "DockingManager" };
+            MapToolStrip = new ToolStrip { Name = "MapToolStrip" };
+            MainToolStrip = new ToolStrip { Name = "MainToolStrip" };
+            MainToolStrip.Items.Add(new ToolStripButton(Resources.AboutForm_About, Resources.about, AboutClick) { Name = "tsbAbout" });
+
+            SuspendLayout();
+            Controls.Add(DockingManager);
+            Controls.Add(MapToolStrip);
+            Controls.Add(MainToolStrip);
+            ResumeLayout();
+        }
+
+        private void AboutClick(object sender, EventArgs e)
+        {
+            using (var form = new Branding.Tetra.AboutForm(Licensing.GetBaseLicense()))
+            {
+                form.ShowDialog(this);
+            }
+        }
+
+        private void MainFormFormClosed(object sender, FormClosedEventArgs e)
+        {
+            Config.Save();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The vehicles by their groups.
+        /// </summary>
+        public VehicleGroupCollection Groups { get; private set; }
+
+        #region IPluginHost
+
+        public event OnRouteBuildHandler OnRouteBuilded;
+
+        public event OnRouteDeleteHandler OnRouteDeleted;
+
+        public event OnVehiclesUpdateHandler OnVehicleUpdated;
+
+        public event OnSelectedVehicleChangedHandler OnSelectedVehicleChanged;
+
+        public DeviceProfileCollection Profiles { get; private set; }
+
+        public SensorCollection Sensors
+        {
+            get { return SensorCollection.Default; }
+        }
+
+        public DeviceProfileUpdater DeviceProfileUpdater { get; set; }
+
+        public IDatabaseManager DatabaseManager { get; set; }
+
+        public IDatabaseManagerControl DatabaseManagerControl { get; private set; }
+
+        public TerminalCollection Terminals { get; set; }
+
+        public VehicleCollection Vehicles { get; set; }
+
+        public string ConnectionString
+        {
+            get { return Config.Instance.GetDatabaseConnectionString().ToString(); }
+        }
+
+        public Form PluginOwnerForm
+        {
+            get { return this; }
+        }
+
+        public ILoginManager LoginManager
+        {
+            get { return _loginManager; }
+        }
+
+        public IReplicatorOptionsProfile CurrentProfile
+        {
+            get { return Config.Instance.CurrentNetworkProfile; }
+        }
+
+        public RouteCollection Routes { get; private set; }
+
+        public ToolStrip MainToolStrip { get; private set; }
+
+        public ToolStrip MapToolStrip { get; private set; }
+
+        public RadDock DockingManager { get; private set; }
+
+        public ImageList DockingManagerImageList { get; private set; }
+
+        public Form MdiOwner
+        {
+            get { return this; }
+        }
+
+        public bool CanDrawCurrentStates { get; set; }
+
+        public bool Register(IPlugin plugin)
+        {
+            if (_plugins.Contains(plugin))
+            {
+                return false;
+            }
+            plugin.Host = this;
+            _plugins.Add(plugin);
+            return true;
+        }
+
+        public void SelectVehicle(Vehicle vehicle)
+        {
+            if (OnSelectedVehicleChanged != null)
+            {
+                OnSelectedVehicleChanged(this, vehicle);
+            }
+        }
+
+        public void RouteDeleted(Route r)
+        {
+            Routes.Remove(r);
+            if (OnRouteDeleted != null)
+            {
+                OnRouteDeleted(this, r);
+            }
+        }
+
+        public void ShowExclamation(string message)
+        {
+            MessageBoxAdv.Show(message, Text, MessageBoxButtons.OK);
+        }
+
+        /// <summary>
+        /// A database file that the settings' server opens and that holds the program's tables.
+        /// </summary>
+        public bool IsDataBaseValid(string path)
+        {
+            var config = Config.Instance;
+            return Database.Database.TestConnection(KnownDatabases.GetConnectionString(config.DatabaseServerType, config.DatabaseServerName, path));
+        }
+
+        #endregion
+
+        #region IPluginHost: the parts that join this window later
+
+        // The map, current data, routes, reports and the options join this window in their own
+        // issues; until then these members answer with the current state: nothing of theirs.
+
+        public IWarningMessageNotifier WarningMessageNotifier
+        {
+            get { return null; }
+        }
+
+        public ICurrentDateController CurrentDateController
+        {
+            get { return null; }
+        }
+
+        public IMapControl MapControl
+        {
+            get { return null; }
+        }
+
+        public IGisManager GisManager
+        {
+            get { return null; }
+        }
+
+        public void ShowMap()
+        {
+        }
+
+        public void ScaleMap(Route route)
+        {
+        }
+
+        public void ToggleFullScreenMode()
+        {
+        }
+
+        public string GetPointAddress(double lat, double lon, bool searchInZones)
+        {
+            return string.Empty;
+        }
+
+        public object GetRouteManager()
+        {
+            return null;
+        }
+
+        public bool BuildRoute(Vehicle vehicle, DateTime time, DateTime dateTime, bool scale, bool message, bool @checked)
+        {
+            return false;
+        }
+
+        public void UpdateRouteDistance()
+        {
+        }
+
+        public void SetReportParams(Vehicle vehicle, DateTime begin, DateTime end)
+        {
+        }
+
+        public void ShowReportWizard()
+        {
+        }
+
+        public void UpdateCurrentPositionData()
+        {
+        }
+
+        public VehicleCollection UpdateDatabase(IDatabaseOptions options)
+        {
+            return Vehicles;
+        }
+
+        public void AddMonitoringWindow(Vehicle vehicle)
+        {
+        }
+
+        #endregion
+    }
+}

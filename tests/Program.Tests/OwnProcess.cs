@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// Runs a test in a process of its own, this test assembly started as a program from the tests'
+    /// folder: there the program keeps its settings beside the exe (Application.StartupPath, which in
+    /// the test host is the test platform's folder), and its splash thread, IoC container and
+    /// single-copy port are that process's alone.
+    /// </summary>
+    public static class OwnProcess
+    {
+        /// <summary>
+        /// In the test host: runs the test in its own process, checks that it passed, and answers
+        /// true. In that process: false, and the test goes on.
+        /// </summary>
+        public static bool Ran(object test, string method)
+        {
+            if (Assembly.GetEntryAssembly() == typeof(OwnProcess).Assembly)
+            {
+                return false;
+            }
+            var exe = typeof(OwnProcess).Assembly.Location;
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + test.GetType().FullName + " " + method)
+                {
+                    UseShellExecute = false,
+                    RedirectStandardError = true,
+                    WorkingDirectory = Path.GetDirectoryName(exe)
+                };
+            using (var process = Process.Start(info))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                Assert.True(process.WaitForExit(180000), "the test's process did not end");
+                Assert.True(process.ExitCode == 0, error.Result);
+            }
+            return true;
+        }
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            try
+            {
+                var type = typeof(OwnProcess).Assembly.GetType(args[0]);
+                type.GetMethod(args[1]).Invoke(Activator.CreateInstance(type), null);
+                return 0;
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.Error.WriteLine(e.InnerException);
+                return 1;
+            }
+        }
+    }
+}
