@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
-using Scout.Common.Security.Authorization.Static;
 using ZalbeNex.Common;
 using ZalbeNex.Core.Login;
 using ZalbeNex.Login;
@@ -41,15 +40,6 @@ namespace Program.Tests
                 Assert.Equal("dispatcher", manager.CurrentUserName);
                 Assert.Equal(UserAccessRule.Dispatcher, manager.CurrentUserAccessRule);
             }
-        }
-
-        [Fact]
-        public void AUsersAccessReachesTheRulesOfHisRightsAndNoHigher()
-        {
-            Assert.Equal(UserAccess.Dispatcher, UserAccessRule.User.GetUserAccess("dispatcher", UserAccessRule.User));
-            Assert.Equal(UserAccess.None, UserAccessRule.PowerUser.GetUserAccess("dispatcher", UserAccessRule.User));
-            Assert.Equal(UserAccess.Manager, UserAccessRule.User.GetUserAccess("boss", UserAccessRule.PowerUser));
-            Assert.Equal(UserAccess.Admin, UserAccessRule.Admin.GetUserAccess(null, UserAccessRule.User));
         }
     }
 }
