@@ -1,4 +1,5 @@
 using System;
+using CytaNex.ProxyClient;
 using Unity;
 using Scout.Common.Libraries.MicrosoftUnity;
 using ZalbeNex.Data;

@@ -2,7 +2,7 @@ namespace ZalbeNex.ClientAccessService
 {
     using System.Collections.Generic;
     using ZalbeNex.Data.Terminals;
-    using ZalbeNex.Database;
+    using Scout.Common.Data;
 
     public interface IReplication3Service
     {

@@ -20,7 +20,7 @@ using ZalbeNex.Database;
 using ClientAccessServiceClient = ZalbeNex.ClientAccessService.ClientServiceReference.ClientAccessServiceClient;
 using DeviceProfiles = ZalbeNex.Data.DeviceProfiles;
 using Helpers = ZalbeNex.Data.Helpers;
-using TerminalData = ZalbeNex.Database.TerminalData;
+using TerminalData = Scout.Common.Data.TerminalData;
 
 namespace ZalbeNex.ClientAccessService
 {
@@ -162,7 +162,7 @@ namespace ZalbeNex.ClientAccessService
                     profile = ExtractProfile(profileStr);
                 }
             ///Обновление профиля до версии 1.8.5.0
-            Helpers.Common.UpdateOldProfile(profile);
+            Data.Helpers.Common.UpdateOldProfile(profile);
             return profile;
         }
 
@@ -243,7 +243,7 @@ namespace ZalbeNex.ClientAccessService
                                                                   return deviceProfile;
                                                               }
                 ).ToList();
-            res.ForEach(Helpers.Common.UpdateOldProfile);
+            res.ForEach(Data.Helpers.Common.UpdateOldProfile);
             return res;
 
         }
@@ -435,7 +435,7 @@ namespace ZalbeNex.ClientAccessService
 
             return response.TerminalsDataPacks.Select(o => new TerminalData
             {
-                Data = o.DataPacks.ToList<DatabasePack>(),
+                DataPacks = o.DataPacks,
                 SerialId = o.SerialId
             });
         }

@@ -14,9 +14,8 @@ using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.Extensions;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
-using ZalbeNex.Data.Terminals.Monitoring;
 using ZalbeNex.ClientAccessService.HttpClientServiceReference;
-using TerminalData = ZalbeNex.Database.TerminalData;
+using TerminalData = Scout.Common.Data.TerminalData;
 
 namespace ZalbeNex.ClientAccessService
 {
@@ -466,7 +465,7 @@ namespace ZalbeNex.ClientAccessService
 
             return response.TerminalsDataPacks.Select(o => new TerminalData
             {
-                Data = o.DataPacks.ToList()
+                DataPacks = o.DataPacks
                 , SerialId = o.SerialId
             });
         }

@@ -15,7 +15,7 @@ using ZalbeNex.Data.Extensions;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
 using ScoutServer.Core.Entities.Directory;
-using ScoutServer.Core.Entities.Storage;
+using Scout.Common.Common4.Storage;
 
 namespace ZalbeNex.ClientAccessService
 {
