@@ -1,4 +1,5 @@
 using System;
+using System.Transactions;
 using CytaNex.ProxyClient;
 using Unity;
 using Scout.Common.Libraries.MicrosoftUnity;
@@ -40,9 +41,20 @@ namespace ZalbeNex.ClientAccessService
                 return new Scout4AccessService(profile, DatabaseManager);
             }
 
-            var service = (!proxySettings.ProxyManual || proxySettings.ProxyType == ProxyType.NoProxy) ?
-                (IClientAccessService)new Scout3AccessService(profile, serviceSettings)
-                : new Scout3ProxyAccessService(profile, proxySettings, serviceSettings);
+            // Mono's net.tcp client channel leaves a transaction of its own as the thread's ambient one, which
+            // the thread's next database connection would enlist in: the thread's own comes back.
+            var ambientTransaction = Transaction.Current;
+            IClientAccessService service;
+            try
+            {
+                service = (!proxySettings.ProxyManual || proxySettings.ProxyType == ProxyType.NoProxy) ?
+                    (IClientAccessService)new Scout3AccessService(profile, serviceSettings)
+                    : new Scout3ProxyAccessService(profile, proxySettings, serviceSettings);
+            }
+            finally
+            {
+                Transaction.Current = ambientTransaction;
+            }
 
             if (CurrentServerVersion == null)
             {

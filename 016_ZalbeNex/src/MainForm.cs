@@ -8,10 +8,12 @@ using NLog;
 using Scout.Common.Libraries.MicrosoftUnity;
 using Telerik.WinControls.UI.Docking;
 using Unity;
+using ZalbeNex.ClientAccessService.SystemTables;
 using ZalbeNex.Common;
 using ZalbeNex.Core;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Login;
+using ZalbeNex.Core.Replication;
 using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
@@ -42,6 +44,8 @@ namespace ZalbeNex
 
         private readonly List<IPlugin> _plugins = new List<IPlugin>();
         private LoginManager _loginManager;
+        private SystemTablesWorker _systemTablesWorker;
+        private Replicator _replicator;
 
         public MainForm()
         {
@@ -135,6 +139,9 @@ namespace ZalbeNex
             DatabaseManager = new DatabaseManager(connection.ToString());
             DatabaseManagerControl = new DatabaseManagerControl();
             IoC.Container.RegisterInstance(DatabaseManager);
+            _systemTablesWorker = new SystemTablesWorker(config.CurrentNetworkProfile, config.ProxySettings, config.ServiceSettings);
+            IoC.Container.RegisterInstance<ISystemTablesWorker>(_systemTablesWorker);
+            _systemTablesWorker.Start();
 
             SplashManager.SetMessage(Resources.MainForm_Init_LoadGroups);
             Groups = new VehicleGroupCollection();
@@ -168,6 +175,7 @@ namespace ZalbeNex
 
             SplashManager.SetMessage(Resources.MainForm_InitDocking);
             InitDocking();
+            InitReplication(config);
             WindowState = FormWindowState.Maximized;
 
             Text = Tetra.ProdName + " " + Resources.MainForm_TitleVersion + " " + Tetra.ProdVersion +
@@ -196,6 +204,64 @@ namespace ZalbeNex
             ResumeLayout();
         }
 
+        /// <summary>
+        /// The replicator, with its buttons on the main tool strip (start or stop, replicate now); it writes the
+        /// terminals' tracks beside the main database. It starts with the program when the profile asks for it.
+        /// </summary>
+        private void InitReplication(Config config)
+        {
+            SplashManager.SetMessage(Resources.MainForm_Init_ForceStartReplication);
+            DatabaseManager.TerminalDbPath = Path.GetDirectoryName(config.DatabasePath);
+            _replicator = new Replicator(config, Terminals, DatabaseManager, DatabaseManagerControl);
+            _replicator.StateChanged += ReplicatorStateChanged;
+            MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_Replicator_Start, Resources.start_replication, ReplicationClick) { Name = "tsbReplication" });
+            MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_Replicator_ForceStart, Resources.start_forward, BtnForceReplicationClick) { Name = "tsbForceReplication" });
+            if (config.CurrentNetworkProfile.AutoStart)
+            {
+                _replicator.Start();
+            }
+        }
+
+        private void ReplicationClick(object sender, EventArgs e)
+        {
+            if (_replicator.IsRunning)
+            {
+                ((ToolStripItem)sender).ToolTipText = Resources.MainForm_BtnForceReplicationClick_StopReplication;
+                _replicator.StopReplication();
+            }
+            else
+            {
+                _replicator.Start();
+            }
+        }
+
+        private void BtnForceReplicationClick(object sender, EventArgs e)
+        {
+            ((ToolStripItem)sender).ToolTipText = _replicator.IsRunning ? Resources.MainForm_BtnForceReplicationClick_ForceReplication
+                                                                         : Resources.MainForm_BtnForceReplicationClick_StartReplication;
+            _replicator.ForceStart();
+        }
+
+        /// <summary>
+        /// The start or stop button tells whether the replicator runs, and what it did last.
+        /// </summary>
+        private void ReplicatorStateChanged(object sender, EventArgs e)
+        {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(ReplicatorStateChanged), sender, e);
+                return;
+            }
+            var button = MainToolStrip.Items["tsbReplication"];
+            button.Text = _replicator.IsRunning ? Resources.MainForm_Replicator_Stop : Resources.MainForm_Replicator_Start;
+            button.Image = _replicator.IsRunning ? Resources.stop_replication : Resources.start_replication;
+            button.ToolTipText = _replicator.Message;
+        }
+
         private void AboutClick(object sender, EventArgs e)
         {
             using (var form = new Branding.Tetra.AboutForm(Licensing.GetBaseLicense()))
@@ -206,6 +272,8 @@ namespace ZalbeNex
 
         private void MainFormFormClosed(object sender, FormClosedEventArgs e)
         {
+            _replicator.Stop();
+            _systemTablesWorker.Dispose();
             Config.Save();
         }
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using Scout.Common.Libraries.MicrosoftUnity;
 using ZalbeNex;
+using ZalbeNex.ClientAccessService.SystemTables;
 using ZalbeNex.Core;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Database;
@@ -59,6 +60,8 @@ namespace Program.Tests
                     Assert.True(form.Initialize());
 
                     Assert.Same(form.DatabaseManager, IoC.Container.Resolve<IDatabaseManager>());
+                    Assert.NotNull(IoC.Container.Resolve<ISystemTablesWorker>());
+                    Assert.NotNull(form.MainToolStrip.Items["tsbReplication"]);
                     Assert.Equal(new[] { "East: A123BC/1001", "West: B456CD/1002" },
                                  form.Groups.Select(g => g.Name + ": " + string.Join(",", g.Vehicles.Select(v => v.GosNumber + "/" + v.Terminal.SerialNo))).OrderBy(s => s));
                     Assert.Same(form, form.DockingManager.Parent);

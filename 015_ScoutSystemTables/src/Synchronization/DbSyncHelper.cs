@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using NLog;
 using Scout.SystemTables.BusinessObjects;
 using Scout.SystemTables.Repository;
@@ -34,6 +36,33 @@ namespace Scout.SystemTables.Synchronization
 
                 foreach (var businessObject in businessObjects)
                     WriteObjects(factory, new List<BusinessObject> { businessObject }, userHash);
+            }
+        }
+
+        /// <summary>
+        /// A changed object as it travels between a client and the server: its type's full name,
+        /// and its XML (references to other objects travel as their UniqueIds).
+        /// </summary>
+        public static ChangedObject ToChangedObject(BusinessObject businessObject)
+        {
+            var type = businessObject.GetType();
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(type).Serialize(writer, businessObject);
+                return new ChangedObject(type.FullName, writer.ToString(), businessObject.UniqueId);
+            }
+        }
+
+        /// <summary>
+        /// The business object that a ChangedObject carries; a type that this library does not hold
+        /// throws.
+        /// </summary>
+        public static BusinessObject FromChangedObject(ChangedObject changedObject)
+        {
+            var type = typeof(BusinessObject).Assembly.GetType(changedObject.TypeName, true);
+            using (var reader = new StringReader(changedObject.Content))
+            {
+                return (BusinessObject)new XmlSerializer(type).Deserialize(reader);
             }
         }
 

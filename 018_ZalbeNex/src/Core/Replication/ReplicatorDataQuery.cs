@@ -71,7 +71,7 @@ namespace ZalbeNex.Core.Replication
 
         foreach (DatabasePack pack in DataList)
         {
-            pack.ToStream(s);
+            pack.ToStream(bw);
         }
 	  }
 

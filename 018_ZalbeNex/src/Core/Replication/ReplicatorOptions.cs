@@ -47,11 +47,13 @@ namespace ZalbeNex.Core.Replication
     }
 
     /// <summary>
-    /// What the replicator is doing.
+    /// What the replicator is doing: waiting, replicating, or stopped at an error of its last run.
     /// </summary>
     public enum ReplicatorStatus
     {
-        Idle
+        Idle,
+        Replication,
+        Error
     }
 
     
