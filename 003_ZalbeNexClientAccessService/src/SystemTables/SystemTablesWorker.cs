@@ -124,12 +124,17 @@ namespace ZalbeNex.ClientAccessService.SystemTables
             }
         }
 
+        /// <summary>
+        /// The changes still queued are written and sent first.
+        /// </summary>
         public void Dispose()
         {
             if (_timer != null)
                 _timer.Dispose();
             lock (_sync)
             {
+                WriteQueued();
+                Send();
                 CloseService();
             }
         }
@@ -138,12 +143,17 @@ namespace ZalbeNex.ClientAccessService.SystemTables
         {
             lock (_sync)
             {
-                KeyValuePair<BusinessObject, bool> change;
-                while (_queued.TryDequeue(out change))
-                    Write(new List<BusinessObject> { change.Key }, change.Value);
+                WriteQueued();
                 Synchronize();
             }
             RaiseDatabaseUpdated();
+        }
+
+        private void WriteQueued()
+        {
+            KeyValuePair<BusinessObject, bool> change;
+            while (_queued.TryDequeue(out change))
+                Write(new List<BusinessObject> { change.Key }, change.Value);
         }
 
         /// <summary>
