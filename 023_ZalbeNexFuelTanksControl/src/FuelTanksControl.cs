@@ -65,11 +65,11 @@ namespace ZalbeNex.FuelTanksControl
 				// Equal begin and end levels keep the previous type.
 				if (item.BeginFuelLevel > item.EndFuelLevel)
 				{
-					item.FuelEventType = AvozkType.Reduce;
+					item.FuelEventType = AvozkType.Draining;
 				}
 				if (item.BeginFuelLevel < item.EndFuelLevel)
 				{
-					item.FuelEventType = AvozkType.Fill;					
+					item.FuelEventType = AvozkType.Filling;					
 				}
 			}
 			return new List<FuelTankEvent>(filteredByTime);
@@ -214,7 +214,7 @@ namespace ZalbeNex.FuelTanksControl
 			for (var i = 1; i < fuelEvents.Count; i++)
 			{
 				var delta = previousEvent.EndFuelLevel - fuelEvents[i].BeginFuelLevel;
-				if (previousEvent.FuelEventType == AvozkType.Reduce && fuelEvents[i].FuelEventType == AvozkType.Fill)
+				if (previousEvent.FuelEventType == AvozkType.Draining && fuelEvents[i].FuelEventType == AvozkType.Filling)
 				{
 					if (fuelEvents[i].BeginFuelLevel < previousEvent.EndFuelLevel)
 					{
@@ -225,7 +225,7 @@ namespace ZalbeNex.FuelTanksControl
 						fuelEvents[i].BeginFuelLevel = previousEvent.EndFuelLevel;
 					}
 				}
-				else if (previousEvent.FuelEventType == AvozkType.Reduce && fuelEvents[i].FuelEventType == AvozkType.Reduce)
+				else if (previousEvent.FuelEventType == AvozkType.Draining && fuelEvents[i].FuelEventType == AvozkType.Draining)
 				{
 					if (Math.Abs(delta) > 0)
 					{
@@ -233,7 +233,7 @@ namespace ZalbeNex.FuelTanksControl
 						fuelEvents[i].BeginFuelLevel += delta/2;
 					}
 				}
-				else if (previousEvent.FuelEventType == AvozkType.Fill && fuelEvents[i].FuelEventType == AvozkType.Fill)
+				else if (previousEvent.FuelEventType == AvozkType.Filling && fuelEvents[i].FuelEventType == AvozkType.Filling)
 				{
 					if (Math.Abs(delta) > 0)
 					{
@@ -241,7 +241,7 @@ namespace ZalbeNex.FuelTanksControl
 						fuelEvents[i].BeginFuelLevel += delta / 2;
 					}
 				}
-				else if (previousEvent.FuelEventType == AvozkType.Fill && fuelEvents[i].FuelEventType == AvozkType.Reduce)
+				else if (previousEvent.FuelEventType == AvozkType.Filling && fuelEvents[i].FuelEventType == AvozkType.Draining)
 				{
 					if (previousEvent.EndFuelLevel < fuelEvents[i].BeginFuelLevel)
 					{
@@ -282,7 +282,7 @@ namespace ZalbeNex.FuelTanksControl
 				var delta = previousEvent.EndFuelLevel - fuelEvents[i].BeginFuelLevel;
 				if (equalevelInterval)
 				{
-					if (fuelEvents[i].FuelEventType == AvozkType.Fill)
+					if (fuelEvents[i].FuelEventType == AvozkType.Filling)
 					{
 						fuelEvents[i].BeginFuelLevel = fuelLevel;
 						result.Add(fuelEvents[i]);
@@ -383,7 +383,7 @@ namespace ZalbeNex.FuelTanksControl
 		{
 			// A negative delta means the level rose, which is a fill. A positive delta is a drain,
 			// and zero has no type.
-			return delta == 0 ? null : (AvozkType?)(Math.Sign(delta) == -1 ? AvozkType.Fill : AvozkType.Reduce);
+			return delta == 0 ? null : (AvozkType?)(Math.Sign(delta) == -1 ? AvozkType.Filling : AvozkType.Draining);
 		}
 
     private double DefineDetectionLevel(double maxCalibrationLevel, float percentageError)

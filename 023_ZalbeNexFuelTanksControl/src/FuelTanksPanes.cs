@@ -55,7 +55,7 @@ namespace ZalbeNex.FuelTanksControl
 				val[i] = vTsr1[i].Value;
 				time[i] = vTsr1[i].Date;
 			}
-			AddSubPlot(FuelGraphTimeName, time, val, Color.Blue, "Дата/Время", "Топливо, л", XAxisType.DateTimeType);
+			AddSubPlot(FuelGraphTimeName, time, val, Color.Blue, "Дата/Время", "Топливо, л", XAxisType.DateTime);
 		}
 
 		public Pane AddSubPlot(object x, object y, Color color, string xt, string yt, XAxisType xat, string title)
@@ -79,7 +79,7 @@ namespace ZalbeNex.FuelTanksControl
 				X = x,
 				Y = y,
 				Color = color,
-				PlotType = PlotType.PointsAndLines
+				PlotType = PlotType.Line
 			});
 
 			Panes.Add(p);
@@ -126,7 +126,7 @@ namespace ZalbeNex.FuelTanksControl
 			var dt = routePoints.Select(p => p.DateTime);
 			velocities.AddRange(vel);
 			dateTimes.AddRange(dt);
-			AddSubPlot(FuelGraphSpeedName, dateTimes.ToArray(), velocities.ToArray(), Color.RoyalBlue, "Дата/время", "Скорость, км/ч", XAxisType.DateTimeType);
+			AddSubPlot(FuelGraphSpeedName, dateTimes.ToArray(), velocities.ToArray(), Color.RoyalBlue, "Дата/время", "Скорость, км/ч", XAxisType.DateTime);
 		}
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace ZalbeNex.FuelTanksControl
 			int beginIndex = 0;
 			foreach (RoutePeriodBase routePeriod in route.Periods)
 			{
-				if (routePeriod.PeriodType != RoutePeriodType.OrdinaryPeriod)
+				if (routePeriod.PeriodType != RoutePeriodType.Move)
 				{
 					continue;
 				}
@@ -216,7 +216,7 @@ namespace ZalbeNex.FuelTanksControl
 					values.Clear();
 				}
 			}
-			AddSubPlot(FuelGraphStageName, stages.ToArray(), actualFuelValues.ToArray(), Color.DarkRed, "Пробег, км", "Топливо, л", XAxisType.NumberType);
+			AddSubPlot(FuelGraphStageName, stages.ToArray(), actualFuelValues.ToArray(), Color.DarkRed, "Пробег, км", "Топливо, л", XAxisType.Double);
 		}
 	}
 }

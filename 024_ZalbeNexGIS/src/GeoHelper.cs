@@ -66,7 +66,7 @@ namespace ZalbeNex.GIS
             r = new System.Drawing.Point() { X = MercatorProjection.FromLatLngToPixel(lat, lng, zoom).X, Y = MercatorProjection.FromLatLngToPixel(lat, lng, zoom).Y };
             return r;
         }
-        public static System.Drawing.Point FromLatLngToPixel(PointLatLng p, int zoom)
+        public static System.Drawing.Point FromLatLngToPixel(this PointLatLng p, int zoom)
         {
             var r = new System.Drawing.Point();
             r = new System.Drawing.Point() { X = MercatorProjection.FromLatLngToPixel(p, zoom).X, Y = MercatorProjection.FromLatLngToPixel(p, zoom).Y };
@@ -148,7 +148,7 @@ namespace ZalbeNex.GIS
         /// Maps a zoom level from 0 to 20 to a map scale denominator, roughly doubling for each
         /// level down, for example 18 gives 1000 and 8 gives 1000000. Any other zoom gives 1000000.
         /// </summary>
-        public static int ConvertToScoutZoomLevel(int zoom)
+        public static int ConvertToScoutZoomLevel(this int zoom)
         {
             if(zoom == 20)
                 return 250;

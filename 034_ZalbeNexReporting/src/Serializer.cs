@@ -2,7 +2,7 @@ using System.IO;
 using System.Text;
 using System.Xml.Serialization;
 
-namespace ZalbeNex.Reporting
+namespace ZalbeNex.Reporting.ReportHelpers
 {
     public class Serializer
     {

@@ -1180,8 +1180,8 @@ namespace ZalbeNex.Reports.Fuel
                 }
                 FuelValues = fuelDate.ToArray();
 
-                // SelfByEventTime leaves Avozk unrefined and FuelValues from raw sums.
-                if (ReportFuelParams.FillingVolumeDetermine == FillingVolumeType.SelfByEventTime)
+                // Smoothed leaves Avozk unrefined and FuelValues from raw sums.
+                if (ReportFuelParams.FillingVolumeDetermine == FillingVolumeType.Smoothed)
                 {
                     return;
                 }
@@ -1191,11 +1191,11 @@ namespace ZalbeNex.Reports.Fuel
                 {
                     analogAverageValue[i] = AvgFuelZag1[i].Value;
                 }
-                var fuelValueControl = ReportFuelParams.FillingVolumeDetermine == FillingVolumeType.FromFuelSensor
+                var fuelValueControl = ReportFuelParams.FillingVolumeDetermine == FillingVolumeType.Accurate
                     ? arrMnpf
                     : analogAverageValue;
 
-                var byEventTime = ReportFuelParams.FillingVolumeDetermine == FillingVolumeType.SelfByEvent;
+                var byEventTime = ReportFuelParams.FillingVolumeDetermine == FillingVolumeType.Staff;
                 if (byEventTime)
                 {
                     dts = Xd1;

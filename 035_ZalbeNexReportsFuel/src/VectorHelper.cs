@@ -8,7 +8,7 @@ namespace ZalbeNex.Reports.Fuel
     /// Static helpers over fuel-level readings; no method checks for null arrays or out-of-range
     /// indexes, so bad input throws.
     /// </summary>
-    public class VectorHelper
+    public static class VectorHelper
     {
         /// <summary>
         /// Both bounds are inclusive: start 2, end 4 copies three items. Returns null, not an empty
@@ -199,7 +199,7 @@ namespace ZalbeNex.Reports.Fuel
         /// <summary>
         /// Indexes are returned as doubles, e.g. {0, 3, -1, 2} gives {1, 3}.
         /// </summary>
-        public static double[] FindIndexesAboveZero(double[] array)
+        public static double[] FindIndexesAboveZero(this double[] array)
         {
             List<double> result = new List<double>();
 

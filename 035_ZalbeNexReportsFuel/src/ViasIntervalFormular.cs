@@ -11,7 +11,11 @@ namespace ZalbeNex.Reports.Fuel
         Stop = 2,
         Idle = 3,
         Work = 4,
-        NoGps = 11
+        NoGps = 11,
+        /// <summary>
+        /// All modes together; past the period types' codes, so no period's type is cast to it.
+        /// </summary>
+        Total = 15
     }
 
     /// <summary>

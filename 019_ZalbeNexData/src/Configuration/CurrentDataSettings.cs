@@ -33,5 +33,26 @@ namespace ZalbeNex.Data.Configuration
         public bool AutoStart { get; set; }
 
         public ServerType ServerType { get; set; }
+
+        /// <summary>
+        /// How old a vehicle's last data may be before the reports mark it obsolete: an hour unless set.
+        /// </summary>
+        public CurrentDataTime Time2 { get; set; } = new CurrentDataTime { Duration = TimeSpan.FromHours(1) };
+    }
+
+    /// <summary>
+    /// A span of time of the current data's settings, stored through its ticks.
+    /// </summary>
+    [Serializable]
+    public class CurrentDataTime
+    {
+        [XmlIgnore]
+        public TimeSpan Duration { get; set; }
+
+        public long DurationTick
+        {
+            get { return Duration.Ticks; }
+            set { Duration = new TimeSpan(value); }
+        }
     }
 }

@@ -20,6 +20,27 @@ namespace ZalbeNex.Data.MapZones
             set { List[index] = value; }
         }
 
+        /// <summary>
+        /// The first zone that holds the point; null when none does.
+        /// </summary>
+        public MapZone GetZoneContainsPoint(RoutePoint point)
+        {
+            foreach (MapZone zone in List)
+            {
+                if (zone.CheckPointInZone(point))
+                    return zone;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The first zone that holds the place; null when none does.
+        /// </summary>
+        public MapZone GetZoneContainsPoint(double lat, double lon)
+        {
+            return GetZoneContainsPoint(new RoutePoint { Lat = lat, Lon = lon });
+        }
+
         public void Add(MapZone zone)
         {
             List.Add(zone);

@@ -10,6 +10,11 @@ namespace ZalbeNex.Data.MapZones {
     /// Typed wrapper over CollectionBase. The indexer setter replaces a group in place.
     /// </summary>
     public class MapZoneGroupCollection : CollectionBase, IEnumerable<MapZoneGroup> {
+        /// <summary>
+        /// The zones of no group that go with these groups.
+        /// </summary>
+        public MapZoneCollection OtherZones { get; set; } = new MapZoneCollection();
+
         public MapZoneGroup this[int index] {
             get {
                 return (MapZoneGroup)this.List[index];

@@ -1210,7 +1210,7 @@ namespace ZalbeNex.Data.Routes
             return recs;
         }
 
-        public void Rescale(double aScale, bool forsed)
+        public void Rescale(double aScale, bool forsed = false)
         {
             // Work is skipped when the scale is unchanged, unless the caller forces it. RouteScale
             // is stored before thinning so that repeated calls at that scale do nothing.

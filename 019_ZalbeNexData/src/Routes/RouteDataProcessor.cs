@@ -962,7 +962,7 @@ namespace ZalbeNex.Data.Routes
             }
         }
 
-        public static void RoutePeriodsByDays(Route route)
+        public static void RoutePeriodsByDays(this Route route)
         {
             RoutePeriodCollection resultPeriods = new RoutePeriodCollection();
             DateTime periodBeginDateTime = route.BeginDateTime;

@@ -125,7 +125,15 @@ namespace ZalbeNex.Data.Routes
             return result;
         }
 
-        public static void CalculateAnalogValues(List<RoutePoint> points, AnalogSensorCollection analogSensorCollection)
+        /// <summary>
+        /// A new list of the same points; the points themselves are shared.
+        /// </summary>
+        public static IList<RoutePoint> Clone(this IList<RoutePoint> points)
+        {
+            return new List<RoutePoint>(points);
+        }
+
+        public static void CalculateAnalogValues(this List<RoutePoint> points, AnalogSensorCollection analogSensorCollection)
         {
             foreach (var point in points)
             {
@@ -133,7 +141,7 @@ namespace ZalbeNex.Data.Routes
             }
         }
 
-        public static RoutePoint GetNearestPointByTime(List<RoutePoint> points, DateTime dt)
+        public static RoutePoint GetNearestPointByTime(this List<RoutePoint> points, DateTime dt)
         {
             RoutePoint result = null;
             var lastDif = TimeSpan.MaxValue;
@@ -152,14 +160,14 @@ namespace ZalbeNex.Data.Routes
             return result; 
         }
 
-        public static void CalcEngineFlag(List<RoutePoint> points, int shift, bool inverse)
+        public static void CalcEngineFlag(this List<RoutePoint> points, int shift, bool inverse)
         {
             foreach (var point in points)
             {
                 point.CalcEngineState(shift, inverse);
             }
         }
-        public static void CalcEngineFlagByPowerState(List<RoutePoint> points)
+        public static void CalcEngineFlagByPowerState(this List<RoutePoint> points)
         {
             foreach (var point in points)
             {
@@ -167,7 +175,7 @@ namespace ZalbeNex.Data.Routes
             }
         }
 
-        public static void TruncateEngineFlagByPowerState(List<RoutePoint> points)
+        public static void TruncateEngineFlagByPowerState(this List<RoutePoint> points)
         {
             foreach (var point in points)
             {

@@ -81,6 +81,17 @@ namespace ZalbeNex.Data.Routes
         }
 
         /// <summary>
+        /// Draws the route coloured by its speeds, with the track player's thinner pens when player is set.
+        /// </summary>
+        public static void DrawRoute(Route route, Graphics graphics, IMapControl mapControl, bool player)
+        {
+            if (player)
+                SpeedRouteRender.DrawPlayerRoute(route, graphics, mapControl);
+            else
+                SpeedRouteRender.DrawRoute(route, graphics, mapControl);
+        }
+
+        /// <summary>
         /// "dd.MM.yyyy", "HH:mm" or "HH:mm:ss", or the date and the time together, as the flags say;
         /// the seconds count only with the time.
         /// </summary>

@@ -14,7 +14,6 @@ using Manco.Licensing;
 using ZalbeNex.Data.Drawing;
 using Stimulsoft.Report;
 using ZalbeNex.Data.Interfaces;
-using Scout.Common.FuelTanks;
 
 namespace ZalbeNex.Reporting.Base
 {

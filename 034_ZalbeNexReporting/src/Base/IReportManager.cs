@@ -14,7 +14,7 @@ using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
 using Manco.Licensing;
 using ZalbeNex.Data.Drawing;
-using Scout.Common.FuelTanks;
+using Vehicle = ZalbeNex.Data.Vehicles.Vehicle;
 
 namespace ZalbeNex.Reporting.Base
 {

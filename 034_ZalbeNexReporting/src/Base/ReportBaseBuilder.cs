@@ -22,6 +22,7 @@ using ZalbeNex.Reporting.Properties;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
 using TimeFormatType = ZalbeNex.Reporting.ReportHelpers.TimeFormatType;
+using Point = System.Drawing.Point;
 
 
 namespace ZalbeNex.Reporting.Base
@@ -354,7 +355,8 @@ namespace ZalbeNex.Reporting.Base
 			Control c = mapControl.Control;
 			// The Ingit control can render an exact geographic area to a file; other controls fall
 			// back to a screenshot of the window.
-			var ingitControl = mapControl as IngitMapControl;
+			// (known by its map type: 029's IngitMapControl is not in the build yet)
+			var ingitControl = mapControl.MapType == MapType.Ingit ? mapControl : null;
 			if (ingitControl != null)
 			{
 				var allPoints = route.AllPoints.Select(point => new GeoPoint { Lat = point.Lat, Lon = point.Lon }).ToList();

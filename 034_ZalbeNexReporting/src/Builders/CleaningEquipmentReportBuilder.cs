@@ -267,7 +267,7 @@ namespace ZalbeNex.Reporting.Builders
 					workstages.Add(workStage);
 					// One value per sensor type; a second sensor of the same type overwrites the
 					// first.
-					if (sensor.SensorType == CleaningEquipmentSensorType.Ppc)
+					if (sensor.SensorType == CleaningEquipmentSensorType.Pcc)
 					{
 						formular.PccStage = workStage;
 					}
@@ -291,7 +291,7 @@ namespace ZalbeNex.Reporting.Builders
 					{
 						formular.VacuumCleanerStage = workStage;
 					}
-					else if (sensor.SensorType == CleaningEquipmentSensorType.Other)
+					else if (sensor.SensorType == CleaningEquipmentSensorType.Others)
 					{
 						formular.OtherEquipment = workStage;
 					}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZalbeNex.Data;
-using ZalbeNex.Data.Controls;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Helpers;
 using ZalbeNex.Data.Routes;
@@ -129,7 +128,7 @@ namespace ZalbeNex.Reporting.Builders
 				// The marker is added only when the point lies inside the current map, but the map
 				// is still rescaled and centred on the point.
 				if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, routePoint.Lat, routePoint.Lon))
-					view.EventPoints.Add(new ReportEventPoint(routePoint, name, ReportEventPointType.None, routePoint));
+					view.EventPoints.Add(new ReportEventPoint(routePoint, name, ReportEventPointType.DiscreteSensorEvent, routePoint));
 				route.Rescale(ReportManager.GisManager.CurrentMapControl.CurScale, true);
 				ReportManager.GisManager.CurrentMapControl.ScaleMap(new List<GeoPoint> {new GeoPoint(point.Lat, point.Lon)});
 				ReportManager.Host.ShowMap();

@@ -18,6 +18,7 @@ using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.ReportHelpers;
+using Point = System.Drawing.Point;
 
 
 namespace ZalbeNex.Reporting.Builders
@@ -459,7 +460,7 @@ namespace ZalbeNex.Reporting.Builders
             string addr = isCleanPeriod ? "" : ReportManager.GisManager.GetPointAddress(message.MessageInfo.Latitude, message.MessageInfo.Longitude, true);
 
             DetailedMovesPeriodType type = isMoves
-                                               ? DetailedMovesPeriodType.Moves
+                                               ? DetailedMovesPeriodType.Move
                                                : p is RouteStopPeriod
                                                      ? DetailedMovesPeriodType.Stop
                                                      : DetailedMovesPeriodType.Break;
@@ -534,7 +535,7 @@ namespace ZalbeNex.Reporting.Builders
         {
             var result = new List<DetailedClientMessagesPeriod>();
 
-            List<MapZone> zones = options.Zones;
+            List<MapZone> zones = options.Zones.ToList();
 
             if (p.Points.Count == 0) return result;
 

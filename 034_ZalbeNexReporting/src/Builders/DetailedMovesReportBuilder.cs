@@ -19,6 +19,8 @@ namespace ZalbeNex.Reporting.Builders
     using Options.Params;
     using Properties;
     using ReportHelpers;
+    using Point = System.Drawing.Point;
+    using MapType = ZalbeNex.GIS.MapType;
 
     public class DetailedMovesReportBuilder : ReportBaseBuilder
     {
@@ -146,7 +148,7 @@ namespace ZalbeNex.Reporting.Builders
 
                 Image map = null;
                 Size size = new Size();
-                if (googleMapControlConfig != null || ReportManager.GisManager.CurrentMapControl is IngitMapControl)
+                if (googleMapControlConfig != null || ReportManager.GisManager.CurrentMapControl.MapType == MapType.Ingit)
                 {
                     // Tiles are always taken from the TilesServer map control, even when the
                     // current control is Ingit. First throws if no such control is registered.
@@ -467,7 +469,7 @@ namespace ZalbeNex.Reporting.Builders
             // Move rows use the zone name when a zone caused the split, otherwise an address that
             // takes the course into account. Stop and break rows use the plain point address.
             string addressInfo = pointsIsNull ? "" : (isMove ? (zone == null ? GetMovePeriodAddressAndCourse(lastPoint) : zone.ZoneName) : ReportManager.GisManager.GetPointAddress(lastPoint.Lat, lastPoint.Lon, true));
-            DetailedMovesPeriodType type = isMove ? DetailedMovesPeriodType.Move : p is RouteStopPeriod ? DetailedMovesPeriodType.Stop : DetailedMovesPeriodType.Other;
+            DetailedMovesPeriodType type = isMove ? DetailedMovesPeriodType.Move : p is RouteStopPeriod ? DetailedMovesPeriodType.Stop : DetailedMovesPeriodType.Break;
             return new DetailedMovesPeriod
                 {
                     BasePeriod = p,

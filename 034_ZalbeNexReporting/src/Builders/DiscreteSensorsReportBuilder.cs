@@ -67,7 +67,7 @@ namespace ZalbeNex.Reporting.Builders
                 // is still scaled and shown to the point either way.
                 if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, p.Lat, p.Lon))
                 {
-                    view.EventPoints.Add(new ReportEventPoint(p, comment, ReportEventPointType.Unknown, p));
+                    view.EventPoints.Add(new ReportEventPoint(p, comment, ReportEventPointType.DiscreteSensorEvent, p));
                 }
                 // The route is rescaled to the map's current scale before the map is zoomed to the
                 // clicked point.

@@ -10,7 +10,6 @@ using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
-using ZalbeNex.GIS.Common.Settings;
 using ZalbeNex.Reporting.Objects;
 
 namespace ZalbeNex.Reporting.Builders
@@ -310,7 +309,7 @@ namespace ZalbeNex.Reporting.Builders
                 record.FuelRate += stats.IdleHours.TotalHours * norms.IdleNorm;
 
                 // Work hours add fuel only when the motor sensor mode is not OnlySensor.
-                if (sensor.WorkModeType != MotorSensorWorkMode.OnlySensor)
+                if (sensor.WorkModeType != MotorSensorWorkMode.NoDetermine)
                 {
                     record.FuelRate += stats.WorkHours.TotalHours * norms.WorkNorm;
                 }

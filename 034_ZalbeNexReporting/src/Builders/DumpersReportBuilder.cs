@@ -13,7 +13,6 @@ using ZalbeNex.Data.Routes.Validation;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
-using ZalbeNex.Reporting.DataCommands;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Columns;
 using ZalbeNex.Reporting.Options.Params;
@@ -563,7 +562,7 @@ namespace ZalbeNex.Reporting.Builders
 
 
                 //получить периоды ошибок в данном периоде
-                totalGarageTimeSec += route.Periods.Where(p => p.BeginDateTime < output && p.EndDateTime > input && p.PeriodType == RoutePeriodType.Error)
+                totalGarageTimeSec += route.Periods.Where(p => p.BeginDateTime < output && p.EndDateTime > input && p.PeriodType == RoutePeriodType.Break)
                     .Select(p => new { p, truncPeriod = p.Truncate(input, output) })
                     .Where(a => a.truncPeriod != null)
                     .Sum(a => a.truncPeriod.Duration.TotalSeconds);
@@ -586,7 +585,7 @@ namespace ZalbeNex.Reporting.Builders
                 var dZone = zone.Zone as Objects.Zone;
                 // A zone counts only if it has a known type, was stayed in long enough, and the
                 // vehicle moved at some point inside it.
-                if (dZone != null && dZone.Type != ZoneType.Unknown && zone.TimeInZone >= dZone.MinimalTimeInZone)
+                if (dZone != null && dZone.Type != ZoneType.Undefined && zone.TimeInZone >= dZone.MinimalTimeInZone)
                 {
                     var pp = route.GetPeriods(zone.InputDateTime, zone.OutputDateTime).Where(p => p.PeriodType == RoutePeriodType.Move).ToList();
                     if (pp.Count() != 0)
@@ -935,8 +934,8 @@ namespace ZalbeNex.Reporting.Builders
 
             // An error period at either end is left out of the distance and of the voyage time
             // range.
-            var startIndex = periods[0].PeriodType == RoutePeriodType.Error ? 1 : 0;
-            var endIndex = periods[periods.Count() - 1].PeriodType == RoutePeriodType.Error ? periods.Count() - 2 : periods.Count() - 1;
+            var startIndex = periods[0].PeriodType == RoutePeriodType.Break ? 1 : 0;
+            var endIndex = periods[periods.Count() - 1].PeriodType == RoutePeriodType.Break ? periods.Count() - 2 : periods.Count() - 1;
 
             var pp = periods.GetRange(startIndex, Math.Max(0, endIndex - startIndex + 1));
             stage = PeriodsExtensions.CalcStage(pp);

@@ -5,7 +5,6 @@ namespace ZalbeNex.Reporting.Builders
   using System.Linq;
   using System.Text;
 
-  using ZalbeNex.Data.Common;
   using ZalbeNex.Data.DeviceProfiles;
   using ZalbeNex.Data.DeviceProfiles.Sensors;
   using ZalbeNex.Data.MapZones;

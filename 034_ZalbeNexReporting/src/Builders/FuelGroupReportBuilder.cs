@@ -62,7 +62,7 @@ namespace ZalbeNex.Reporting.Builders
                 // With no motor sensor, or one set to NoMotorSensor, the split into move, idle and
                 // work cannot be made, so detailed detection is switched off. This writes into the
                 // options object itself, so the change outlives this loop.
-                if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.NoMotorSensor)
+                if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.NoDetermine)
                 {
                     options.ExtraSettings.DetectDetailedFuelSpent = false;
                 }
@@ -363,7 +363,7 @@ namespace ZalbeNex.Reporting.Builders
                     // stored by type, and the remaining types are counted but not stored.
                     foreach (FuelSpentDataInfo dataInfo in stats)
                     {
-                        if (dataInfo.DataType != DataType.NoGPSSpent)
+                        if (dataInfo.DataType != DataType.NoGps)
                         {
                             statsToltalTime += dataInfo.Data.Duration;
                             statsTotalSpent += dataInfo.Data.FactSpent;
@@ -371,21 +371,21 @@ namespace ZalbeNex.Reporting.Builders
 
                         switch (dataInfo.DataType)
                         {
-                            case DataType.MoveFuelSpent:
+                            case DataType.Move:
                                 reportObject.Results.Totals.MoveSpent = dataInfo.Data;
                                 break;
-                            case DataType.LowIdleFuelSpent:
+                            case DataType.Idle:
                                 reportObject.Results.Totals.IdleSpent = dataInfo.Data;
                                 break;
-                            case DataType.WorkFuelSpent:
+                            case DataType.Work:
                                 reportObject.Results.Totals.WorkSpent = dataInfo.Data;
                                 break;
-                            case DataType.NoGPSSpent:
+                            case DataType.NoGps:
                                 reportObject.Results.Totals.NoGpsSpent = dataInfo.Data;
                                 break;
-                            case DataType.EngineAntifraudFilling:
+                            case DataType.Total:
                                 break;
-                            case DataType.WithoutMotorSpent:
+                            case DataType.Stop:
                                 break;
                             default:
                                 break;
@@ -470,7 +470,7 @@ namespace ZalbeNex.Reporting.Builders
 
                 foreach (FuelSpentDataInfo dataInfo in stats)
                 {
-                    if (dataInfo.DataType != DataType.NoGPSSpent)
+                    if (dataInfo.DataType != DataType.NoGps)
                     {
                         statsToltalTime += dataInfo.Data.Duration;
                     }
@@ -486,7 +486,7 @@ namespace ZalbeNex.Reporting.Builders
 
                     switch (dataInfo.DataType)
                     {
-                        case DataType.MoveFuelSpent:
+                        case DataType.Move:
                             ((MoveFuelSpentData)dataInfo.Data).Stage = stage;
                             if (more)
                             {
@@ -498,7 +498,7 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.LowIdleFuelSpent:
+                        case DataType.Idle:
                             if (more)
                             {
                                 reportObject.Results.Totals.IdleSpent.FactSpent -= offset;
@@ -509,7 +509,7 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.WorkFuelSpent:
+                        case DataType.Work:
                             if (more)
                             {
                                 reportObject.Results.Totals.WorkSpent.FactSpent -= offset;
@@ -520,7 +520,7 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.NoGPSSpent:
+                        case DataType.NoGps:
                             if (more)
                             {
                                 reportObject.Results.Totals.NoGpsSpent.FactSpent -= offset;
@@ -531,9 +531,9 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.EngineAntifraudFilling:
+                        case DataType.Total:
                             break;
-                        case DataType.WithoutMotorSpent:
+                        case DataType.Stop:
                             break;
                         default:
                             break;

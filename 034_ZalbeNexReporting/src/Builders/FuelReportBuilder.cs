@@ -75,7 +75,7 @@ namespace ZalbeNex.Reporting.Builders
             var motorSensor = options.Vehicle.Terminal.Profile.Sensors.GetSensor<MotorSensor>();
             // Without a working motor sensor there are no engine periods to split spend by, so
             // detailed detection is switched off in the options passed along.
-            if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.NotUsed)
+            if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.NoDetermine)
             {
                 options.ExtraSettings.DetectDetailedFuelSpent = false;
             }
@@ -288,7 +288,7 @@ namespace ZalbeNex.Reporting.Builders
                     {
                         if (!view.EventPoints.Containts(ff.TrackPoint))
                         {
-                            view.EventPoints.Add(new ReportEventPoint(ff.TrackPoint, t, ReportEventPointType.FuelFilling, ff.FillingType));
+                            view.EventPoints.Add(new ReportEventPoint(ff.TrackPoint, t, ReportEventPointType.FuelEvent, ff.FillingType));
                         }
                     }
                     else
@@ -483,7 +483,7 @@ namespace ZalbeNex.Reporting.Builders
                     // total spend, so they are not counted twice.
                     foreach (var s in stats)
                     {
-                        if (s.DataType != DataType.NoGpsPeriod)
+                        if (s.DataType != DataType.NoGps)
                         {
                             totalTime += s.Data.Duration;
                             totalFactSpent += s.Data.FactSpent;
@@ -491,21 +491,21 @@ namespace ZalbeNex.Reporting.Builders
 
                         switch (s.DataType)
                         {
-                            case DataType.MovePoints:
+                            case DataType.Move:
                                 reportObject.Results.Totals.MoveSpent = s.Data;
                                 break;
-                            case DataType.StopPoints:
+                            case DataType.Idle:
                                 reportObject.Results.Totals.IdleSpent = s.Data;
                                 break;
-                            case DataType.WorkPoints:
+                            case DataType.Work:
                                 reportObject.Results.Totals.WorkSpent = s.Data;
                                 break;
-                            case DataType.NoGpsPeriod:
+                            case DataType.NoGps:
                                 reportObject.Results.Totals.NoGpsSpent = s.Data;
                                 break;
-                            case DataType.IdlePoints:
+                            case DataType.Stop:
                                 break;
-                            case DataType.GrussPoints:
+                            case DataType.Total:
                                 break;
                         }
                     }
@@ -648,7 +648,7 @@ namespace ZalbeNex.Reporting.Builders
                 var enumerable = new[] { o.Dt, o.Dt };
                 y = enumerable;
 
-                color = o.EnumFillingType == AvozkType.FillingAvozk ? Color.LightGreen : Color.LightPink;
+                color = o.EnumFillingType == AvozkType.Filling ? Color.LightGreen : Color.LightPink;
 
                 oilGraph.Plots.Add(
                     fc.AddSubPlot(
@@ -779,7 +779,7 @@ namespace ZalbeNex.Reporting.Builders
 
                     switch (s.DataType)
                     {
-                        case DataType.MovePoints:
+                        case DataType.Move:
                             if (isTotalFactSpentMore)
                             {
                                 reportObject.Results.Totals.MoveSpent.FactSpent -= factSpentAdd;
@@ -790,7 +790,7 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.StopPoints:
+                        case DataType.Idle:
                             if (isTotalFactSpentMore)
                             {
                                 reportObject.Results.Totals.IdleSpent.FactSpent -= factSpentAdd;
@@ -801,7 +801,7 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.WorkPoints:
+                        case DataType.Work:
                             if (isTotalFactSpentMore)
                             {
                                 reportObject.Results.Totals.WorkSpent.FactSpent -= factSpentAdd;
@@ -812,7 +812,7 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.NoGpsPeriod:
+                        case DataType.NoGps:
                             if (isTotalFactSpentMore)
                             {
                                 reportObject.Results.Totals.NoGpsSpent.FactSpent -= factSpentAdd;
@@ -823,9 +823,9 @@ namespace ZalbeNex.Reporting.Builders
                             }
 
                             break;
-                        case DataType.IdlePoints:
+                        case DataType.Stop:
                             break;
-                        case DataType.GrussPoints:
+                        case DataType.Total:
                             break;
                     }
                 }
@@ -851,7 +851,7 @@ namespace ZalbeNex.Reporting.Builders
                 return;
             }
 
-            stats.Where(s => s.DataType != DataType.NoGpsPeriod).ForEach(s =>
+            stats.Where(s => s.DataType != DataType.NoGps).ForEach(s =>
                 {
                     totalDuration += s.Data.Duration;
                 });
@@ -901,7 +901,7 @@ namespace ZalbeNex.Reporting.Builders
                         viewForm.EventPoints.Add(new ReportEventPoint(
                             f.TrackPoint,
                             t,
-                            ReportEventPointType.FuelFilling,
+                            ReportEventPointType.FuelEvent,
                             f.FillingType));
                         points.Add(new GeoPoint(point.Lat, point.Lon));
                     }
@@ -1142,7 +1142,7 @@ namespace ZalbeNex.Reporting.Builders
             var plot = new Plot
             {
                 Color = Color.Yellow,
-                PlotType = PlotType.Step,
+                PlotType = PlotType.Stick,
                 Title = string.Empty,
                 X = points.Select(o => o.DateTime).ToArray(),
                 Y = points.Select(o => digitalSensor.DecodeInputState(o.DIG_IO) ? 1D : 0D).ToArray()

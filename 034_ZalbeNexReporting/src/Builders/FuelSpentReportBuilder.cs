@@ -72,7 +72,7 @@ namespace ZalbeNex.Reporting.Builders
 
                 var fuelSensor = vehicle.Terminal.Profile.Sensors.GetSensors<FuelCalculationSesnor>();
                 var motorSensor = (MotorSensor) vehicle.Terminal.Profile.Sensors["MotorSensor"];
-                vhcinfo.IsMotoSensor = motorSensor != null && motorSensor.WorkMode != MotorSensorWorkMode.Disabled;
+                vhcinfo.IsMotoSensor = motorSensor != null && motorSensor.WorkMode != MotorSensorWorkMode.NoDetermine;
                 if (fuelSensor.Count == 0)
                 {
                     vehiclesNoData.Add(new VehicleNoData()
@@ -394,7 +394,7 @@ namespace ZalbeNex.Reporting.Builders
 
             // Without an enabled motor sensor, engine state cannot be known. Only driving fuel is
             // split out, and idle and work stay at their defaults.
-            if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.Disabled)
+            if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.NoDetermine)
             {
                 var movePeriods = periods.Where(p => p.SpecialPeriodType == PeriodType.Move).ToList();
 
@@ -562,9 +562,9 @@ namespace ZalbeNex.Reporting.Builders
                 }
             }
             else
-            if (motorSensor.EngineData.VehicleType == VehicleType.Spesial || motorSensor.EngineData.VehicleType == VehicleType.Kombainy)
+            if (motorSensor.EngineData.VehicleType == VehicleType.Special || motorSensor.EngineData.VehicleType == VehicleType.Agricultural)
             {
-                var activeWorkStateArrayTemp = motorSensor.GetStateArray(allPoints, vehicle.Terminal.Profile, MotorWorkType.ActiveWork);
+                var activeWorkStateArrayTemp = motorSensor.GetStateArray(allPoints, vehicle.Terminal.Profile, MotorWorkType.Idle);
                 // Active work counts only where the engine is also on. The shorter array sets the
                 // bound, so trailing points stay false.
                 for (int j = 0; j < Math.Min(activeWorkStateArrayTemp.Length, engineStateArray.Length); j++)
@@ -708,7 +708,7 @@ namespace ZalbeNex.Reporting.Builders
             var pointList = new PointPairList();
             var pointListActiveWork = new PointPairList();//Для специальной и к/з 
 
-            if (vehicleType == VehicleType.Spesial || vehicleType == VehicleType.Kombainy)
+            if (vehicleType == VehicleType.Special || vehicleType == VehicleType.Agricultural)
             {
                 foreach (var infoPoint in infoPoints)
                 {
@@ -730,7 +730,7 @@ namespace ZalbeNex.Reporting.Builders
 
             // For special and combine vehicles, the active-work curve is added last. The width and
             // step settings below apply only to that curve, not to the engine curve.
-            if (vehicleType == VehicleType.Spesial || vehicleType == VehicleType.Kombainy)
+            if (vehicleType == VehicleType.Special || vehicleType == VehicleType.Agricultural)
             {
                 curve = clonegrapf.AddCurve(Resources.FuelSpentReportBuilder_ActiveWork, pointListActiveWork, Color.Red, SymbolType.None);
             }

@@ -5,13 +5,11 @@ using System.Linq;
 using Wintellect.PowerCollections;
 using ZedGraph;
 using ZalbeNex.Data;
-using ZalbeNex.Data.Device;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.GIS;
 using ZalbeNex.Reporting.Base;
-using ZalbeNex.Reporting.HelperClasses;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.Properties;
@@ -646,7 +644,7 @@ namespace ZalbeNex.Reporting.Builders
                         fuelTankerPeriod.Address = (routePeriodBase as RouteStopPeriod).Address;
                         group.FuelTankerPeriods.Add(fuelTankerPeriod);
                     }
-                    else if (routePeriodBase.PeriodType == RoutePeriodType.InExtremeCondition || routePeriodBase.PeriodType == RoutePeriodType.Lost)
+                    else if (routePeriodBase.PeriodType == RoutePeriodType.NoGps || routePeriodBase.PeriodType == RoutePeriodType.Break)
                     {
                         group.FuelTankerPeriods.Add(fuelTankerPeriod);
                     }
@@ -932,7 +930,7 @@ namespace ZalbeNex.Reporting.Builders
                 ReportManager.GisManager.CurrentMapControl.ScaleMap(new List<GeoPoint> {new GeoPoint(firstPoint.Lat, firstPoint.Lon)});
                 ReportManager.GisManager.CurrentMapControl.SetGeoCenter(firstPoint.Lat, firstPoint.Lon);
             }
-            else if (tankerObject.PeriodType == (int)RoutePeriodType.Lost || tankerObject.PeriodType == (int)RoutePeriodType.InExtremeCondition)
+            else if (tankerObject.PeriodType == (int)RoutePeriodType.Break || tankerObject.PeriodType == (int)RoutePeriodType.NoGps)
             {
                 return;
             }
@@ -951,7 +949,7 @@ namespace ZalbeNex.Reporting.Builders
         private static ReportEventPoint AddShippingEvent(FuelTankerPeriod shipping, RoutePoint point)
         {
             var description = String.Format("{0}: {1:0.0} л\r\n{2}", Resources.FuelTankerReportBuilder_Shipping + shipping.EventNumber, shipping.FuelShippingSummary, shipping.FuelTankerPeriodBegin.ToString("dd.MM.yy HH:mm"));
-            return new ReportEventPoint(point, description, ReportEventPointType.Rendered, Resources.FuelTankerReportBuilder_Shipping + shipping.EventNumber);
+            return new ReportEventPoint(point, description, ReportEventPointType.FuelEvent, Resources.FuelTankerReportBuilder_Shipping + shipping.EventNumber);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Common.Reflection;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Reports;
 using ZalbeNex.Data.Terminals;
@@ -166,17 +165,17 @@ namespace ZalbeNex.Reporting.Builders
                     vehicleTotalResult.FillingsDownVolume =
                         fuelEvents.Where(
                             fuelTankEvent =>
-                            fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Drain).Sum(
+                            fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Draining).Sum(
                                 fuelTankEvent => fuelTankEvent.FuelSpent);
                     vehicleTotalResult.FillingsUpVolume =
                         fuelEvents.Where(
                             fuelTankEvent =>
-                            fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Fill).Sum(
+                            fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Filling).Sum(
                                 fuelTankEvent => fuelTankEvent.FuelSpent);
                     vehicleTotalResult.TotalDrainigs =
-                        fuelEvents.Count(fuelTankEvent => fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Drain);
+                        fuelEvents.Count(fuelTankEvent => fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Draining);
                     vehicleTotalResult.TotalFillings =
-                        fuelEvents.Count(fuelTankEvent => fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Fill);
+                        fuelEvents.Count(fuelTankEvent => fuelTankEvent.IsInInterval && fuelTankEvent.FuelEventType == AvozkType.Filling);
                 }
                 else
                 {
@@ -202,7 +201,7 @@ namespace ZalbeNex.Reporting.Builders
                         Before = fuelEvent.BeginFuelLevel,
                         BeginDateTime = fuelEvent.EndDateTime,
                         FillingType =
-                            fuelEvent.FuelEventType == AvozkType.Fill ? "Заправка" : "Слив",
+                            fuelEvent.FuelEventType == AvozkType.Filling ? "Заправка" : "Слив",
                         Place = ReportManager.GetPointAddress(point.Lat, point.Lon),
                         Volume = fuelEvent.FuelSpent,
                         IsInInterval = fuelEvent.IsInInterval,
@@ -408,7 +407,7 @@ namespace ZalbeNex.Reporting.Builders
                         // Skips adding a second marker for the same track point when the event is
                         // clicked again.
                         if (!view.EventPoints.Containts(fillEvent.TrackPoint))
-                            view.EventPoints.Add(new ZalbeNex.Data.ReportEventPoint(fillEvent.TrackPoint, text, ZalbeNex.Data.ReportEventPointType.Car, fillEvent.FillingType));
+                            view.EventPoints.Add(new ZalbeNex.Data.ReportEventPoint(fillEvent.TrackPoint, text, ZalbeNex.Data.ReportEventPointType.FuelEvent, fillEvent.FillingType));
                     }
                     else
                     {

@@ -136,8 +136,8 @@ namespace ZalbeNex.Reporting.Builders
                 int count = periodGroup.Periods.Count - 1;
                 for (int i = 0; i <= count; i++)
                 {
-                    if (periodGroup.Periods[i].PeriodType == RoutePeriodType.StopOverBegin ||
-				        periodGroup.Periods[i].PeriodType == RoutePeriodType.StopOverEnd)
+                    if (periodGroup.Periods[i].PeriodType == RoutePeriodType.Break ||
+				        periodGroup.Periods[i].PeriodType == RoutePeriodType.NoGps)
                     {
                         // The last period is a stop-over with no next period to pair with, so it
                         // is merged into the previous stop-over if there is one. Otherwise the
@@ -146,8 +146,8 @@ namespace ZalbeNex.Reporting.Builders
                         {
                             RoutePeriodBase mergedPeriod1 = (periods.Count > 0 ? periods[periods.Count - 1] : null);
                             if (mergedPeriod1 == null
-                               || mergedPeriod1.PeriodType != RoutePeriodType.StopOverBegin
-                               && mergedPeriod1.PeriodType != RoutePeriodType.StopOverEnd)
+                               || mergedPeriod1.PeriodType != RoutePeriodType.Break
+                               && mergedPeriod1.PeriodType != RoutePeriodType.NoGps)
                             {
                                 continue;
                             }
@@ -159,13 +159,13 @@ namespace ZalbeNex.Reporting.Builders
                         // keeps the first period's begin time, takes the second's end time and
                         // holds both sets of points; i is advanced so the second period is
                         // skipped.
-                        if (periodGroup.Periods[i + 1].PeriodType == RoutePeriodType.StopOverBegin
-                           || periodGroup.Periods[i + 1].PeriodType == RoutePeriodType.StopOverEnd)
+                        if (periodGroup.Periods[i + 1].PeriodType == RoutePeriodType.Break
+                           || periodGroup.Periods[i + 1].PeriodType == RoutePeriodType.NoGps)
                         {
                             // The merged period is the original object changed in place, not a
                             // copy, so the group's old list sees the new type and end time too.
                             mergedPeriod = periodGroup.Periods[i];
-                            mergedPeriod.PeriodType = RoutePeriodType.StopOverBegin;
+                            mergedPeriod.PeriodType = RoutePeriodType.Break;
 
                             mergedPeriod.EndDateTime = periodGroup.Periods[i + 1].EndDateTime;
                             mergedPeriod.Points.AddRange(periodGroup.Periods[i + 1].Points);
@@ -187,10 +187,10 @@ namespace ZalbeNex.Reporting.Builders
                 {
                     // Restores a trailing stop-over that was neither merged nor added above, so
                     // the group still ends with it. Runs only when at least one period was kept.
-                    if (periodGroup.Periods.LastOrDefault().PeriodType == RoutePeriodType.StopOverEnd
-                        || periodGroup.Periods.LastOrDefault().PeriodType == RoutePeriodType.StopOverBegin)
-                        if (periods.LastOrDefault().PeriodType != RoutePeriodType.StopOverBegin
-                            && periods.LastOrDefault().PeriodType != RoutePeriodType.StopOverEnd)
+                    if (periodGroup.Periods.LastOrDefault().PeriodType == RoutePeriodType.NoGps
+                        || periodGroup.Periods.LastOrDefault().PeriodType == RoutePeriodType.Break)
+                        if (periods.LastOrDefault().PeriodType != RoutePeriodType.Break
+                            && periods.LastOrDefault().PeriodType != RoutePeriodType.NoGps)
                             periods.Add(periodGroup.Periods.LastOrDefault());
                 }
 
@@ -360,21 +360,21 @@ namespace ZalbeNex.Reporting.Builders
             // Удаление/настройка отображения группы "Движение"
             if (!options.ShowMoves)
             {
-                RemovePeriods(reportObject.GroupedPeriods, RoutePeriodType.MoveEnd);
+                RemovePeriods(reportObject.GroupedPeriods, RoutePeriodType.Move);
             }
             else
             {
-                FilterPeriods(reportObject.GroupedPeriods, RoutePeriodType.MoveEnd, options.MovesFilter);
+                FilterPeriods(reportObject.GroupedPeriods, RoutePeriodType.Move, options.MovesFilter);
             }
 
             // Удаление/настройка отображения группы "Остановка"
             if (!options.ShowStops)
             {
-                RemovePeriods(reportObject.GroupedPeriods, RoutePeriodType.StopBeginEnd);
+                RemovePeriods(reportObject.GroupedPeriods, RoutePeriodType.Stop);
             }
             else
             {
-                FilterPeriods(reportObject.GroupedPeriods, RoutePeriodType.StopBeginEnd, options.StopsFilter);
+                FilterPeriods(reportObject.GroupedPeriods, RoutePeriodType.Stop, options.StopsFilter);
             }
 
             // Нумерация периодов
@@ -437,7 +437,7 @@ namespace ZalbeNex.Reporting.Builders
                 {
                     switch (period.PeriodType)
                     {
-                        case RoutePeriodType.MoveEnd:
+                        case RoutePeriodType.Move:
                             if (peerGroup.BeginMovesDateTime == DateTime.MinValue)
                             {
                                 peerGroup.BeginMovesDateTime = period.BeginDateTime;
@@ -449,14 +449,14 @@ namespace ZalbeNex.Reporting.Builders
                             peerGroup.MoveTime += SubtractMilliseconds(period.Duration);
                             break;
 
-                        case RoutePeriodType.StopBeginEnd:
+                        case RoutePeriodType.Stop:
                             peerGroup.StopTime += SubtractMilliseconds(period.Duration);
                             break;
 
-                        case RoutePeriodType.MoveBegin:
-                        case RoutePeriodType.StopBegin:
-                        case RoutePeriodType.StopOverBegin:
-                        case RoutePeriodType.StopOverEnd:
+                        case RoutePeriodType.None:
+                        case RoutePeriodType.Data:
+                        case RoutePeriodType.Break:
+                        case RoutePeriodType.NoGps:
                             break;
 
                         default:

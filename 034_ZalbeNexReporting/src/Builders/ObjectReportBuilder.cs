@@ -80,7 +80,7 @@ namespace ZalbeNex.Reporting.Builders
                 if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, point.Lat, point.Lon))
                 {
                     view.EventPoints.Add(new ReportEventPoint(point, "Сообщение",
-                                                              ReportEventPointType.ChangePos, point));
+                                                              ReportEventPointType.DiscreteSensorEvent, point));
                 }
                 
                 //добиваемся дальнейшей отрисовки линии

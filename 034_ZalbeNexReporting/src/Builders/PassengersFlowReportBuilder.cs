@@ -10,7 +10,6 @@ using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Objects;
-using ZalbeNex.Reporting.Options.Base;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.Properties;
 using ZedGraph;
@@ -157,7 +156,7 @@ namespace ZalbeNex.Reporting.Builders
                     };
                     // Converts the raw toggle count from CalcDig into passengers: 12 toggles give
                     // 3 on a both-way sensor or 6 on a one-way sensor.
-                    if (sensor.CountSettings == PassengerSensorCountSettings.BothInputOutput)
+                    if (sensor.CountSettings == PassengerSensorCountSettings.All)
                         dayFormular.PassengersCount = dayFormular.PassengersCount/4;
                     else
                         dayFormular.PassengersCount = dayFormular.PassengersCount/2;
@@ -179,15 +178,15 @@ namespace ZalbeNex.Reporting.Builders
         private int CalulateTotalPassengers(List<PassengerSensorFormular> passengerSensorFormulars)
         {
             var total = passengerSensorFormulars.Where(
-                        p => p.TypeSensor == PassengerSensorCountSettings.BothInputOutput).Sum(
+                        p => p.TypeSensor == PassengerSensorCountSettings.All).Sum(
                             s => s.TotalPassengers);
 
             var totalIn = passengerSensorFormulars.Where(
-                        p => p.TypeSensor == PassengerSensorCountSettings.OnlyIn).Sum(
+                        p => p.TypeSensor == PassengerSensorCountSettings.In).Sum(
                             s => s.TotalPassengers);
 
             var totalOut = passengerSensorFormulars.Where(
-                        p => p.TypeSensor == PassengerSensorCountSettings.OnlyOut).Sum(
+                        p => p.TypeSensor == PassengerSensorCountSettings.Out).Sum(
                             s => s.TotalPassengers);
 
             // The overall total adds both-way passengers to the smaller of the in and out totals;
@@ -203,8 +202,8 @@ namespace ZalbeNex.Reporting.Builders
         /// </summary>
         private bool isOnlyAllSensor(IEnumerable<PassengerSensor> sensors)
         {
-            var isIn = sensors.Any(s => s.CountSettings == PassengerSensorCountSettings.OnlyIn);
-            var isOut = sensors.Any(s => s.CountSettings == PassengerSensorCountSettings.OnlyOut);
+            var isIn = sensors.Any(s => s.CountSettings == PassengerSensorCountSettings.In);
+            var isOut = sensors.Any(s => s.CountSettings == PassengerSensorCountSettings.Out);
             return !isIn && !isOut;
         }
 
@@ -272,13 +271,13 @@ namespace ZalbeNex.Reporting.Builders
                     var proceed = ProceedPointForSensor(point, sensor);
                     switch (sensor.CountSettings)
                     {
-                        case PassengerSensorCountSettings.OnlyIn:
+                        case PassengerSensorCountSettings.In:
                             passengersIn += proceed;
                             break;
-                        case PassengerSensorCountSettings.OnlyOut:
+                        case PassengerSensorCountSettings.Out:
                             passengersOut += proceed;
                             break;
-                        case PassengerSensorCountSettings.BothInputOutput:
+                        case PassengerSensorCountSettings.All:
                             passengersAll += proceed;
                             break;
                     }
@@ -319,13 +318,13 @@ namespace ZalbeNex.Reporting.Builders
                 var proceed = ProceedPointsForSensor(points, sensor);
                 switch (sensor.CountSettings)
                 {
-                    case PassengerSensorCountSettings.OnlyIn:
+                    case PassengerSensorCountSettings.In:
                         passengersIn += proceed;
                         break;
-                    case PassengerSensorCountSettings.OnlyOut:
+                    case PassengerSensorCountSettings.Out:
                         passengersOut += proceed;
                         break;
-                    case PassengerSensorCountSettings.BothInputOutput:
+                    case PassengerSensorCountSettings.All:
                         passengersAll += proceed;
                         break;
                 }
@@ -376,7 +375,7 @@ namespace ZalbeNex.Reporting.Builders
 
             // A both-way sensor changes state four times per passenger, a one-way sensor twice; 8
             // toggles give 2 both-way passengers or 4 one-way passengers.
-            if (sensor.CountSettings == PassengerSensorCountSettings.BothInputOutput)
+            if (sensor.CountSettings == PassengerSensorCountSettings.All)
                 return result / 4;
 
             return result / 2;
@@ -423,7 +422,7 @@ namespace ZalbeNex.Reporting.Builders
                     stateBefore = state;
                 }
             }
-            if (sensor.CountSettings == PassengerSensorCountSettings.BothInputOutput)
+            if (sensor.CountSettings == PassengerSensorCountSettings.All)
                 return result / 4;
 
             return result / 2;
@@ -515,11 +514,11 @@ namespace ZalbeNex.Reporting.Builders
                     if (value != null)
                     {
                         sensorsValues[sensor].Add(value.PassengersCount);
-                        if (sensor.TypeSensor == PassengerSensorCountSettings.BothInputOutput)
+                        if (sensor.TypeSensor == PassengerSensorCountSettings.All)
                             totalAll += value.PassengersCount;
-                        else if (sensor.TypeSensor == PassengerSensorCountSettings.OnlyIn)
+                        else if (sensor.TypeSensor == PassengerSensorCountSettings.In)
                             totalIn += value.PassengersCount;
-                        else if (sensor.TypeSensor == PassengerSensorCountSettings.OnlyOut)
+                        else if (sensor.TypeSensor == PassengerSensorCountSettings.Out)
                             totalOut += value.PassengersCount;
                     }
                     else

@@ -454,7 +454,7 @@ namespace ZalbeNex.Reporting.Builders
             };
             switch (formular.ZoneType)
             {
-                case ZoneFormularType.Simple:
+                case ZoneFormularType.PlanZone:
                     // Lateness is judged on the exit span only, by absolute value. absInSpan is
                     // computed but never compared.
                     var absSpan = new TimeSpan(Math.Abs(formular.OutputSpan.Ticks));
@@ -486,21 +486,21 @@ namespace ZalbeNex.Reporting.Builders
                         dayReport.ReportFormulars.Add(reportFormular);
                     }
                     break;
-                case ZoneFormularType.Extra: //Выделять строку голубым
+                case ZoneFormularType.NonPlanZone: //Выделять строку голубым
                     if (formular.Zone != null)
                         reportFormular.ZoneName = "Зона не по плану - " + formular.Zone.ZoneName;
 
                     reportFormular.FormularType = 1;
                     dayReport.ReportFormulars.Add(reportFormular);
                     break;
-                case ZoneFormularType.DescentWrong: //Выделять строку желтым
+                case ZoneFormularType.Fatal: //Выделять строку желтым
                     if (formular.Zone != null)
                         reportFormular.ZoneName = Resources.RouteControlReportBuilder_AddReportFormular_DescentWithRoute;
 
                     reportFormular.FormularType = 2;
                     dayReport.ReportFormulars.Add(reportFormular);
                     break;
-                case ZoneFormularType.DownTime: //Выделять строку розовым
+                case ZoneFormularType.Middle: //Выделять строку розовым
                     if (formular.Zone != null)
                         reportFormular.ZoneName = formular.Zone.ZoneName;
 
@@ -684,7 +684,7 @@ namespace ZalbeNex.Reporting.Builders
 
                 // Only Simple and DownTime rows start a new voyage buffer. Break and Shift rows
                 // stay in the current buffer and do not change lastID.
-                if ((formular.ZoneType == ZoneFormularType.Simple) || (formular.ZoneType == ZoneFormularType.DownTime))
+                if ((formular.ZoneType == ZoneFormularType.PlanZone) || (formular.ZoneType == ZoneFormularType.Middle))
                 {
                     if (lastID != formular.VoyageNumber)
                     {
@@ -751,7 +751,7 @@ namespace ZalbeNex.Reporting.Builders
 
 
                 if (!hasDownTime)
-                    if (formular.ZoneType == ZoneFormularType.DownTime)
+                    if (formular.ZoneType == ZoneFormularType.Middle)
                         hasDownTime = true;
             }
             // The last voyage is never closed inside the loop, so it is counted here. A non-empty
@@ -803,7 +803,7 @@ namespace ZalbeNex.Reporting.Builders
 
             switch (formular.ZoneType)
             {
-                case ZoneFormularType.Simple:
+                case ZoneFormularType.PlanZone:
                     var absSpan = new TimeSpan(Math.Abs(formular.OutputSpan.Ticks));
                     var absInSpan = new TimeSpan(Math.Abs(formular.InputSpan.Ticks));
                     var maxSpan = new TimeSpan(0, options.MaxDeltaTime, 0);
@@ -818,9 +818,9 @@ namespace ZalbeNex.Reporting.Builders
                     if (absSpan > maxSpan)
                         break;
                     break;
-                case ZoneFormularType.Lost:
-                case ZoneFormularType.Extra:
-                case ZoneFormularType.DescentWrong:
+                case ZoneFormularType.Absent:
+                case ZoneFormularType.NonPlanZone:
+                case ZoneFormularType.Fatal:
                     break;
                 case ZoneFormularType.Break: //Перерыв
 
@@ -846,7 +846,7 @@ namespace ZalbeNex.Reporting.Builders
                                             formular.InputDateTime.ToString("HH:mm"),
                                             formular.OutputDateTime.ToString("HH:mm"));
                     break;
-                case ZoneFormularType.DownTime:
+                case ZoneFormularType.Middle:
                     if (formular.Zone != null)
                     {
                         string zoneName1 = formular.Zone.ZoneName;
@@ -887,7 +887,7 @@ namespace ZalbeNex.Reporting.Builders
             //Цикл формируем breakFormular - простые формуляры которые попали в перерыв
 
             for (int i = 0; i < factFormulars.Count; i++)
-                if (factFormulars[i].ZoneType == ZoneFormularType.Simple)
+                if (factFormulars[i].ZoneType == ZoneFormularType.PlanZone)
                     if (!CheckFormularInBreak(factFormulars[i], breaks))
                         factFormulsWithoutOutputBreaks.Add(factFormulars[i]);
                     else
@@ -909,7 +909,7 @@ namespace ZalbeNex.Reporting.Builders
                 ZoneFormular planFormular = planFormulars[reportPrevCounter];
 
                 // Если формуляр - потеря сигнала, то переходим к следующему
-                if (factFormular.ZoneType == ZoneFormularType.Lost)
+                if (factFormular.ZoneType == ZoneFormularType.Absent)
                 {
                     ++factPrevCounter;
                     continue;
@@ -941,7 +941,7 @@ namespace ZalbeNex.Reporting.Builders
                     var pf = planFormular.Clone() as ZoneFormular;
                     if (pf != null)
                     {
-                        pf.ZoneType = ZoneFormularType.DownTime;
+                        pf.ZoneType = ZoneFormularType.Middle;
                         reportFormulars.Add(pf);
                     }
 
@@ -962,7 +962,7 @@ namespace ZalbeNex.Reporting.Builders
                 var pfd = planFormular.Clone() as ZoneFormular;
                 if (pfd != null)
                 {
-                    pfd.ZoneType = ZoneFormularType.DownTime;
+                    pfd.ZoneType = ZoneFormularType.Middle;
                     reportFormulars.Add(pfd);
                 }
 
@@ -979,7 +979,7 @@ namespace ZalbeNex.Reporting.Builders
                     var pf = planFormulars[reportPrevCounter].Clone() as ZoneFormular;
                     if (pf != null)
                     {
-                        pf.ZoneType = ZoneFormularType.DownTime;
+                        pf.ZoneType = ZoneFormularType.Middle;
                         reportFormulars.Add(pf);
                     }
                 }
@@ -1038,8 +1038,8 @@ namespace ZalbeNex.Reporting.Builders
                 int atIndex = -1;
                 for (int j = 0; j < reportFormulars.Count; j++)
                 {
-                    if ((reportFormulars[j].ZoneType != ZoneFormularType.Simple) &&
-                        (reportFormulars[j].ZoneType != ZoneFormularType.DownTime))
+                    if ((reportFormulars[j].ZoneType != ZoneFormularType.PlanZone) &&
+                        (reportFormulars[j].ZoneType != ZoneFormularType.Middle))
                         continue;
 
                     if (reportFormulars[j].PlanDateTime < shiftFormular.InputDateTime)
@@ -1079,7 +1079,7 @@ namespace ZalbeNex.Reporting.Builders
                     continue;
 
                 ZoneFormular nextReportFormular = reportFormulars[i + 1];
-                if (nextReportFormular.ZoneType != ZoneFormularType.DownTime)
+                if (nextReportFormular.ZoneType != ZoneFormularType.Middle)
                     continue;
 
                 int compareResult = CompareFormulars(nextReportFormular, lastBreakFormular, delta);
@@ -1138,8 +1138,8 @@ namespace ZalbeNex.Reporting.Builders
                 int atIndex = -1;
                 for (int i = 0; i < reportFormulars.Count; i++)
                 {
-                    if ((reportFormulars[i].ZoneType != ZoneFormularType.Simple) &&
-                        (reportFormulars[i].ZoneType != ZoneFormularType.DownTime))
+                    if ((reportFormulars[i].ZoneType != ZoneFormularType.PlanZone) &&
+                        (reportFormulars[i].ZoneType != ZoneFormularType.Middle))
                         continue;
 
                     if (reportFormulars[i].PlanDateTime < breakFormular.OutputDateTime)
@@ -1199,7 +1199,7 @@ namespace ZalbeNex.Reporting.Builders
                 resultFormular.InputSpan = planFormular.PlanDateTime - resultFormular.InputDateTime;
                 resultFormular.OutputSpan = planFormular.PlanDateTime - resultFormular.OutputDateTime;
                 resultFormular.Points = realFormular.Points;
-                resultFormular.ZoneType = ZoneFormularType.Simple;
+                resultFormular.ZoneType = ZoneFormularType.PlanZone;
                 resultFormular.VoyageNumber = planFormular.VoyageNumber;
             }
 
@@ -1242,7 +1242,7 @@ namespace ZalbeNex.Reporting.Builders
             TimeSpan deltaSpan = TimeSpan.MaxValue;
             do
             {
-                if ((formular.ZoneType == ZoneFormularType.Simple) && (formular.Zone.ZoneName == planFormular.Zone.ZoneName))
+                if ((formular.ZoneType == ZoneFormularType.PlanZone) && (formular.Zone.ZoneName == planFormular.Zone.ZoneName))
                 {
                     DateTime realInDt = formular.InputDateTime;
                     DateTime realOutDt = formular.OutputDateTime;

@@ -5,12 +5,9 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 
-using Scout.Localization;
-using Scout.Ui.Gui;
 
 using ZalbeNex.Data;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
-using ZalbeNex.Data.Objects;
 using ZalbeNex.Data.Reports;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Routes.Validation;
@@ -18,7 +15,6 @@ using ZalbeNex.Data.Vehicles;
 using ZalbeNex.GIS;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options.Params;
-using ZalbeNex.Reporting.Options.View;
 using ZalbeNex.Reporting.Properties;
 using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Reporting.Objects;
@@ -207,9 +203,9 @@ namespace ZalbeNex.Reporting.Builders
                 infoVehicle.FillingVolume = fuelResults.FillingsUpVolume;
                 infoVehicle.DragingVolume = fuelResults.FillingsDownVolume;
                 infoVehicle.CountFilling =
-                    fuelResults.FuelFillings.Where(t => t.EnumFillingType == AvozkType.FillingUp).Count();
+                    fuelResults.FuelFillings.Where(t => t.EnumFillingType == AvozkType.Filling).Count();
                 infoVehicle.CountDraging =
-                    fuelResults.FuelFillings.Where(t => t.EnumFillingType == AvozkType.FillingDown).Count();
+                    fuelResults.FuelFillings.Where(t => t.EnumFillingType == AvozkType.Draining).Count();
 
                 var fuelReport = new FuelReportTotalsBuilder
                 {
@@ -533,7 +529,7 @@ namespace ZalbeNex.Reporting.Builders
             estimatedSpent.ActiveSpent = Math.Round(estimatedSpent.ActiveSpent, 1);
             estimatedSpent.TotalSpent = Math.Round(estimatedSpent.TotalSpent, 1);
             // A work norm per hour is shown only for motors not in the usual work mode.
-            if (infoVehicle.MotorSensor != null && infoVehicle.MotorSensor.WorkModeType != MotorSensorWorkMode.Usual)
+            if (infoVehicle.MotorSensor != null && infoVehicle.MotorSensor.WorkModeType != MotorSensorWorkMode.NoDetermine)
             {
                 estimatedSpent.ActiveSpentLh = Math.Round(fuelSpentNorms.WorkNorm, 1);
             }
@@ -902,7 +898,7 @@ namespace ZalbeNex.Reporting.Builders
                     case DataType.Idle:
                         fuelSpentStopIdle = fuelSpentStopIdle + data.Data.FactSpent;
                         break;
-                    case DataType.Active:
+                    case DataType.Work:
                         fuelSpentActive = fuelSpentActive + data.Data.FactSpent;
                         break;
                 }
@@ -951,7 +947,7 @@ namespace ZalbeNex.Reporting.Builders
                                 fuelSpentStopIdle = fuelSpentStopIdle + sp;
                             }
                             break;
-                        case DataType.Active:
+                        case DataType.Work:
                             if (isLessThan)
                             {
                                 fuelSpentActive = fuelSpentActive - sp;
@@ -1035,7 +1031,7 @@ namespace ZalbeNex.Reporting.Builders
                                                          ? pointsForDay.Where(p => p.DateTime >= period.BeginDateTime && p.DateTime <= period.EndDateTime).ToList()
                                                          : pointsForDay.Where(p => p.DateTime >= period.BeginDateTime && p.DateTime < period.EndDateTime).ToList();
 
-                    if (period.SpecialPeriodType == PeriodType.Active)
+                    if (period.SpecialPeriodType == PeriodType.ActiveWork)
                     {
                         // Fuel in active periods is counted as movement. Active work periods are
                         // counted separately.
@@ -1062,7 +1058,7 @@ namespace ZalbeNex.Reporting.Builders
                         // end.
                         if (prevPeriod != null)
                         {
-                            if (prevPeriod.SpecialPeriodType == PeriodType.Active)
+                            if (prevPeriod.SpecialPeriodType == PeriodType.ActiveWork)
                             {
                                 fuelSpentMove += sum;
                             }
@@ -1159,7 +1155,7 @@ namespace ZalbeNex.Reporting.Builders
             vehicleDayPeriods.EstimatedSpent.StopIdleSpentLh = fuelSpentNorms.IdleNorm;
             // For motors not in the usual work mode, the combined rate adds the move and work
             // norms, even though one is per 100 km and the other is per hour.
-            if (infoVehicle.MotorSensor != null && infoVehicle.MotorSensor.WorkModeType != MotorSensorWorkMode.Usual)
+            if (infoVehicle.MotorSensor != null && infoVehicle.MotorSensor.WorkModeType != MotorSensorWorkMode.NoDetermine)
             {
                 vehicleDayPeriods.EstimatedSpent.MoveActiveSpentLh = fuelSpentNorms.MoveNorm + fuelSpentNorms.WorkNorm;
             }
@@ -1314,7 +1310,7 @@ namespace ZalbeNex.Reporting.Builders
 
                         // Only parking periods are kept, so a gap is drawn as places where the
                         // vehicle stood, not as moves.
-                        route.Periods.AddRange(CreateRoute(vehicle, begin, end, false).Periods.Where(p => p.PeriodType == RoutePeriodType.Parking));
+                        route.Periods.AddRange(CreateRoute(vehicle, begin, end, false).Periods.Where(p => p.PeriodType == RoutePeriodType.Stop));
                     }
                     else
                     {
@@ -1377,7 +1373,7 @@ namespace ZalbeNex.Reporting.Builders
                                             filling.Spent,
                                             filling.BeginDateTime.ToString("dd.MM.yy HH:mm"));
 
-            return new ReportEventPoint(point, message, ReportEventPointType.Filling, filling.PeriodName);
+            return new ReportEventPoint(point, message, ReportEventPointType.FuelEvent, filling.PeriodName);
         }
 
         #endregion

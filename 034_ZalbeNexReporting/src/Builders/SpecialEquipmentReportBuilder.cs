@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Scout.Common.Localization;
 using ZalbeNex.Data;
-using ZalbeNex.Data.Calculations;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
-using ZalbeNex.Reporting.Builders.DataProviders;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.ReportHelpers;
@@ -61,7 +58,7 @@ namespace ZalbeNex.Reporting.Builders
                 case PeriodType.Tral:
                     period = new RouteMovePeriod
                     {
-                        PeriodType = RoutePeriodType.MovePeriod
+                        PeriodType = RoutePeriodType.Move
                     };
                     break;
                 case PeriodType.Stop:
@@ -69,7 +66,7 @@ namespace ZalbeNex.Reporting.Builders
                 case PeriodType.ActiveWork:
                     period = new RouteStopPeriod
                     {
-                        PeriodType = RoutePeriodType.StopPeriod,
+                        PeriodType = RoutePeriodType.Stop,
                         Lat = p.Points[0].Lat,
                         Lon = p.Points[0].Lon
                     };
@@ -78,7 +75,7 @@ namespace ZalbeNex.Reporting.Builders
                 case PeriodType.Break:
                     period = new RouteMovePeriod
                     {
-                        PeriodType = RoutePeriodType.NoGpsPeriod
+                        PeriodType = RoutePeriodType.NoGps
                     };
                     break;
                 default:
@@ -99,7 +96,7 @@ namespace ZalbeNex.Reporting.Builders
             var motorSensor = options.Vehicle.Terminal.Profile.Sensors.GetSensor<MotorSensor>();
             // The report makes sense only with an engine sensor set to a work mode. A null result
             // means no report is produced.
-            if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.None)
+            if (motorSensor == null || motorSensor.WorkMode == MotorSensorWorkMode.NoDetermine)
             {
                 return null;
             }

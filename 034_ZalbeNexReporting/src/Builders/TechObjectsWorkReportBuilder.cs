@@ -12,14 +12,11 @@ using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Reports;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Terminals;
-using ZalbeNex.Data.Tracks;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Objects;
-using ZalbeNex.Reporting.Options.Controls;
 using ZalbeNex.Reporting.Options.Params;
-using ZalbeNex.Reporting.Options.Panels.RoutesPanels;
 using ZalbeNex.Reports.Fuel;
 
 namespace ZalbeNex.Reporting.Builders
@@ -449,7 +446,7 @@ namespace ZalbeNex.Reporting.Builders
 			{
 				foreach (RoutePeriodBase current2 in route.Periods)
 				{
-					if (current2.PeriodType == RoutePeriodType.strip || current2.PeriodType == RoutePeriodType.FunctionalChange)
+					if (current2.PeriodType == RoutePeriodType.Move || current2.PeriodType == RoutePeriodType.Stop)
 					{
 						// There are four overlap cases between a track period and a row: the
 						// period sticks out on the left, lies fully inside, sticks out on the

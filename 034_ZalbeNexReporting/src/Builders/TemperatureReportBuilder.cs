@@ -145,7 +145,7 @@ namespace ZalbeNex.Reporting.Builders
 							if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, point.Lat, point.Lon))
 							{
 								reportView.EventPoints.Add(new ReportEventPoint(point, "Сообщение",
-								                                                ReportEventPointType.Stop, reportRoute.Terminal.Profile));
+								                                                ReportEventPointType.TemperatureEvent, reportRoute.Terminal.Profile));
 							}
 							route.Rescale(ReportManager.GisManager.CurrentMapControl.CurScale, true);
 							ReportManager.GisManager.CurrentMapControl.ScaleMap(new List<GeoPoint>

@@ -8,7 +8,6 @@ using ZalbeNex.Data;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;
-using ZalbeNex.Reporting.Controls;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.Properties;
@@ -119,7 +118,7 @@ namespace ZalbeNex.Reporting.Builders
                 // The marker is added only when the point lies inside the current map. The
                 // rescale, map scaling and refresh below run either way.
                 if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, p.Lat, p.Lon))
-                    viewForm.EventPoints.Add(new ReportEventPoint(p, resultString, ReportEventPointType.Unload, null));
+                    viewForm.EventPoints.Add(new ReportEventPoint(p, resultString, ReportEventPointType.UnloadingConcrete, null));
                 // The route is rescaled to the map's current scale before the map is moved onto
                 // the point, so that it is drawn at the right size.
                 route.Rescale(ReportManager.GisManager.CurrentMapControl.CurScale, true);
@@ -699,7 +698,7 @@ namespace ZalbeNex.Reporting.Builders
 
                         if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, p.Lat, p.Lon))
                         {
-                            viewForm.EventPoints.Add(new ReportEventPoint(p, result, ReportEventPointType.Unload, ""));
+                            viewForm.EventPoints.Add(new ReportEventPoint(p, result, ReportEventPointType.UnloadingConcrete, ""));
                             list.Add(new GeoPoint(p.Lat, p.Lon));
                         }
                     }

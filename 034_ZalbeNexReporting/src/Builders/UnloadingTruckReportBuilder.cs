@@ -93,7 +93,7 @@ namespace ZalbeNex.Reporting.Builders
 
                 if (GisHelper.CheckPointInMap(ReportManager.GisManager.CurrentMapControl, point.Lat, point.Lon))
                 {
-                    view.EventPoints.Add(new ReportEventPoint(point, description, ReportEventPointType.Stop, null));
+                    view.EventPoints.Add(new ReportEventPoint(point, description, ReportEventPointType.UnloadingTruck, null));
                 }
 
                 route.Rescale(ReportManager.GisManager.CurrentMapControl.CurScale, true);
@@ -961,7 +961,7 @@ namespace ZalbeNex.Reporting.Builders
             {
                 string message = row.GosNumber + "; " +
                                  row.StopPoint.DateTime.ToString("HH:mm");
-                view.EventPoints.Add(new ReportEventPoint(row.StopPoint, message, ReportEventPointType.Stop, ""));
+                view.EventPoints.Add(new ReportEventPoint(row.StopPoint, message, ReportEventPointType.UnloadingTruck, ""));
                 geoPoints.Add(new GeoPoint(row.StopPoint.Lat, row.StopPoint.Lon));
             }
 

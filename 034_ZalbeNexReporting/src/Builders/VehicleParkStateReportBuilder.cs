@@ -19,6 +19,7 @@ using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.Properties;
+using Point = System.Drawing.Point;
 
 namespace ZalbeNex.Reporting.Builders
 {

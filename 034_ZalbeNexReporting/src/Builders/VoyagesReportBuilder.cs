@@ -18,6 +18,7 @@ using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Reporting.Properties;
 using ZalbeNex.Reporting.ReportHelpers;
+using Point = System.Drawing.Point;
 
 #endregion
 

@@ -114,7 +114,7 @@ namespace ZalbeNex.Reporting.Builders
                         if (formular.TimeInZone < zone.MinimalTimeInZone) continue;
                         var countStops =
                             route.GetPeriods(formular.InputDateTime, formular.OutputDateTime).Where(
-                                p => p.PeriodType == RoutePeriodType.Parking).Count();
+                                p => p.PeriodType == RoutePeriodType.Stop).Count();
                         if (countStops == 0) continue;
                         filteredFormulars.Add(formular);
                     }

@@ -1,7 +1,5 @@
 using System.Drawing.Drawing2D;
 using ZedGraph;
-using Scout.Core.Collections;
-using Scout.Core.Collections.ObjectLinker;
 
 namespace ZalbeNex.Reporting.Graphs
 {

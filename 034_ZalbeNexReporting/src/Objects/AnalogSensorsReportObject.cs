@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.Data.Routes;
 using NLog;
-using Scout.Core.Helpers;
 
 namespace ZalbeNex.Reporting.Objects
 {

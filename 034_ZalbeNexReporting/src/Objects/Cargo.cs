@@ -1,4 +1,3 @@
-using Scout.Common.FuelTanks;
 using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Reporting.Properties;
 

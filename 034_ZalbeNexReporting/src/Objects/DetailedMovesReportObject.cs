@@ -3,15 +3,11 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using ZalbeNex.Common;
-using ZalbeNex.Data.DeviceProfiles.Sensors.Fuel;
 using ZalbeNex.Data.Routes;
-using ZalbeNex.Data.Routes.Analysers;
 using ZalbeNex.GIS;
 using ZalbeNex.Reporting.Options.Columns;
 using ZalbeNex.Reporting.ReportHelpers;
 using NLog;
-using Scout.Core.Helpers;
-using Scout.Core.Tabulator;
 
 namespace ZalbeNex.Reporting.Objects
 {

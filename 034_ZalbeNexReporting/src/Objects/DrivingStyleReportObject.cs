@@ -5,18 +5,8 @@ using ZalbeNex.Reporting.Base;
 namespace ZalbeNex.Reporting.Objects
 {
     /// <summary>
-    /// Common fields of one driving-style event; the acceleration event below adds only its time.
+    /// An acceleration or a braking: the common fields of DrivingStyleEventBase and its time.
     /// </summary>
-    public class DrivingStyleEventBase
-    {
-        public double Value { get; set; }
-        public int Weight { get; set; }
-        public string Token { get; set; }
-        public string Remark { get; set; }
-        public bool IsUnjustified { get; set; }
-
-    }
-
     public class DrivingStyleAccelerationEvent: DrivingStyleEventBase
     {
         public DateTime DateTime { get; set; }
@@ -28,6 +18,35 @@ namespace ZalbeNex.Reporting.Objects
     /// </summary>
     public class VehicleDrivingStyleMarkedResults
     {
+        public VehicleDrivingStyleMarkedResults()
+        {
+        }
+
+        /// <summary>
+        /// The marks of one profile's (or the total) results of a vehicle.
+        /// </summary>
+        public VehicleDrivingStyleMarkedResults(VehicleDrivingStyleResults results)
+        {
+            GosNumber = results.GosNumber;
+            MaxSpeed = results.MaxSpeed;
+            Results = results;
+        }
+
+        public VehicleDrivingStyleResults Results { get; set; }
+
+        public string ProfileName
+        {
+            get { return Results == null ? null : Results.ProfileName; }
+        }
+
+        public int AccelerationsMark { get; set; }
+
+        public int BrakingsMark { get; set; }
+
+        public double SpeedModeMark { get; set; }
+
+        public double TotalMark { get; set; }
+
         public string GosNumber { get; set; }
         
         public string Class { get; set; }

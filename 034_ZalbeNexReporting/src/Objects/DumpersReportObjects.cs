@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using ZalbeNex.Data.Cargoes;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
-using ZalbeNex.GIS.Location;
 
 using ZalbeNex.Reporting.Options.Columns;
 
@@ -15,7 +13,6 @@ namespace ZalbeNex.Reporting.Objects
 
     using Base;
 
-    using Interfaces;
 
     public class DumpersReportObject: ReportBaseObject
     {

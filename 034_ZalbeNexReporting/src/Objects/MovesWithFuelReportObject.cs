@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
-using ZalbeNex.Reporting.Items;
 
 namespace ZalbeNex.Reporting.Objects
 {

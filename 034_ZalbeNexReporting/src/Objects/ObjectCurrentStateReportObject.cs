@@ -1,9 +1,7 @@
-using Scout.Interfaces.Data;
 
 using System;
 using System.Collections.Generic;
 using ZalbeNex.Data;
-using ZalbeNex.GIS.Location;
 
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options.Columns;

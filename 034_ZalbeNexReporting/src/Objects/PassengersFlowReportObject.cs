@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Xml.Serialization;
-using ZalbeNex.Data.Devices;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZalbeNex.Reporting.Base;
 
 using ZalbeNex.Data;
-using ZalbeNex.Reporting.DataFormulars;
 using ZalbeNex.Reporting.ReportHelpers;
 
 namespace ZalbeNex.Reporting.Objects

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Scout.Interfaces;
-using Scout.Interfaces.Data;
 
 using System;
 using System.Collections.Generic;

@@ -171,14 +171,14 @@ namespace ZalbeNex.Reporting.Objects
         {
             switch (period.PeriodType)
             {
-                case RoutePeriodType.RouteMovePeriod:
+                case RoutePeriodType.Move:
                     return "Движение";
 
-                case RoutePeriodType.RouteStopPeriod:
+                case RoutePeriodType.Stop:
                     // Stop periods carry a number so several stops in one day can be told apart.
                     return string.Format("Стоянка №{0}", ((RouteStopPeriod)period).StopNumber);
 
-                case RoutePeriodType.RouteBreakPeriod:
+                case RoutePeriodType.Break:
                     return "Разрыв";
 
                 default:

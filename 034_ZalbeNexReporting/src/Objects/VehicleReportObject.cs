@@ -57,7 +57,7 @@ namespace ZalbeNex.Reporting.Objects
                 var group = new PeriodGroup { Date = pair.Key };
                 foreach (var period in pair.Value)
                 {
-                    if (period.PeriodType == RoutePeriodType.Movement)
+                    if (period.PeriodType == RoutePeriodType.Move)
                     {
                         var movePeriod = period as RouteMovePeriod;
                         // Rounds AvgSpeed in place on the shared period object, so the route

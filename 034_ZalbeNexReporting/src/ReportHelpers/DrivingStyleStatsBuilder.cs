@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.Helpers;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.GIS.Interface;
-using ZalbeNex.GIS.Interface.MapObjects;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
 using Wintellect.PowerCollections;
+using Res = ZalbeNex.Reporting.Properties.Resources;
 
 namespace ZalbeNex.Reporting.ReportHelpers
 {
@@ -22,6 +25,115 @@ namespace ZalbeNex.Reporting.ReportHelpers
         {
             _profiles = profiles;
             _gisManager = gisManager;
+        }
+
+        /// <summary>
+        /// The results of the route's moves for each profile, where the profile holds, then the total results of
+        /// the whole route with the given allowed and critical speeds. A speed overdraft is a run of points above
+        /// the speed; accelerations and brakings are the runs of points that the vehicle's driving-style sensor
+        /// marks so. The counts per 100 km are rounded; the overdrafts' durations are shares of the move time.
+        /// </summary>
+        public IEnumerable<VehicleDrivingStyleResults> ProcessRoute(Route route, double allowedSpeed, double criticalSpeed)
+        {
+            var sensor = route.Terminal != null && route.Terminal.Profile != null
+                             ? route.Terminal.Profile.Sensors.GetSensor<DrivingStyleSensor>()
+                             : null;
+            var moves = route.Periods.Cast<RoutePeriodBase>().Where(IsMovePeriod).ToList();
+            var results = _profiles.Select(p => ProcessMoves(route.ObjectName, p.Name, moves, p.AllowedSpeed, p.CriticalSpeed, p.Contains, sensor)).ToList();
+            var total = ProcessMoves(route.ObjectName, Res.DrivingStyle_TotalProfile, moves, allowedSpeed, criticalSpeed, pt => true, sensor);
+            total.IsTotalResults = true;
+            results.Add(total);
+            return results;
+        }
+
+        private VehicleDrivingStyleResults ProcessMoves(string gosNumber, string profileName, List<RoutePeriodBase> moves,
+            double allowedSpeed, double criticalSpeed, Func<RoutePoint, bool> holds, DrivingStyleSensor sensor)
+        {
+            var result = new VehicleDrivingStyleResults(gosNumber, profileName);
+            foreach (var move in moves)
+            {
+                var points = move.Points.Where(holds).ToList();
+                for (int i = 1; i < points.Count; i++)
+                {
+                    result.AddTime(points[i].DateTime - points[i - 1].DateTime);
+                    result.Distance += GisHelper.CalcStage(points[i - 1], points[i]);
+                }
+                if (points.Count > 0)
+                {
+                    result.MaxSpeed = Math.Max(result.MaxSpeed, points.Max(pt => pt.Speed));
+                }
+                result.TotalAllowedSpeedOverdraftsDuration += AddRuns(result, points, DrivingStyleEventType.AllowedSpeedOverdraft, pt => pt.Speed > allowedSpeed);
+                result.TotalCriticalSpeedOverdraftsDuration += AddRuns(result, points, DrivingStyleEventType.CriticalSpeedOverdraft, pt => pt.Speed > criticalSpeed);
+                if (sensor != null)
+                {
+                    AddRuns(result, points, DrivingStyleEventType.Acceleration, pt => sensor.DecodeState(pt) == DrivingStyleSensor.State.Acceleration);
+                    AddRuns(result, points, DrivingStyleEventType.Brake, pt => sensor.DecodeState(pt) == DrivingStyleSensor.State.Brake);
+                }
+            }
+            result.TotalAccelerations = result.Events.Count(e => e.Type == DrivingStyleEventType.Acceleration);
+            result.TotalBrakings = result.Events.Count(e => e.Type == DrivingStyleEventType.Brake);
+            if (result.Distance > 0)
+            {
+                result.AccelerationsPer100Km = (int)Math.Round(result.TotalAccelerations * 100 / result.Distance);
+                result.BrakingsPer100Km = (int)Math.Round(result.TotalBrakings * 100 / result.Distance);
+            }
+            if (result.TotalTime > TimeSpan.Zero)
+            {
+                result.TotalAllowedSpeedOverdraftsDurationPercent = 100 * result.TotalAllowedSpeedOverdraftsDuration.TotalSeconds / result.TotalTime.TotalSeconds;
+                result.TotalCriticalSpeedOverdraftsDurationPercent = 100 * result.TotalCriticalSpeedOverdraftsDuration.TotalSeconds / result.TotalTime.TotalSeconds;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// One event for each run of points that meet the condition; the runs' total duration.
+        /// </summary>
+        private TimeSpan AddRuns(VehicleDrivingStyleResults result, List<RoutePoint> points, DrivingStyleEventType type, Func<RoutePoint, bool> condition)
+        {
+            var duration = TimeSpan.Zero;
+            int i = 0;
+            while (i < points.Count)
+            {
+                if (!condition(points[i]))
+                {
+                    i++;
+                    continue;
+                }
+                var run = points.Skip(i).TakeWhile(condition).ToList();
+                i += run.Count;
+                var e = CreateEvent(type, run[0]);
+                e.Name = EventName(type);
+                var speedEvent = e as DrivingStyleSpeedEvent;
+                if (speedEvent != null)
+                {
+                    result.Events.Add(speedEvent, run);
+                    duration += speedEvent.Duration;
+                }
+                else
+                {
+                    result.Events.Add(e);
+                }
+                if (_gisManager != null)
+                {
+                    e.Address = _gisManager.GetPointAddress(e.Latitude, e.Longitude, true);
+                }
+            }
+            return duration;
+        }
+
+        private static string EventName(DrivingStyleEventType type)
+        {
+            switch (type)
+            {
+                case DrivingStyleEventType.Acceleration:
+                    return Res.DrivingStyleEvent_Acceleration;
+                case DrivingStyleEventType.Brake:
+                    return Res.DrivingStyleEvent_Braking;
+                case DrivingStyleEventType.AllowedSpeedOverdraft:
+                    return Res.DrivingStyleEvent_AllowedSpeed;
+                default:
+                    return Res.DrivingStyleEvent_CriticalSpeed;
+            }
         }
 
         /// <summary>

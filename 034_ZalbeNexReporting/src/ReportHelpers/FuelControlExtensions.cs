@@ -50,7 +50,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             {
                 if (fc.Avozk[beforeIndex].BeginDateTime < fc.Begin && fc.Avozk[beforeIndex].Dt > fc.Begin)
                     beginVolume = minVolume = fc.Avozk[beforeIndex].Vtopliva;
-                else if (fc.Avozk[beforeIndex].EnumType != AvozkType.drain &&
+                else if (fc.Avozk[beforeIndex].EnumType != AvozkType.Draining &&
                          fc.Avozk[beforeIndex].BeginDateTime < fc.Begin &&
                          fc.Avozk[beforeIndex].Dt < fc.Begin)
                 {
@@ -132,7 +132,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 {
                     var volume = ff.Max;
                     var type = ff.EnumType;
-                    if (type != AvozkType.filling && type != AvozkType.drain)
+                    if (type != AvozkType.Filling && type != AvozkType.Draining)
                         continue;
 
                     if (CheckStopTimeLimit(fc, formularIndex, fuelParams, type))
@@ -186,7 +186,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
                         After = after,
                         TrackPoint = trackPoint,
                         Place = address,
-                        IsFilling = ff.EnumType == AvozkType.filling
+                        IsFilling = ff.EnumType == AvozkType.Filling
                     };
                     results.FuelFillings.Add(formular);
                 }
@@ -371,7 +371,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
                     && o.IsStopInterval);
             if (!stoppedIntervals.Any())
             {
-                if ((fuelType == AvozkType.filling && fuelParams.IgnoreFillingsAtMove) || (fuelType == AvozkType.drain && fuelParams.IgnoreDrainingsAtMove))
+                if ((fuelType == AvozkType.Filling && fuelParams.IgnoreFillingsAtMove) || (fuelType == AvozkType.Draining && fuelParams.IgnoreDrainingsAtMove))
                     result = true;
             }
 

@@ -66,11 +66,11 @@ namespace ZalbeNex.Reporting.ReportHelpers
 					case RoutePeriodType.Move:
 						period = (int)PeriodType.Move;
 						break;
-					case RoutePeriodType.Engine:
-					case RoutePeriodType.Gps:
-						period = (int)PeriodType.Idle;
+					case RoutePeriodType.Break:
+					case RoutePeriodType.NoGps:
+						period = (int)PeriodType.StopIdle;
 						break;
-					case RoutePeriodType.Special:
+					case RoutePeriodType.None:
 						// Special periods keep the type they were already given; any other class
 						// throws in GetTypePeriod.
 						period = GetTypePeriod(p);
@@ -269,7 +269,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 						isAvozkInPeriod = true;
 						var type = fc.Avozk[i].EnumType;
 						if (type == AvozkType.Filling ||
-							(type == AvozkType.Drain))
+							(type == AvozkType.Draining))
 						{
 							var timeStop = fc.ViasFormulars[i].ViasIntervals;
 							var pp = timeStop.Where(o => o.TimeSpan >= TimeSpan.FromSeconds(fuelParams.StopTimeLimit) && o.IsStopInterval);
@@ -277,7 +277,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 							// StopTimeLimit seconds, or if events of its type are not ignored
 							// during movement.
 							if (pp.Count() != 0 || (type == AvozkType.Filling && !fuelParams.IgnoreFillingsAtMove ||
-								(type == AvozkType.Drain && !fuelParams.IgnoreDrainingsAtMove)))
+								(type == AvozkType.Draining && !fuelParams.IgnoreDrainingsAtMove)))
 							{
 								fuelMaxTemp = fc.Avozk[i].Vtopliva;
 								// A zero previous level is treated as unknown, so no consumption
@@ -434,8 +434,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
 				topl = isTakeLast ? previousValue.Value - fuelMiddle + fillingDistant + drainDistant : 0;
 
 				// Если расход совпадает с заправленным объемом, то не учитывать его
-				if (type == StopFuelSpentType.Con && topl == maxFuel ||
-					type == StopFuelSpentType.Won && Math.Abs(topl - maxFuel) < fuelSensorPrecision)
+				if (type == StopFuelSpentType.SensorValues && topl == maxFuel ||
+					type == StopFuelSpentType.SpentRate && Math.Abs(topl - maxFuel) < fuelSensorPrecision)
 				{
 					topl = 0;
 					isTakeLast = false;
@@ -581,7 +581,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 				bool isFillingMoreThanDrain = fillingDistant - drainDistant > 0;
 
 				// Если тип стоянки 1 - норма, и если тип периода это стояк
-				if (type == StopFuelSpentType.Won && 
+				if (type == StopFuelSpentType.SpentRate && 
 					(dataType == DataType.Idle))
 				{
 					// рассчитываем потраченное топливо
@@ -622,7 +622,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 					var distantForDebug = fuelSpent + fillingDistant + drainDistant;
 					// Если тип норма и расход совпадает с заправленным объемом в пределах точности датчика,
 					// то расход не учитывать
-					if (type == StopFuelSpentType.Won &&
+					if (type == StopFuelSpentType.SpentRate &&
 						Math.Abs(fuelSpent - maxFuel) < fuelSensorPrecision)
 					{
 						fuelSpent = 0;
@@ -653,7 +653,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 					}
 
 					// Если тип расчета стоянок - 0, или если тип периода - движение
-					if (type == StopFuelSpentType.Con || dataType == DataType.Move)
+					if (type == StopFuelSpentType.SensorValues || dataType == DataType.Move)
 					{
 						fuelSpentInfo.AddData(
 							new FuelSpentBase { Duration = periodHours, FactSpent = fuelSpent },
@@ -755,7 +755,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 				// with its sign flipped.
 				var valueUp = fuelUp > 0 ? -fuelUp : -fuelDown;
 				var str = fuelUp > 0 ? Resources.FuelFillings : Resources.FuelDrain;
-				var enm = fuelUp > 0 ? PeriodType.Filling : PeriodType.Drain;
+				var enm = fuelUp > 0 ? PeriodType.Filling : PeriodType.Draining;
 
 				var firstDebugValueControl = fuelBeforeFil;
 				var timeFirst = fillingDt.Subtract(p.BeginDateTime);

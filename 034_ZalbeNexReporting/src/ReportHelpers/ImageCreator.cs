@@ -11,7 +11,6 @@ using GMap.NET.WindowsForms;
 using ZalbeNex.Common;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
 using ZalbeNex.Data.Drawing;
-using ZalbeNex.Data.Locators;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
@@ -542,7 +541,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             int y = from.Y - teftTop.Y;
 
             graphics.SmoothingMode = SmoothingMode.HighQuality;
-            currentPosSettings.DrawVehicleImage(graphics, state.IsMove ? VehicleImageType.Track : VehicleImageType.Parking, x, y, vehicle, point.Course, state.IconScale);
+            currentPosSettings.DrawVehicleImage(graphics, state.IsMove ? VehicleImageType.Moving : VehicleImageType.Stopped, x, y, vehicle, point.Course, state.IconScale);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             // Tral is the one type whose code does not match DataType directly. Every other type
             // is cast by its byte value.
             if (type == PeriodType.Tral)
-                return DataType.Rinf2;
+                return DataType.Move;
 
             return (DataType) (byte) type;
         }

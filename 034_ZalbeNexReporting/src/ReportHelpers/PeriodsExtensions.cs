@@ -47,7 +47,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             // A transport object has no mechanism or agricultural states: mechs stays all false
             // and custom agricultural sensors are ignored.
             var isTransport = motorSensor.EngineData != null && motorSensor.EngineData.IsTransportObject;
-            if (period.PeriodType == RoutePeriodType.GpsMissed || period.PeriodType == RoutePeriodType.DataMissed)
+            if (period.PeriodType == RoutePeriodType.NoGps || period.PeriodType == RoutePeriodType.Break)
             {
                 res.Add(SpecialRoutePeriod.FromPeriod(period));
                 return res;
@@ -61,7 +61,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 ? new bool[count]
                 : hasCustoms && agriSensor.IsReaperEnabled
                     ? agriSensor.GetReaperStateArray(points, profile)
-                    : motorSensor.GetStateArray(points, profile, MotorWorkType.Mech);
+                    : motorSensor.GetStateArray(points, profile, MotorWorkType.Idle);
             // A Move period counts every point as moving; other periods use the point speed, so a
             // stop point with speed above zero counts as moving.
             var speeds = new List<bool>();

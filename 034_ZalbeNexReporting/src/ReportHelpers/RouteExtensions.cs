@@ -129,7 +129,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             MotorSensor motorSensor = sensors.GetSensor<MotorSensor>();
             // Motor work mode is taken into account only when the motor sensor runs in Walkie
             // mode.
-            bool considerMotorWorkMode = null != motorSensor && motorSensor.WorkMode == MotorSensorWorkMode.Walkie;
+            bool considerMotorWorkMode = null != motorSensor && motorSensor.WorkMode == MotorSensorWorkMode.DigitalSensor;
 
             List<FuelReportPoint> fuelReportPoints = points.ToFuelPoints(route.Terminal, considerMotorWorkMode, 0);
 
@@ -167,7 +167,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             return fuelSpent;
         }
 
-        public static double CalculateFuelSpent(FuelCalculationSesnor fuelCalcSensor, IEnumerable<RoutePoint> points, DeviceProfile profile)
+        public static double CalculateFuelSpent(this FuelCalculationSesnor fuelCalcSensor, IEnumerable<RoutePoint> points, DeviceProfile profile)
         {
             AnalogSensorCollection analogSensors = profile.AnalogSensors;
 
@@ -276,7 +276,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 var idleNormLabel = string.Format(" + {0:#0.0' л/час хх'}", norms.IdleNorm);
                 // The work norm is shown only when a motor sensor exists and its work mode type is
                 // not NoWork. It still counts in the total above either way.
-                workNormLabel = useMotorSensor && motorSensor.WorkModeType != MotorSensorWorkMode.NoWork
+                workNormLabel = useMotorSensor && motorSensor.WorkModeType != MotorSensorWorkMode.NoDetermine
                                     ? string.Format(" + {0:#0.0' л/час под нагр.'}", norms.WorkNorm)
                                     : null;
                 // The label lists the norms used, for example "(30.0 л/100 км + 1.5 л/час хх)".

@@ -35,9 +35,9 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			/// </summary>
 			public static int[] DetermineIdling(this MotorSensor sensor, Terminal terminal, List<RoutePoint> points)
 			{
-				if (sensor.WorkModeType == MotorSensorWorkMode.FuelDUT) return DetermineIdling(sensor.LimitationValue, terminal, points);
+				if (sensor.WorkModeType == MotorSensorWorkMode.FuelCalculationSensor) return DetermineIdling(sensor.LimitationValue, terminal, points);
 				if (sensor.WorkModeType == MotorSensorWorkMode.DigitalSensor && sensor.Din1 > -1) return DetermineIdling(sensor.Din1, sensor.InverseRevolution, points);
-				if (sensor.WorkModeType == MotorSensorWorkMode.InputAndDifferentialSpecValue)
+				if (sensor.WorkModeType == MotorSensorWorkMode.TachometerSensor)
 				{
 					// Special periods are built from a Route, so points must be non-empty; First()
 					// and Last() throw on an empty list.
@@ -129,7 +129,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			/// </summary>
 			public static EngineWorkData FilterRoute(this MotorSensor sensor, Terminal terminal, List<RoutePoint> points, int resampleFilter)
 			{
-				if (sensor.WorkMode == MotorSensorWorkMode.FuelDUT || sensor.WorkModeType == MotorSensorWorkMode.FuelDUT)
+				if (sensor.WorkMode == MotorSensorWorkMode.FuelCalculationSensor || sensor.WorkModeType == MotorSensorWorkMode.FuelCalculationSensor)
 				{
 					var fuelCalcSensor = terminal.Profile.Sensors.GetSensor<FuelCalculationSesnor>();
 					var fuelPoints = points.ToFuelPoints(terminal, true, resampleFilter);
@@ -394,7 +394,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 		/// Variant that tracks each input separately, then sums normal inputs and subtracts
 		/// inverted ones point by point. Negative rates and totals are clamped to 0.
 		/// </summary>
-		public static List<FuelReportPoint> DetermineFuelSpentInPoints2(List<RoutePoint> points, FuelCalculationSesnor fuelCalcSensor)
+		public static List<FuelReportPoint> DetermineFuelSpentInPoints2(this List<RoutePoint> points, FuelCalculationSesnor fuelCalcSensor)
 		{
 			Dictionary<FuelInfoDrt, List<FuelReportPoint>> driverData = new Dictionary<FuelInfoDrt, List<FuelReportPoint>>();
 			List<FuelInfoDrt> fuelInfoDrts = new List<FuelInfoDrt>();

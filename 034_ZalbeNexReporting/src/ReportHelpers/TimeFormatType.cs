@@ -9,6 +9,10 @@ namespace ZalbeNex.Reporting.ReportHelpers
         OnlyHours,
         HoursAndFullTime,
         HoursAndMinutes,
-        HoursMinutesSeconds
+        HoursMinutesSeconds,
+        /// <summary>
+        /// Days, then hours, minutes and seconds: 1.02:03:04.
+        /// </summary>
+        DaysHMS
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Terminals;
 
@@ -17,6 +18,17 @@ namespace ZalbeNex.Data.Demo.Utils
         public static List<RoutePoint> LoadDataTrack(Terminal terminal, DateTime beginDateTime, DateTime endDateTime)
         {
             return DataLoader.LoadDataTrack(terminal, beginDateTime, endDateTime);
+        }
+
+        /// <summary>
+        /// The form the reports call, with the demo flag and the demo's date controller: the program has no
+        /// demo track of its own (nothing implements ICurrentDateController), so the track is read at the
+        /// asked times from the terminal's database in both cases.
+        /// </summary>
+        public static List<RoutePoint> LoadDataTrack(Terminal terminal, bool isDemo, DateTime beginDateTime, DateTime endDateTime,
+            ICurrentDateController currentDateController)
+        {
+            return LoadDataTrack(terminal, beginDateTime, endDateTime);
         }
     }
 }
