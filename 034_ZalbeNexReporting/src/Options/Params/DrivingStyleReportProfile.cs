@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Xml.Serialization;
 using ZalbeNex.Data.MapZones;
@@ -13,18 +14,21 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class DrivingStyleReportProfile
     {
-        private const double DefaultAllowedSpeed = 90;
-        private const double DefaultCriticalSpeed = 110;
+        private const int DefaultAllowedSpeed = 90;
+        private const int DefaultCriticalSpeed = 110;
 
         public DrivingStyleReportProfile()
             : this(DefaultAllowedSpeed, DefaultCriticalSpeed)
         {
         }
 
+        /// <summary>
+        /// The speeds are kept in whole km/h, as the profile editor sets them.
+        /// </summary>
         public DrivingStyleReportProfile(double allowedSpeed, double criticalSpeed)
         {
-            AllowedSpeed = allowedSpeed;
-            CriticalSpeed = criticalSpeed;
+            AllowedSpeed = (int)Math.Round(allowedSpeed);
+            CriticalSpeed = (int)Math.Round(criticalSpeed);
             ZoneGroups = new MapZoneGroupCollection();
             Zones = new MapZoneCollection();
             IsChecked = true;
@@ -43,9 +47,9 @@ namespace ZalbeNex.Reporting.Options.Params
 
         public string Description { get; set; }
 
-        public double AllowedSpeed { get; set; }
+        public int AllowedSpeed { get; set; }
 
-        public double CriticalSpeed { get; set; }
+        public int CriticalSpeed { get; set; }
 
         public bool IsChecked { get; set; }
 

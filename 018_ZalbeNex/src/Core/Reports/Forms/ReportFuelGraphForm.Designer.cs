@@ -30,6 +30,7 @@ namespace ZalbeNex.Core.Reports.Forms
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportFuelGraphForm));
 			this.panel2 = new System.Windows.Forms.Panel();
+			this.graph = new ZedGraph.ZedGraphControl();
 			this.toolStrip1 = new System.Windows.Forms.ToolStrip();
 			this.tbtnGetImage = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
@@ -44,6 +45,9 @@ namespace ZalbeNex.Core.Reports.Forms
 			this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
 			resources.ApplyResources(this.panel2, "panel2");
 			this.panel2.Name = "panel2";
+			this.panel2.Controls.Add(this.graph);
+			this.graph.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.graph.Name = "graph";
 			this.panel2.TabStop = true;
 			// 
 			// toolStrip1

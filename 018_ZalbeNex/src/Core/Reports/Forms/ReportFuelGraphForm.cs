@@ -11,7 +11,7 @@ using ZalbeNex.Reports.Fuel;
 
 namespace ZalbeNex.Core.Reports.Forms
 {
-    public partial class ReportFuelGraphForm : ZalbeNex.UI.Forms.BaseForm, IReportGraphView
+    public partial class ReportFuelGraphForm : ZalbeNex.UI.Forms.BaseForm, IReportGraphView, IReportZedGraphView
     {
 
         private Crownwood.DotNetMagic.Controls.TabControl _tabControl;
@@ -280,110 +280,29 @@ namespace ZalbeNex.Core.Reports.Forms
         #region IReportGraphView Members
 
         /// <summary>
-        /// There are two passes. The first creates every pane and stores it in p.gpane, and the
-        /// second decorates those panes, so the first pass must finish before the second starts.
+        /// Each of the fuel analysis' panes (035) becomes a pane of the graph: a pane's two plots share it,
+        /// the others have one each; a time axis when the plots' X are times, sticks for stick plots.
         /// </summary>
         public void AddPanes(List<Pane> panes)
         {
             foreach (Pane p in panes)
             {
-                GraphPane graphPane = CreateGraphPane("Оперативные данные с разгрузки", "Время", "Уровень, л.");
-                LineItem line = graphPane.AddCurve(p.CaptionPane, p.plots.points, Color.Orange, SymbolType.None);
-                line.Line.Width = 1.5F;
-                p.gpane = graphPane;
-                graph.MasterPane.Add(graphPane);
-            }
-
-            foreach (Pane p in panes)
-            {
-                GraphPane pane1 = p.gpane;
-                pane1.XAxis.Cross = 0;
-
-                # region далее идет код для создания точек у ЭТОГО plot (фактический plot, который изображает режим)
-                // The indices returned here drive both the mode labels and the fuel labels,
-                // through valFuel and labelFuel.
-                List<int> booksKey = p.plots.GetCrossPoints(2, 3);
-                SymbolType type = SymbolType.Diamond;
-                TextObj text;
-                double[] valFuel = new double[booksKey.Count];
-                string[] labelFuel = new string[booksKey.Count];
-                // visually display points of mode changes, if there's more that 2 modes
-                if (p.modes.Count > 2)
+                if (p.Plots.Count == 2 && p.Plots[0].X is DateTime[] && p.Plots[1].X is DateTime[])
                 {
-                    int j = 0;
-                    // A sixth of the drop between the first and last points gives the label
-                    // offset. The sign flips after each label so that labels alternate above and
-                    // below the curve.
-                    double yOffsetText = (p.plots.points.List[0].Y - p.plots.points.List[p.plots.points.Count - 1].Y) / 6;
-
-                    foreach (int i in booksKey)
-                    {
-                        // modePlots is indexed by a counter, not by the cross index, so it needs
-                        // at least booksKey.Count entries.
-                        LineItem li = pane1.AddCurve(p.modePlots[j].Caption, p.modePlots[j].List, p.modePlots[j].GetColor(), type);
-                        li.Symbol.Fill = new Fill(p.modePlots[j].GetColor());
-                        // A positive offset places the label above its anchor and aligns it from
-                        // the top. Otherwise the text hangs from the bottom.
-                        if (yOffsetText > 0)
-                        {
-                            text = new TextObj(p.modePlots[j].Caption, p.modePlots[j].List.points[0].X, p.modePlots[j].List.points[0].Y + yOffsetText,
-                                      CoordType.AxisXYScale, AlignH.Left, AlignV.Top);
-                        }
-                        else
-                        {
-                            text = new TextObj(p.modePlots[j].Caption, p.modePlots[j].List.points[0].X, p.modePlots[j].List.points[0].Y + yOffsetText,
-                                  CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
-                        }
-                        text.FontSpec.Size = 14;
-                        text.FontSpec.Border.IsVisible = false;
-                        text.FontSpec.Fill.IsVisible = false;
-                        // Text goes into graph.GraphPane, the first pane, even when p.gpane is a
-                        // different pane.
-                        graph.GraphPane.GraphObjList.Add(text);
-                        text.ZOrder = ZOrder.A_InFront;
-
-                        // Point Books
-                        valFuel[j] = p.valuesFuel[booksKey[j]];
-                        labelFuel[j] = p.labelsFuel[booksKey[j]];
-
-                        ++j;
-                        yOffsetText = -yOffsetText;
-
-
-                    }
-
-                    for (int z = 0; z < booksKey.Count; ++z)
-                    {
-                        // The X value is cast to int and used as an index into labelsDates, so X
-                        // must be a valid index into that array.
-                        text = new TextObj(String.Format("{0}\n{1}\n{2}", p.labelsDates[(int)p.plots.points.List[booksKey[z]].X], (int)p.plots.points.List[booksKey[z]].X, p.labelsTime[booksKey[z]]),
-                                        p.plots.points.List[booksKey[z]].X, p.plots.points.List[booksKey[z]].Y,
-                                        CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
-                        text.FontSpec.Size = 10;
-                        text.FontSpec.Fill.IsVisible = false;
-                        text.FontSpec.Border.IsVisible = false;
-                        graph.GraphPane.GraphObjList.Add(text);
-                        text.ZOrder = ZOrder.A_InFront;
-                    }
+                    AddSubPlot(p.Title, (DateTime[])p.Plots[0].X, (double[])p.Plots[0].Y, p.Plots[0].Color,
+                        (DateTime[])p.Plots[1].X, (double[])p.Plots[1].Y, p.Plots[1].Color, p.XTitle, p.YTitle);
+                    continue;
                 }
-
-                # endregion
-
-                // Point Books
-                for (int z = 0; z < valFuel.Length; ++z)
+                foreach (Plot plot in p.Plots)
                 {
-                    string label = String.Format("{0}\n{1}", valFuel[z], labelFuel[z]);
-                    text = new TextObj(label,
-                        p.plots.points.List[booksKey[z]].X, p.plots.points.List[booksKey[z]].Y,
-                        CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
-                    text.IsClippedToChartRect = true;
-                    text.FontSpec.Size = 10;
-                    text.FontSpec.Fill.IsVisible = false;
-                    text.FontSpec.Border.IsVisible = false;
-                    graph.GraphPane.GraphObjList.Add(text);
-                    text.ZOrder = ZOrder.A_InFront;
+                    var dates = plot.X as DateTime[];
+                    if (dates == null)
+                        AddSubPlot(p.Title, (double[])plot.X, (double[])plot.Y, plot.Color, p.XTitle, p.YTitle);
+                    else if (plot.PlotType == PlotType.Stick)
+                        AddSubPlotStick(p.Title, dates, (double[])plot.Y, plot.Color, p.XTitle, p.YTitle);
+                    else
+                        AddSubPlot(p.Title, dates, (double[])plot.Y, plot.Color, p.XTitle, p.YTitle);
                 }
-
             }
             graph.AxisChange();
         }
@@ -408,6 +327,11 @@ namespace ZalbeNex.Core.Reports.Forms
         }
 
         public ZedGraphControl GraphControl
+        {
+            get { return graph; }
+        }
+
+        ZedGraphControl IReportZedGraphView.Graph
         {
             get { return graph; }
         }

@@ -58,6 +58,11 @@ namespace ZalbeNex.Core.Reports.Forms
         private Stimulsoft.Report.Viewer.StiViewerControl stiViewerControl;
 
         /// <summary>
+        /// The report's own buttons (AddCustomButton)
+        /// </summary>
+        private ToolStrip toolStrip;
+
+        /// <summary>
         /// The log
         /// </summary>
         private readonly Logger _logger;
@@ -86,6 +91,10 @@ namespace ZalbeNex.Core.Reports.Forms
         /// </summary>
         public void ShowDocument()
         {
+            if (!Visible)
+            {
+                Show();
+            }
         }
 
         #endregion
@@ -96,7 +105,21 @@ namespace ZalbeNex.Core.Reports.Forms
         /// <param name="reportBuilder">The report builder.</param>
         public ReportViewForm(IReportBuilder reportBuilder)
         {
+            _logger = LogManager.GetCurrentClassLogger();
+            _reportBuilder = reportBuilder;
+            _reportManager = reportBuilder.ReportManager;
+            // Each window gets its own id, by which the builder finds it again on a click.
+            _viewId = ++_lastViewId;
+            _reportRoute = new Route();
+            _reportEventPoints = new ReportEventPointCollection();
+            ReportPoints = new List<RoutePoint>();
+            InitializeComponent();
         }
+
+        /// <summary>
+        /// The id of the last window opened.
+        /// </summary>
+        private static int _lastViewId;
         #region private methods
 
         /// <summary>
@@ -106,6 +129,10 @@ namespace ZalbeNex.Core.Reports.Forms
         /// <param name="e">The <see cref="System.Windows.Forms.FormClosingEventArgs"/> instance containing the event data.</param>
         private void ReportViewFormFormClosing(object sender, FormClosingEventArgs e)
         {
+            // The window's route and events leave the map with it.
+            _reportManager.ReportRoutes.Remove(_reportRoute);
+            _reportManager.ReportEvents.Remove(_reportEventPoints);
+            _reportBuilder.ReportForms.Remove(this);
         }
 
         /// <summary>
@@ -115,6 +142,9 @@ namespace ZalbeNex.Core.Reports.Forms
         /// <param name="result">The result.</param>
         public void RegReport(StiReport report, ReportBuilderResult result)
         {
+            _report = report;
+            _reportResult = result;
+            stiViewerControl.Report = report;
         }
         #endregion
 
@@ -142,6 +172,14 @@ namespace ZalbeNex.Core.Reports.Forms
         /// <param name="button">The button.</param>
         public void AddCustomButton(ToolbarButton button)
         {
+            if (button.BeginGroup)
+            {
+                toolStrip.Items.Add(new ToolStripSeparator());
+            }
+            button.Result = _reportResult;
+            var item = new ToolStripButton(button.Text, button.Image) { CheckOnClick = button.AutoCheckOnClick };
+            item.Click += button.OnClick;
+            toolStrip.Items.Add(item);
         }
         #region Fields
 
@@ -262,6 +300,28 @@ namespace ZalbeNex.Core.Reports.Forms
         /// </summary>
         private void InitializeComponent()
         {
+            this.toolStrip = new System.Windows.Forms.ToolStrip();
+            this.stiViewerControl = new Stimulsoft.Report.Viewer.StiViewerControl();
+            this.SuspendLayout();
+            // 
+            // toolStrip
+            // 
+            this.toolStrip.Name = "toolStrip";
+            // 
+            // stiViewerControl
+            // 
+            this.stiViewerControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.stiViewerControl.Name = "stiViewerControl";
+            // 
+            // ReportViewForm
+            // 
+            this.ClientSize = new System.Drawing.Size(800, 600);
+            this.Controls.Add(this.stiViewerControl);
+            this.Controls.Add(this.toolStrip);
+            this.Name = "ReportViewForm";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportViewFormFormClosing);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
         #endregion
     }

@@ -107,7 +107,7 @@ namespace ZalbeNex.Core.Reports.PlanningTool
 
     public class TimeSettings
     {
-        private DailyRepeat dailyRepeat = DailyRepeat.None;
+        private DailyRepeat dailyRepeat = DailyRepeat.Once;
         /// <summary>
         /// Starts with a single default time point, so TimePoints is never empty unless a caller
         /// replaces it.
