@@ -12,6 +12,8 @@ using ZalbeNex.Common;
 using ZalbeNex.Core;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Login;
+using ZalbeNex.Core.Reports;
+using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
@@ -25,6 +27,7 @@ using ZalbeNex.Forms;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.LicenseForms;
 using ZalbeNex.Properties;
+using ZalbeNex.Reporting.Base;
 using ZalbeNex.UI;
 using License = Manco.Licensing.License;
 
@@ -42,6 +45,7 @@ namespace ZalbeNex
 
         private readonly List<IPlugin> _plugins = new List<IPlugin>();
         private LoginManager _loginManager;
+        private ReportWizardForm _reportWizard;
 
         public MainForm()
         {
@@ -166,6 +170,9 @@ namespace ZalbeNex
             SplashManager.SetMessage(Resources.MainForm_Init_LoadZones);
             DatabaseManager.GeoZoneGroups = DatabaseManager.LoadGeoZoneGroups();
 
+            // The reports, on the vehicles, their profiles and the zones
+            ReportManager = new ReportManager(this, config, Path.GetDirectoryName(Config.FileName));
+
             SplashManager.SetMessage(Resources.MainForm_InitDocking);
             InitDocking();
             WindowState = FormWindowState.Maximized;
@@ -188,6 +195,12 @@ namespace ZalbeNex
             MapToolStrip = new ToolStrip { Name = "MapToolStrip" };
             MainToolStrip = new ToolStrip { Name = "MainToolStrip" };
             MainToolStrip.Items.Add(new ToolStripButton(Resources.AboutForm_About, Resources.about, AboutClick) { Name = "tsbAbout" });
+            var reports = new ToolStripDropDownButton(null, Resources.Reports) { Name = "tsbReports" };
+            foreach (var report in ReportManager.ListedReports)
+            {
+                reports.DropDownItems.Add(new ToolStripMenuItem(report.Name, null, ReportClick) { Tag = report });
+            }
+            MainToolStrip.Items.Add(reports);
 
             SuspendLayout();
             Controls.Add(DockingManager);
@@ -204,9 +217,28 @@ namespace ZalbeNex
             }
         }
 
+        /// <summary>
+        /// A report of the Reports drop-down: its parameters window.
+        /// </summary>
+        private void ReportClick(object sender, EventArgs e)
+        {
+            ShowReportWizard((IReportBuilder)((ToolStripItem)sender).Tag);
+        }
+
+        private void ShowReportWizard(IReportBuilder report)
+        {
+            if (_reportWizard != null && !_reportWizard.IsDisposed)
+            {
+                _reportWizard.Close();
+            }
+            _reportWizard = new ReportWizardForm(ReportManager, report);
+            _reportWizard.Show(this);
+        }
+
         private void MainFormFormClosed(object sender, FormClosedEventArgs e)
         {
             Config.Save();
+            ReportManager.SaveReportsFile();
         }
 
         #endregion
@@ -215,6 +247,11 @@ namespace ZalbeNex
         /// The vehicles by their groups.
         /// </summary>
         public VehicleGroupCollection Groups { get; private set; }
+
+        /// <summary>
+        /// The reports.
+        /// </summary>
+        public ReportManager ReportManager { get; private set; }
 
         #region IPluginHost
 
@@ -293,6 +330,7 @@ namespace ZalbeNex
 
         public void SelectVehicle(Vehicle vehicle)
         {
+            HierarchyAccessor.LastSelectedVehicle = vehicle;
             if (OnSelectedVehicleChanged != null)
             {
                 OnSelectedVehicleChanged(this, vehicle);
@@ -380,8 +418,15 @@ namespace ZalbeNex
         {
         }
 
+        /// <summary>
+        /// The vehicle and period of the report window that is open.
+        /// </summary>
         public void SetReportParams(Vehicle vehicle, DateTime begin, DateTime end)
         {
+            if (_reportWizard != null && !_reportWizard.IsDisposed)
+            {
+                _reportWizard.SetParams(vehicle, begin, end);
+            }
         }
 
         public void ShowReportWizard()

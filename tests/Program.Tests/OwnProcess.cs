@@ -32,6 +32,8 @@ namespace Program.Tests
                     RedirectStandardError = true,
                     WorkingDirectory = Path.GetDirectoryName(exe)
                 };
+            // as the README starts the program: paths written with backslashes reach the same files
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (var process = Process.Start(info))
             {
                 var error = process.StandardError.ReadToEndAsync();

@@ -3,6 +3,15 @@ using System.Drawing;
 using System.Windows.Forms;
 
 namespace ZalbeNex.Controls {
+    /// <summary>
+    /// The intervals that the interval control can preset.
+    /// </summary>
+    public enum IntervalType
+    {
+        Last24Hrs,
+        CurrentMonth
+    }
+
     public class IntervalSelectControl : UserControl
     {
         private DateTime _beginDateTime;
@@ -53,6 +62,19 @@ namespace ZalbeNex.Controls {
                 this._beginDateTime = value;
                 this.beginDatePicker.Value = this._beginDateTime;
                 this.beginTimePicker.Value = this._beginDateTime;
+            }
+        }
+
+        /// <summary>
+        /// Sets the interval to the preset: the last 24 hours, or the current month up to now.
+        /// </summary>
+        public IntervalType DefaultInterval
+        {
+            set
+            {
+                var now = DateTime.Now;
+                this.EndDateTime = now;
+                this.BeginDateTime = value == IntervalType.CurrentMonth ? new DateTime(now.Year, now.Month, 1) : now.AddDays(-1);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Manco.Licensing;
 using NLog;
@@ -82,7 +83,7 @@ namespace ZalbeNex.Core.Reports
             VehiclesFile.CheckContants(host.Vehicles);
 
             ReportBuilderFactory.ReportManager = this;
-            _reports = typeof(ReportBaseBuilder).Assembly.GetTypes()
+            _reports = BuilderTypes()
                 .Where(t => !t.IsAbstract && typeof(ReportBaseBuilder).IsAssignableFrom(t) && IsLicensed(t.Name))
                 .Select(t => ReportBuilderFactory.GetBuilder(t.Name))
                 .Where(b => b != null)
@@ -93,6 +94,21 @@ namespace ZalbeNex.Core.Reports
                 ReportSettingsCollection.Add(new ReportSettings { ReportName = report.GetType().Name, ShowInList = true });
             }
             Logger.Info("{0} reports", _reports.Count);
+        }
+
+        /// <summary>
+        /// The types of ZalbeNex.Reporting; without WPF (under Mono) those that need it are left aside.
+        /// </summary>
+        private static IEnumerable<Type> BuilderTypes()
+        {
+            try
+            {
+                return typeof(ReportBaseBuilder).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
         }
 
         /// <summary>
@@ -145,7 +161,8 @@ namespace ZalbeNex.Core.Reports
         /// </summary>
         public object GetParams(IReportBuilder builder)
         {
-            var type = typeof(ReportParamsCollection).Assembly.GetType(
+            // the concrete mixer's report takes the truck unloading's parameters
+            var type = builder is UnloadingConcreteReportBuilder ? typeof(UnloadingTruckReportParams) : typeof(ReportParamsCollection).Assembly.GetType(
                 typeof(ReportParamsCollection).Namespace + "." + builder.GetType().Name.Replace("Builder", "Params"));
             if (type == null)
             {
@@ -202,12 +219,19 @@ namespace ZalbeNex.Core.Reports
         }
 
         /// <summary>
-        /// Builds the report that the view's parameters describe: the view fills the options, then its
-        /// validation and the period (it must begin before it ends) must pass, else the report is refused
-        /// with the reason and null comes back.
+        /// Builds the report that the view's parameters describe, into the report's saved parameters: the view
+        /// fills them, then its validation and the period (it must begin before it ends) must pass, else the
+        /// report is refused with the reason and null comes back.
         /// </summary>
-        public ReportBuilderResult BuildReport(IReportParamsView view, object reportOptions)
+        public ReportBuilderResult BuildReport(IReportParamsView view)
         {
+            var options = GetParams(view.ReportBuilder);
+            if (options == null)
+            {
+                MessageBoxAdv.Show(Resources.ReportManager_Error, view.ReportBuilder.Name, MessageBoxButtons.OK);
+                return null;
+            }
+            GiveToView(view, options);
             view.FillParams();
             var validation = view.ValidateOptions() ?? new ValidationResult();
             if (validation.IsSuccess && view.BeginDateTime >= view.EndDateTime)
@@ -220,7 +244,50 @@ namespace ZalbeNex.Core.Reports
                 MessageBoxAdv.Show(validation.Text, Resources.ReportManager_CannotBuildReport, MessageBoxButtons.OK);
                 return null;
             }
-            return Build((ReportBaseBuilder)view.ReportBuilder, reportOptions);
+            Set(options, "BeginDateTime", view.BeginDateTime);
+            Set(options, "EndDateTime", view.EndDateTime);
+            Set(options, "Vehicles", view.SelectedVehicles);
+            Set(options, "Vehicle", view.SelectedVehicle);
+            return Build((ReportBaseBuilder)view.ReportBuilder, options);
+        }
+
+        /// <summary>
+        /// A view with parameters of its own (its Options or ReportOptions) gets the report's parameters, or
+        /// the part of them of that type.
+        /// </summary>
+        private static void GiveToView(IReportParamsView view, object options)
+        {
+            var property = view.GetType().GetProperty("Options") ?? view.GetType().GetProperty("ReportOptions");
+            if (property == null || !property.CanWrite || options == null)
+            {
+                return;
+            }
+            if (property.PropertyType.IsInstanceOfType(options))
+            {
+                property.SetValue(view, options, null);
+                return;
+            }
+            var part = options.GetType().GetProperties().FirstOrDefault(p => p.PropertyType == property.PropertyType);
+            if (part != null)
+            {
+                if (part.GetValue(options, null) == null)
+                {
+                    part.SetValue(options, Activator.CreateInstance(part.PropertyType), null);
+                }
+                property.SetValue(view, part.GetValue(options, null), null);
+            }
+        }
+
+        /// <summary>
+        /// Sets the parameters' member of this name, where they have one that takes the value.
+        /// </summary>
+        private static void Set(object options, string name, object value)
+        {
+            var property = options.GetType().GetProperty(name);
+            if (property != null && property.CanWrite && (value == null || property.PropertyType.IsInstanceOfType(value)))
+            {
+                property.SetValue(options, value, null);
+            }
         }
 
         /// <summary>

@@ -64,6 +64,22 @@ namespace ZalbeNex.Core.Reports.Views
             set {}
         }
 
+        /// <summary>
+        /// The selected vehicle, as a list; empty when none is selected.
+        /// </summary>
+        public List<Vehicle> SelectedVehicles
+        {
+            get { return SelectedVehicle == null ? new List<Vehicle>() : new List<Vehicle> { SelectedVehicle }; }
+            set { }
+        }
+
+        /// <summary>
+        /// The user's access rule limits none of these parameters.
+        /// </summary>
+        public virtual void ApplyUserRuleSettings()
+        {
+        }
+
         bool _isVisible;
         public bool IsVisible
         {
@@ -126,8 +142,8 @@ namespace ZalbeNex.Core.Reports.Views
         /// </summary>
         public virtual void SetParams(Vehicle vehicle, DateTime begin, DateTime end)
         {
-            intervalSelectControl.Begin = begin;
-            intervalSelectControl.End = end;
+            intervalSelectControl.BeginDateTime = begin;
+            intervalSelectControl.EndDateTime = end;
         }
 
         /// <summary>

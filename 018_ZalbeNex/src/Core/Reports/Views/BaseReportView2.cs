@@ -57,20 +57,20 @@ namespace ZalbeNex.Core.Reports.Views
 
         public DateTime BeginDateTime
         {
-            get { return intervalSelectControl.FromDateTime; }
+            get { return intervalSelectControl.BeginDateTime; }
 
             set
             {
-                intervalSelectControl.FromDateTime = value;
+                intervalSelectControl.BeginDateTime = value;
             }
         }
 
         public DateTime EndDateTime
         {
-            get { return intervalSelectControl.ToDateTime; }
+            get { return intervalSelectControl.EndDateTime; }
             set
             {
-                intervalSelectControl.ToDateTime = value;
+                intervalSelectControl.EndDateTime = value;
             }
         }
 
@@ -81,35 +81,54 @@ namespace ZalbeNex.Core.Reports.Views
         {
             get
             {
-                return vehiclesTreeView.SelectedVehicles;
+                return vehiclesTreeView.CheckedVehicles;
             }
             set
             {
                 // The setter reloads the tree, but the getter returns only the selected vehicles,
                 // so a read after a write can differ.
-                vehiclesTreeView.LoadVehicles(value, false);
+                vehiclesTreeView.Vehicles = value;
             }
+        }
+
+        /// <summary>
+        /// The checked vehicles; setting checks these.
+        /// </summary>
+        public List<Vehicle> SelectedVehicles
+        {
+            get { return vehiclesTreeView.CheckedVehicles; }
+            set { vehiclesTreeView.CheckVehicles(value); }
+        }
+
+        /// <summary>
+        /// The user's access rule limits none of these parameters.
+        /// </summary>
+        public virtual void ApplyUserRuleSettings()
+        {
         }
 
         private void CheckAllKkryptonCheckBoxToggleStateChanged(object sender, StateChangedEventArgs args)
         {
-            this.vehiclesTreeView.SelectAllNodes(this.checkAllKkryptonCheckBox.CheckState, null);
+            if (args.ToggleState == Telerik.WinControls.Enumerations.ToggleState.On)
+                this.vehiclesTreeView.CheckAll();
+            else
+                this.vehiclesTreeView.UncheckAll();
         }
 
         public Vehicle SelectedVehicle
         {
             get
             {
-                List<Vehicle> vehicles = vehiclesTreeView.SelectedVehicles;
+                List<Vehicle> vehicles = vehiclesTreeView.CheckedVehicles;
                 // An empty selection gives null. Otherwise the first selected vehicle is returned.
-                return vehicles.Count > 0 ? vehiclesTreeView.SelectedVehicles[0] : null;
+                return vehicles.Count > 0 ? vehicles[0] : null;
             }
             set
             {
                 // Null leaves the current selection unchanged.
                 if (value != null)
                 {
-                    this.vehiclesTreeView.LoadSelectedVehicles(new Vehicle[] { value });
+                    this.vehiclesTreeView.CheckVehicles(new List<Vehicle> { value });
                 }
             }
         }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ZalbeNex.Controls;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Data.Vehicles;
-using ZalbeNex.Base;
 
 namespace ZalbeNex.Core.Reports.Views
 {

@@ -34,8 +34,8 @@ namespace ZalbeNex.Core.Reports.Views
 			InitializeComponent();
 			// Both messages are built once here. Each starts with the vehicle-not-selected text,
 			// followed by ", " and the specific reason.
-			fuelSensorNotSet = Resources.VehicleNotSelected + ", "	+ Resources.FuelSensorNotSet;
-			noAnalogInputSet = Resources.VehicleNotSelected + ", " + Resources.AnalogInputNotSet;
+			fuelSensorNotSet = Resources.BaseReportView_NoVehicleSelected + ", "	+ Resources.FuelReportSettingsView_FuelSensorNotSet;
+			noAnalogInputSet = Resources.BaseReportView_NoVehicleSelected + ", " + Resources.FuelReportSettingsView_AnalogInputNotSet;
 		}
 
 		/// <summary>
@@ -45,15 +45,13 @@ namespace ZalbeNex.Core.Reports.Views
 		{
 			// Options must already be set when this runs. Only the three graph flags are copied
 			// from the checkboxes.
-			Options.GraphOptions.ShowSpeed = checkSpeed.Checked;
-			Options.GraphOptions.ShowTime = checkTime.Checked;
-			Options.GraphOptions.ShowStage = checkStage.Checked;
-			// The sensor list is emptied so that stale sensors from a previous call are not kept.
-			Options.FuelSensors.Clear();
+			ReportOptions.DrawSpeed = checkSpeed.Checked;
+			ReportOptions.DrawTime = checkTime.Checked;
+			ReportOptions.DrawStage = checkStage.Checked;
 		}
 
 		/// <summary>
-		/// This property is neither read nor written anywhere in this class.
+		/// The fuel report's graph flags, which FillParams writes.
 		/// </summary>
 		public FuelReportGraphParams ReportOptions { get; set; }
 

@@ -7,7 +7,6 @@ using ZalbeNex.Data.Reports;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options;
-using ZalbeNex.Reporting.Reports.Fuel.Spent;
 using Telerik.WinControls.UI;
 using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Core.Reports;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Core.Properties;
 
 namespace ZalbeNex.Core.Reports.Views
@@ -34,6 +35,11 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <summary>
 		/// Создает экземпляр MoviesAndStopsReportControl.
 		/// </summary>
+		/// <summary>
+		/// The report's parameters, which FillParams writes.
+		/// </summary>
+		public MoviesAndStopsReportParams Options { get; set; }
+
 		public MoviesAndStopsReportView()
 		{
 			InitializeComponent();
@@ -55,6 +61,9 @@ namespace ZalbeNex.Core.Reports.Views
 			// passed on unchanged.
 			Options.MinMoveTime = minMoveTime.Value;
 			Options.MinStopTime = minStopTime.Value;
+			// The report filters its moves and stops by these minimums, in whole minutes.
+			Options.MovesFilter = (int)minMoveTime.Value.TimeOfDay.TotalMinutes;
+			Options.StopsFilter = (int)minStopTime.Value.TimeOfDay.TotalMinutes;
 		}
 		
 		/// <summary>
@@ -67,7 +76,7 @@ namespace ZalbeNex.Core.Reports.Views
 			// built.
 			if( !checkShowMoves.Checked && !checkShowStops.Checked && !checkShowNoGps.Checked )
 			{
-				return new ValidationResult{ IsSuccess = false, ResultMessage = "Отчет нельзя построить. Не выбран ни один параметр" };
+				return new ValidationResult{ IsSuccess = false, Text = "Отчет нельзя построить. Не выбран ни один параметр" };
 			}
 			return new ValidationResult{IsSuccess = true};
 		}

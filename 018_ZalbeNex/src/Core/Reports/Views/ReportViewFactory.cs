@@ -20,9 +20,17 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <returns>Контрол с параметрами для построения выбранного отчета.</returns>
 		public static IReportParamsView GetView( string reportName )
 		{
-			// This returns null for every reportName, including unknown names and null, so callers
-			// must handle a null view.
-			return null;
+			// A report without a view of its own takes the period and the vehicles.
+			switch (reportName)
+			{
+				case "MoviesAndStops": return new MoviesAndStopsReportView();
+				case "ObjectMessages": return new ObjectReportView();
+				case "DiscreteSensors": return new DiscreteSensorReportView();
+				case "DrivingStyleDetailed": return new DrivingStyleDetailedReportView();
+				case "PassengersFlow": return new PassengersFlowReportView();
+				case "Fuel": return new FuelReportSettingsView();
+				default: return new BaseReportView2();
+			}
 		}
 	}
 }

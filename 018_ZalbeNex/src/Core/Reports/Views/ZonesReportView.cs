@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ZalbeNex.Core.Reports.Columns;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;

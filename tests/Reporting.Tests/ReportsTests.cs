@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Program.Tests;
+using Scout.Common.Data;
+using ZalbeNex.Data.Routes;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Builders;
+using ZalbeNex.Reporting.Objects;
+using ZalbeNex.Reporting.Options.Params;
+using Xunit;
+
+namespace Reporting.Tests
+{
+    public class ReportsTests
+    {
+        /// <summary>
+        /// 1 km a minute eastwards at 55° north.
+        /// </summary>
+        private const double KmOfLongitude = 1 / 63.9655;
+
+        /// <summary>
+        /// 20 minutes at a stop, 20 km in 20 minutes eastwards, 20 minutes at a stop.
+        /// </summary>
+        private static List<DatabasePack> StopMoveStop()
+        {
+            var points = new List<DatabasePack>();
+            for (int minute = 0; minute <= 60; minute++)
+            {
+                int km = Math.Min(Math.Max(minute - 20, 0), 20);
+                points.Add(TestTrack.Point(minute, 55.0, 37.0 + km * KmOfLongitude, minute > 20 && minute <= 40 ? 60 : 0));
+            }
+            return points;
+        }
+
+        [Fact]
+        public void BehindTheLicenceCheckTheMainWindowListsTheReportsButTheModulesOnes()
+        {
+            if (OwnProcess.Ran(this, nameof(BehindTheLicenceCheckTheMainWindowListsTheReportsButTheModulesOnes)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                var reports = track.Form.ReportManager.Reports;
+                Assert.Contains(reports, r => r is MoviesAndStopsReportBuilder);
+                Assert.Contains(reports, r => r is DistanceReportBuilder);
+                Assert.Contains(reports, r => r is ZonesReportBuilder);
+                // the route control and fuel control modules' licences are refused
+                Assert.DoesNotContain(reports, r => r is RouteControlReportBuilder || r is FuelReportBuilder);
+                var menu = (ToolStripDropDownButton)track.Form.MainToolStrip.Items["tsbReports"];
+                Assert.Equal(reports.Select(r => r.Name), menu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.All(reports, r => Assert.NotNull(track.Form.ReportManager.GetParams(r)));
+            }
+        }
+
+        [Fact]
+        public void TheMileageAndTheMovesAndStopsOfATrackAreItsDistanceAndItsStops()
+        {
+            if (OwnProcess.Ran(this, nameof(TheMileageAndTheMovesAndStopsOfATrackAreItsDistanceAndItsStops)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(StopMoveStop());
+                var reports = track.Form.ReportManager.Reports;
+                var vehicles = new List<ZalbeNex.Data.Vehicles.Vehicle> { track.Vehicle };
+
+                var mileage = reports.OfType<DistanceReportBuilder>().Single().Build(new DistanceReportParams
+                    {
+                        Vehicles = vehicles, BeginDateTime = TestTrack.Start, EndDateTime = TestTrack.Start.AddHours(1)
+                    });
+                Assert.True(mileage.Status is FinishedReportStatus, mileage.Status.Message);
+                var day = ((DistanceReportObject)mileage.ReportObject).ReportData.Single();
+                Assert.InRange(day.Distance, 19.5, 20.5);
+
+                var moves = reports.OfType<MoviesAndStopsReportBuilder>().Single().Build(new MoviesAndStopsReportParams
+                    {
+                        Vehicles = vehicles, BeginDateTime = TestTrack.Start, EndDateTime = TestTrack.Start.AddHours(1), ShowMoves = true, ShowStops = true
+                    });
+                var periods = ((MoviesAndStopsReportObject)moves.ReportObject).VehicleReportObjects.Single().GetRoutePeriods();
+                var stops = periods.Cast<RoutePeriodBase>().OfType<RouteStopPeriod>().ToList();
+                Assert.Equal(2, stops.Count);
+                Assert.Equal(new[] { 37.0, 37.0 + 20 * KmOfLongitude }, stops.Select(s => Math.Round(s.Lon, 4)).ToArray(), new RoundedComparer());
+                Assert.InRange(periods.Cast<RoutePeriodBase>().OfType<RouteMovePeriod>().Single().Distance, 19.5, 20.5);
+            }
+        }
+
+        private class RoundedComparer : IEqualityComparer<double>
+        {
+            public bool Equals(double x, double y) { return Math.Abs(x - y) < 0.001; }
+            public int GetHashCode(double obj) { return 0; }
+        }
+    }
+}
