@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Program.Tests;
 using Scout.Common.Data;
+using Stimulsoft.Report;
+using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Builders;
@@ -85,6 +89,82 @@ namespace Reporting.Tests
                 Assert.Equal(2, stops.Count);
                 Assert.Equal(new[] { 37.0, 37.0 + 20 * KmOfLongitude }, stops.Select(s => Math.Round(s.Lon, 4)).ToArray(), new RoundedComparer());
                 Assert.InRange(periods.Cast<RoutePeriodBase>().OfType<RouteMovePeriod>().Single().Distance, 19.5, 20.5);
+            }
+        }
+
+        [Fact]
+        public void AZonesReportGivesTheTimesATrackEntersAndLeavesAZone()
+        {
+            if (OwnProcess.Ran(this, nameof(AZonesReportGivesTheTimesATrackEntersAndLeavesAZone)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(StopMoveStop());
+                // from the 5th to the 10th km of the move, which passes it at 08:25 to 08:29
+                var zone = new MapZone("Field", MapZoneShapeType.Rectangle, 54.99, 37.0 + 4.5 * KmOfLongitude, 55.01, 37.0 + 9.5 * KmOfLongitude,
+                                       System.Windows.Media.Colors.LightGreen, true, false, 7, 0);
+                var report = track.Form.ReportManager.Reports.OfType<ZonesReportBuilder>().Single().Build(new ZonesReportParams
+                    {
+                        Vehicles = new List<ZalbeNex.Data.Vehicles.Vehicle> { track.Vehicle }, ReportZones = new List<IMapZone> { zone },
+                        BeginDateTime = TestTrack.Start, EndDateTime = TestTrack.Start.AddHours(1), GroupByVehicles = true
+                    });
+                Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                var visit = ((ZonesReportObject)report.ReportObject).VehicleZoneReports.Single().ZoneFormulars.Single();
+                Assert.Equal(TestTrack.Start.AddMinutes(25), visit.InputDateTime);
+                Assert.Equal(TestTrack.Start.AddMinutes(30), visit.OutputDateTime);
+            }
+        }
+
+        [Fact]
+        public void TheViewerOfABuiltReportExportsItsRows()
+        {
+            if (OwnProcess.Ran(this, nameof(TheViewerOfABuiltReportExportsItsRows)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(StopMoveStop());
+                var builder = track.Form.ReportManager.Reports.OfType<MoviesAndStopsReportBuilder>().Single();
+                track.Form.ReportManager.BuildReportWithoutValidation(builder, new MoviesAndStopsReportParams
+                    {
+                        Vehicles = new List<ZalbeNex.Data.Vehicles.Vehicle> { track.Vehicle }, BeginDateTime = TestTrack.Start,
+                        EndDateTime = TestTrack.Start.AddHours(1), ShowMoves = true, ShowStops = true
+                    });
+                var viewer = (ReportViewForm)builder.ReportForms.Single();
+                Assert.True(viewer.Visible);
+                var file = Path.GetTempFileName();
+                viewer.Report.ExportDocument(StiExportFormat.Text, file);
+                var rows = File.ReadAllLines(file);
+                File.Delete(file);
+                // a row for each period: the two stops and the move between them
+                var periods = ((MoviesAndStopsReportObject)viewer.ReportResult.ReportObject).VehicleReportObjects.Single().GetRoutePeriods()
+                    .Cast<RoutePeriodBase>().ToList();
+                Assert.Equal(3, periods.Count);
+                Assert.All(periods, p => Assert.Single(rows, r => r.Contains(p.BeginDateTime + " | " + p.EndDateTime) && r.Contains(p.PeriodType.ToString())));
+            }
+        }
+
+        [Fact]
+        public void AReportThatBeginsAfterItEndsIsRefused()
+        {
+            if (OwnProcess.Ran(this, nameof(AReportThatBeginsAfterItEndsIsRefused)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (var dialogs = new Dialogs())
+            {
+                var builder = track.Form.ReportManager.Reports.OfType<MoviesAndStopsReportBuilder>().Single();
+                using (var wizard = new ReportWizardForm(track.Form.ReportManager, builder))
+                {
+                    wizard.SetParams(track.Vehicle, TestTrack.Start.AddHours(1), TestTrack.Start);
+                    Assert.Null(track.Form.ReportManager.BuildReport(wizard.View));
+                    Assert.Equal(new[] { "MessageBoxForm" }, dialogs.Seen);
+                    Assert.Empty(builder.ReportForms);
+                }
             }
         }
 

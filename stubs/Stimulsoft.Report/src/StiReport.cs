@@ -42,7 +42,7 @@ namespace Stimulsoft.Report
                 text.AppendLine().AppendLine(data.Key);
                 if (data.Value != null)
                 {
-                    WriteValue(text, data.Value, 0);
+                    WriteValue(text, data.Value, 0, 1);
                 }
             }
             RenderedText = text.ToString();
@@ -53,15 +53,18 @@ namespace Stimulsoft.Report
             File.WriteAllText(fileName, RenderedText ?? string.Empty);
         }
 
-        private static void WriteValue(StringBuilder text, object value, int level)
+        /// <summary>
+        /// Level is the indentation; depth counts the data sources from the registered one (1), as MaxLevel does.
+        /// </summary>
+        private static void WriteValue(StringBuilder text, object value, int level, int depth)
         {
             if (value is IEnumerable)
             {
-                WriteTable(text, ((IEnumerable)value).Cast<object>().Where(o => o != null).ToList(), level);
+                WriteTable(text, ((IEnumerable)value).Cast<object>().Where(o => o != null).ToList(), level, depth);
             }
             else
             {
-                WriteObject(text, value, level, true);
+                WriteObject(text, value, level, true, depth);
             }
         }
 
@@ -69,7 +72,7 @@ namespace Stimulsoft.Report
         /// The object's scalar values as "name: value" lines (unless they stand in a table row already), then its
         /// nested objects and collections, down to StiOptions' MaxLevel.
         /// </summary>
-        private static void WriteObject(StringBuilder text, object value, int level, bool scalars)
+        private static void WriteObject(StringBuilder text, object value, int level, bool scalars, int depth)
         {
             string indent = new string(' ', 2 * level);
             foreach (PropertyInfo property in Properties(value.GetType()))
@@ -84,10 +87,10 @@ namespace Stimulsoft.Report
                     if (scalars)
                         text.Append(indent).Append(property.Name).Append(": ").AppendLine(Format(item));
                 }
-                else if (level < StiOptions.Dictionary.BusinessObjects.MaxLevel && IsNested(item.GetType()))
+                else if (depth < StiOptions.Dictionary.BusinessObjects.MaxLevel && IsNested(item.GetType()))
                 {
                     text.Append(indent).AppendLine(property.Name);
-                    WriteValue(text, item, level + 1);
+                    WriteValue(text, item, level + 1, depth + 1);
                 }
             }
         }
@@ -95,7 +98,7 @@ namespace Stimulsoft.Report
         /// <summary>
         /// One row an item, one column a scalar property, then each item's nested objects.
         /// </summary>
-        private static void WriteTable(StringBuilder text, List<object> items, int level)
+        private static void WriteTable(StringBuilder text, List<object> items, int level, int depth)
         {
             if (items.Count == 0)
             {
@@ -115,12 +118,12 @@ namespace Stimulsoft.Report
             {
                 text.Append(indent).AppendLine(string.Join(" | ", row.Select((cell, i) => cell.PadRight(widths[i]))).TrimEnd());
             }
-            if (level < StiOptions.Dictionary.BusinessObjects.MaxLevel)
+            if (depth < StiOptions.Dictionary.BusinessObjects.MaxLevel)
             {
                 for (int i = 0; i < items.Count; i++)
                 {
                     var nested = new StringBuilder();
-                    WriteObject(nested, items[i], level + 1, false);
+                    WriteObject(nested, items[i], level + 1, false, depth);
                     if (nested.Length > 0)
                     {
                         text.Append(indent).AppendLine("#" + (i + 1)).Append(nested);
