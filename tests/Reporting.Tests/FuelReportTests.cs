@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Program.Tests;
+using Scout.Common.Data;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Builders;
+using ZalbeNex.Reporting.Objects;
+using ZalbeNex.Reporting.Options.Params;
+using Xunit;
+
+namespace Reporting.Tests
+{
+    public class FuelReportTests
+    {
+        /// <summary>
+        /// The refuellings and drains that the fuel report finds while the vehicle stands five hours with its
+        /// engine on (no ignition input), its level sensor on the first analog input (10 a litre) reading the
+        /// levels given a minute.
+        /// </summary>
+        private static List<FuelFillingFormular> FuelEvents(Func<int, double> litres)
+        {
+            using (var track = new TestTrack())
+            {
+                var profile = track.Vehicle.Terminal.Profile;
+                var input = profile.AnalogSensors[0];
+                input.Enabled = true;
+                input.CalibrationPoints = new CalibrationPointCollection { new CalibrationPoint(0, 0), new CalibrationPoint(1000, 100) };
+                var sensor = new FuelSensor();
+                sensor.Options.AinCollection[0].Ain = true;
+                sensor.Options.UseFuelDigitalSensor = true;
+                sensor.Options.UseDigitalSensors = false;
+                profile.Sensors.Add(sensor);
+                track.Write(Enumerable.Range(0, 301).Select(m => TestTrack.Point(m, 55.0, 37.0, 0, (ushort)(litres(m) * 10))).ToList());
+
+                // the fuel control module's report, which its licence check keeps out of the list
+                var report = ReportBuilderFactory.GetBuilder("FuelReportBuilder").Build(new FuelReportParams
+                    {
+                        Vehicle = track.Vehicle, BeginDateTime = TestTrack.Start, EndDateTime = TestTrack.Start.AddHours(5),
+                        ExtraSettings = sensor.Options, Graphs = new FuelReportGraphParams()
+                    });
+                Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                return ((FuelReportObject)report.ReportObject).Results.FuelFillings;
+            }
+        }
+
+        [Fact]
+        public void AFuelReportFindsARefuellingAndADrain()
+        {
+            if (OwnProcess.Ran(this, nameof(AFuelReportFindsARefuellingAndADrain)))
+            {
+                return;
+            }
+            // 50 l spent at 3 l an hour, 40 l filled at 1 h, 30 l drained at 3 h
+            var events = FuelEvents(m => 50 - m * 0.05 + (m >= 60 ? Math.Min(m - 60, 5) * 8 : 0) - (m >= 180 ? Math.Min(m - 180, 5) * 6 : 0));
+            Assert.Equal(2, events.Count);
+            var refuelling = events.Single(e => e.Volume > 0);
+            var drain = events.Single(e => e.Volume < 0);
+            Assert.InRange(refuelling.Dt, TestTrack.Start.AddMinutes(60), TestTrack.Start.AddMinutes(75));
+            Assert.InRange(refuelling.Volume, 35, 45);
+            Assert.InRange(drain.Dt, TestTrack.Start.AddMinutes(180), TestTrack.Start.AddMinutes(195));
+            Assert.InRange(drain.Volume, -35, -25);
+        }
+
+        [Fact]
+        public void AFlatFuelLevelHasNoRefuellingNorDrain()
+        {
+            if (OwnProcess.Ran(this, nameof(AFlatFuelLevelHasNoRefuellingNorDrain)))
+            {
+                return;
+            }
+            Assert.Empty(FuelEvents(m => 50));
+        }
+    }
+}
