@@ -238,6 +238,19 @@ namespace ZalbeNex.Core.Reports.Views
 
         #endregion
 
-        public List<Vehicle> Vehicles { get; set; }
+        private List<Vehicle> _vehicles;
+
+        /// <summary>
+        /// Setting the vehicles fills the tree with them.
+        /// </summary>
+        public List<Vehicle> Vehicles
+        {
+            get { return _vehicles; }
+            set
+            {
+                _vehicles = value;
+                FillVehiclesList();
+            }
+        }
     }
 }

@@ -1,7 +1,9 @@
 #region Using Directives
 
 using System.ComponentModel;
+using ZalbeNex.Core.Properties;
 using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Options.Params;
 using Telerik.WinControls.UI;
 
 #endregion
@@ -22,13 +24,27 @@ namespace ZalbeNex.Core.Reports.Views
         }
 
         /// <summary>
-        /// Always returns an invalid result with an empty message, the same as the base.
+        /// The report's parameters, which FillParams writes.
+        /// </summary>
+        public DrivingStyleDetailedReportParams Options { get; set; }
+
+        /// <summary>
+        /// The allowed and critical speeds of the editors.
+        /// </summary>
+        public override void FillParams()
+        {
+            Options.AllowedSpeed = (double)allowedSpeedEditor.Value;
+            Options.CriticalSpeed = (double)criticalSpeedEditor.Value;
+        }
+
+        /// <summary>
+        /// A vehicle must be selected.
         /// </summary>
         public override ValidationResult ValidateOptions()
         {
-            var result = new ValidationResult(false, "");
-
-            return result;
+            return SelectedVehicle == null
+                ? new ValidationResult(false, Resources.BaseReportView_NoVehicleSelected)
+                : new ValidationResult(true, "");
         }
 
         #region Private Methods
