@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Manco.Licensing;
@@ -24,6 +26,8 @@ using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database;
 using ZalbeNex.Forms;
+using ZalbeNex.GIS;
+using ZalbeNex.GIS.Controls;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.LicenseForms;
 using ZalbeNex.Properties;
@@ -46,6 +50,9 @@ namespace ZalbeNex
         private LoginManager _loginManager;
         private SystemTablesWorker _systemTablesWorker;
         private Replicator _replicator;
+        private GisManager _gisManager;
+        private ToolStripStatusLabel _latLonLabel;
+        private ToolStripStatusLabel _addressLabel;
 
         public MainForm()
         {
@@ -175,6 +182,7 @@ namespace ZalbeNex
 
             SplashManager.SetMessage(Resources.MainForm_InitDocking);
             InitDocking();
+            InitGis(config);
             InitReplication(config);
             WindowState = FormWindowState.Maximized;
 
@@ -202,6 +210,48 @@ namespace ZalbeNex
             Controls.Add(MapToolStrip);
             Controls.Add(MainToolStrip);
             ResumeLayout();
+        }
+
+        /// <summary>
+        /// The map: the GIS manager with the map plug-ins it finds beside the program and the settings' maps, its
+        /// map window docked as a document of the docking frame, and under it the coordinates and the nearest
+        /// address of the point under the mouse.
+        /// </summary>
+        private void InitGis(Config config)
+        {
+            SplashManager.SetMessage(Resources.MainForm_InitGis);
+            _gisManager = new GisManager(new List<IMapControl>(), config.MapSettings, DatabaseManager, config.GisManagerSettings, config.IsDemo);
+            IoC.Container.RegisterInstance<IGisManager>(_gisManager);
+            _gisManager.MouseAction += MainForm_MapControlMouseAction;
+            DockingManager.AddDocument(_gisManager.GisForm);
+            _latLonLabel = new ToolStripStatusLabel { Name = "tsslLatLon" };
+            _addressLabel = new ToolStripStatusLabel { Name = "tsslAddress" };
+            var statusStrip = new StatusStrip { Name = "MapStatusStrip" };
+            statusStrip.Items.AddRange(new ToolStripItem[] { _latLonLabel, _addressLabel });
+            Controls.Add(statusStrip);
+        }
+
+        /// <summary>
+        /// The point under the mouse as it moves over the map, and its nearest address (a zone's name where the
+        /// point is in an address zone) where the left button is released.
+        /// </summary>
+        private void MainForm_MapControlMouseAction(object sender, MouseActionEventArgs e)
+        {
+            if (e.action != GIS_MouseAction.GIS_MouseMove && e.action != GIS_MouseAction.GIS_LButtonUp)
+            {
+                return;
+            }
+            double lat, lon;
+            ((IMapControl)sender).Dev2Geo(e.x, e.y, out lat, out lon);
+            if (e.action == GIS_MouseAction.GIS_MouseMove)
+            {
+                _latLonLabel.Text = string.Format(CultureInfo.InvariantCulture, "{0} {1:0.000000}, {2:0.000000}",
+                                                  Resources.MainForm_MapControlMouseAction_LatLon, lat, lon);
+            }
+            else
+            {
+                _addressLabel.Text = Resources.MainForm_MapControlMouseAction_NearestAddress + " " + _gisManager.GetPointAddress(lat, lon, true);
+            }
         }
 
         /// <summary>
@@ -274,6 +324,7 @@ namespace ZalbeNex
         {
             _replicator.Stop();
             _systemTablesWorker.Dispose();
+            _gisManager.SaveConfig();
             Config.Save();
         }
 
@@ -394,7 +445,7 @@ namespace ZalbeNex
 
         #region IPluginHost: the parts that join this window later
 
-        // The map, current data, routes, reports and the options join this window in their own
+        // Current data, routes, reports and the options join this window in their own
         // issues; until then these members answer with the current state: nothing of theirs.
 
         public IWarningMessageNotifier WarningMessageNotifier
@@ -409,20 +460,34 @@ namespace ZalbeNex
 
         public IMapControl MapControl
         {
-            get { return null; }
+            get { return _gisManager == null ? null : _gisManager.CurrentMapControl; }
         }
 
         public IGisManager GisManager
         {
-            get { return null; }
+            get { return _gisManager; }
         }
 
+        /// <summary>
+        /// Brings the map window forward.
+        /// </summary>
         public void ShowMap()
         {
+            if (_gisManager != null)
+            {
+                DockingManager.ActivateWindow(_gisManager.GisForm);
+            }
         }
 
+        /// <summary>
+        /// Fits the map to the route's points.
+        /// </summary>
         public void ScaleMap(Route route)
         {
+            if (MapControl != null)
+            {
+                MapControl.ScaleMap(route.AllPoints.Select(p => new GeoPoint(p.Lat, p.Lon)).ToList());
+            }
         }
 
         public void ToggleFullScreenMode()
@@ -431,7 +496,7 @@ namespace ZalbeNex
 
         public string GetPointAddress(double lat, double lon, bool searchInZones)
         {
-            return string.Empty;
+            return _gisManager == null ? string.Empty : _gisManager.GetPointAddress(lat, lon, searchInZones);
         }
 
         public object GetRouteManager()

@@ -22,7 +22,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 {
 	using MapType = GMap.NET.MapType;
 	[ComVisible(true)]
-	public class GoogleMapsControl : GMapControl, IMapControl, IToolbarSupport, System.ComponentModel.ISupportInitialize
+	public class GoogleMapsControl : GMapControl, IMapControl, IToolbarSupport, IGisPlugin, System.ComponentModel.ISupportInitialize
 	{
 		private readonly Logger _logger = LogManager.GetLogger("GoogleMaps");
 		private readonly Color _frameColor;
@@ -43,6 +43,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 
 		public GoogleMapsControl()
 		{
+			PluginName = "GoogleMaps";
 			_config = GoogleMapsConfig.Load(
 				string.Format("{0}GoogleMapsConfig.xml", AppDomain.CurrentDomain.BaseDirectory));
 			// An empty or missing list is replaced with defaults and saved, so the visibility
@@ -450,6 +451,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 				_settingsView.Validated += SettingsViewValidated;
 				return _settingsView;
 			}
+			set { _settingsView = value as MapSettingsView; }
 		}
 
 		private void SettingsViewValidated(object sender, EventArgs e)
@@ -492,6 +494,93 @@ namespace ZalbeNex.GIS.GoogleMaps
 		{
 			return new DataTable();
 		}
+
+		public DataTable GetAliasAttributes()
+		{
+			return new DataTable();
+		}
+
+		/// <summary>
+		/// The web map has no objects of its own: no information, objects or metrics.
+		/// </summary>
+		public DataTable GetInfo(double lat, double lon)
+		{
+			return null;
+		}
+
+		public IGisObject GetObject(int code)
+		{
+			return null;
+		}
+
+		public double[] GetObjectMetrics(out object paLen, object obj)
+		{
+			paLen = null;
+			return new double[0];
+		}
+
+		public void MarkObject(object obj, int value)
+		{
+		}
+
+		#region Routing: the web map has none (the route tool draws straight legs on it)
+
+		public void DeletePoints(object obj)
+		{
+		}
+
+		public void AddPoint(object obj, double lat, double lon, GIS_RoutePointType pointType, string name, int index)
+		{
+		}
+
+		public int CalculateRoute(object obj)
+		{
+			return -1;
+		}
+
+		public DataTable GetRoute(object obj)
+		{
+			return null;
+		}
+
+		public string GetVehicleType(object obj)
+		{
+			return "";
+		}
+
+		public void SetVehicleType(object obj, string vehicleType)
+		{
+		}
+
+		public List<string> GetVehicleTypes(object obj)
+		{
+			return new List<string>();
+		}
+
+		#endregion
+
+		#region IGisPlugin
+
+		/// <summary>
+		/// название плагина
+		/// </summary>
+		public string PluginName { get; set; }
+
+		/// <summary>
+		/// хост приложения
+		/// </summary>
+		public IGisPluginHost Host { get; set; }
+
+		/// <summary>
+		/// The map registers itself with the host that found it among the plug-ins.
+		/// </summary>
+		public bool Initialize(IGisPluginHost host)
+		{
+			Host = host;
+			return host.Register(this);
+		}
+
+		#endregion
 
 		/// <summary>
 		/// Two or more points set a view that fits their bounding box. A single point is centred

@@ -1,4 +1,3 @@
-using Scout.Common.Libraries.Properties;
 using Scout.Common.Libraries.Utils;
 using ZalbeNex.GIS.GoogleMaps.Properties;
 using System;

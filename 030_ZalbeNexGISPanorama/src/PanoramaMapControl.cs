@@ -593,6 +593,65 @@ namespace ZalbeNex.GIS.Panorama
             return new DataTable();
         }
 
+        public DataTable GetAliasAttributes()
+        {
+            return new DataTable();
+        }
+
+        /// <summary>
+        /// The control shows one map at a time: an added map takes the place of the one shown.
+        /// </summary>
+        public void AddMap(string path)
+        {
+            this.MapName = path;
+        }
+
+        #region Routing: Panorama maps have none
+
+        public double[] GetObjectMetrics(out object paLen, object obj)
+        {
+            paLen = null;
+            return new double[0];
+        }
+
+        public void MarkObject(object obj, int value)
+        {
+        }
+
+        public void DeletePoints(object obj)
+        {
+        }
+
+        public void AddPoint(object obj, double lat, double lon, GIS_RoutePointType pointType, string name, int index)
+        {
+        }
+
+        public int CalculateRoute(object obj)
+        {
+            return -1;
+        }
+
+        public DataTable GetRoute(object obj)
+        {
+            return null;
+        }
+
+        public string GetVehicleType(object obj)
+        {
+            return "";
+        }
+
+        public void SetVehicleType(object obj, string vehicleType)
+        {
+        }
+
+        public List<string> GetVehicleTypes(object obj)
+        {
+            return new List<string>();
+        }
+
+        #endregion
+
         private void Redraw()
         {
             Graphics graphics = this.CreateGraphics();

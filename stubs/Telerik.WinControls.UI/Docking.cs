@@ -93,6 +93,13 @@ namespace Telerik.WinControls.UI.Docking
 
         public void AddDocument(DockWindow window) => Add(window, DockState.TabbedDocument);
 
+        /// <summary>Brings a window forward: a document's tab is selected.</summary>
+        public void ActivateWindow(DockWindow window)
+        {
+            if (window.Parent is TabPage page)
+                _documents.SelectedTab = page;
+        }
+
         private void Add(DockWindow window, DockState state)
         {
             if (!_windows.Contains(window))

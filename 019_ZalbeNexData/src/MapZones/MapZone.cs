@@ -89,6 +89,12 @@ namespace ZalbeNex.Data.MapZones
 
         public double Square { get; set; }
 
+        /// <summary>
+        /// The size of the zone's name on the map, measured once by the renderer; not stored.
+        /// </summary>
+        [XmlIgnore]
+        public System.Drawing.SizeF SignatureSize { get; set; }
+
         public string ZoneName
         {
             get { return Name; }

@@ -10,9 +10,9 @@ using ZalbeNex.Data;
 using ZalbeNex.Data.Helpers;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
-using ZalbeNex.Database.DAO.Helpers;
 using ZalbeNex.GIS.Controls.Properties;
 using ZalbeNex.GIS.GeocodingDao.Entities;
+using ZalbeNex.GIS.Common;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.GIS.Maps;
 using Scout.Common.Libraries.MicrosoftUnity;
@@ -680,6 +680,15 @@ namespace ZalbeNex.GIS.Controls
 		public void InitMaps()
 		{
 			GisForm.InitMaps();
+		}
+
+		/// <summary> Перерисовка текущей карты. </summary>
+		public void Refresh()
+		{
+			if (CurrentMapControl != null)
+			{
+				CurrentMapControl.Refresh();
+			}
 		}
 
 		public void LoadMap(MapInfoBase map)

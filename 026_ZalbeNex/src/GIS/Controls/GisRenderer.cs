@@ -60,7 +60,7 @@ namespace ZalbeNex.GIS.Controls
             GeoZoneLayerOpacity = 100;
         }
         
-        public static void DrawGeoZones(IList<GeoZoneGroup> groups, Graphics g, IMapControl mapControl, GeoZone selectedZone, GeoZone editedZone, GeoZone addedZone,GeoZone addedTunnelZone,Point nextPoint, GeoPoint selectedPoint)
+        public static void DrawGeoZones(IList<GeoZoneGroup> groups, Graphics g, IMapControl mapControl, GeoZone selectedZone = null, GeoZone editedZone = null, GeoZone addedZone = null,GeoZone addedTunnelZone = null,Point nextPoint = default(Point), GeoPoint selectedPoint = null)
         {
             // Groups are drawn first and the selected, edited and added zones last, so the
             // highlighted shapes paint over the ordinary zones beneath them.
@@ -118,7 +118,7 @@ namespace ZalbeNex.GIS.Controls
         /// Draws one zone and then its name at the centre of its bounding box. Any exception is
         /// logged and swallowed, so one bad zone does not stop the drawing of the rest.
         /// </summary>
-        public static void DrawGeoZone(GeoZone zone, Graphics g, IMapControl gw, GeoZoneDrawMode mode, GeoPoint selectedPoint)
+        public static void DrawGeoZone(GeoZone zone, Graphics g, IMapControl gw, GeoZoneDrawMode mode, GeoPoint selectedPoint = null)
         {
             try
             {

@@ -230,7 +230,7 @@ namespace ZalbeNex.GIS.Controls
                         var lat = (double)subrow[0];
                         var lon = (double)subrow[1];
                         var address = (string)subrow[2];
-                        points[pId].SubPoints.Add(new RouteTrackPoint("", address, lat, lon, 0.0, RouteTackPointType.Intermid));
+                        points[pId].SubPoints.Add(new RouteTrackPoint("", address, lat, lon, 0.0, RouteTackPointType.Inter));
                     }
                 }
             }
@@ -262,7 +262,7 @@ namespace ZalbeNex.GIS.Controls
                         ListViewItem lvi = pointsListView.Items.Add(trackPoint.Name);
                         switch (trackPoint.PointType)
                         {
-                            case RouteTackPointType.Intermid:
+                            case RouteTackPointType.Inter:
                                 // The image indexes follow pointsImageList: 0 is the red start
                                 // flag, 1 is the blue intermediate flag, and 2 is the green finish
                                 // flag.
@@ -350,7 +350,7 @@ namespace ZalbeNex.GIS.Controls
                 if (count > 0 && _routeTrack.Points[count - 1].PointType==RouteTackPointType.Finish )
                 {
                     //уже была конечная точка, превращаем ее в промежуточную и добавляем новую конечную точку
-                    _routeTrack.Points[count - 1].PointType = RouteTackPointType.Intermid;
+                    _routeTrack.Points[count - 1].PointType = RouteTackPointType.Inter;
                     _routeTrack.Points[count-1].Name= Resources.RouteCalcControl_IntermediatePointName + (_routeTrack.Points.Count - 1);
                 }
                 var point = new RouteTrackPoint(name, address, lat, lon, 0.0, RouteTackPointType.Finish);
@@ -448,7 +448,7 @@ namespace ZalbeNex.GIS.Controls
                 // only when the point is appended.
                 string name = Resources.RouteCalcControl_IntermediatePointName + _routeTrack.Points.Count;
                 int count = _routeTrack.Points.Count;
-                RouteTrackPoint point = new RouteTrackPoint(name, address, lat, lon, 0.0, RouteTackPointType.Intermid);
+                RouteTrackPoint point = new RouteTrackPoint(name, address, lat, lon, 0.0, RouteTackPointType.Inter);
                 if (count > 0)
                 {
                     if (_routeTrack.Points[count - 1].PointType == RouteTackPointType.Finish)
@@ -491,10 +491,10 @@ namespace ZalbeNex.GIS.Controls
                 {
                     if (_routeTrack.Points[0].PointType == RouteTackPointType.Start)
                     {//изменяем точку с типом Старт на промежуточную точку
-                        _routeTrack.Points[0].PointType = RouteTackPointType.Intermid;
+                        _routeTrack.Points[0].PointType = RouteTackPointType.Inter;
                         for (int i= 0; i < _routeTrack.Points.Count; i++)
                         {
-                            if (_routeTrack.Points[i].PointType == RouteTackPointType.Intermid)
+                            if (_routeTrack.Points[i].PointType == RouteTackPointType.Inter)
                             {
                                 _routeTrack.Points[i].Name= Resources.RouteCalcControl_IntermediatePointName + (i + 1);
                             }
@@ -908,7 +908,7 @@ namespace ZalbeNex.GIS.Controls
                 int index = 1;
                 double dist = 0.0;
                 rtp.SubPoints.Add(new RouteTrackPoint("", "",
-                    pointList[0].Lat, pointList[0].Lon, 0.0, RouteTackPointType.Intermid));
+                    pointList[0].Lat, pointList[0].Lon, 0.0, RouteTackPointType.Inter));
 
                 RoutePoint prev_point = pointList[index - 1];
                 for (; index < pointList.Count; index++)
@@ -923,7 +923,7 @@ namespace ZalbeNex.GIS.Controls
                     {
                         prev_point = pointList[index];
                         rtp.SubPoints.Add(new RouteTrackPoint("", "",
-                                    pointList[index].Lat, pointList[index].Lon, 0.0, RouteTackPointType.Intermid));
+                                    pointList[index].Lat, pointList[index].Lon, 0.0, RouteTackPointType.Inter));
                         dist += d;
                     }
                 }

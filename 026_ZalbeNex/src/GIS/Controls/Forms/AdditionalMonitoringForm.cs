@@ -7,6 +7,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using ZalbeNex.Data.Drawing;
 using ZalbeNex.Data.Drawing.WpfDrawing;
+using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.GIS.Interface;
 using Telerik.WinControls.UI.Docking;
@@ -137,11 +138,11 @@ namespace ZalbeNex.GIS.Controls.Forms
                         // The PNG is written into the stream between BeginInit and EndInit, so the
                         // BitmapImage decodes it at EndInit.
                         temp.StreamSource = new System.IO.MemoryStream();
-                        currentPositionDrawSettings.GetVehicleImage(VehicleImageType.Typical).Save(temp.StreamSource, ImageFormat.Png);
+                        currentPositionDrawSettings.GetVehicleImage(VehicleImageType.Stopped).Save(temp.StreamSource, ImageFormat.Png);
                         temp.EndInit();
                         _stopImage = temp;
-                        _blueImage = currentPositionDrawSettings.GetVehicleBitmap(VehicleImageType.Typical);
-                        _redImage = currentPositionDrawSettings.GetVehicleBitmap(VehicleImageType.Lost);
+                        _blueImage = currentPositionDrawSettings.GetVehicleBitmap(VehicleImageType.Stopped);
+                        _redImage = currentPositionDrawSettings.GetVehicleBitmap(VehicleImageType.StoppedSelected);
                         
                     }
 
@@ -339,6 +340,36 @@ namespace ZalbeNex.GIS.Controls.Forms
         #region Событие перерисовки данных по запросу
 
         public delegate void RefreshDelegate();
+
+        /// <summary>
+        /// Centres the map on the vehicle's last point and redraws it, on the window's thread: the
+        /// redraw draws the vehicle there.
+        /// </summary>
+        public void RefreshPosition()
+        {
+            if (_vehicle.Terminal != null)
+            {
+                var lastPoint = _vehicle.Terminal.LastPoint;
+                double lat = (lastPoint.STAT0 & 8) > 0 ? -lastPoint.Lat : lastPoint.Lat;
+                double lon = (lastPoint.STAT0 & 16) > 0 ? -lastPoint.Lon : lastPoint.Lon;
+                if (InvokeRequired)
+                {
+                    Invoke(new SetGeoCenterDelegate(_mapControl.SetGeoCenter), lat, lon);
+                }
+                else
+                {
+                    _mapControl.SetGeoCenter(lat, lon);
+                }
+            }
+            if (InvokeRequired)
+            {
+                Invoke(new RefreshDelegate(_mapControl.Refresh));
+            }
+            else
+            {
+                _mapControl.Refresh();
+            }
+        }
 
         #endregion
 

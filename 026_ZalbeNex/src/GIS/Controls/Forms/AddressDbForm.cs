@@ -16,6 +16,8 @@ using Application = System.Windows.Forms.Application;
 
 namespace ZalbeNex.GIS.Controls.Forms
 {
+    using Description = ZalbeNex.GIS.GeocodingDao.Entities.Description;
+    using MapData = ZalbeNex.GIS.Controls.MpParser.MapData;
     /// <summary>
     /// Выбор базы данных адресного классификатора
     /// </summary>
