@@ -223,12 +223,26 @@ namespace ZalbeNex
             _gisManager = new GisManager(new List<IMapControl>(), config.MapSettings, DatabaseManager, config.GisManagerSettings, config.IsDemo);
             IoC.Container.RegisterInstance<IGisManager>(_gisManager);
             _gisManager.MouseAction += MainForm_MapControlMouseAction;
+            _gisManager.SelfDraw += MainForm_MapControlSelfDraw;
             DockingManager.AddDocument(_gisManager.GisForm);
             _latLonLabel = new ToolStripStatusLabel { Name = "tsslLatLon" };
             _addressLabel = new ToolStripStatusLabel { Name = "tsslAddress" };
             var statusStrip = new StatusStrip { Name = "MapStatusStrip" };
             statusStrip.Items.AddRange(new ToolStripItem[] { _latLonLabel, _addressLabel });
             Controls.Add(statusStrip);
+        }
+
+        /// <summary>
+        /// Over the map: the firm's zones, when the settings show them, and the map's scale in its lower left corner.
+        /// </summary>
+        private void MainForm_MapControlSelfDraw(object sender, SelfDrawEventArgs e)
+        {
+            if (_gisManager.Settings.GeoZoneLayerVisible)
+            {
+                _gisManager.DrawGeoZones(e.Graphics);
+            }
+            e.Graphics.DrawString(Resources.MainForm_MapControlSelfDraw_MapScale + " 1:" + ((IMapControl)sender).CurScale.ToString("0", CultureInfo.InvariantCulture),
+                                  Font, System.Drawing.Brushes.Black, e.left + 4, e.bottom - 20);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
+using GMap.NET.WindowsForms;
 using Scout.Common.Libraries.MicrosoftUnity;
 using Scout.SystemTables.BusinessObjects;
 using Scout.SystemTables.Enums;
@@ -83,6 +84,18 @@ namespace Program.Tests
                     Assert.InRange(double.Parse(latLon[latLon.Length - 2], CultureInfo.InvariantCulture), 55.499, 55.501);
                     Assert.InRange(double.Parse(latLon[latLon.Length - 1], CultureInfo.InvariantCulture), 37.499, 37.501);
                     Assert.EndsWith("Depot", statusStrip.Items["tsslAddress"].Text);
+
+                    // The map shows the firm's zone.
+                    using (var bitmap = ((GMapControl)form.MapControl.Control).GetBitmap())
+                    {
+                        Assert.Equal(System.Drawing.Color.LightGreen.ToArgb(), bitmap.GetPixel(x + 30, y + 30).ToArgb());
+                    }
+
+                    // Closing saves the map's settings: the web map's takes the program's proxy.
+                    config.NetworkSettings.ProxyHost = "proxy.example";
+                    typeof(Form).GetMethod("OnFormClosed", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(form, new object[] { new FormClosedEventArgs(CloseReason.UserClosing) });
+                    Assert.Contains("<ProxyHost>proxy.example</ProxyHost>", File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "GoogleMapsConfig.xml"));
                 }
             }
             finally
