@@ -28,6 +28,7 @@ using ZalbeNex.Database;
 using ZalbeNex.Forms;
 using ZalbeNex.GIS;
 using ZalbeNex.GIS.Controls;
+using ZalbeNex.GIS.Controls.Forms;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.LicenseForms;
 using ZalbeNex.Properties;
@@ -544,8 +545,15 @@ namespace ZalbeNex
             return Vehicles;
         }
 
+        /// <summary>
+        /// A window of its own that follows the vehicle, on a new map of the current map's kind.
+        /// </summary>
         public void AddMonitoringWindow(Vehicle vehicle)
         {
+            var form = new AdditionalMonitoringForm((IMapControl)Activator.CreateInstance(MapControl.GetType()), vehicle);
+            form.FormClosing += (sender, e) => _gisManager.DeleteMonitoringWindow(form);
+            _gisManager.AddMonitoringWindow(form);
+            DockingManager.AddDocument(form);
         }
 
         #endregion

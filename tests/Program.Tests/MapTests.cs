@@ -2,20 +2,25 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using GMap.NET.WindowsForms;
 using Scout.Common.Libraries.MicrosoftUnity;
-using Scout.SystemTables.BusinessObjects;
+using GeoZone = Scout.SystemTables.BusinessObjects.GeoZone;
+using GeoZoneGroup = Scout.SystemTables.BusinessObjects.GeoZoneGroup;
 using Scout.SystemTables.Enums;
 using Scout.SystemTables.Repository;
 using Unity;
 using Xunit;
 using ZalbeNex;
 using ZalbeNex.Core;
+using ZalbeNex.Data.Terminals;
+using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database;
 using ZalbeNex.GIS.Controls;
+using ZalbeNex.GIS.Controls.Forms;
 using ZalbeNex.GIS.Interface;
 
 namespace Program.Tests
@@ -23,9 +28,9 @@ namespace Program.Tests
     public class MapTests
     {
         [Fact]
-        public void BehindTheLicenceCheckTheMapWindowIsDockedWithTheWebMapFoundBesideTheProgramAndReadsOutThePointUnderTheMouse()
+        public void BehindTheLicenceCheckTheMainWindowDocksTheMapWindowWithTheWebMapFoundBesideTheProgram()
         {
-            if (OwnProcess.Ran(this, nameof(BehindTheLicenceCheckTheMapWindowIsDockedWithTheWebMapFoundBesideTheProgramAndReadsOutThePointUnderTheMouse)))
+            if (OwnProcess.Ran(this, nameof(BehindTheLicenceCheckTheMainWindowDocksTheMapWindowWithTheWebMapFoundBesideTheProgram)))
             {
                 return;
             }
@@ -90,6 +95,12 @@ namespace Program.Tests
                     {
                         Assert.Equal(System.Drawing.Color.LightGreen.ToArgb(), bitmap.GetPixel(x + 30, y + 30).ToArgb());
                     }
+
+                    // A window of its own follows a vehicle, on a second web map.
+                    form.AddMonitoringWindow(new Vehicle { GosNumber = "A123BC", Params = new VehicleParams(), Terminal = new Terminal() });
+                    var monitor = form.DockingManager.DockWindows.OfType<AdditionalMonitoringForm>().Single();
+                    Assert.Equal("GoogleMaps", ((IGisPlugin)monitor.MapControl).PluginName);
+                    Assert.NotSame(form.MapControl, monitor.MapControl);
 
                     // Closing saves the map's settings: the web map's takes the program's proxy.
                     config.NetworkSettings.ProxyHost = "proxy.example";
