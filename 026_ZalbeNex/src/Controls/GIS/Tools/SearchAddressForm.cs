@@ -11,10 +11,11 @@ using ZalbeNex.GIS;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.UI.Forms;
 using ZalbeNex.UI;
-using Properties = ZalbeNex.GIS.Controls.Properties;
 
 namespace ZalbeNex.Controls.GIS.Tools
 {
+    using Properties = ZalbeNex.GIS.Controls.Properties;
+
     public partial class SearchAddressForm : BaseForm
     {
         public double selectedLat = -1;
