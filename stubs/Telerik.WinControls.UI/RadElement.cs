@@ -55,8 +55,9 @@ namespace Telerik.WinControls
         public RadItem(params RadElement[] children) : base(children) { }
     }
 
-    public class RootRadElement : RadElement
+    public class RootRadElement : RadElement, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { } void System.ComponentModel.ISupportInitialize.EndInit() { }
         public RootRadElement(params RadElement[] children) : base(children) { }
     }
 

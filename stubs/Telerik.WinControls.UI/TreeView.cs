@@ -76,6 +76,9 @@ namespace Telerik.WinControls.UI
         /// <summary>Raised when a node's check box changes.</summary>
         public event TreeViewEventHandler NodeCheckedChanged;
 
+        /// <summary>Raised when another node is selected.</summary>
+        public event RadTreeViewEventHandler SelectedNodeChanged;
+
         public new RadTreeNodeCollection Nodes { get; }
         public new RadTreeNode SelectedNode { get => (RadTreeNode)base.SelectedNode; set => base.SelectedNode = value; }
         public bool AllowDragDrop { get; set; }
@@ -91,6 +94,12 @@ namespace Telerik.WinControls.UI
         {
             base.OnAfterCheck(e);
             NodeCheckedChanged?.Invoke(this, new RadTreeViewEventArgs((RadTreeNode)e.Node));
+        }
+
+        protected override void OnAfterSelect(TreeViewEventArgs e)
+        {
+            base.OnAfterSelect(e);
+            SelectedNodeChanged?.Invoke(this, new RadTreeViewEventArgs((RadTreeNode)e.Node));
         }
     }
 }

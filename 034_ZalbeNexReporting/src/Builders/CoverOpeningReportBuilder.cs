@@ -30,7 +30,7 @@ namespace ZalbeNex.Reporting.Builders
 		protected override ReportBaseObject MakeReport(object reportOptions)
 		{
 			var parameters = (CoverOpeningReportParams) reportOptions;
-			Vehicle[] vehicles = parameters.Vehicles;
+			List<Vehicle> vehicles = parameters.Vehicles;
 			DateTime dStart = parameters.BeginDateTime;
 			DateTime dEnd = parameters.EndDateTime;
 

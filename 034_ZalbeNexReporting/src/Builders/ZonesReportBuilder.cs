@@ -21,6 +21,7 @@ namespace ZalbeNex.Reporting.Builders
         {
             Name = Properties.Resources.ZonesReportBuilder_Name;
             Description = Properties.Resources.ZonesReportBuilder_Description;
+            ReportName = "Zones";
         }
 
         protected override ReportBaseObject MakeReport(object reportParams)

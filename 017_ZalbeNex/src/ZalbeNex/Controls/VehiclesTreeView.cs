@@ -14,6 +14,11 @@ namespace ZalbeNex.Controls
     {
         public event RadTreeView.RadTreeViewEventHandler NodeCheckedChanged;
 
+        /// <summary>
+        /// Tells whether a vehicle is listed; with several handlers, one is listed when all of them agree.
+        /// </summary>
+        public event Func<Vehicle, bool> FilterVehicles;
+
         #region Properties
 
         public RadTreeView TreeView
@@ -89,6 +94,8 @@ namespace ZalbeNex.Controls
 
             if (vehicles == null)
                 return;
+            if (FilterVehicles != null)
+                vehicles = vehicles.Where(v => FilterVehicles.GetInvocationList().Cast<Func<Vehicle, bool>>().All(filter => filter(v)));
 
             var groupedVehicles = vehicles.OrderBy(o => o.GroupName).GroupBy(o => o.GroupName);
 

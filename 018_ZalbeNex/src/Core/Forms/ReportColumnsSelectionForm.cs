@@ -37,13 +37,12 @@ namespace ZalbeNex.Core.Forms
 
     private void UpdateTreeView()
     {
-      // One top node per distinct Group, in first-seen order, with that group's columns beneath in
+      // One top node per top-level column, in their order, with its child columns beneath in
       // their original order.
-      foreach (var reportColumn in _reportColumns.Select(c=>c.Group).Distinct())
+      foreach (var reportColumn in _reportColumns.GetColumns())
       {
-        var node = new Node(reportColumn);
-        columnsTreeControl.Nodes.Add(node);
-        foreach (var column in _reportColumns.Where(c => c.Group == reportColumn))
+        var node = AddColumn(columnsTreeControl.Nodes, reportColumn);
+        foreach (var column in reportColumn.ChildColumns)
           AddColumn(node.Nodes, column);
       }
       
@@ -53,7 +52,7 @@ namespace ZalbeNex.Core.Forms
     private Node AddColumn(NodeCollection nodes, ReportColumn column)
     {
       Node node = new Node(column.Name);
-      node.Checked = column.Selected;
+      node.Checked = column.IsVisible;
       node.Tag = column;
       nodes.Add(node);
       return node;
@@ -62,7 +61,7 @@ namespace ZalbeNex.Core.Forms
     private void AddColumn(ReportColumn column)
     {
       Node node = new Node(column.Name);
-      node.Checked = column.Selected;
+      node.Checked = column.IsVisible;
       node.Tag = column;
       columnsTreeControl.Nodes.Add(node);
     }
@@ -84,7 +83,7 @@ namespace ZalbeNex.Core.Forms
       {
         var column = node.Tag as ReportColumn;
         if (column != null)
-          column.Selected = check;
+          column.IsVisible = check;
       }
     }
 

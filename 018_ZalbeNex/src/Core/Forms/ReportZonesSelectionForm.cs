@@ -28,6 +28,11 @@ namespace ZalbeNex.Core.Forms
         private readonly MapZoneCollection _zones;
         private readonly IReportManager _reportManager;
 
+        /// <summary>
+        /// The report manager's zone groups with their zones, as one zone file.
+        /// </summary>
+        private readonly MapZoneFileCollection _mapZoneFile;
+
         public TreeControl zonesTreeControl;
         public ImageList imageList;
 
@@ -46,6 +51,7 @@ namespace ZalbeNex.Core.Forms
             Title.Text = title;
             _zones = currentZones;
             _reportManager = reportManager;
+            _mapZoneFile = MapZoneFileCollection.FromGeoZones(reportManager.GeoZoneGroups);
         }
 
         #endregion
@@ -78,9 +84,9 @@ namespace ZalbeNex.Core.Forms
         {
             zonesTreeControl.BeginUpdate();
             zonesTreeControl.Nodes.Clear();
-            if (_reportManager.IsLoaded)
+            if (_reportManager.GeoZoneGroups != null)
             {
-                foreach (MapZoneFile zoneFile in _reportManager.MapZoneFile)
+                foreach (MapZoneFile zoneFile in _mapZoneFile)
                 {
                     AddZoneFile(zoneFile);
                 }
@@ -102,9 +108,9 @@ namespace ZalbeNex.Core.Forms
         /// </summary>
         private void AddZoneFile(MapZoneFile zoneFile)
         {
-            for (int i = 0; i < zoneFile.Count; i++)
+            for (int i = 0; i < zoneFile.Groups.Count; i++)
             {
-                MapZoneCollection mapZoneCollection = zoneFile[i];
+                MapZoneCollection mapZoneCollection = zoneFile.Groups[i].Zones;
                 for (int j = 0; j < mapZoneCollection.Count; j++)
                 {
                     MapZone zone = mapZoneCollection[j];
@@ -121,7 +127,7 @@ namespace ZalbeNex.Core.Forms
         {
             get
             {
-                if (_reportManager.IsLoaded)
+                if (_reportManager.GeoZoneGroups != null)
                 {
                     MapZoneCollection collection = new MapZoneCollection();
                     MapZonesFromNodes(zonesTreeControl.Nodes, collection);
@@ -140,11 +146,11 @@ namespace ZalbeNex.Core.Forms
             foreach (Node node in nodes)
             {
                 if (node.Checked)
-                    foreach (MapZoneFile zoneFile in _reportManager.MapZoneFile)
+                    foreach (MapZoneFile zoneFile in _mapZoneFile)
                     {
-                        for (int i = 0; i < zoneFile.Count; i++)
+                        for (int i = 0; i < zoneFile.Groups.Count; i++)
                         {
-                            MapZoneCollection zoneCollection = zoneFile[i];
+                            MapZoneCollection zoneCollection = zoneFile.Groups[i].Zones;
                             foreach (MapZone zone in zoneCollection)
                             {
                                 if (zone.Name == node.Text)

@@ -156,8 +156,9 @@ namespace ZalbeNex.Core.Reports
 
         /// <summary>
         /// The saved parameters of the builder's report (its params class is named like the builder:
-        /// MoviesAndStopsReportBuilder takes MoviesAndStopsReportParams); new ones, saved with the others,
-        /// when none are saved yet; null for a builder without a params class.
+        /// MoviesAndStopsReportBuilder takes MoviesAndStopsReportParams); new ones (the class's Default where
+        /// it has one), saved with the others, when none are saved yet; null for a builder without a params
+        /// class.
         /// </summary>
         public object GetParams(IReportBuilder builder)
         {
@@ -171,7 +172,8 @@ namespace ZalbeNex.Core.Reports
             var saved = ReportParameterCollection.FirstOrDefault(p => p.GetType() == type);
             if (saved == null)
             {
-                saved = Activator.CreateInstance(type);
+                var defaults = type.GetProperty("Default", BindingFlags.Public | BindingFlags.Static);
+                saved = defaults != null ? defaults.GetValue(null, null) : Activator.CreateInstance(type);
                 ReportParameterCollection.Add(saved);
             }
             return saved;
@@ -252,8 +254,16 @@ namespace ZalbeNex.Core.Reports
         }
 
         /// <summary>
+        /// Hands the view its report's saved parameters as its window opens, so that it shows them.
+        /// </summary>
+        public void GiveParams(IReportParamsView view)
+        {
+            GiveToView(view, GetParams(view.ReportBuilder));
+        }
+
+        /// <summary>
         /// A view with parameters of its own (its Options or ReportOptions) gets the report's parameters, or
-        /// the part of them of that type.
+        /// the part of them of that type, unless it holds them already.
         /// </summary>
         private static void GiveToView(IReportParamsView view, object options)
         {
@@ -262,19 +272,23 @@ namespace ZalbeNex.Core.Reports
             {
                 return;
             }
-            if (property.PropertyType.IsInstanceOfType(options))
+            var given = options;
+            if (!property.PropertyType.IsInstanceOfType(options))
             {
-                property.SetValue(view, options, null);
-                return;
-            }
-            var part = options.GetType().GetProperties().FirstOrDefault(p => p.PropertyType == property.PropertyType);
-            if (part != null)
-            {
+                var part = options.GetType().GetProperties().FirstOrDefault(p => p.PropertyType == property.PropertyType);
+                if (part == null)
+                {
+                    return;
+                }
                 if (part.GetValue(options, null) == null)
                 {
                     part.SetValue(options, Activator.CreateInstance(part.PropertyType), null);
                 }
-                property.SetValue(view, part.GetValue(options, null), null);
+                given = part.GetValue(options, null);
+            }
+            if (!property.CanRead || property.GetValue(view, null) != given)
+            {
+                property.SetValue(view, given, null);
             }
         }
 

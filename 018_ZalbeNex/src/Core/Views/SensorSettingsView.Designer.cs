@@ -121,7 +121,7 @@ namespace ZalbeNex.Core.Views
             // 
             // analogSensorCollectionBindingSource
             // 
-            this.analogSensorCollectionBindingSource.DataSource = typeof(ZalbeNex.Data.DeviceProfiles.Sensors.AnalogSensor);
+            this.analogSensorCollectionBindingSource.DataSource = typeof(ZalbeNex.Data.DeviceProfiles.Sensors.Analog.AnalogSensor);
             // 
             // tpDigitalInputs
             // 
@@ -168,7 +168,7 @@ namespace ZalbeNex.Core.Views
             // 
             // digitalSensorCollectionBindingSource
             // 
-            this.digitalSensorCollectionBindingSource.DataSource = typeof(ZalbeNex.Data.DeviceProfiles.Sensors.DigitalSensor);
+            this.digitalSensorCollectionBindingSource.DataSource = typeof(ZalbeNex.Data.DeviceProfiles.Sensors.Digital.DigitalSensor);
             // 
             // tpExtraSensors
             // 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Options.Columns;
 
@@ -9,7 +10,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class CoverOpeningReportParams
     {
-        public Vehicle[] Vehicles { get; set; }
+        public List<Vehicle> Vehicles { get; set; }
         public DateTime BeginDateTime { get; set; }
         public DateTime EndDateTime { get; set; }
     }

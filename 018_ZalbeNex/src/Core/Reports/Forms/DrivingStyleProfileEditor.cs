@@ -55,7 +55,7 @@ namespace ZalbeNex.Core.Reports.Forms
         private RadLabel radLabel4;
         private RadLabel radLabel5;
         private RadTreeView availableZonesTree;
-        private RadTextBox profileName;
+        internal RadTextBox profileName;
         private RadSpinEditor allowedSpeed;
         private RadSpinEditor criticalSpeed;
         private RadButton addButton;
@@ -237,7 +237,9 @@ namespace ZalbeNex.Core.Reports.Forms
         #region Properties
 
         /// <summary>
-        /// Each read copies the control values into the profile; speeds are truncated to int.
+        /// Each read copies the control values into the profile; speeds are truncated to int. Its
+        /// zones are those of the profile's tree: each group with the zones moved there, and the
+        /// independent zones.
         /// </summary>
         public DrivingStyleReportProfile Profile
         {
@@ -248,6 +250,20 @@ namespace ZalbeNex.Core.Reports.Forms
                     _profile.Name = this.profileName.Text;
                     _profile.AllowedSpeed = (int)allowedSpeed.Value;
                     _profile.CriticalSpeed = (int)criticalSpeed.Value;
+                    _profile.ZoneGroups = new MapZoneGroupCollection();
+                    _profile.Zones = new MapZoneCollection();
+                    foreach (var node in profileZonesTree.Nodes.SelectMany(root => root.Nodes))
+                    {
+                        var group = node.Tag as MapZoneGroup;
+                        if (group == null)
+                        {
+                            _profile.Zones.Add((MapZone)node.Tag);
+                            continue;
+                        }
+                        var profileGroup = new MapZoneGroup(group.Name, group.IdGroup, group.Color, group.IsVisible, group.IsAddressSearch);
+                        profileGroup.Zones.AddRange(node.Nodes.Select(zone => (MapZone)zone.Tag));
+                        _profile.ZoneGroups.Add(profileGroup);
+                    }
                 }
                 return _profile;
             }

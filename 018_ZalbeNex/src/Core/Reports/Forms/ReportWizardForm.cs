@@ -9,9 +9,9 @@ using ZalbeNex.UI.Forms;
 namespace ZalbeNex.Core.Reports.Forms
 {
     /// <summary>
-    /// Мастер отчета: the parameters view of one report (ReportViewFactory), with the program's vehicles;
-    /// OK builds the report through the report manager, and the window stays open while the parameters are
-    /// refused.
+    /// Мастер отчета: the parameters view of one report (ReportViewFactory), with its saved parameters and
+    /// the program's vehicles; OK builds the report through the report manager, and the window stays open
+    /// while the parameters are refused.
     /// </summary>
     public class ReportWizardForm : DialogWithButtonsBaseForm
     {
@@ -23,6 +23,7 @@ namespace ZalbeNex.Core.Reports.Forms
             View = ReportViewFactory.GetView(report.ReportName);
             View.ReportManager = reportManager;
             View.ReportBuilder = report;
+            reportManager.GiveParams(View);
             View.Vehicles = reportManager.Vehicles;
             Text = report.Name;
             Header = report.Description;

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options;
+using ZalbeNex.Reporting.Options.Params;
 using NLog;
 using ZalbeNex.Core.Properties;
 
@@ -35,16 +37,27 @@ namespace ZalbeNex.Core.Reports.Views
 		private System.Windows.Forms.CheckBox sumCheckBox;
 
 		/// <summary>
+		/// The report's parameters, which FillParams writes.
+		/// </summary>
+		public AnalogSensorsReportParams Options { get; set; }
+
+		/// <summary>
 		/// Создает экземпляр AnalogSensorReportControl.
 		/// </summary>
 		public AnalogSensorReportView()
 		{
 			_logger = LogManager.GetCurrentClassLogger();
 			InitializeComponent();
+			treeViewVehicles.SelectedNodeChanged += SelectedNodeChanged;
 		}
 
+		/// <summary>
+		/// The list shows the analog sensors of the vehicle just selected.
+		/// </summary>
 		void SelectedNodeChanged(object sender, Telerik.WinControls.UI.RadTreeViewEventArgs e)
 		{
+			if (SelectedVehicle != null)
+				FillAnalogSensorsList(SelectedVehicle.Terminal.Profile.AnalogSensors);
 		}
 
 		/// <summary>
@@ -52,9 +65,10 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		public override void FillParams()
 		{
-			// Entities are cleared first, so repeated calls do not keep entities from an earlier
+			// The sensors are taken anew, so repeated calls do not keep sensors from an earlier
 			// selection.
-			Options.Entities.Clear();
+			Options.AnalogSensors = analogSensorListView.CheckedItems.Cast<ListViewItem>().Select(item => (AnalogSensor)item.Tag).ToList();
+			Options.SummaryGraph = sumCheckBox.Checked;
 		}
 
 		private void FillAnalogSensorsList( AnalogSensorCollection aSensors )
@@ -62,7 +76,9 @@ namespace ZalbeNex.Core.Reports.Views
 			// Old items are removed before refilling, so calling this twice for the same vehicle
 			// does not duplicate sensors.
 			analogSensorListView.Items.Clear();
-			noSensorValidationFaultText = Resources.AnalogSensorNotSelected;
+			foreach (AnalogSensor sensor in aSensors)
+				analogSensorListView.Items.Add(new ListViewItem(sensor.Name) { Tag = sensor });
+			noSensorValidationFaultText = Resources.BaseReportView_NoSensorSelected;
 		}
 
 		private void AnalogSensorListViewItemChecked(object sender, ItemCheckedEventArgs e)
@@ -75,8 +91,9 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <returns>Результат проверки.</returns>
 		public override ValidationResult ValidateOptions()
 		{
-			return null;
-
+			if (SelectedVehicle == null)
+				return new ValidationResult(false, Resources.BaseReportView_NoVehicleSelected);
+			return analogSensorListView.CheckedItems.Count == 0 ? new ValidationResult(false, noSensorValidationFaultText) : new ValidationResult(true, "");
 		}
 		
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using ZalbeNex.Controls;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.MapZones;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Data.Vehicles;
 using Telerik.WinControls.UI;
@@ -24,7 +25,7 @@ namespace ZalbeNex.Core.Reports.Views
         private RadCheckBox checkAllKkryptonCheckBox;
         public VehiclesTreeView vehiclesTreeView;
         private System.Windows.Forms.Panel panel2;
-        private RadPanel radPanel1;
+        protected RadPanel radPanel1;
         #endregion
 
         private SensorCollection _sensors;
@@ -47,6 +48,14 @@ namespace ZalbeNex.Core.Reports.Views
         public IReportManager ReportManager { get; set; }
 
         public IReportBuilder ReportBuilder { get; set; }
+
+        /// <summary>
+        /// The program's zone groups with their zones, as the report manager holds them.
+        /// </summary>
+        protected MapZoneGroupCollection CurrentMapZoneGroups
+        {
+            get { return MapZoneFileCollection.FromGeoZones(ReportManager.GeoZoneGroups)[0].Groups; }
+        }
 
         public BaseReportView2()
         {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ZalbeNex.Controls;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
 
 namespace ZalbeNex.Core.Reports.Views
 {
@@ -14,9 +15,8 @@ namespace ZalbeNex.Core.Reports.Views
         public CoverOpeningReportView()
         {
             InitializeComponent();
-            // The tree lists only vehicles whose Type equals Vehicle.CoverType.
-            this.vehiclesTreeView.m_SearchBy.Text = Translator.Translate("STR_VehicleByDepot");
-            this.vehiclesTreeView.FilterVehicles += c => c.Type == Vehicle.CoverType;
+            // The tree lists only vehicles with a cover sensor.
+            this.vehiclesTreeView.FilterVehicles += c => c.Terminal.Profile.Sensors.GetSensor<OpenCoverSensor>() != null;
         }
 
         #endregion
@@ -68,7 +68,6 @@ namespace ZalbeNex.Core.Reports.Views
             // 
             Name = "FuelInterval7Control";
             intervalSelectControl.DefaultInterval = IntervalType.CurrentMonth;
-            intervalSelectControl.NumberOfDays = 1L;
             ResumeLayout(false);
         }
 

@@ -5,7 +5,9 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ZalbeNex.Controls.Data;
+using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Reporting.Builders;
+using ZalbeNex.UI;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Data.MapZones;
@@ -21,7 +23,7 @@ namespace ZalbeNex.Core.Reports.Views
 	/// <summary>
 	/// Driving style parameters: scoring values on the general page and road profiles on the
 	/// profile page. Every grid row's Tag holds the same profile object that is kept in
-	/// _reportOptions.DrivingProfiles.
+	/// _reportOptions.Profiles.
 	/// </summary>
 	public class DrivingStyleReportView : BaseReportView2
 	{
@@ -29,7 +31,7 @@ namespace ZalbeNex.Core.Reports.Views
 	    private DrivingStyleReportParams _reportOptions;
         private MapZoneGroupCollection _mapZoneGroups;
         /// <summary>
-        /// True while FillParams writes to the controls, so edit handlers can skip changes made by
+        /// True while FillControls writes to the controls, so edit handlers can skip changes made by
         /// code.
         /// </summary>
         private bool _isInit;
@@ -40,29 +42,56 @@ namespace ZalbeNex.Core.Reports.Views
 		}
 
         /// <summary>
-        /// Requires _reportOptions to be set. The two grade thresholds range up to 1 in steps of
-        /// 0.05 (decimal 5 with scale 2).
+        /// The report's parameters: the controls show them, and FillParams writes them.
         /// </summary>
-        public override void FillParams() 
+        public DrivingStyleReportParams Options
+        {
+            get { return _reportOptions; }
+            set
+            {
+                _reportOptions = value;
+                FillControls();
+            }
+        }
+
+        /// <summary>
+        /// Requires _reportOptions to be set. The two grade thresholds range up to 1 in steps of
+        /// 0.05 (decimal 5 with scale 2); the report takes them in hundredths.
+        /// </summary>
+        private void FillControls() 
         {
             _isInit = true;
             
-            speedModeCompliance.Value = (decimal)_reportOptions.SpeedModeValue;
-		    sharpAccelerationsPenalty.Value = (decimal) _reportOptions.SharpAccelerationsPenalty;
-		    sharpAccelerationsWeight.Value = (decimal) _reportOptions.SharpAccelerationsWeight;
-		    hardBrakingsPenalty.Value = (decimal) _reportOptions.HardBrakingsPenalty;
-		    hardBrakingsWeight.Value = (decimal) _reportOptions.HardBrakingsWeight;
-		    goodRequirement.Value = (decimal) _reportOptions.GoodRequirement;
-		    satisfactorilyRequirement.Value = (decimal)_reportOptions.SatisfactorilyRequirement;
+            speedModeCompliance.Value = (decimal)_reportOptions.SpeedWeight;
+		    sharpAccelerationsPenalty.Value = (decimal) _reportOptions.AccelerationPenalty;
+		    sharpAccelerationsWeight.Value = (decimal) _reportOptions.AccelerationWeight;
+		    hardBrakingsPenalty.Value = (decimal) _reportOptions.BrakingPenalty;
+		    hardBrakingsWeight.Value = (decimal) _reportOptions.BrakingWeight;
+		    goodRequirement.Value = (decimal) _reportOptions.RequirementGood / 100;
+		    satisfactorilyRequirement.Value = (decimal)_reportOptions.RequirementSatisfactorily / 100;
 
             // The grid is cleared before refilling so a repeated call does not duplicate rows.
-            // Null DrivingProfiles leaves the grid empty.
+            // Null Profiles leaves the grid empty.
             profilesGrid.Rows.Clear();
-            if (_reportOptions.DrivingProfiles != null)
-                foreach (DrivingStyleReportProfile profile in _reportOptions.DrivingProfiles)
+            if (_reportOptions.Profiles != null)
+                foreach (DrivingStyleReportProfile profile in _reportOptions.Profiles)
                     AddProfile(profile);
 
             _isInit = false;
+        }
+
+        /// <summary>
+        /// Writes the scoring values; the profiles are kept in the parameters as they are edited.
+        /// </summary>
+        public override void FillParams()
+        {
+            _reportOptions.SpeedWeight = (int)speedModeCompliance.Value;
+            _reportOptions.AccelerationPenalty = (int)sharpAccelerationsPenalty.Value;
+            _reportOptions.AccelerationWeight = (int)sharpAccelerationsWeight.Value;
+            _reportOptions.BrakingPenalty = (int)hardBrakingsPenalty.Value;
+            _reportOptions.BrakingWeight = (int)hardBrakingsWeight.Value;
+            _reportOptions.RequirementGood = (int)(goodRequirement.Value * 100);
+            _reportOptions.RequirementSatisfactorily = (int)(satisfactorilyRequirement.Value * 100);
         }
 
 
@@ -75,7 +104,7 @@ namespace ZalbeNex.Core.Reports.Views
 	    #region Profiles
 
         /// <summary>
-        /// Adds only the grid row; the caller keeps DrivingProfiles in step.
+        /// Adds only the grid row; the caller keeps Profiles in step.
         /// </summary>
         void AddProfile(DrivingStyleReportProfile profile)
         {
@@ -92,7 +121,6 @@ namespace ZalbeNex.Core.Reports.Views
         {
             const string defaultDescription = "Оптимальный контроль стиля вождения";
 
-            DrivingStyleProfileForm form = new DrivingStyleProfileForm();
             // Picks the first free "Профиль #n" name. For example, with #1 and #3 present it picks
             // #2.
             int num = 1;
@@ -103,51 +131,44 @@ namespace ZalbeNex.Core.Reports.Views
                 num++;
             } while (profilesGrid.Rows.Any(p => p.Cells["Name"].Value.ToString().Equals(name)));
 
-           form.profileName.Text = name;
-           form.description.Text = defaultDescription;
-            // The form subscribes to zone commands before the zone list is requested with this
-            // view's groups.
-            EventManager<MapZoneGroupCollectionEventArgs>.AddEventListener(form, UICommand.VIEW_ZONES_LIST, form.OnViewZonesList);
-            EventManager<MapZoneProcEventArgs>.AddEventListener(form, UICommand.ZONE_PROC_REQUEST, form.OnZoneProc);
-            MapZoneGroupCollectionEventArgs mapZonesArgs = new MapZoneGroupCollectionEventArgs(_mapZoneGroups, "controller");
-            EventManager<MapZoneGroupCollectionEventArgs>.TriggerEvent(this, UICommand.GET_ZONES_LIST, mapZonesArgs);
+            // The editor offers the program's zones.
+            _mapZoneGroups = CurrentMapZoneGroups;
+            DrivingStyleReportProfile newProfile = new DrivingStyleReportProfile(name, defaultDescription, null, null);
+            DrivingStyleProfileEditor form = new DrivingStyleProfileEditor(name, newProfile, _mapZoneGroups);
             
-            // Only Yes commits; any other result discards the dialog.
-            if (form.ShowDialog() == DialogResult.Yes)
+            // Only OK commits; any other result discards the dialog.
+            if (form.ShowDialog() == DialogResult.OK)
             {
-               // A profile with no zones is rejected and nothing is added.
-               if (form.ZoneListsBox.Items.Count == 0)
+               // Reading the editor's profile writes its name, speeds and zones into it. A profile
+               // with no zones is rejected and nothing is added.
+               newProfile = form.Profile;
+               if (newProfile.ZoneGroups.Count == 0 && newProfile.Zones.Count == 0)
                 {
                     ShowProfileNoZonesMessage();
                     return;
                 }
 
-                DrivingStyleReportProfile newProfile = new DrivingStyleReportProfile(form.profileName.Text,
-                    form.description.Text, form.ReportGroups, form.ReportZones);
-
                 // The user may have typed a name already in use. The comparison is case-sensitive.
-                if (_reportOptions.DrivingProfiles.Any(p => p.Name.Equals(newProfile.Name)))
+                if (_reportOptions.Profiles.Any(p => p.Name.Equals(newProfile.Name)))
                 {
                     ShowProfileExistsMessage(newProfile.Name);
                     return;
                 }
 
-                _reportOptions.DrivingProfiles.Add(newProfile);
+                _reportOptions.Profiles.Add(newProfile);
                 AddProfile(newProfile);
             }
         }
 
 	    private static void ShowProfileExistsMessage(string profileName)
         {
-            string message = string.Format(Properties.Resources.drivingStyleReportNewProfileExists, profileName);
-            EventManager<ActionEventArgs>.TriggerEvent(null, UICommand.SHOW_ERROR_DIALOG,
-                new ActionEventArgs(message));
+            string message = string.Format(Properties.Resources.DrivingStyle_ProfileExists, profileName);
+            MessageBoxAdv.Show(message, Properties.Resources.DrivingStyle_ProfileExistsCaption, MessageBoxButtons.OK);
         }
 
 	    private static void ShowProfileNoZonesMessage()
         {
-            EventManager<ActionEventArgs>.TriggerEvent(null, UICommand.SHOW_ERROR_DIALOG,
-                new ActionEventArgs(Properties.Resources.drivingStyleReportProfileNoZones));
+            MessageBoxAdv.Show(Properties.Resources.DrivingStyle_ProfileNoZones, Properties.Resources.DrivingStyle_ProfileNoZonesCaption, MessageBoxButtons.OK);
         }
 
 	    /// <summary>
@@ -168,24 +189,17 @@ namespace ZalbeNex.Core.Reports.Views
             DrivingStyleReportProfile profile = row.Tag as DrivingStyleReportProfile;
             Debug.Assert(profile != null, "Tag of profile grid row is null!");
 
-            DrivingStyleProfileForm form = new DrivingStyleProfileForm();
-            form.profileName.Text = profile.Name;
+            _mapZoneGroups = CurrentMapZoneGroups;
+            DrivingStyleProfileEditor form = new DrivingStyleProfileEditor(profile.Name, profile, _mapZoneGroups);
             // The name is the unique key checked on add, so it cannot change here.
             form.profileName.Enabled = false;
-            form.description.Text = profile.Description;
-            EventManager<MapZoneGroupCollectionEventArgs>.AddEventListener(form, UICommand.VIEW_ZONES_LIST, form.OnViewZonesList);
-            EventManager<MapZoneProcEventArgs>.AddEventListener(form, UICommand.ZONE_PROC_REQUEST, form.OnZoneProc);
-
-            MapZoneGroupCollectionEventArgs mapZonesArgs = new MapZoneGroupCollectionEventArgs(_mapZoneGroups, "controller");
-            EventManager<MapZoneGroupCollectionEventArgs>.TriggerEvent(this, UICommand.GET_ZONES_LIST, mapZonesArgs);
            
-            if (form.ShowDialog() == DialogResult.Yes)
+            if (form.ShowDialog() == DialogResult.OK)
             {
-                // Updates the object in place. The row Tag and DrivingProfiles hold the same
-                // reference, so no re-add is needed.
-                profile.Description = form.description.Text;
-                profile.ZoneGroups = form.ReportGroups;
-                profile.Zones = form.ReportZones;
+                // Updates the object in place: reading the editor's profile writes its speeds and
+                // zones into it. The row Tag and Profiles hold the same reference, so no re-add is
+                // needed.
+                profile = form.Profile;
 
                 row.Cells["Description"].Value = profile.Description;
                 row.Cells["Zones"].Value = profile.Text;           
@@ -194,13 +208,13 @@ namespace ZalbeNex.Core.Reports.Views
 
 	    /// <summary>
 	    /// Removes the current row if it is unselected, then every selected data row, from both the
-	    /// grid and DrivingProfiles.
+	    /// grid and Profiles.
 	    /// </summary>
 	    private void DeleteProfileButtonClick(object sender, EventArgs e)
         {
             if (!profilesGrid.CurrentRow.IsSelected)
             {
-                _reportOptions.DrivingProfiles.Remove(profilesGrid.CurrentRow.Tag as DrivingStyleReportProfile);
+                _reportOptions.Profiles.Remove(profilesGrid.CurrentRow.Tag as DrivingStyleReportProfile);
                 profilesGrid.Rows.Remove(profilesGrid.CurrentRow);
             }
 
@@ -209,7 +223,7 @@ namespace ZalbeNex.Core.Reports.Views
             IEnumerable<GridViewRowInfo> rows = profilesGrid.SelectedRows.Where(row => row is GridViewDataRowInfo).ToList();
             foreach (GridViewRowInfo row in rows)
             {
-                _reportOptions.DrivingProfiles.Remove(row.Tag as DrivingStyleReportProfile);
+                _reportOptions.Profiles.Remove(row.Tag as DrivingStyleReportProfile);
                 profilesGrid.Rows.Remove(row);
             }
         }
@@ -236,10 +250,10 @@ namespace ZalbeNex.Core.Reports.Views
         /// </summary>
         void ReportManagerZoneAdded(object sender, MapZoneEventArgs e)
         {
-            MapZoneGroup group = _mapZoneGroups.FirstOrDefault(g => g.Name.Equals(e.GroupName));
+            MapZoneGroup group = _mapZoneGroups.FirstOrDefault(g => g.Name.Equals(e.Group.Name));
             if (group == null)
             {
-                group = new MapZoneGroup(e.GroupName);
+                group = new MapZoneGroup(e.Group.Name);
                 _mapZoneGroups.Add(group);
             }
 
@@ -247,20 +261,17 @@ namespace ZalbeNex.Core.Reports.Views
         }
 
         /// <summary>
-        /// Rebuilds the report only when the old zone was found. The selected report's builder must
-        /// be a DrivingStyleReport or the cast throws. Groups and profiles are attached before the
-        /// fill, and the fill runs before the preview.
+        /// Rebuilds the report only when the old zone was found. The view's builder must be a
+        /// DrivingStyleReportBuilder or the cast throws; it builds with the profiles as they are and
+        /// shows the report.
         /// </summary>
         void ReportManagerZoneChanged(object sender, MapZoneChangedEventArgs e)
         {
             if (UpdateZone(_mapZoneGroups, e))
             {
                 // reflect changes
-                var driveStyleReport = ((DrivingStyleReport) treeViewVehicles.SelectedReport.ReportBuilder);
-                driveStyleReport.AttachMapZoneGroups(_mapZoneGroups);
-                driveStyleReport.SetReportsCollection(_reportOptions.DrivingProfiles);
-                driveStyleReport.FillStimulReport();
-                driveStyleReport.PreviewReport();
+                var driveStyleReport = ((DrivingStyleReportBuilder) ReportBuilder);
+                ReportManager.BuildReportWithoutValidation(driveStyleReport, _reportOptions);
             }
         }
 
@@ -269,9 +280,9 @@ namespace ZalbeNex.Core.Reports.Views
         /// </summary>
         void ReportManagerZoneRemoved(object sender, MapZoneEventArgs e)
         {
-            foreach (DrivingStyleReportProfile rep in _reportOptions.DrivingProfiles)
+            foreach (DrivingStyleReportProfile rep in _reportOptions.Profiles)
                 if (rep.ZoneGroups != null)
-                    RemoveZoneFromGroups(rep.ZoneGroups, e.GroupName, e.Zone.Name);
+                    RemoveZoneFromGroups(rep.ZoneGroups, e.Group.Name, e.Zone.Name);
         }
 
         /// <summary>
@@ -309,11 +320,11 @@ namespace ZalbeNex.Core.Reports.Views
                 return false;
 
             // update changes made
-            int index = group.Zones.IndexOf(e.OldName);
+            int index = group.Zones.IndexOf(e.OldZone);
             if (index < 0)
                 return false;
 
-            group.Zones[index] = e.Zone;
+            group.Zones[index] = e.NewZone;
 
             return true;
         }
@@ -448,8 +459,8 @@ namespace ZalbeNex.Core.Reports.Views
             ((System.ComponentModel.ISupportInitialize)(this.radLabel11)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel12)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel13)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.panel1)).BeginInit();
-            this.panel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.radPanel1)).BeginInit();
+            this.radPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
             // generalOptionsPage
@@ -593,22 +604,20 @@ namespace ZalbeNex.Core.Reports.Views
             // intervalSelectControl
             // 
             this.intervalSelectControl.BackColor = System.Drawing.Color.Transparent;
-            this.intervalSelectControl.Begin = new System.DateTime(((long)(0)));
-            this.intervalSelectControl.End = new System.DateTime(((long)(0)));
             this.intervalSelectControl.Location = new System.Drawing.Point(3, 3);
             this.intervalSelectControl.Name = "intervalSelectControl";
             this.intervalSelectControl.Size = new System.Drawing.Size(197, 119);
             this.intervalSelectControl.TabIndex = 0;
 
             // 
-            // treeViewVehicles
+            // vehiclesTreeView
             // 
-            this.treeViewVehicles.BackColor = System.Drawing.Color.Transparent;
-            this.treeViewVehicles.Location = new System.Drawing.Point(3, 130);
-            this.treeViewVehicles.Name = "treeViewVehicles";
-            this.treeViewVehicles.Size = new System.Drawing.Size(197, 493);
-            this.treeViewVehicles.TabIndex = 1;
-            this.treeViewVehicles.Text = "treeViewVehicles";
+            this.vehiclesTreeView.BackColor = System.Drawing.Color.Transparent;
+            this.vehiclesTreeView.Location = new System.Drawing.Point(3, 130);
+            this.vehiclesTreeView.Name = "vehiclesTreeView";
+            this.vehiclesTreeView.Size = new System.Drawing.Size(197, 493);
+            this.vehiclesTreeView.TabIndex = 1;
+            this.vehiclesTreeView.Text = "vehiclesTreeView";
             
             // 
             // speedModeCompliance
@@ -944,9 +953,9 @@ namespace ZalbeNex.Core.Reports.Views
             this.radToolStripItem4.Name = "radToolStripItem4";
             this.radToolStripItem4.Text = "";
             // 
-            // panel1
+            // radPanel1
             // 
-            this.panel1.Controls.Add(this.radPageView1);
+            this.radPanel1.Controls.Add(this.radPageView1);
             // 
             // DrivingStyleReportView
             // 
@@ -977,8 +986,8 @@ namespace ZalbeNex.Core.Reports.Views
             ((System.ComponentModel.ISupportInitialize)(this.radLabel11)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel12)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel13)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.panel1)).EndInit();
-            this.panel1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.radPanel1)).EndInit();
+            this.radPanel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 

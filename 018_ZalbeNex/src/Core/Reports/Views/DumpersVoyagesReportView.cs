@@ -6,11 +6,14 @@ using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
 
 using ZalbeNex.Common;
+using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.Properties;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Reporting.Options.Columns;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Options.Profiles;
-using ZalbeNex.Reporting.Options.Validation;
 
 namespace ZalbeNex.Core.Reports.Views
 {
@@ -88,54 +91,50 @@ namespace ZalbeNex.Core.Reports.Views
       // profile values from being pushed into the controls while they are still being set up.
       _isInit = true;
 
-			Text = LocalizationManager.GetString("ReportDumpersVoyages");
+			Text = Resources.ResourceManager.GetString("ReportDumpersVoyages");
 
       _reportColumns = new DumpersVoyagesReportColumns();
-			_reportProfiles = new DumpersVoyagesReportProfiles(this.ReportManager.Report.CustomReportKeyName);
+			_reportProfiles = new DumpersVoyagesReportProfiles();
 
 
       #region Инициализация компонентов
 
-      settingsProfilesGroupBox.Text = LocalizationManager.GetString("ReportProfile");
-      reportTypeGroupBox.Text = LocalizationManager.GetString("ReportType");
+      settingsProfilesGroupBox.Text = Resources.ResourceManager.GetString("ReportProfile");
+      reportTypeGroupBox.Text = Resources.ResourceManager.GetString("ReportType");
 
-      radLabel1.Text = LocalizationManager.GetString("Profiles");
+      radLabel1.Text = Resources.ResourceManager.GetString("Profiles");
 
-      saveProfileButton.Text = LocalizationManager.GetString("Save");
-      removeProfileButton.Text = LocalizationManager.GetString("Delete");
+      saveProfileButton.Text = Resources.ResourceManager.GetString("Save");
+      removeProfileButton.Text = Resources.ResourceManager.GetString("Delete");
 
-      detailedReportRadioButton.Text = LocalizationManager.GetString("ReportDumpersVoyages");
-      totalsReportRadioButton.Text = LocalizationManager.GetString("ReportDumpersVoyageTotals");
+      detailedReportRadioButton.Text = Resources.ResourceManager.GetString("ReportDumpersVoyages");
+      totalsReportRadioButton.Text = Resources.ResourceManager.GetString("ReportDumpersVoyageTotals");
 
-      isTallySheetIncluded.Text = LocalizationManager.GetString("tallySheetIncluded");
-      isTippingsConsidered.Text = LocalizationManager.GetString("ConsiderTippingOnly");
-			useTimeBetweenVisits.Text = LocalizationManager.GetString("UseTimeBetweenVisits");
-			reportColumnsButton.Text = LocalizationManager.GetString("Params");
+      isTallySheetIncluded.Text = Resources.ResourceManager.GetString("tallySheetIncluded");
+      isTippingsConsidered.Text = Resources.ResourceManager.GetString("ConsiderTippingOnly");
+			useTimeBetweenVisits.Text = Resources.ResourceManager.GetString("UseTimeBetweenVisits");
+			reportColumnsButton.Text = Resources.ResourceManager.GetString("Params");
 
-      loadingZonesPage.Text = LocalizationManager.GetString("Loadings");
-      unloadingZonesPage.Text = LocalizationManager.GetString("Unloadings");
+      loadingZonesPage.Text = Resources.ResourceManager.GetString("Loadings");
+      unloadingZonesPage.Text = Resources.ResourceManager.GetString("Unloadings");
 
-      addZoneButton.Text = LocalizationManager.GetString("Add");
-      addZoneButton.ToolTipText = LocalizationManager.GetString("AddExt");
-      removeZoneButton.Text = LocalizationManager.GetString("Delete");
-      clearListButton.Text = LocalizationManager.GetString("Clear");
+      addZoneButton.Text = Resources.ResourceManager.GetString("Add");
+      addZoneButton.ToolTipText = Resources.ResourceManager.GetString("AddExt");
+      removeZoneButton.Text = Resources.ResourceManager.GetString("Delete");
+      clearListButton.Text = Resources.ResourceManager.GetString("Clear");
 
       #endregion
 
       #region Инициализация
 
-      settingsProfilesGroupBox.Text = LocalizationManager.GetString("ReportProfile");
-      reportTypeGroupBox.Text = LocalizationManager.GetString("ReportType");
+      settingsProfilesGroupBox.Text = Resources.ResourceManager.GetString("ReportProfile");
+      reportTypeGroupBox.Text = Resources.ResourceManager.GetString("ReportType");
 
       // ValueMember and DisplayMember are set after DataSource, so the list binds to the profile
       // collection first and then picks the ID and Name properties.
-      profilesList.DataSource = _reportProfiles;
-      profilesList.ValueMember = "ID";
-      profilesList.DisplayMember = "Name";
-
-      // Centres the progress indicator inside groupSetupPanel. For example, a 400×300 panel and a
-      // 100×20 indicator give a location of (150, 140).
-      progressIndicator.Location = new System.Drawing.Point((groupSetupPanel.Width - progressIndicator.Width) / 2, (groupSetupPanel.Height - progressIndicator.Height) / 2);
+      profilesList.DataSource = _reportProfiles.ReportParams;
+      profilesList.ValueMember = "ProfileId";
+      profilesList.DisplayMember = "ProfileName";
 
       // Tipping is on by default. A profile loaded later through FillControls can still override
       // it.
@@ -145,6 +144,9 @@ namespace ZalbeNex.Core.Reports.Views
       // added.
       _mapZoneGroups = new MapZoneGroupCollection();
 
+      // The loadings' page is shown first; ZonesPagesViewSelectedPageChanged follows the others.
+      _zonesGrid = loadingZonesGrid;
+
       // From here on, the profile handler reacts to the user again.
       _isInit = false;
       #endregion
@@ -152,15 +154,6 @@ namespace ZalbeNex.Core.Reports.Views
       #region Регистрация событий
 
 			profilesList.SelectedIndexChanged += ProfilesListSelectedIndexChanged;
-
-			detailedReportRadioButton.ToggleStateChanged += ReportTypeControlStateChanged;
-			totalsReportRadioButton.ToggleStateChanged += ReportTypeControlStateChanged;
-
-			useTimeBetweenVisits.ToggleStateChanged += ReportTypeControlStateChanged;
-			timeBetweenVisits.ValueChanged += ReportTypeControlStateChanged;
-
-			isTallySheetIncluded.ToggleStateChanged += ReportTypeControlStateChanged;
-      isTippingsConsidered.ToggleStateChanged += ReportTypeControlStateChanged;
 
       zonesPagesView.SelectedPageChanged += ZonesPagesViewSelectedPageChanged;
 
@@ -173,11 +166,11 @@ namespace ZalbeNex.Core.Reports.Views
       removeZoneButton.Click += RemoveZoneButtonClick;
       clearListButton.Click += ClearListButtonClick;
 
-			// These subscriptions are on BaseReportManager itself, not on this view's
-			// ReportManager, so zone changes made anywhere reach this view.
-			BaseReportManager.ZoneAdded += ReportManagerZoneAdded;
-			BaseReportManager.ZoneChanged += ReportManagerZoneChanged;
-			BaseReportManager.ZoneRemoved += ReportManagerZoneRemoved;
+			// These subscriptions are on the program's report manager itself, which this view's
+			// ReportManager is not yet when it is made, so zone changes made anywhere reach this view.
+			ReportBuilderFactory.ReportManager.ZoneAdded += ReportManagerZoneAdded;
+			ReportBuilderFactory.ReportManager.ZoneChanged += ReportManagerZoneChanged;
+			ReportBuilderFactory.ReportManager.ZoneRemoved += ReportManagerZoneRemoved;
 
       #endregion
     }
@@ -193,31 +186,30 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
     private void ProfilesListSelectedIndexChanged(object sender, Telerik.WinControls.UI.Data.PositionChangedEventArgs e)
     {
-      // Если происходит инициализация содержимого отчета
-      if (_isInit)
+      // Если происходит инициализация содержимого отчета, или профиль не выбран
+      if (_isInit || profilesList.SelectedIndex < 0)
       {
         // Покидаем процедуру
         return;
       }
 
-      // Если выбран профиль не является настраиваиваемым
-      if (!Convert.ToBoolean(profilesList.SelectedValue))
-      {
-        // Получаем стандартный профиль
-        var profile = _reportProfiles.GetStandardProfileByID(Convert.ToInt32(profilesList.SelectedValue));
+      // Получаем выбранный профиль и заполняем контролы отчета значениями из него
+      _reportProfiles.CurrentProfileId = profilesList.SelectedIndex;
+      FillControls(_reportProfiles.CurrentProfile);
+    }
 
-        // Заполняем контролы отчета значениями из данного профиля
-        FillControls(profile);
-
-        // Выходим из процедуры
-        return;
-      }
-
-      // Если выбран настраиваемый профиль, получаем его и заполняем контролы отчета
-      FillControls(_reportProfiles.GetCustomProfileByID(Convert.ToInt32(profilesList.SelectedValue)));
-
-      // Устанавливаем флаг изменения отчета
-      SetChangedFlag();
+    /// <summary>
+    /// Заполняет контролы вида значениями указанных параметров отчета
+    /// </summary>
+    /// <param name="options">Параметры отчета</param>
+    private void FillControls(DumpersVoyagesReportParams options)
+    {
+      detailedReportRadioButton.ToggleState = options.IsOnlyTotalsReport ? ToggleState.Off : ToggleState.On;
+      totalsReportRadioButton.ToggleState = options.IsOnlyTotalsReport ? ToggleState.On : ToggleState.Off;
+      isTallySheetIncluded.ToggleState = options.IsTallySheetIncluded ? ToggleState.On : ToggleState.Off;
+      isTippingsConsidered.ToggleState = options.IsTippingsConsidered ? ToggleState.On : ToggleState.Off;
+      useTimeBetweenVisits.ToggleState = options.UseMinimalTimeBetweenVisits ? ToggleState.On : ToggleState.Off;
+      timeBetweenVisits.Value = DateTime.Today.AddSeconds(options.MinimalTimeBetweenVisits);
     }
 
     /// <summary>
@@ -240,22 +232,26 @@ namespace ZalbeNex.Core.Reports.Views
     /// </summary>
     public override void FillParams()
     {
-      // The control values are written first. The zone groups and the input description are added
-      // afterwards, so the description is built from fully filled params.
-      FillParams(ReportManager.Report.Params);
+      // The control values are written first, then the zones of the groups and the columns.
+      FillParams(Options);
 
-      // Заполняем группы зон
-      ReportManager.Report.Params.MapZoneGroups.Clear();
-      // The target list is cleared before the groups are copied in, so groups removed in the view
+      // Заполняем зоны погрузок и разгрузок
+      Options.LoadingZones.Clear();
+      Options.UnloadingZones.Clear();
+      // The target lists are cleared before the zones are copied in, so zones removed in the view
       // do not remain from an earlier run.
       foreach (var group in _mapZoneGroups)
       {
-        ReportManager.Report.Params.MapZoneGroups.Add(group);
+        (group.Name == LoadingsGroupName ? Options.LoadingZones : Options.UnloadingZones).AddRange(group.Zones.Cast<IMapZone>());
       }
 
-      // This must stay last: it describes the params as they stand after both steps above.
-      ReportManager.Report.GenerateInputParamsDescription();
+      Options.ReportColumns = _reportColumns;
     }
+
+    /// <summary>
+    /// Параметры отчета, которые заполняет FillParams
+    /// </summary>
+    public DumpersVoyagesReportParams Options { get; set; }
 
     /// <summary>
     /// Заполняет указанные параметры отчета значениями, установленными в контролах
@@ -263,14 +259,14 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="options">Параметры отчета</param>
     private void FillParams(DumpersVoyagesReportParams options)
     {
-      options.IsDetailed = detailedReportRadioButton.ToggleState == ToggleState.On;
+      options.IsOnlyTotalsReport = detailedReportRadioButton.ToggleState != ToggleState.On;
       options.IsTallySheetIncluded = isTallySheetIncluded.ToggleState == ToggleState.On;
       options.IsTippingsConsidered = isTippingsConsidered.ToggleState == ToggleState.On;
-      options.UseTimeBetweenVisits = useTimeBetweenVisits.ToggleState == ToggleState.On;
-      // Only the time of day is kept, and the date part of the picker is dropped. For example, a
-      // picker value of today 01:30 gives a TimeSpan of 01:30:00. The picker shows HH:mm, so
-      // seconds come from the initial value, which is DateTime.Today.
-      options.TimeBetweenVisits = timeBetweenVisits.Value.TimeOfDay;
+      options.UseMinimalTimeBetweenVisits = useTimeBetweenVisits.ToggleState == ToggleState.On;
+      // Only the time of day is kept, in seconds, and the date part of the picker is dropped. For
+      // example, a picker value of today 01:30 gives 5400. The picker shows HH:mm, so seconds come
+      // from the initial value, which is DateTime.Today.
+      options.MinimalTimeBetweenVisits = (int)timeBetweenVisits.Value.TimeOfDay.TotalSeconds;
     }
 
     /// <summary>
@@ -286,16 +282,16 @@ namespace ZalbeNex.Core.Reports.Views
       {
         // Groups are counted by their zones, not by their own number. Three empty groups still add
         // up to 0.
-        zonesCount += group.CalculateTotalZonesesCount();
+        zonesCount += group.Zones.Count;
       }
 
       // The report is refused both when there are no groups and when every group is empty.
       if (_mapZoneGroups.Count == 0 || zonesCount == 0)
       {
-        return new BadReportZoneSettingsValidationResult();
+        return new ZalbeNex.Reporting.Base.ValidationResult(false, Resources.ZonesReportView_NoZones);
       }
 
-      return new GoodValidationResult();
+      return new ZalbeNex.Reporting.Base.ValidationResult();
     }
 
     #endregion
@@ -309,16 +305,8 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
     private void ReportColumnsButtonClick(object sender, EventArgs e)
     {
-			// Если окно с дополнительными настройками колонок уже открыто, выходим из процедуры
-			if (_reportColumns.IsOpened)
-      {
-        // Only one columns dialog may be open at a time; a second click while it is open does
-        // nothing.
-        return;
-      }
-
-      // Показываем окно с дополнительными настрйоками
-      _reportColumns.ShowOptionsDialog(this.ReportManager.Report.Params);
+      // Показываем окно с дополнительными настрйоками; оно модально, так что второе не откроется
+      ReportColumnsSelectionForm.SelectColumns(_reportColumns);
     }
 
     /// <summary>
@@ -333,13 +321,30 @@ namespace ZalbeNex.Core.Reports.Views
       var settings = GetSettings();
 
       // A profile is not saved unless both the start and the end of the period are set.
-      if (settings.BaseParams.StartDateTime == null || settings.BaseParams.EndDateTime == null)
+      if (BeginDateTime == default(DateTime) || EndDateTime == default(DateTime))
       {
         return;
       }
 
-      // SelectedValue is cast directly to int, so a profile must be selected when this runs.
-      _reportProfiles.InsertCustomProfile((int)profilesList.SelectedValue, settings);
+      // The profile takes the name typed in the list and the number after the last one.
+      settings.ProfileName = profilesList.Text;
+      settings.ProfileId = _reportProfiles.ReportParams.Count == 0 ? 0 : _reportProfiles.ReportParams.Max(p => p.ProfileId) + 1;
+      _reportProfiles.ReportParams.Add(settings);
+      FillProfilesList();
+      profilesList.SelectedValue = settings.ProfileId;
+    }
+
+    /// <summary>
+    /// Заполняет список профилей заново, после того как профиль сохранен или удален
+    /// </summary>
+    private void FillProfilesList()
+    {
+      _isInit = true;
+      profilesList.DataSource = null;
+      profilesList.DataSource = _reportProfiles.ReportParams;
+      profilesList.ValueMember = "ProfileId";
+      profilesList.DisplayMember = "ProfileName";
+      _isInit = false;
     }
 
     /// <summary>
@@ -350,7 +355,9 @@ namespace ZalbeNex.Core.Reports.Views
     private void RemoveProfileButtonClick(object sender, EventArgs e)
     {
       // SelectedValue is cast directly to int, so a profile must be selected when this runs.
-      _reportProfiles.DeleteProfileByID((int)profilesList.SelectedValue);
+      var profileId = (int)profilesList.SelectedValue;
+      _reportProfiles.ReportParams.RemoveAll(p => p.ProfileId == profileId);
+      FillProfilesList();
     }
 
     /// <summary>
@@ -374,24 +381,22 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
     private void AddZoneButtonClick(object sender, EventArgs e)
     {
-      // Покидаем процедуру, если окно выбора зон уже открыто
-      if (this.CurrentGIS != null && this.CurrentGIS.IsSelectMapZonesFormOpened)
+      // Отображаем диалог выбора зон программы; он модален, так что второй не откроется, а
+      // отмена оставляет список как был
+      var zones = new MapZoneCollection();
+      ReportZonesSelectionForm.SelectZones(Text, ref zones, ReportManager);
+      foreach (var zone in zones)
       {
-        // If the zone selection form is already open, no zone is added and no second dialog is
-        // shown.
-        return;
+        AddZone(zone);
       }
+    }
 
-      // Добавляем текущую зону, если такая существует
-      if (this.SelectedZone != null)
-      {
-        // The zone currently selected on the map is added before the dialog opens, so it lands in
-        // its default group even if the dialog is cancelled.
-        AddZone(this.SelectedZone);
-      }
-
-      // Отображаем диалог выбора зон
-      ShowSelectMapZonesDialog();
+    /// <summary>
+    /// Имя группы зон погрузок; зоны остальных групп - зоны разгрузок
+    /// </summary>
+    private static string LoadingsGroupName
+    {
+      get { return Resources.ResourceManager.GetString("Loadings"); }
     }
 
     /// <summary>
@@ -400,10 +405,28 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="zone">Зона, для которой требуется создать новую ячейку и добавить в группу по умолчанию</param>
     private void AddZone(IMapZone zone)
     {
-			// The default group name is the localized "Loadings" or "Unloadings" string, chosen by
-			// IsLoading. RemoveZoneButtonClick relies on the same two names to tell default groups
-			// apart from user groups.
-			_mapZoneGroups.AddMapZone(zone, zone.IsLoading ? LocalizationManager.GetString("Loadings") : LocalizationManager.GetString("Unloadings"), this.ReportManager.Report.TimeInterval);
+			// The group name is the localized "Loadings" or "Unloadings" string, chosen by the page
+			// that is shown: zones are added to the list of that page. FillParams relies on the same
+			// names to tell the loading zones from the unloading ones.
+			var isLoading = zonesPagesView.SelectedPage != unloadingZonesPage;
+			var groupName = isLoading ? LoadingsGroupName : Resources.ResourceManager.GetString("Unloadings");
+			var group = _mapZoneGroups.FirstOrDefault(g => g.Name == groupName);
+			if (group == null)
+			{
+				_mapZoneGroups.Add(group = new MapZoneGroup(groupName));
+			}
+			group.Zones.Add((MapZone)zone);
+			ProceedZoneAdded(isLoading ? loadingZonesGrid : unloadingZonesGrid, zone);
+    }
+
+    /// <summary>
+    /// Добавляет в грид строку зоны
+    /// </summary>
+    /// <param name="zonesGrid">Грид с зонами</param>
+    /// <param name="zone">Зона</param>
+    private void ProceedZoneAdded(RadGridView zonesGrid, IMapZone zone)
+    {
+      zonesGrid.Rows.Add(zone.ZoneName).Tag = zone;
     }
 
     /// <summary>
@@ -413,59 +436,17 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
     private void RemoveZoneButtonClick(object sender, EventArgs e)
     {
-			// _zonesGrid is assigned only in ZonesPagesViewSelectedPageChanged. Until the selected
-			// page changes it stays null, and this handler returns without removing anything.
+			// _zonesGrid is the grid of the page shown; without a selection nothing is removed.
 			if (_zonesGrid == null || _zonesGrid.SelectedRows.Count == 0)
 			{
 				return;
 			}
 
-			// If the selection holds any zone rows, only those zones are removed. Any group rows
-			// selected with them are ignored.
-			var selectedZones = _zonesGrid.SelectedRows.Select(r => (IMapZone)r.Tag).Where(z => z.IsGroupRow == false).ToArray();
-
-			// Если среди выбранных есть строки с зонами
-			if (selectedZones.Length > 0)
+			// Each selected zone leaves its group and the grid.
+			foreach (var row in _zonesGrid.SelectedRows)
 			{
-				// Перебираем в цикле все выбранные зоны
-				foreach (var zone in selectedZones)
-				{
-					// Удаляем зону из списка
-					_mapZoneGroups.RemoveMapZone(this.ReportManager.Report.TimeInterval, zone);
-				}
-			}
-			else
-			{
-				// This branch is reached only when the selection holds group rows alone.
-				var selectedGroups = _zonesGrid.SelectedRows.Select(r => (IMapZone)r.Tag).Where(z => z.IsGroupRow).ToArray();
-
-				if (selectedGroups.Length > 0)
-				{
-					// Перебираем в цикле все строки групп
-					foreach (var groupRow in selectedGroups)
-					{
-						var groupRowSummary = groupRow.GroupRowSummary;
-
-						// Если группа не является группой по умолчанию, удаляем ее
-						if (groupRowSummary != LocalizationManager.GetString("Loadings") && groupRowSummary != LocalizationManager.GetString("Unloadings"))
-						{
-							// Groups created by the user are removed as a whole.
-							_mapZoneGroups.RemoveGroup(this.ReportManager.Report.TimeInterval, groupRowSummary);
-						}
-						else
-						{
-							// Получаем ключ группового имени группы
-							var groupKey = this.ReportManager.Report.TimeInterval + groupRowSummary;
-
-							// Если группа существует
-							if (_mapZoneGroups.ContainsKey(groupKey))
-							{
-								// Удаляем все зоны из этой группы
-								_mapZoneGroups[groupKey].Clear();
-							}
-						}
-					}
-				}
+				// Удаляем зону из списка
+				ProceedZoneRemoved(_zonesGrid, (MapZone)row.Tag);
 			}
     }
 
@@ -477,6 +458,8 @@ namespace ZalbeNex.Core.Reports.Views
 		private void ClearListButtonClick(object sender, EventArgs e)
     {
       _mapZoneGroups.Clear();
+      loadingZonesGrid.Rows.Clear();
+      unloadingZonesGrid.Rows.Clear();
     }
 
     /// <summary>
@@ -487,31 +470,13 @@ namespace ZalbeNex.Core.Reports.Views
 		private void ReportManagerZoneAdded(object sender, MapZoneEventArgs e)
 		{
 			// Events without a zone are ignored.
-			if (e.MapZone == null)
+			if (e.Zone == null)
 			{
 				return;
 			}
 
-			// Добавляем начало и конец временного интервала группы в аргументы события для дальнейшей проверки
-			var args = e;
-			args.TimeInterval = this.ReportManager.Report.TimeInterval;
-
-			// Определяем грид, с помощью которого добавлялась зона. Если не найдено - новый грид создастся уже после добавление группы
-			var grid = _mapZoneGroups.Any(g => g.TimeInterval == e.TimeInterval) ? ((e.MapZone.IsLoading) ? loadingZonesGrid : unloadingZonesGrid) : null;
-
-			// Если грида еще не существует, значит отчет был создан, при этом не было сгенерировано ни одной группы
-			// Значит создаем группы с дефолтными именами для каждой из строк
-			if (grid == null)
-			{
-				// Добавляем группу с нужным именем и временным интервалом
-				_mapZoneGroups.AddGroup(e.MapZone.IsLoading ? LocalizationManager.GetString("Loadings") : LocalizationManager.GetString("Unloadings"), (DateTime)this.ReportManager.Report.BeginDateTime, (DateTime)this.ReportManager.Report.EndDateTime);
-
-				// Запоминаем грид, в который добавлять - он уже будет существовать после добавления группы
-				grid = (e.MapZone.IsLoading) ? loadingZonesGrid : unloadingZonesGrid;
-			}
-
-			// Добавляем зону в группу
-			ProceedZoneAdded(grid, args);
+			// Добавляем зону в группу страницы, которая показана
+			AddZone(e.Zone);
 		}
 
     /// <summary>
@@ -521,14 +486,9 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
 		private void ReportManagerZoneChanged(object sender, MapZoneChangedEventArgs e)
 		{
-			// Добавляем начало и конец временного интервала группы в аргументы события для дальнейшей проверки
-			var args = e;
-      // The time interval is stored on the arguments before ProceedZoneChanged compares groups
-      // against it.
-      args.TimeInterval = this.ReportManager.Report.TimeInterval;
-
-			// Обновляем соответствующий грид
-			ProceedZoneChanged(e.MapZone.IsLoading ? loadingZonesGrid : unloadingZonesGrid, args);
+			// Обновляем грид группы, в которой зона
+			var isLoading = _mapZoneGroups.Any(g => g.Name == LoadingsGroupName && g.Zones.Any(z => z.IdZone == e.OldZone.IdZone));
+			ProceedZoneChanged(isLoading ? loadingZonesGrid : unloadingZonesGrid, e);
 		}
 
     /// <summary>
@@ -538,45 +498,22 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
     private void ProceedZoneChanged(RadGridView zonesGrid, MapZoneChangedEventArgs e)
     {
-			// Ищем группу, соответствующую зоне и временному интервалу отчета
-      var mapZoneGroup = _mapZoneGroups.Where(g =>
-																							{
-																								// Если группа и зона имели одинаковые временные интервалы и наименования
-																								if (g.TimeInterval == e.TimeInterval && g.CheckMapZoneName(e.OldZone.Name))
-																								{
-																									// Удаляем зону из группы
-																									g.Remove(e.OldZone.ID);
+			// Ищем группу, в которой была зона
+      var mapZoneGroup = _mapZoneGroups.FirstOrDefault(g => g.Zones.Any(z => z.IdZone == e.OldZone.IdZone));
 
-																									// Устанавливаем новое наименование для группы
-																									g.ChangeGroupName(e.NewZone.GroupRowSummary);
-
-																									// Возвращаем всегда истину, чтобы группа в любом случае была добавлена, даже если она пустая
-																									return true;
-																								}
-
-			                                         // Возвращаем истину, если группа соответствует фильтру, в противном случае - ложь
-																								foreach (var zone in g.Zones)
-																								{
-																									// Boundaries must hold at least one point; its
-																									// string form is what ContainsCoordinate is given.
-																									if (zone.ID == e.OldZone.ID || g.ContainsCoordinate(e.OldZone.Boundaries[0].ToString()))
-																									{
-																										return true;
-																									}
-																								}
-
-																								return false;
-																							}).FirstOrDefault();
-
-      // Если группы не существует
+      // Если зоны нет в отчете, ее изменение отчета не касается
       if (mapZoneGroup == null)
       {
-				// Добавляем группу с нужным именем и временным интервалом
-				_mapZoneGroups.AddGroup(e.NewZone.GroupRowSummary, (DateTime)this.ReportManager.Report.BeginDateTime, (DateTime)this.ReportManager.Report.EndDateTime);
+        return;
       }
 
-      // Добавляем зону в группу
-      ProceedZoneAdded(zonesGrid, e);
+      // Заменяем зону в группе и в гриде
+      mapZoneGroup.Zones[mapZoneGroup.Zones.ToList().FindIndex(z => z.IdZone == e.OldZone.IdZone)] = e.NewZone;
+      foreach (var row in zonesGrid.Rows.Where(r => ((MapZone)r.Tag).IdZone == e.OldZone.IdZone))
+      {
+        row.Tag = e.NewZone;
+        row.Cells[0].Value = e.NewZone.ZoneName;
+      }
     }
 
     /// <summary>
@@ -586,45 +523,31 @@ namespace ZalbeNex.Core.Reports.Views
     /// <param name="e">Аргументы события</param>
 		private void ReportManagerZoneRemoved(object sender, MapZoneEventArgs e)
 		{
-			// Добавляем начало и конец временного интервала группы в аргументы события для дальнейшей проверки
-			var args = e;
-			// The time interval is stored on the arguments before ProceedZoneRemoved builds its
-			// group key from it.
-			args.TimeInterval = this.ReportManager.Report.TimeInterval;
-
-			// Обновляем соответствующий грид
-			ProceedZoneRemoved((e.MapZone.IsLoading) ? loadingZonesGrid : unloadingZonesGrid, args, e.MapZone);
+			// Обновляем оба грида
+			ProceedZoneRemoved(loadingZonesGrid, e.Zone);
+			ProceedZoneRemoved(unloadingZonesGrid, e.Zone);
 		}
 
     /// <summary>
     /// Выполняет обновление грида с зонами при удалении зоны
     /// </summary>
     /// <param name="zonesGrid">Грид с зонами</param>
-    /// <param name="e">Аргументы события</param>
 		/// <param name="zone">Зона</param>
-		private void ProceedZoneRemoved(RadGridView zonesGrid, MapZoneEventArgs e, MapZone zone)
+		private void ProceedZoneRemoved(RadGridView zonesGrid, MapZone zone)
     {
-      // Определяем группу для удаления зоны
-      var groupKey = e.TimeInterval + e.MapZone.GroupRowSummary;
-
-      // Если выбранный маршрут содержится в группе
-      if (_mapZoneGroups.ContainsKey(groupKey))
+      // Удаляем зону из групп грида: погрузок для грида погрузок, иначе разгрузок
+      foreach (var group in _mapZoneGroups.Where(g => (g.Name == LoadingsGroupName) == (zonesGrid == loadingZonesGrid)))
       {
-				// Помечаем, что зона была выделена для удаления
-				zone.IsToBeRemoved = true;
-      }
-      else
-      {
-        // This is the fallback when the key lookup fails. It matches a group by time interval, by
-        // name through CheckMapZoneName, and by the zone's ID.
-        var group = _mapZoneGroups.Where(g => g.TimeInterval == e.TimeInterval && g.CheckMapZoneName(e.MapZone.GroupRowSummary) && g.Zones.Any(z => z.ID == e.MapZone.ID)).FirstOrDefault();
-
-        // Если выбранный маршрут содержится в группе с другим именем, но таким же временным интервалом
-        if (group != null)
+        foreach (var groupZone in group.Zones.Where(z => z.Equals(zone)).ToList())
         {
-					// Помечаем, что зона была выделена для удаления
-					zone.IsToBeRemoved = true;
+          group.Zones.Remove(groupZone);
         }
+      }
+
+      // и ее строки из грида
+      foreach (var row in zonesGrid.Rows.Where(r => zone.Equals((MapZone)r.Tag)).ToList())
+      {
+        zonesGrid.Rows.Remove(row);
       }
     }
 

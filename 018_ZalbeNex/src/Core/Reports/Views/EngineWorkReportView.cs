@@ -34,8 +34,14 @@ namespace ZalbeNex.Core.Reports.Views
 		public EngineWorkReportParams Options
 		{
 			// The property is write-only. The value is read back only through the binding source's
-			// DataSource.
-			set { engineWorkReportParamsBindingSource.DataSource = value; }
+			// DataSource; the editors show its values.
+			set
+			{
+				engineWorkReportParamsBindingSource.DataSource = value;
+				txtIntervals.Text = value.Intervals;
+				chbBuildGraph.Checked = value.BuildGraph;
+				chbBuildBars.Checked = value.BuildBars;
+			}
 		}
 
 		/// <summary>
@@ -56,15 +62,10 @@ namespace ZalbeNex.Core.Reports.Views
 			// cast gives null and nothing is filled.
 			if (options == null)
 				return;
-			// TimeSpan.Parse throws on text like "abc" or on out-of-range parts. For example,
-			// "01:30:00" gives 90 minutes.
-			options.AggregateInterval = TimeSpan.Parse(txtIntervals.Text);
-			options.Begin = BeginDateTimePicker.Value;
-			options.End = EndDateTimePicker.Value;
+			// The bands' bounds as typed, separated by ';': the report skips what is no number.
+			options.Intervals = txtIntervals.Text;
 			options.BuildBars = chbBuildBars.Checked;
 			options.BuildGraph = chbBuildGraph.Checked;
-			// The sensor list is emptied, so sensors from an earlier call are not kept.
-			options.FuelSensors.Clear();
 		}
 
 		/// <summary>
@@ -73,7 +74,9 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <returns>Результат проверки.</returns>
 		public override ValidationResult ValidateOptions()
 		{
-			return null;
+			return GetSelectedVehicle() == null
+				? new ValidationResult(false, Resources.BaseReportView_NoVehicleSelected)
+				: new ValidationResult(true, "");
 		}
 
 		/// <summary>
@@ -81,9 +84,9 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		private Vehicle GetSelectedVehicle()
 		{
-			var selectedNode = vehicleTreeView.SelectedNode;
-			// This returns null when no node is selected or when the node's Tag is not a Vehicle.
-			return selectedNode != null ? selectedNode.Tag as Vehicle : null;
+			var selectedNode = treeViewVehicles.SelectedNode;
+			// This returns null when no node is selected or when the node's Value is not a Vehicle.
+			return selectedNode != null ? selectedNode.Value as Vehicle : null;
 		}
 
 		/// <summary>
@@ -98,6 +101,7 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		public override void SetParams(Vehicle vehicle, DateTime begin, DateTime end)
 		{
+			base.SetParams(vehicle, begin, end);
 		}
 
 		/// <summary>

@@ -3,7 +3,8 @@ using System.Linq;
 using System.Windows.Forms;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options.Params;
-using ZalbeNex.Core.Reports.Columns;
+using ZalbeNex.Core.Forms;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Reporting.Options.Columns;
 
 namespace ZalbeNex.Core.Reports.Views
@@ -22,14 +23,44 @@ namespace ZalbeNex.Core.Reports.Views
         public FuelGroupReportSettingsView()
         {
             InitializeComponent();
-            _reportColumns = new FuelGroupReportColumns(MainForm, this);
+            _reportColumns = new FuelGroupReportColumns();
+        }
+
+        /// <summary>
+        /// The report's parameters, which FillParams writes.
+        /// </summary>
+        public FuelGroupReportParams Options { get; set; }
+
+        /// <summary>
+        /// One fuel report's parameters for each checked vehicle with a fuel sensor, on that sensor's
+        /// settings, as the report's drill-down makes them; and the columns.
+        /// </summary>
+        public override void FillParams()
+        {
+            Options.Options = SelectedVehicles.Select(vehicle => new { vehicle, sensor = vehicle.Terminal.Profile.Sensors.GetSensor<FuelSensor>() })
+                .Where(a => a.sensor != null)
+                .Select(a => new FuelReportParams
+                    {
+                        Vehicle = a.vehicle,
+                        BeginDateTime = BeginDateTime,
+                        EndDateTime = EndDateTime,
+                        ExtraSettings = a.sensor.Options,
+                        AinCollection = a.sensor.Options.AinCollection,
+                        Shift = a.sensor.Options.FuelDigitalSensorIndex,
+                        Inverse = a.sensor.Options.FuelDigitalSensorInverse,
+                        UseSensor = a.sensor.Options.UseFuelDigitalSensor,
+                        UseDigitalSensors = a.sensor.Options.UseDigitalSensors,
+                        UsePowerState = a.sensor.Options.UsePowerStateSignal
+                    })
+                .ToList();
+            Options.Columns = _reportColumns;
         }
 
         public override ValidationResult ValidateOptions()
         {
-            // "-1" on both inputs means no sensor input has been chosen; a report needs at least
-            // one.
-            if (FuelReport.AinFirst == "-1" && FuelReport.AinNext == "-1")
+            // No analog input in use by the vehicles' fuel sensors means no sensor input has been
+            // chosen; a report needs at least one.
+            if (!Options.Options.Any(o => o.AinCollection != null && o.AinCollection.Any(a => a.Ain)))
             {
                 var form = (Form)TopLevelControl;
                 // Setting DialogResult to None keeps the host dialog open so the user can correct
@@ -38,9 +69,8 @@ namespace ZalbeNex.Core.Reports.Views
 
                 return new ValidationResult
                 {
-                    IsValid = false, ErrorMessage = Language.TranslateEqual("Нужно выбрать входы датчиков."),
-                    ValidatedObject = FuelReport.AinFirst,
-                    Control = SensorSettingsButton
+                    IsSuccess = false, Text = "Нужно выбрать входы датчиков.",
+                    Tag = SensorSettingsButton
                 };
             }
             return new ValidationResult();
@@ -48,33 +78,19 @@ namespace ZalbeNex.Core.Reports.Views
 
         private void SensorSettingsButton_Click(object sender, EventArgs e)
         {
-            // Only the vehicles chosen for the report and only single-port channels of the Fuel
-            // group are offered.
-            SensorSettingsForm.Run(MainForm.Vehicles.Where(c => FuelReport.VehicleIds.Contains(c.ID)).ToList(), FuelReport, MainForm.Source.AinChannelInfo.Where(i => i.GroupName == "Fuel" && i.PortType == "Single").ToList());
+            // Only the vehicles chosen for the report are offered, each with its sensors.
+            foreach (var vehicle in SelectedVehicles)
+            {
+                using (var form = new SensorSettingsForm(vehicle.Terminal))
+                {
+                    form.ShowDialog();
+                }
+            }
         }
 
         private void btnReportColumns_Click(object sender, EventArgs e)
         {
-            var frm = new SelectReportColumnsForm
-            {
-                ActivableColumns = _reportColumns.GetActivableDefaultReportColumns(),
-                NotActivableColumns = _reportColumns.GetNotActivableDefaultReportColumns(),
-                NotDefaultColumnsForRemove = _reportColumns.NotDefaultReportColumns
-            };
-            if (frm.ShowDialog() == DialogResult.OK)
-            {
-                // Same merge as the zones view: a default column stays active only if its name is
-                // still in the dialog's active list, and the remaining active columns become the
-                // non-default list.
-                foreach (var column in _reportColumns.DefaultReportColumns)
-                {
-                    column.Activated = frm.ActivableColumns.Any(target => target.Name == column.Name);
-                }
-
-                _reportColumns.NotDefaultReportColumns.Clear();
-                _reportColumns.NotDefaultReportColumns.AddRange(frm.ActivableColumns.Where(column => 
-					_reportColumns.DefaultReportColumns.All(target => target.Name != column.Name)));
-            }
+            ReportColumnsSelectionForm.SelectColumns(_reportColumns);
         }
 
         protected override void Dispose(bool disposing)

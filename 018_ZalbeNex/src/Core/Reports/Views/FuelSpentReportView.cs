@@ -14,8 +14,7 @@ using ZalbeNex.Core.Reports;
 namespace ZalbeNex.Core.Reports.Views
 {
 	/// <summary>
-	/// This is the options panel for the fuel-spent report. It fills Options, which is cast to
-	/// TrucksFuelSpentReport below.
+	/// This is the options panel for the fuel-spent report. It fills Options.
 	/// </summary>
 	public class FuelSpentReportView : BaseReportView2
 	{
@@ -25,6 +24,11 @@ namespace ZalbeNex.Core.Reports.Views
 		private System.Windows.Forms.GroupBox groupBox1;
 		public System.Windows.Forms.CheckBox chkBuildGraph;
 		public System.Windows.Forms.CheckBox chkUseInternalEngineFlag;
+
+		/// <summary>
+		/// The report's parameters, which FillParams writes.
+		/// </summary>
+		public FuelSpentReportParams Options { get; set; }
 
 		/// <summary>
 		/// Создает экземпляр FuelSpentReportControl.
@@ -48,66 +52,13 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		public override void FillParams()
 		{
-			Options.BuildChart = chkBuildGraph.Checked;
+			Options.BuildGraphs = chkBuildGraph.Checked;
 			// Convert.ToInt32 rounds the decimal to the nearest integer, with ties going to even.
 			// So 2.5 becomes 2 and 3.5 becomes 4.
-			Options.MinimumFilterParameter = Convert.ToInt32(nudFilter.Value);
-
-			var graphParams = new FuelReportGraphParams
-			                  	{
-			                  		Begin = BeginDateTimePicker.Value,
-			                  		End = EndDateTimePicker.Value,
-									UseInternalEngineFlag = chkUseInternalEngineFlag.Checked
-			                  	};
-			// Only checked vehicle nodes directly under group nodes whose Tag is a VehicleGroup
-			// are kept, and only vehicles that have at least one fuel sensor with Use set.
-			// Vehicles without such a sensor are dropped without notice.
-			var vehicles = vehicleTreeView.Nodes.Where(groupNode => groupNode.Tag is VehicleGroup)
-												.SelectMany(groupNode => groupNode.Nodes, (groupNode, vehicleNode) => new { groupNode, vehicleNode })
-												.Where(a => a.vehicleNode.Checked)
-												.Select(a => a.vehicleNode.Tag as Vehicle)
-												.Where(vehicle => vehicle != null)
-												.Select(vehicle => new { vehicle, sensor = (SensorBase)vehicle.SensorsSet.Sensors.OfType<FuelSensor>().FirstOrDefault(s => s.Use) })
-												.Where(a => a.sensor != null)
-												.Select(a => a.vehicle)
-												.ToList();
-			((TrucksFuelSpentReport)(Options)).AdditionalTruckParams.Clear();
-			// Index 0 means raw data and 1 means filtered data. Any other index, including -1 when
-			// nothing is selected, falls through to Noisefull.
-			if (selectGraphTypeComboBox.SelectedIndex == 0)//расход топлива с графиком из исходных данных
-			{
-				graphParams.GraphCalculationMethod = GraphCalculationMethods.RawData;
-			}
-			else if (selectGraphTypeComboBox.SelectedIndex == 1)//расход топлива с графиком из фильтрованных данных
-			{
-				graphParams.GraphCalculationMethod = GraphCalculationMethods.FilteredData;
-			}
-			else
-			{
-				graphParams.GraphCalculationMethod = GraphCalculationMethods.Noisefull;
-			}
-
-			GraphParams graphParams2 = null;
-			// Second graph parameters exist only when a chart is requested for the refueling
-			// period type. Otherwise null is passed on.
-			if (chkBuildGraph.Checked && Options.SelectedPeriodType == FuelPeriodType.Refueling)
-			{
-				// End is the end picker's value when ShowAll is set. Otherwise it is one day after
-				// begin, so a begin of 10:00 gives an end of 10:00 on the next day.
-				graphParams2 = new FuelReportGraphParams
-				               	{
-				               		ShowSpeed = false,
-				               		ShowStage = false,
-				               		ShowTime = false,
-				               		Begin = BeginDateTimePicker.Value,
-				               		End = Options.ShowAll ? EndDateTimePicker.Value : BeginDateTimePicker.Value.AddDays(1),
-				               		UseInternalEngineFlag = chkUseInternalEngineFlag.Checked
-				               	};
-			}
-
-			((TrucksFuelSpentReport)Options).AdditionalTruckParams = vehicles;//оставляем только те ТС, которые нужно строить
-			// The filtered vehicle list is assigned before the graph parameters are handed over.
-			Options.SetFuelReportParams(graphParams, graphParams2);
+			Options.ResampleFilter = Convert.ToInt32(nudFilter.Value);
+			Options.UseInternalEngineFlag = chkUseInternalEngineFlag.Checked;
+			// The report takes the checked vehicles as the manager gives them, and itself tells of
+			// those without a fuel consumption sensor.
 		}
 
 		/// <summary>

@@ -29,6 +29,14 @@ namespace ZalbeNex.Core.Reports.Views
 				case "DrivingStyleDetailed": return new DrivingStyleDetailedReportView();
 				case "PassengersFlow": return new PassengersFlowReportView();
 				case "Fuel": return new FuelReportSettingsView();
+				case "AnalogSensors": return new AnalogSensorReportView();
+				case "CoverOpening": return new CoverOpeningReportView();
+				case "DrivingStyle": return new DrivingStyleReportView();
+				case "DumpersVoyages": return new DumpersVoyagesReportView();
+				case "EngineWork": return new EngineWorkReportView();
+				case "FuelGroup": return new FuelGroupReportSettingsView();
+				case "FuelSpent": return new FuelSpentReportView();
+				case "Zones": return new ZonesReportView();
 				default: return new BaseReportView2();
 			}
 		}

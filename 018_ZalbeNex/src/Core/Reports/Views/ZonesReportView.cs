@@ -10,6 +10,8 @@ using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options.Columns;
 using ZalbeNex.Reporting.Options.Params;
 using Telerik.WinControls.UI;
+using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.Properties;
 
 namespace ZalbeNex.Core.Reports.Views
 {
@@ -50,19 +52,33 @@ namespace ZalbeNex.Core.Reports.Views
 		{
 			InitializeComponent();
 
-			_zonesColumns = new ZonesGroupedByZoneReportColumns(MainForm, this);
-			_vehiclesColumns = new ZonesGroupedByVehicleReportColumns(MainForm, this);
+			_zonesColumns = new ZonesGroupedByZoneReportColumns();
+			_vehiclesColumns = new ZonesGroupedByVehicleReportColumns();
+		}
+
+		/// <summary>
+		/// The report's parameters, which FillParams writes; the least time between visits shows
+		/// theirs.
+		/// </summary>
+		public ZonesReportParams Options
+		{
+			get { return _reportOptions; }
+			set
+			{
+				_reportOptions = value;
+				timeBetweenVisits.Value = DateTime.Today.AddSeconds(value.TimeBetweenVisits);
+			}
 		}
 
 		#region IReportView Members
 		/// <summary>
-		/// Builds a fresh options object on every call, so nothing from an earlier call carries
-		/// over.
+		/// Fills the report's parameters with a fresh zone list on every call, so no zone from an
+		/// earlier call carries over; the report manager gives them the period and the vehicles.
 		/// </summary>
 		public override void FillParams()
 		{
-			ZonesReportParams opt = new ZonesReportParams();
-			ConvertBaseParams(opt);
+			ZonesReportParams opt = Options;
+			opt.ReportZones = new List<IMapZone>();
 
 			foreach (var row in zonesGrid.Rows)
 			{
@@ -70,29 +86,26 @@ namespace ZalbeNex.Core.Reports.Views
 				var zone = row.DataBoundItem as IMapZone;
 				if (zone != null)
 				{
-					// The cast assumes every IMapZone in the grid is a MapZone; any other
-					// implementation would throw here.
-					opt.Zones.Add((MapZone)zone);
+					opt.ReportZones.Add(zone);
 					continue;
 				}
 
 				var group = row.DataBoundItem as MapZoneGroup;
 				if (group != null)
 				{
-					opt.ZoneGroups.Add(group);
+					opt.ReportZones.AddRange(group.Zones.Cast<IMapZone>());
 				}
 			}
 
-			opt.IsFilterByZone = filterByZoneCheckBox.Checked;
-			opt.IsGroupByZone = groupByZonesCheckBox.Checked;
-			opt.IsGroupByVehicle = groupByVehicleCheckBox.Checked;
+			opt.IsNeedStopFiltration = filterByZoneCheckBox.Checked;
+			opt.GroupByZones = groupByZonesCheckBox.Checked;
+			opt.GroupByVehicles = groupByVehicleCheckBox.Checked;
 
-			opt.ShowOnlyResult = onlyResultsCheckBox.Checked;
+			opt.OnlyResults = onlyResultsCheckBox.Checked;
 			opt.ShowUnvisited = unvisitedCheckBox.Checked;
-			// Only the non-default columns are handed over; default columns travel through their
-			// Activated flags.
-			opt.ZoneColumns = _zonesColumns.GetNotDefaultReportColumns();
-			opt.VehicleColumns = _vehiclesColumns.GetNotDefaultReportColumns();
+			// The columns travel with their visible flags, as the columns dialog set them.
+			opt.ZonesColumns = _zonesColumns;
+			opt.VehiclesColumns = _vehiclesColumns;
 			// Only the time of day of the picker is used, so the value is 0 to 86399 seconds;
 			// 01:30:00 gives 5400.
 			opt.TimeBetweenVisits = (int)timeBetweenVisits.Value.TimeOfDay.TotalSeconds;
@@ -100,69 +113,36 @@ namespace ZalbeNex.Core.Reports.Views
 			_reportOptions = opt;
 		}
 
+		/// <summary>
+		/// The report needs at least one zone.
+		/// </summary>
 		public override ValidationResult ValidateOptions()
 		{
-			return null;
+			return zonesGrid.Rows.Count == 0 ? new ValidationResult(false, Resources.ZonesReportView_NoZones) : new ValidationResult(true, "");
 		}
 		#endregion
 
 		/// <summary>
-		/// After OK, a default column stays active only if a column of the same name is still in
-		/// the dialog's active list; the rest of that list replaces the non-default columns.
+		/// The columns dialog shows or hides the columns of the report grouped by zones.
 		/// </summary>
 		void BtnSelectZoneColumnsClick(object sender, System.EventArgs e)
 		{
-			var frm = new SelectReportColumnsForm
-			{
-				ActivableColumns = _zonesColumns.GetActivableDefaultReportColumns(),
-				NotActivableColumns = _zonesColumns.GetNotActivableDefaultReportColumns(),
-				NotDefaultColumnsForRemove = _zonesColumns.NotDefaultReportColumns
-			};
-			if (frm.ShowDialog() == DialogResult.OK)
-			{
-				foreach (var column in _zonesColumns.DefaultReportColumns)
-				{
-					column.Activated = frm.ActivableColumns.Any(target => target.Name == column.Name);
-				}
-
-				// Clear before AddRange so the non-default list is replaced, not appended to.
-				_zonesColumns.NotDefaultReportColumns.Clear();
-				_zonesColumns.NotDefaultReportColumns.AddRange(frm.ActivableColumns.Where(column => 
-					_zonesColumns.DefaultReportColumns.All(target => target.Name != column.Name)));
-			}
+			ReportColumnsSelectionForm.SelectColumns(_zonesColumns);
 		}
 
 		void BtnSelectVehicleColumnsClick(object sender, System.EventArgs e)
 		{
-			var frm = new SelectReportColumnsForm
-			{
-				ActivableColumns = _vehiclesColumns.GetActivableDefaultReportColumns(),
-				NotActivableColumns = _vehiclesColumns.GetNotActivableDefaultReportColumns(),
-				NotDefaultColumnsForRemove = _vehiclesColumns.NotDefaultReportColumns
-			};
-			if (frm.ShowDialog() == DialogResult.OK)
-			{
-				foreach (var column in _vehiclesColumns.DefaultReportColumns)
-				{
-					column.Activated = frm.ActivableColumns.Any(target => target.Name == column.Name);
-				}
-
-				_vehiclesColumns.NotDefaultReportColumns.Clear();
-				_vehiclesColumns.NotDefaultReportColumns.AddRange(frm.ActivableColumns.Where(column =>
-					_vehiclesColumns.DefaultReportColumns.All(target => target.Name != column.Name)));
-			}
+			ReportColumnsSelectionForm.SelectColumns(_vehiclesColumns);
 		}
 
 		void AddZoneButtonClick(object sender, EventArgs e)
 		{
-			// Dynamic zones and vehicle control are switched off in the picker for this report.
-			var frm = new ZonesForm { MapZoneManager = MainForm.Source, UserControl = MainForm.UserControl ,DynamicZonesEnabled=false,VehicleControlEnabled=false};
-			if (frm.ShowDialog() == DialogResult.OK)
+			// The picker offers the program's zones; Cancel leaves the list as it was.
+			var zones = new MapZoneCollection();
+			ReportZonesSelectionForm.SelectZones(ReportBuilder.Name, ref zones, ReportManager);
+			foreach (var zone in zones)
 			{
-				foreach (var zone in frm.ZonesCollection)
-				{
-					AddZone(zone);
-				}
+				AddZone(zone);
 			}
 		}
 		
@@ -184,7 +164,7 @@ namespace ZalbeNex.Core.Reports.Views
 				return;
 			}
 
-			zonesGrid.Rows.Add(zone, zone.Description);
+			zonesGrid.Rows.Add(zone, zone.ZoneName);
 		}
 
 		void RemoveZoneButtonClick(object sender, EventArgs e)
@@ -209,77 +189,77 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		void ReportManagerZoneAdded(object sender, MapZoneEventArgs e)
 		{
-			if (e.IsGroup == false
+			if (e.Zone != null
 				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.Zone) == false))
 			{
 				return;
 			}
 
-			if (_mapZoneGroups.Any(g => g.MapZones.Any(z => z.Equals(e.Zone)))
+			if (_mapZoneGroups.Any(g => g.Zones.Any(z => z.Equals(e.Zone)))
 				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.Zone) == false))
 			{
-				_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+				_mapZoneGroups = CurrentMapZoneGroups;
 				return;
 			}
 
-			if (_mapZoneGroups.Any(g => g.MapZones.Any(z => z.Equals(e.Zone)) && g.Equals(e.Zone))
+			if (_mapZoneGroups.Any(g => g.Zones.Any(z => z.Equals(e.Zone)) && g.Equals(e.Zone))
 				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZoneGroup).Equals(e.Zone) == false))
 			{
-				_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+				_mapZoneGroups = CurrentMapZoneGroups;
 				return;
 			}
 
-			_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+			_mapZoneGroups = CurrentMapZoneGroups;
 		}
 
 		void ReportManagerZoneChanged(object sender, MapZoneChangedEventArgs e)
 		{
-			if (e.IsGroup == false
-				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.Zone) == false))
+			if (e.NewZone != null
+				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.NewZone) == false))
 			{
 				return;
 			}
 
-			if (_mapZoneGroups.Any(g => g.MapZones.Any(z => z.Equals(e.Zone))
-				&& zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.Zone) == false)))
+			if (_mapZoneGroups.Any(g => g.Zones.Any(z => z.Equals(e.NewZone))
+				&& zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.NewZone) == false)))
 			{
-				_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+				_mapZoneGroups = CurrentMapZoneGroups;
 				return;
 			}
 
-			if (_mapZoneGroups.Any(g => g.MapZones.Any(z => z.Equals(e.Zone)) && g.Equals(e.Zone))
-				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZoneGroup).Equals(e.Zone) == false))
+			if (_mapZoneGroups.Any(g => g.Zones.Any(z => z.Equals(e.NewZone)) && g.Equals(e.NewZone))
+				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZoneGroup).Equals(e.NewZone) == false))
 			{
-				_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+				_mapZoneGroups = CurrentMapZoneGroups;
 				return;
 			}
 
-			_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+			_mapZoneGroups = CurrentMapZoneGroups;
 		}
 
 		void ReportManagerZoneRemoved(object sender, MapZoneEventArgs e)
 		{
-			if (e.IsGroup == false
+			if (e.Zone != null
 				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.Zone) == false))
 			{
 				return;
 			}
 
-			if (_mapZoneGroups.Any(g => g.MapZones.Any(z => z.Equals(e.Zone))
+			if (_mapZoneGroups.Any(g => g.Zones.Any(z => z.Equals(e.Zone))
 				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZone).Equals(e.Zone) == false)))
 			{
-				_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+				_mapZoneGroups = CurrentMapZoneGroups;
 				return;
 			}
 
-			if (_mapZoneGroups.Any(g => g.MapZones.Any(z => z.Equals(e.Zone)) && g.Equals(e.Zone))
+			if (_mapZoneGroups.Any(g => g.Zones.Any(z => z.Equals(e.Zone)) && g.Equals(e.Zone))
 				 && zonesGrid.Rows.All(row => (row.DataBoundItem as MapZoneGroup).Equals(e.Zone) == false))
 			{
-				_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+				_mapZoneGroups = CurrentMapZoneGroups;
 				return;
 			}
 
-			_mapZoneGroups = MainForm.Source.CurrentMapZoneGroups;
+			_mapZoneGroups = CurrentMapZoneGroups;
 		}
 
 		#region Disposing
@@ -293,9 +273,9 @@ namespace ZalbeNex.Core.Reports.Views
 			// alive; this runs only when components is not null.
 			if (disposing && (components != null))
 			{
-				MainForm.Source.ZoneAdded -= ReportManagerZoneAdded;
-				MainForm.Source.ZoneChanged -= ReportManagerZoneChanged;
-				MainForm.Source.ZoneRemoved -= ReportManagerZoneRemoved;
+				ReportManager.ZoneAdded -= ReportManagerZoneAdded;
+				ReportManager.ZoneChanged -= ReportManagerZoneChanged;
+				ReportManager.ZoneRemoved -= ReportManagerZoneRemoved;
 
 				components.Dispose();
 			}
