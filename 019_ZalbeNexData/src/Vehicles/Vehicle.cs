@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Dynamic;
 using System.Xml.Serialization;
+using Scout.Common.Data;
 using Scout.Common.DeepCopy;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
@@ -60,6 +62,12 @@ namespace ZalbeNex.Data.Vehicles
         #endregion
 
         public int UnitId { get; set; }
+
+        /// <summary>
+        /// The dispatchers' notes on the vehicle that the program has read or written.
+        /// </summary>
+        [XmlIgnore]
+        public List<Note> Notes { get; set; } = new List<Note>();
 
         /// <summary>
         /// Marks every unchecked milestone strictly between the last and current stage; with

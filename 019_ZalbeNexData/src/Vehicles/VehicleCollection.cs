@@ -20,6 +20,11 @@ namespace ZalbeNex.Data.Vehicles
 
         public static string GroupAllName { get { return Resources.GroupAll; } }
 
+        /// <summary>
+        /// The vehicles that the program loaded from its database last.
+        /// </summary>
+        public static VehicleCollection Instance { get; private set; }
+
         public Vehicle this[int index]
         {
             get { return (Vehicle)List[index]; }
@@ -107,6 +112,7 @@ namespace ZalbeNex.Data.Vehicles
 
         public void LoadVehicles(Interfaces.IDatabaseManager databaseManager)
         {
+            Instance = this;
             var groups = databaseManager.Groups;
 
             foreach (var v in databaseManager.Vehicles)

@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using ZalbeNex.UI.Forms;
 
 namespace ZalbeNex.UI.Utils
 {
@@ -31,6 +34,26 @@ namespace ZalbeNex.UI.Utils
         public static string GetFormTitle(Form form)
         {
             return form.Text;
+        }
+
+        /// <summary>
+        /// Edits an object (a copy of it, when it can be cloned) in the property editor, but the
+        /// properties excepted now; on OK the edited values go to the object, which update saves,
+        /// and updated is told.
+        /// </summary>
+        public static void ExecutePropertyEditorForm(IWin32Window owner, object obj, PropertyEditorForm form, Action<object> update,
+                                                     Func<string[]> exceptPropertyNames, Action updated)
+        {
+            form.ExceptProperties(exceptPropertyNames());
+            var cloneable = obj as ICloneable;
+            var edited = cloneable != null ? cloneable.Clone() : obj;
+            form.EditedObject = edited;
+            if (form.ShowDialog(owner) != DialogResult.OK)
+                return;
+            foreach (var property in form.EditedProperties.Where(p => !p.IsReadOnly))
+                property.SetValue(obj, property.GetValue(edited));
+            update(obj);
+            updated();
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 namespace Crownwood.DotNetMagic.Controls
 {
     public delegate void NodeEventHandler(TreeControl tc, NodeEventArgs e);
+    public delegate void LabelEditEventHandler(TreeControl tc, LabelEditEventArgs e);
 
     public enum CheckStates { None, TwoStateCheck }
 
@@ -117,11 +118,32 @@ namespace Crownwood.DotNetMagic.Controls
             }
         }
 
+        public new event NodeEventHandler AfterSelect;
+
+        /// <summary>
+        /// Raised for the node that was selected before, when another one is selected.
+        /// </summary>
+        public event NodeEventHandler AfterDeselect;
+
+        public new event LabelEditEventHandler AfterLabelEdit;
+
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
+            var deselected = _selected;
             if (e.Node is Node)
                 _selected = (Node)e.Node;
             base.OnAfterSelect(e);
+            if (deselected != null && deselected != _selected && AfterDeselect != null)
+                AfterDeselect(this, new NodeEventArgs(deselected));
+            if (_selected != null && AfterSelect != null)
+                AfterSelect(this, new NodeEventArgs(_selected));
+        }
+
+        protected override void OnAfterLabelEdit(NodeLabelEditEventArgs e)
+        {
+            base.OnAfterLabelEdit(e);
+            if (AfterLabelEdit != null && e.Label != null)
+                AfterLabelEdit(this, new LabelEditEventArgs(e.Node.Index, e.Label));
         }
 
         /// <summary>

@@ -8,24 +8,19 @@ using System.Threading;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using NLog;
-using ZalbeNex.Core.Geo;
 using ZalbeNex.Core.GSM;
 using ZalbeNex.Common;
 using ZalbeNex.Core.Login;
 using ZalbeNex.Core.Other;
 using ZalbeNex.Core.Properties;
-using ZalbeNex.Core.SkyWave;
 using ZalbeNex.Core.UI;
 using ZalbeNex.Core.UI.Car;
 using ZalbeNex.Core.UI.VehicleTrackingData;
 using ZalbeNex.Data;
-using ZalbeNex.Data.Enums;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.GIS;
 using ZalbeNex.GIS.Controls;
 using ZalbeNex.SkywaveMessaging;
-using ZalbeNex.SkywaveMessaging.ServiceReference;
-using ZalbeNex.Localization;
 using Scout.Common.Data;
 using Scout.Common.Security.Authorization.Static;
 using ScoutServer.Core.Entities;
@@ -55,6 +50,7 @@ namespace ZalbeNex.Core.CurrentData
         /// </summary>
         readonly Timer _taskTimer;
         readonly GisManager _gisManager;
+        readonly BuildRouteDelegate _buildRoute;
         double _oldLat;
         double _oldLon;
         private SmsTranslator _smsTranslator;
@@ -84,6 +80,7 @@ namespace ZalbeNex.Core.CurrentData
             InitializeComponent();
 
             _gisManager = gisManager;
+            _buildRoute = aBuildRouteDelegate;
             SmsTranslator = smsTranslator;
 
             _groups = new CarsGroupCollection( Settings.Default.All );
@@ -175,7 +172,7 @@ namespace ZalbeNex.Core.CurrentData
             grid = AddGroupPage("Все");
 
 
-            foreach ( var group in agroups.OrderBy(o => o.Position))
+            foreach ( var group in agroups.OrderBy(o => o.SortOrder))
             {
                 // Groups with no vehicles get no tab, so tab indices do not line up with group
                 // positions.
@@ -256,14 +253,14 @@ namespace ZalbeNex.Core.CurrentData
                 if (s == null) continue;
                
                 var def = group == null;
-                var visible = def ? s.Visible : group.Columns.Concat(TableSettings.DefaultColumns).First(o => o.Name == s.Name).Visible;
+                var visible = def ? s.Visible : group.ColumnSettings.Concat(TableSettings.DefaultColumns).First(o => o.Name == s.Name).Visible;
                 var width = def
                                 ? s.Width
-                                : group.Columns.Concat(TableSettings.DefaultColumns).First(
+                                : group.ColumnSettings.Concat(TableSettings.DefaultColumns).First(
                                     o => o.Name == s.Name).Width;
                 var displayIndex = def
                                        ? s.DisplayIndex
-                                       : group.Columns.Concat(TableSettings.DefaultColumns).First(
+                                       : group.ColumnSettings.Concat(TableSettings.DefaultColumns).First(
                                            o => o.Name == s.Name).DisplayIndex;
 
                 // The first column always stays visible and at least 60 px wide, so a row can
@@ -353,7 +350,7 @@ namespace ZalbeNex.Core.CurrentData
             {
                 var carsGroup = tab.TabPages[index].Controls[0].Tag as CarGroup;
                 if (carsGroup == null) continue;
-                carsGroup.Position = index;
+                carsGroup.SortOrder = index;
             }
 
             CarsGroupCollection.Save(_groups, Settings.Default.All);
@@ -418,7 +415,7 @@ namespace ZalbeNex.Core.CurrentData
         public void ShowVehicleInfoForm(int vehicleId, int tabPageIndex)
         {
             var vehicle = _currentRow.Tag as Vehicle
-                          ?? Vehicle.FromDatabase(VehicleCollection.Instance.GetVehicleById(vehicleId));
+                          ?? VehicleCollection.Instance.GetById(vehicleId);
 
             var form = new VehicleInfoForm(vehicle);
 
@@ -436,9 +433,9 @@ namespace ZalbeNex.Core.CurrentData
         {
             // The day route opens on a single day: from and to are both the date taken from the
             // GIS tracking settings.
-            var date = _gisManager.Provider.Settings.VehicleTracking.Date;
+            var date = DateTime.Today;
 
-            var form = new VehicleTrackingForm();
+            var form = new VehicleTrackingForm(_buildRoute);
 
             form.SetVehicle(((Vehicle)_currentRow.Tag));
 
@@ -462,14 +459,13 @@ namespace ZalbeNex.Core.CurrentData
         {
             var vehicle = ((Vehicle) _currentRow.Tag);
 
-            // Does nothing unless a translation exists for this unit and the user has a unit
-            // number.
-            if (!SmsTranslator.ContainTranslation( vehicle.UnitNumber) || vehicle.User.UnitNumber == null)
+            // Does nothing unless a translation exists for this vehicle's terminal.
+            if (!SmsTranslator.ContainTranslation( vehicle.Terminal))
             {
                 return;
             }
 
-            SmsTranslator.RemoveTranslation( vehicle.User.UnitNumber);
+            SmsTranslator.RemoveTranslation( vehicle.Terminal);
         
             SmsTranslator.Save(Settings.Default.SmsTranslatorFile);
 
@@ -477,15 +473,15 @@ namespace ZalbeNex.Core.CurrentData
         }
 
         /// <summary>
-        /// The Add item is enabled only when the vehicle and its user both have non-blank phones
-        /// and no translation exists yet. Remove is enabled only when a translation exists.
+        /// The Add item is enabled only when the vehicle's terminal and the relay both have non-blank
+        /// phones and no translation exists yet. Remove is enabled only when a translation exists.
         /// </summary>
         private void GridContextMenuStripOpening(object sender, CancelEventArgs e)
         {
             var vehicle = ((Vehicle) _currentRow.Tag);
 
-            tsmiRemoveSmsTranslation.Enabled = SmsTranslator.ContainTranslation(vehicle.UnitNumber);
-            tsmiAddSmsTranslation.Enabled = vehicle.UnitNumber != null && !string.IsNullOrWhiteSpace(vehicle.UnitNumber.Phone) && vehicle.User.UnitNumber != null && !string.IsNullOrWhiteSpace(vehicle.User.UnitNumber.Phone) && !SmsTranslator.ContainTranslation(vehicle.UnitNumber);
+            tsmiRemoveSmsTranslation.Enabled = SmsTranslator.ContainTranslation(vehicle.Terminal);
+            tsmiAddSmsTranslation.Enabled = vehicle.Terminal != null && !string.IsNullOrWhiteSpace(vehicle.Terminal.SimNumber) && !string.IsNullOrWhiteSpace(SmsTranslator.Settings.RemotePhone) && !SmsTranslator.ContainTranslation(vehicle.Terminal);
         }
 
         private void TsmiCurrentDataClick(object sender, EventArgs e)
@@ -511,8 +507,7 @@ namespace ZalbeNex.Core.CurrentData
                 .Where(a => a.Vehicle != null)
                 .FirstOrDefault(a =>
                     a.Vehicle.GosNumber.ToLower().Contains(text) ||
-                    a.Vehicle.NumberModel.ToString().Contains(text) ||
-                    a.Vehicle.CarName.ToLower().Contains(text));
+                    Convert.ToString(a.Vehicle.RegNumber).ToLower().Contains(text));
 
             if (found != null)
             {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.UI.Forms;
-using ZalbeNex.Localization;
 using nm = ZalbeNex.Data.Vehicles.NotesManager;
 
 namespace ZalbeNex.Core.CurrentData
@@ -23,13 +22,14 @@ namespace ZalbeNex.Core.CurrentData
             InitializeComponent();
 
             _note = note;
+            vehicleNoteBindingSource.DataSource = note;
 
-            shortNoteTextBox.Text = VehicleNote.KNote;
-            longNoneTextBox.Text = VehicleNote.Note;
+            shortNoteTextBox.Text = VehicleNote.ShortNote;
+            longNoneTextBox.Text = VehicleNote.LongNote;
 
-            objectNameLabel.Text = VehicleNote.ObjectName;
-            dateLabel.Text = (VehicleNote.Stamp ?? DateTime.Now).ToString("dd.MM.yyyy");
-            timeLabel.Text = (VehicleNote.Stamp ?? DateTime.Now).ToString("HH:mm");
+            objectNameLabel.Text = VehicleNote.VehicleName;
+            dateLabel.Text = VehicleNote.DateTime.ToString("dd.MM.yyyy");
+            timeLabel.Text = VehicleNote.DateTime.ToString("HH:mm");
         }
 
         #endregion
@@ -105,7 +105,7 @@ namespace ZalbeNex.Core.CurrentData
             // 
             // shortNoteTextBox
             // 
-            this.shortNoteTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.vehicleNoteBindingSource, "KNote", true));
+            this.shortNoteTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.vehicleNoteBindingSource, "ShortNote", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.shortNoteTextBox.Location = new System.Drawing.Point(126, 74);
             this.shortNoteTextBox.Name = "shortNoteTextBox";
             this.shortNoteTextBox.Size = new System.Drawing.Size(291, 20);
@@ -125,7 +125,7 @@ namespace ZalbeNex.Core.CurrentData
             // 
             // longNoneTextBox
             // 
-            this.longNoneTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.vehicleNoteBindingSource, "Note", true));
+            this.longNoneTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.vehicleNoteBindingSource, "LongNote", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.longNoneTextBox.Location = new System.Drawing.Point(126, 100);
             this.longNoneTextBox.Multiline = true;
             this.longNoneTextBox.Name = "longNoneTextBox";

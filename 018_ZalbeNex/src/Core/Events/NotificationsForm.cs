@@ -7,24 +7,28 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
-using OC.Core.BaseObjects;
+using Scout.Common.Libraries.MicrosoftUnity;
+using Unity;
 using ZalbeNex.Core.Components.FuelControlComponent;
-using ZalbeNex.Core.Events.ContextMenu;
+using ZalbeNex.Core.Properties;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Drawing;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
+using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO.Entities;
 using ZalbeNex.UI;
 using ZalbeNex.UI.Forms;
 using ZalbeNex.UI.Utils;
+using GeoZoneGroup = Scout.SystemTables.BusinessObjects.GeoZoneGroup;
 using Node = Crownwood.DotNetMagic.Controls.Node;
 using TabControl = Crownwood.DotNetMagic.Controls.TabControl;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 using TabPageCollection = Crownwood.DotNetMagic.Controls.TabPageCollection;
 using TreeControl = Crownwood.DotNetMagic.Controls.TreeControl;
+using Vehicle = ZalbeNex.Data.Vehicles.Vehicle;
 
 #endregion
 
@@ -36,7 +40,8 @@ namespace ZalbeNex.Core.Events
         private const string TemperatureSensor = "TemperatureSensor";
         private const string SpeedSensor = "SpeedSensor";
 
-        private readonly NonBlockingDatabaseManager _databaseManager;
+        private readonly IDatabaseManager _databaseManager;
+        private readonly List<Vehicle> _objects;
         private bool _dbManagerIsBusy;
 
         private IContainer components;
@@ -157,8 +162,10 @@ namespace ZalbeNex.Core.Events
         public NotificationsForm(List<Vehicle> objects)
         {
             InitializeComponent();
+            _objects = objects;
+            _databaseManager = IoC.Container.Resolve<IDatabaseManager>();
 
-            eventRuleTypeComboBox.DataSource = Enum.GetValues(typeof (EventRuleType));
+            eventRuleTypeComboBox.DataSource = Enum.GetValues(typeof (EventRuleTypeCode));
         }
 
         private void FillClients(IEnumerable<NotificationClient> clients)
@@ -175,15 +182,13 @@ namespace ZalbeNex.Core.Events
         {
             var item = new ListViewItem
                            {
-                               Text = client.Description,
+                               Text = client.Name,
                                Tag = client,
-                               Checked = client.IsActive,
+                               Checked = true,
                            };
 
-            int mailItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.Email &&
-                                                          o.IsActive);
-            int smsItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.SMS &&
-                                                         o.IsActive);
+            int mailItemsCount = string.IsNullOrEmpty(client.Mail) ? 0 : client.EventRules.Count;
+            int smsItemsCount = string.IsNullOrEmpty(client.Sms) ? 0 : client.EventRules.Count;
 
             item.SubItems.Add(mailItemsCount.ToString());
             item.SubItems.Add(smsItemsCount.ToString());
@@ -193,12 +198,18 @@ namespace ZalbeNex.Core.Events
 
         private void AddEventRuleToolStripButtonClick(object sender, EventArgs e)
         {
-            AddRuleToListBox(new GeoZoneEventRule());
+            AddRuleToListBox(new GeoZoneEventRule
+                                 {
+                                     Name = Resources.NotificationsForm_NewControlRule,
+                                     EventRuleParams = new List<GeoZoneEventRuleParam> { new GeoZoneEventRuleParam { BeginDate = DateTime.Today, EndDate = DateTime.Today } },
+                                     EventRuleVehicles = new List<EventRuleVehicle>(),
+                                     EventRuleZones = new List<EventRuleNewZone>()
+                                 });
         }
 
         private Node AddRuleToListBox(GeoZoneEventRule rule)
         {
-            var node = new Node(rule.Description)
+            var node = new Node(rule.Name)
                            {
                                Tag = rule,
                                ImageIndex = 0,
@@ -214,73 +225,60 @@ namespace ZalbeNex.Core.Events
             FillObjects(rule);
             FillGeoZonesTreeView(rule);
 
-            if (rule.EventRuleSensor != null)
-            {
-                isInputControlKryptonCheckBox.Checked = rule.EventRuleSensor
-                                                            .HasControl(EventRuleSensorControl.InputTriggered);
-                isOutputControlKryptonCheckBox.Checked =
-                    rule.EventRuleSensor.HasControl(EventRuleSensorControl.OutputTriggered);
+            // A rule's settings stand in its parameters' row.
+            var param = rule.EventRuleParams[0];
 
-                sensorMinValueControlCheckBox.Checked = rule.EventRuleSensor.SensorMinValueIsChecked;
-                sensorMinValueTextBox.Text = rule.EventRuleSensor.SensorMinValue.ToString();
-                sensorMaxValueControlCheckBox.Checked = rule.EventRuleSensor.SensorMaxValueIsChecked;
-                sensorMaxValueTextBox.Text = rule.EventRuleSensor.SensorMaxValue.ToString();
-                sensorNameComboBox.Text = rule.EventRuleSensor.SensorName;
-            }
-            else
-            {
-                isInputControlKryptonCheckBox.Checked =
-                    isOutputControlKryptonCheckBox.Checked = sensorMaxValueControlCheckBox.Checked =
-                    sensorMinValueControlCheckBox.Checked = false;
-                sensorMinValueTextBox.Text = sensorMaxValueTextBox.Text = sensorNameComboBox.Text = String.Empty;
-            }
+            isInputControlKryptonCheckBox.Checked = param.IsInputParam;
+            isOutputControlKryptonCheckBox.Checked = param.IsOutputParam;
 
-            isStopInGeoZonesKryptonCheckBox.Checked = rule.EventRuleTime.IsStayGeoZone;
+            sensorMinValueControlCheckBox.Checked = param.IsSensorMinControlParam;
+            sensorMinValueTextBox.Text = param.SensorMinValue.ToString();
+            sensorMaxValueControlCheckBox.Checked = param.IsSensorMaxControlParam;
+            sensorMaxValueTextBox.Text = param.SensorMaxValue.ToString();
+            sensorNameComboBox.Text = param.SensorTypeName;
+
+            isStopInGeoZonesKryptonCheckBox.Checked = param.IsStopInGeoZonesParam;
 
             // The picker rejects values outside its MinDate..MaxDate range, so an out-of-range
             // stored stay time falls back to MinDate instead of throwing.
-            stopTimeInGeoZonesDateTimePicker.Value = rule.EventRuleTime.StayMinTime < stopTimeInGeoZonesDateTimePicker.MinDate ||
-                                                     rule.EventRuleTime.StayMinTime > stopTimeInGeoZonesDateTimePicker.MaxDate
+            stopTimeInGeoZonesDateTimePicker.Value = param.StopTimeInGeoZonesParam < stopTimeInGeoZonesDateTimePicker.MinDate ||
+                                                     param.StopTimeInGeoZonesParam > stopTimeInGeoZonesDateTimePicker.MaxDate
                 ? stopTimeInGeoZonesDateTimePicker.MinDate
-                : rule.EventRuleTime.StayMinTime;
+                : param.StopTimeInGeoZonesParam;
 
-            // IsStayOutsideGeoZone is read with .Value, so a null here throws
-            // InvalidOperationException.
-            infringementMinTimeKryptonCheckBox.Checked = rule.EventRuleTime.IsStayOutsideGeoZone.Value;
+            infringementMinTimeKryptonCheckBox.Checked = param.IsStopOutGeoZonesParam;
 
             // Same clamp as the stay time: values outside the picker range show as MinDate.
-            infringementMinTimeDateTimePicker.Value = rule.EventRuleTime.StayOutsideMinTime < infringementMinTimeDateTimePicker.MinDate ||
-                                                      rule.EventRuleTime.StayOutsideMinTime > infringementMinTimeDateTimePicker.MaxDate
+            infringementMinTimeDateTimePicker.Value = param.StopTimeOutOfGeoZonesParam < infringementMinTimeDateTimePicker.MinDate ||
+                                                      param.StopTimeOutOfGeoZonesParam > infringementMinTimeDateTimePicker.MaxDate
                 ? infringementMinTimeDateTimePicker.MinDate
-                : rule.EventRuleTime.StayOutsideMinTime;
+                : param.StopTimeOutOfGeoZonesParam;
 
-            isDateControlDateCheckBox.Checked = rule.EventRuleTime.IsDatePeriod;
-            beginDateDateTimePicker.Value = rule.EventRuleTime.DateBegin.Date;
-            endDateDateTimePicker.Value = rule.EventRuleTime.DateEnd.Date;
+            isDateControlDateCheckBox.Checked = param.IsDateControlParam;
+            beginDateDateTimePicker.Value = param.BeginDate.Date;
+            endDateDateTimePicker.Value = param.EndDate.Date;
 
-            isTimeControlTimeCheckBox.Checked = rule.EventRuleTime.IsTimePeriod;
-            beginTimeDateTimePicker.Value = rule.EventRuleTime.TimeBegin.Value;
-            endTimeDateTimePicker.Value = rule.EventRuleTime.TimeEnd.Value;
+            isTimeControlTimeCheckBox.Checked = param.IsTimeControlParam;
+            beginTimeDateTimePicker.Value = DateTime.Today.AddTicks(param.BeginTime);
+            endTimeDateTimePicker.Value = DateTime.Today.AddTicks(param.EndTime);
 
-            isWeekDaysControlCheckBox.Checked = rule.EventRuleTime.IsWeekDayPeriod;
+            isWeekDaysControlCheckBox.Checked = param.IsDaysOfWeekControlParam;
 
-            // The stored weekday value is read as a WeekDays flag set, so each checkbox reflects
-            // one bit and any mix of days can be stored.
-            var days = (WeekDays)rule.EventRuleTime.WeekDays;
+            // Each checkbox reflects one bit of the stored weekdays, so any mix of days can be
+            // stored.
+            mondayCheckBox.Checked = param.IsMonday;
+            tuesdayCheckBox.Checked = param.IsTuesday;
+            wednesdayCheckBox.Checked = param.IsWednesday;
+            thursdayCheckBox.Checked = param.IsThursday;
+            fridayCheckBox.Checked = param.IsFriday;
+            saturdayCheckBox.Checked = param.IsSaturday;
+            sundayCheckBox.Checked = param.IsSunday;
 
-            mondayCheckBox.Checked = days.HasFlag(WeekDays.Monday);
-            tuesdayCheckBox.Checked = days.HasFlag(WeekDays.Tuesday);
-            wednesdayCheckBox.Checked = days.HasFlag(WeekDays.Wednesday);
-            thursdayCheckBox.Checked = days.HasFlag(WeekDays.Thursday);
-            fridayCheckBox.Checked = days.HasFlag(WeekDays.Friday);
-            saturdayCheckBox.Checked = days.HasFlag(WeekDays.Saturday);
-            sundayCheckBox.Checked = days.HasFlag(WeekDays.Sunday);
+            ruleActionRegionComboBox.SelectedItem = param.ZoneActionRegionParam;
 
-            ruleActionRegionComboBox.SelectedItem = rule.EventRuleRegion.RegionStayCondition;
+            eventRuleTypeComboBox.SelectedItem = param.EventRuleTypeParam;
 
-            eventRuleTypeComboBox.SelectedItem = rule.EventRuleType;
-
-            if ((EventRuleType) eventRuleTypeComboBox.SelectedItem == EventRuleType.Sensor)
+            if ((EventRuleTypeCode) eventRuleTypeComboBox.SelectedItem == EventRuleTypeCode.Sensor)
             {
                 flowLayoutPanel3.Visible = true;
                 flowLayoutPanel4.Visible = false;
@@ -291,20 +289,13 @@ namespace ZalbeNex.Core.Events
                 flowLayoutPanel4.Visible = true;
             }
 
-            if (rule.EventRuleSendCommand != null)
-            {
-                isShowAlarmMessageKryptonCheckBox.Checked = rule.EventRuleSendCommand.IsParamChecked;
-            }
-            else
-            {
-                isShowAlarmMessageKryptonCheckBox.Checked = false;
-            }
-            isRepeatNonificationCheckBox.Checked = rule.Repeatable.IsRepeat;
+            isShowAlarmMessageKryptonCheckBox.Checked = param.IsShowAlarmMessageParam;
+            isRepeatNonificationCheckBox.Checked = param.IsRepeatNotificationParam;
 
-            // RepeatNotificationStep is taken as a tick count, so it becomes a DateTime whose time
+            // NotificationRepeatTime is taken as a tick count, so it becomes a DateTime whose time
             // of day shows the interval; for example 36000000000 ticks reads as 01:00:00.
             var repeatNotificationStepTime =
-                    new DateTime(rule.Repeatable.RepeatNotificationStep);
+                    new DateTime(param.NotificationRepeatTime);
 
             // A step below the picker range (including zero ticks) shows as MinDate, and
             // OkButtonClick rejects MinDate while repeat is enabled.
@@ -314,9 +305,9 @@ namespace ZalbeNex.Core.Events
                     ? notificationRepeatTimeDateTimePicker.MinDate
                     : repeatNotificationStepTime;
 
-            analyzeIntervalTextBox.Text = rule.Reserved.AnalyzeInterval.ToString();
+            analyzeIntervalTextBox.Text = param.AnalyzeInterval.ToString();
 
-            fuelControlView1.BindModel(rule.Reserved);
+            fuelControlView1.BindModel(param);
 
             return node;
         }
@@ -325,14 +316,9 @@ namespace ZalbeNex.Core.Events
         {
             vehiclesTreeControl.Nodes.Clear();
 
-            var groups = OC.DatabaseManager.Instance.GetVehicleGroupsCatalog().Cast<VehicleGroup>();
-
-            // Only active vehicles are listed; a vehicle in several groups appears under each
-            // group name.
-            foreach (IGrouping<string, Vehicle> grouping in from g in groups
-                                                            from vehicle in g.GetVehicles()
-                                                            where vehicle.IsActive
-                                                            group vehicle by g.Name)
+            // The form's vehicles, by their groups.
+            foreach (IGrouping<string, Vehicle> grouping in from vehicle in _objects
+                                                            group vehicle by vehicle.GroupName)
             {
                 AddObjectGroupToTreeView(grouping, rule);
             }
@@ -340,11 +326,9 @@ namespace ZalbeNex.Core.Events
 
         private void AddObjectGroupToTreeView(IGrouping<string, Vehicle> grouping, GeoZoneEventRule rule)
         {
-            var groupImageIndex = grouping.First().GroupImageIndex;
-            // Image indexes come from the first vehicle of the group only; the +3 and +3+6 offsets
-            // pick entries in the image list by fix status.
-            var vehicleImageIndex = new Pair<int>(grouping.First().SatelliteFixStatus + 3,
-                                                  grouping.First().SatelliteFixStatusRemoved + 3 + 6);
+            // The image list's group and vehicle images.
+            var groupImageIndex = 7;
+            var vehicleImageIndex = 3;
 
             int checkedVehicleCount = 0;
 
@@ -356,20 +340,18 @@ namespace ZalbeNex.Core.Events
                                 };
 
             foreach (Vehicle vehicle in from o in grouping
-                                        orderby o.Name
+                                        orderby o.GosNumber
                                         select o)
             {
-                var node = new Node(vehicle.Name)
+                var node = new Node(vehicle.GosNumber)
                                {
                                    Tag = vehicle.Id,
-                                   ImageIndex = vehicleImageIndex.Item1,
-                                   SelectedImageIndex = vehicleImageIndex.Item1,
+                                   ImageIndex = vehicleImageIndex,
+                                   SelectedImageIndex = vehicleImageIndex,
                                };
 
-                // A vehicle counts as selected only if it has at least one active entry for the
-                // rule; inactive entries leave it unchecked.
-                if (rule.EventRuleVehicle.ContainsKey(vehicle.Id) &&
-                    rule.EventRuleVehicle[vehicle.Id].Any(o => o.IsActive))
+                // A vehicle counts as selected when the rule names it.
+                if (rule.EventRuleVehicles.Any(o => o.Vehicle != null && o.Vehicle.Id == vehicle.Id))
                 {
                     node.CheckBox = true;
                     node.Checked = true;
@@ -399,8 +381,8 @@ namespace ZalbeNex.Core.Events
         {
             // Only groups that hold a zone of this rule get a node, plus one trailing node for
             // ungrouped zones.
-            IEnumerable<GeoZoneGroup> groups = rule.Zones.Where(o => o.GeoZone.Group != null)
-                                                 .Select(o => o.GeoZone.Group)
+            IEnumerable<GeoZoneGroup> groups = rule.EventRuleZones.Where(o => o.GeoZone != null && o.GeoZone.GeoZoneGroup != null)
+                                                 .Select(o => o.GeoZone.GeoZoneGroup)
                                                  .Distinct();
 
             // The appended null yields the "Без группы" node for zones with no group; it is always
@@ -413,16 +395,8 @@ namespace ZalbeNex.Core.Events
 
         private void AddGeoZoneGroupToTreeView(GeoZoneGroup geoZoneGroup, GeoZoneEventRule rule)
         {
-            int bitIndex = (int) WaterMarkData.GreenCircle;
-            const int versionId = 0;
-
-            // Grouped nodes take the group colour; the ungrouped node picks its icon from the data
-            // type reported for version 0.
-            int groupImageIndex = geoZoneGroup != null
-                                      ? WaterMarkData.GetImageIndexForGeoZone(bitIndex, geoZoneGroup.Color)
-                                      : (int) ((GeoZoneData.GetVersion(versionId) == GeoZoneData.DataType.GeoZone)
-                                                   ? WaterMarkData.EmptyArrow
-                                                   : WaterMarkData.GreenCircle);
+            // The image list's zone group image.
+            int groupImageIndex = 7;
 
             var groupNode = new Node(geoZoneGroup == null ? "Без группы" : geoZoneGroup.Name)
             {
@@ -433,16 +407,13 @@ namespace ZalbeNex.Core.Events
 
             // A null group matches zones with no group; otherwise zones are matched by group Id,
             // not by reference.
-            foreach (EventRuleZone zone in rule.Zones.Where(o => geoZoneGroup == null
-                                                                     ? o.GeoZone.Group == null
-                                                                     : o.GeoZone.Group != null &&
-                                                                       o.GeoZone.Group.Id == geoZoneGroup.Id))
+            foreach (EventRuleNewZone zone in rule.EventRuleZones.Where(o => o.GeoZone != null && (geoZoneGroup == null
+                                                                     ? o.GeoZone.GeoZoneGroup == null
+                                                                     : o.GeoZone.GeoZoneGroup != null &&
+                                                                       o.GeoZone.GeoZoneGroup.Id == geoZoneGroup.Id)))
             {
-                const int vehicleRegionImageIndex = (int) WaterMarkData.GreenCircle;
-
-                Color circleColor = zone.GeoZone.Color;
-
-                int circleImageIndex = geoZoneGroup != null ? WaterMarkData.GetImageIndexForGeoZone(vehicleRegionImageIndex, circleColor) : vehicleRegionImageIndex;
+                // The image list's zone image.
+                int circleImageIndex = 0;
 
                 var node = new Node(zone.GeoZone.Name)
                 {
@@ -459,14 +430,11 @@ namespace ZalbeNex.Core.Events
 
         private void NotificationsFormLoad(object sender, EventArgs e)
         {
-            IEnumerable<NotificationClient> clients = _databaseManager.GetClientsCatalog()
-                                                                      .Cast<NotificationClient>();
+            IEnumerable<NotificationClient> clients = _databaseManager.NotificationClients;
 
             FillClients(clients);
 
-            IOrderedEnumerable<GeoZoneEventRule> rules = _databaseManager.GetGeoZoneEventRulesCatalog()
-                                                                         .Cast<GeoZoneEventRule>()
-                                                                         .OrderBy(o => o.Description);
+            IOrderedEnumerable<GeoZoneEventRule> rules = _databaseManager.GeoZoneEventRules.OrderBy(o => o.Name);
             FillRulesListBox(rules);
         }
 
@@ -645,7 +613,7 @@ namespace ZalbeNex.Core.Events
             }
 
             // A sensor rule needs at least one of the input or output triggers.
-            if ((int) eventRuleTypeComboBox.SelectedItem == (int) EventRuleType.Sensor && !isOutputControlKryptonCheckBox.Checked && !isInputControlKryptonCheckBox.Checked)
+            if ((int) eventRuleTypeComboBox.SelectedItem == (int) EventRuleTypeCode.Sensor && !isOutputControlKryptonCheckBox.Checked && !isInputControlKryptonCheckBox.Checked)
             {
                 MessageBoxAdv.Show(Resources.ItIsNecessarySelectAtleastOneSensorNameOrOutput);
                 tabControl.SelectedIndex = tabControl.TabPages.IndexOf(rulesTabPage);
@@ -662,7 +630,7 @@ namespace ZalbeNex.Core.Events
                 return;            
             }
             // A fuel reserve rule cannot be saved without a fuel sensor.
-            if ((int)eventRuleTypeComboBox.SelectedItem == (int)EventRuleType.Reserved &&
+            if ((int)eventRuleTypeComboBox.SelectedItem == (int)EventRuleTypeCode.FuelControl &&
                 fuelControlView1.ControlModel.FuelSensor == null)
             {
                 MessageBoxAdv.Show(Resources.YouHavetogiveGasSensorName);
@@ -675,9 +643,7 @@ namespace ZalbeNex.Core.Events
         private void AddEventButtonClick(object sender, EventArgs e)
         {
             var eventsForm = new EventsForm();
-            IOrderedEnumerable<GeoZoneEventRule> rules = _databaseManager.GetGeoZoneEventRulesCatalog()
-                                                                         .Cast<GeoZoneEventRule>()
-                                                                         .OrderBy(o => o.Description);
+            IOrderedEnumerable<GeoZoneEventRule> rules = _databaseManager.GeoZoneEventRules.OrderBy(o => o.Name);
             eventsForm.FillRuleListBox(rules);
 
             if (eventsForm.ShowDialog() != DialogResult.OK)
@@ -687,24 +653,26 @@ namespace ZalbeNex.Core.Events
 
             var client = new NotificationClient
                              {
-                                 Description = eventsForm.clientDescriptionTextBox.Text,
-                                 NotificationType = eventsForm.SelectedNotificationType,
-                                 IsActive = eventsForm.isActiveKryptonCheckBox.Checked,
+                                 Name = eventsForm.clientDescriptionTextBox.Text,
                              };
+            var notificationType = eventsForm.SelectedNotificationType;
 
             // Contact fields are copied only for the chosen channel; All fills both e-mail and
             // phone fields.
-            if (client.NotificationType == NotificationType.E_mail || client.NotificationType == NotificationType.All)
+            if (notificationType == NotificationType.E_mail || notificationType == NotificationType.All)
             {
-                client.Email = eventsForm.mailToTextBox.Text;
-                client.EmailCopyTo = eventsForm.copyToTextBox.Text;
-                client.EmailHiddenCopyTo = eventsForm.blindCopyToTextBox.Text;
+                client.Mail = eventsForm.mailToTextBox.Text;
             }
 
-            if (client.NotificationType == NotificationType.SMS || client.NotificationType == NotificationType.All)
+            if (notificationType == NotificationType.SMS || notificationType == NotificationType.All)
             {
-                client.PhoneNumber = eventsForm.phoneNumberTextBox.Text;
-                client.AdditionalPhoneNumber = eventsForm.additionalPhoneNumberTextBox.Text;
+                client.Sms = eventsForm.phoneNumberTextBox.Text;
+            }
+
+            // The client is notified of the rules chosen for it.
+            foreach (GeoZoneEventRule rule in eventsForm.SelectedRules)
+            {
+                client.EventRules.Add(new NotificationClientEvent { NotificationClient = client, EventRule = rule });
             }
 
             AddClient(client);
@@ -717,8 +685,13 @@ namespace ZalbeNex.Core.Events
                 return;
             }
 
-            // The client is saved to the database before it appears in the list.
-            _databaseManager.AddCatalogObject(client);
+            // The client, then its rules, are saved to the database before it appears in the list.
+            _databaseManager.Save(client);
+            foreach (NotificationClientEvent clientEvent in client.EventRules)
+            {
+                _databaseManager.Save(clientEvent);
+            }
+            _databaseManager.NotificationClients.Add(client);
             AddClientToListView(client);
         }
 
@@ -730,7 +703,7 @@ namespace ZalbeNex.Core.Events
 
                 foreach (ListViewItem item in clientListView.SelectedItems)
                 {
-                    eventRuleList.AddRange(((NotificationClient) item.Tag).Events);
+                    eventRuleList.AddRange(((NotificationClient) item.Tag).EventRules);
                 }
 
                 // The count test alone is already true here, so the prompt is shown even for
@@ -753,13 +726,14 @@ namespace ZalbeNex.Core.Events
                         rulesListBox.SelectedNode = null;
 
                         // Client events are removed before their clients.
-                        eventRuleList.ForEach(o => _databaseManager.RemoveCatalogObject(o));
+                        eventRuleList.ForEach(o => _databaseManager.Delete(o));
 
                         // Each selected client is removed from the database and then from the list
                         // view.
                         foreach (ListViewItem item in clientListView.SelectedItems)
                         {
-                            _databaseManager.RemoveCatalogObject((NotificationClient) item.Tag);
+                            _databaseManager.Delete((NotificationClient) item.Tag);
+                            _databaseManager.NotificationClients.Remove((NotificationClient) item.Tag);
                             item.Remove();
                         }
                     }
@@ -796,7 +770,7 @@ namespace ZalbeNex.Core.Events
 
                 #endregion
 
-                var propertyEditorForm = new PropertyEditorForm(exceptPropertyNames: new[] {"Events"})
+                var propertyEditorForm = new PropertyEditorForm(exceptPropertyNames: new[] {"EventRules"})
                                              {
                                                  Properties = properties
                                              };
@@ -806,33 +780,31 @@ namespace ZalbeNex.Core.Events
 
                 // Fields for the channel the client does not use are passed as excluded: phone
                 // fields for e-mail, e-mail fields for SMS; other types edit everything.
-                switch ((NotificationType) client.NotificationType)
+                switch (GetNotificationType(client))
                 {
                     case NotificationType.E_mail:
                     {
-                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager,
+                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager.Update,
                                                            () => new[]
                                                                      {
-                                                                         "PhoneNumber",
-                                                                         "AdditionalPhoneNumber"
+                                                                         "Sms"
                                                                      },
                                                            () => UpdateClientInListView(item, client));
                         break;
                     }
                     case NotificationType.SMS:
                     {
-                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager,
+                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager.Update,
                                                            () => new[]
                                                                      {
-                                                                         "Email", "EmailCopyTo",
-                                                                         "EmailHiddenCopyTo"
+                                                                         "Mail"
                                                                      },
                                                            () => UpdateClientInListView(item, client));
                         break;
                     }
                     default:
                     {
-                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager,
+                        FormUtil.ExecutePropertyEditorForm(this, client, propertyEditorForm, _databaseManager.Update,
                                                            () => new string[] {},
                                                            () => UpdateClientInListView(item, client));
                         break;
@@ -848,16 +820,14 @@ namespace ZalbeNex.Core.Events
 
         private void UpdateClientInListView(ListViewItem item, NotificationClient client)
         {
-            int mailItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.Email &&
-                                                          o.IsActive);
-            int smsItemsCount = client.Events.Count(o => o.GeoZoneTransition == ClientEvent.SMS &&
-                                                         o.IsActive);
+            int mailItemsCount = string.IsNullOrEmpty(client.Mail) ? 0 : client.EventRules.Count;
+            int smsItemsCount = string.IsNullOrEmpty(client.Sms) ? 0 : client.EventRules.Count;
 
             // SubItems.Clear keeps the first sub-item, which holds Text, so the counts are added
             // back in the same columns as in AddClientToListView.
             item.SubItems.Clear();
 
-            item.Text = client.Description;
+            item.Text = client.Name;
             item.Tag = client;
 
             item.SubItems.Add(mailItemsCount.ToString());
@@ -875,14 +845,14 @@ namespace ZalbeNex.Core.Events
                 if (clientListView.SelectedItems.Count > 1)
                 {
                     var firstItem = (NotificationClient) clientListView.SelectedItems[0].Tag;
-                    NotificationType type = firstItem.NotificationType;
+                    NotificationType type = GetNotificationType(firstItem);
                     bool allSameType = true;
 
                     foreach (ListViewItem item in clientListView.SelectedItems)
                     {
                         var eventSender = (NotificationClient) item.Tag;
 
-                        if (type != eventSender.NotificationType)
+                        if (type != GetNotificationType(eventSender))
                         {
                             allSameType = false;
                             break;
@@ -898,8 +868,7 @@ namespace ZalbeNex.Core.Events
                     flowLayoutPanel5.Visible = flowLayoutPanel7.Visible = true;
 
                     // The rule list of a client is filled only for a single selection.
-                    FillClientRulesListBox(client, _databaseManager.GetGeoZoneEventRulesCatalog()
-                                                       .Cast<GeoZoneEventRule>());
+                    FillClientRulesListBox(client, _databaseManager.GeoZoneEventRules);
                 }
 
                 ClientRulesCheckedListBoxSelectedIndexChanged(clientRulesCheckedListBox, null);
@@ -916,16 +885,16 @@ namespace ZalbeNex.Core.Events
 
             bool itemAdded = false;
 
-            foreach (NotificationClientEvent eventSender in client.Events)
+            foreach (NotificationClientEvent eventSender in client.EventRules)
             {
                 // Events whose rule is no longer in the catalogue are skipped.
                 GeoZoneEventRule rule =
-                    rules.FirstOrDefault(o => o.Id == eventSender.EventRuleId);
+                    rules.FirstOrDefault(o => eventSender.EventRule != null && o.Id == eventSender.EventRule.Id);
 
                 if (rule != null)
                 {
-                    // An item is checked only when both the client event and the rule are active.
-                    clientRulesCheckedListBox.Items.Add(rule, eventSender.IsActive && rule.IsActive);
+                    // The rules the client is notified of are checked.
+                    clientRulesCheckedListBox.Items.Add(rule, true);
                     itemAdded = true;
                 }
             }
@@ -947,22 +916,22 @@ namespace ZalbeNex.Core.Events
             {
                 bool isItemChecked = e.NewValue == CheckState.Checked;
 
-                // Unchecking is always allowed; checking needs an active rule, otherwise the check
-                // is undone.
-                if (rule.IsActive || !isItemChecked)
+                // Unchecking a rule stops the client's notifications of it; a rule can't be
+                // checked again here, as the client's rules are chosen when it is added.
+                if (!isItemChecked)
                 {
                     // The client is taken from the first selected item, so this handler relies on
                     // a client being selected.
                     var client = (NotificationClient) clientListView.SelectedItems[0].Tag;
 
                     NotificationClientEvent eventSender =
-                        client.Events.FirstOrDefault(o => o.EventRuleId == rule.Id);
+                        client.EventRules.FirstOrDefault(o => o.EventRule != null && o.EventRule.Id == rule.Id);
 
                     // The database is written only when the state really changes.
-                    if (eventSender != null && eventSender.IsActive != isItemChecked)
+                    if (eventSender != null)
                     {
-                        eventSender.IsActive = isItemChecked;
-                        _databaseManager.UpdateCatalogObject(eventSender);
+                        client.EventRules.Remove(eventSender);
+                        _databaseManager.Delete(eventSender);
                     }
                 }
                 else
@@ -1004,13 +973,13 @@ namespace ZalbeNex.Core.Events
             // Sensor and geozone panels exclude each other; repeat and fuel panels appear only for
             // the Reserved type.
             bool sensorRuleFlowLayoutPanelState = (int)eventRuleTypeComboBox.SelectedValue ==
-                                                  (int) EventRuleType.Sensor;
+                                                  (int) EventRuleTypeCode.Sensor;
 
             sensorRuleFlowLayoutPanel.Visible = sensorRuleFlowLayoutPanelState;
             geoZoneRuleFlowLayoutPanel.Visible = !sensorRuleFlowLayoutPanelState;
 
-            notificationRepeatParamsFlowLayoutPanel.Visible = (int)eventRuleTypeComboBox.SelectedValue == (int)EventRuleType.Reserved;
-            fuelControlView1.Visible = reservedFlowLayoutPanel.Visible = (int)eventRuleTypeComboBox.SelectedValue == (int)EventRuleType.Reserved;
+            notificationRepeatParamsFlowLayoutPanel.Visible = (int)eventRuleTypeComboBox.SelectedValue == (int)EventRuleTypeCode.FuelControl;
+            fuelControlView1.Visible = reservedFlowLayoutPanel.Visible = (int)eventRuleTypeComboBox.SelectedValue == (int)EventRuleTypeCode.FuelControl;
         }
 
         private void RuleActionRegionComboBoxSelectedValueChanged(object sender, EventArgs e)
@@ -1033,7 +1002,7 @@ namespace ZalbeNex.Core.Events
             {
                 // Reserve, temperature and speed sensors hide the min/max limits; only reserve
                 // sensors also disable the stay-in-zone option.
-                switch (sensor.Structure)
+                switch (sensor.Name)
                 {
                     case "ReserveSensor":
                         {
@@ -1088,7 +1057,6 @@ namespace ZalbeNex.Core.Events
                     DialogResult.Yes)
                 {
                     _dbManagerIsBusy = false;
-                    _databaseManager.Dispose();
                     Close();
                 }
 
@@ -1108,9 +1076,9 @@ namespace ZalbeNex.Core.Events
                 {
                     foreach (Node ch in child.Nodes)
                     {
-                        if (ch.Tag is EventRuleZone)
+                        if (ch.Tag is EventRuleNewZone)
                         {
-                            ((EventRuleZone) ch.Tag).TimeOfSensorStay = reserveIntervalDateTimePicker.Value.Hour;
+                            ((EventRuleNewZone) ch.Tag).EventRule.EventRuleParams[0].StopTimeInGeoZonesParam = reserveIntervalDateTimePicker.Value;
                         }
                     }
                 }
@@ -1119,6 +1087,15 @@ namespace ZalbeNex.Core.Events
 
         private void InfringementMinTimeDateTimePicker_ValueChanged(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// How a client is notified: by mail, by SMS, or both, as it has the addresses.
+        /// </summary>
+        private static NotificationType GetNotificationType(NotificationClient client)
+        {
+            return string.IsNullOrEmpty(client.Sms) ? NotificationType.E_mail
+                 : string.IsNullOrEmpty(client.Mail) ? NotificationType.SMS : NotificationType.All;
         }
 
         /// <summary>

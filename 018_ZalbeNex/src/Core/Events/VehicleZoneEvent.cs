@@ -7,11 +7,9 @@ using ZalbeNex.Common;
 using ZalbeNex.Data;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
 using ZalbeNex.Data.Drawing;
-using ZalbeNex.Data.Geographic;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO.Entities;
-using ZalbeNex.Reporting.BaseReports;
 
 #endregion
 

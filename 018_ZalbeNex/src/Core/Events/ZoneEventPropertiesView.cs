@@ -13,7 +13,7 @@ namespace ZalbeNex.Core.Events
   using ZalbeNex.Database;
   using ZalbeNex.Database.DAO.Entities;
 
-  using GeoZone = ZalbeNex.Data.Objects.GeoZone;
+  using Vehicle = ZalbeNex.Data.Vehicles.Vehicle;
 
   public class ZoneEventPropertiesView : UserControl
   {
@@ -115,9 +115,9 @@ namespace ZalbeNex.Core.Events
 
     private void FillObjects()
     {
-      // Vehicles are grouped by their default parameter string, ignoring case in the current
-      // culture, so keys that differ only in letter case share one group node.
-      var groupings = Objects.GroupBy(o => o.GetParamsString(VehicleParameters.Default), StringComparer.CurrentCultureIgnoreCase).ToList();
+      // Vehicles are grouped by their group's name, ignoring case in the current culture, so keys
+      // that differ only in letter case share one group node.
+      var groupings = Objects.GroupBy(o => o.GroupName, StringComparer.CurrentCultureIgnoreCase).ToList();
 
       // With more than one group, the tree is cleared and a "<*>" node is placed first; with one
       // group or none, nothing is cleared, so each call adds nodes after any already there.
@@ -142,7 +142,7 @@ namespace ZalbeNex.Core.Events
       // Vehicle itself, so code reading Tags must tell the two kinds apart by type.
       var node = new Node(grouping.Key);
       node.Tag = grouping.Key;
-      node.Nodes.AddRange(grouping.OrderBy(v => v.Name).Select(v => new Node(v.Name) { Tag = v, CheckBoxVisible = false }).ToArray());
+      node.Nodes.AddRange(grouping.OrderBy(v => v.GosNumber).Select(v => new Node(v.GosNumber) { Tag = v, CheckBoxVisible = false }).ToArray());
       vehiclesTreeControl.Nodes.Add(node);
     }
 
@@ -151,7 +151,7 @@ namespace ZalbeNex.Core.Events
       zonesTreeControl.Nodes.Clear();
       // Without a DatabaseManager the zone tree is left empty rather than failing.
       if (DatabaseManager == null) return;
-      var rootGeoZonegroups = DatabaseManager.GetGeozoneGroupsFromCache();
+      var rootGeoZonegroups = DatabaseManager.GeoZoneGroups;
       foreach (var rootGeoZonegroup in rootGeoZonegroups)
         AddGeoZoneGroupToTreeView(rootGeoZonegroup);
     }
@@ -160,9 +160,8 @@ namespace ZalbeNex.Core.Events
     {
       Node geoZoneGroupNode = new Node(geoZoneGroup.Name);
       geoZoneGroupNode.Tag = geoZoneGroup;
-      // Each zone is wrapped in a new GeoZone bound to this view's DatabaseManager, sorted by
-      // name, with its own checkbox hidden.
-      geoZoneGroupNode.Nodes.AddRange(geoZoneGroup.GeoZones.OrderBy(z => z.Name).Select(z => new Node(z.Name) { Tag = new GeoZone(this.DatabaseManager, z), CheckBoxVisible = false }).ToArray());
+      // Each zone, sorted by name, with its own checkbox hidden.
+      geoZoneGroupNode.Nodes.AddRange(geoZoneGroup.GeoZones.OrderBy(z => z.Name).Select(z => new Node(z.Name) { Tag = z, CheckBoxVisible = false }).ToArray());
       zonesTreeControl.Nodes.Add(geoZoneGroupNode);
     }
 

@@ -43,6 +43,41 @@ namespace ZalbeNex.Core.Forms
       InitializeComponent();
       _source = new UserIconsRepository();
       _logger = LogManager.GetCurrentClassLogger();
+      LoadIcons();
+    }
+
+    /// <summary>
+    /// The default icons, as the map draws them, and the icons of the repository's folder.
+    /// </summary>
+    private void LoadIcons()
+    {
+      iconImageList.ImageSize = new Size(32, 32);
+      var drawSettings = ZalbeNex.Data.Routes.RouteRenderer.CurrentPositionDrawSettings;
+      iconImageList.Images.Add(_source.DefaultMoveImageName, drawSettings.GetVehicleImage(ZalbeNex.Data.Drawing.VehicleImageType.Moving));
+      iconImageList.Images.Add(_source.DefaultStopImageName, drawSettings.GetVehicleImage(ZalbeNex.Data.Drawing.VehicleImageType.Stopped));
+      foreach (var name in _source.GetIconNames())
+      {
+        try
+        {
+          iconImageList.Images.Add(name, Image.FromFile(Path.Combine(_source.IconsFolder, name)));
+        }
+        catch (Exception ex)
+        {
+          _logger.ErrorException(ex.Message, ex);
+        }
+      }
+      foreach (string key in iconImageList.Images.Keys)
+        iconListView.Items.Add(key, key);
+    }
+
+    private string GetIconKey(string text)
+    {
+      return text;
+    }
+
+    private bool IsDefaultIcon(string key)
+    {
+      return key == _source.DefaultMoveImageName || key == _source.DefaultStopImageName;
     }
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalbeNex.GSM;
 using ZalbeNex.Core.DataVisualization;
-using ZalbeNex.Core.Providers;
 using ZalbeNex.Core.Properties;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
@@ -62,7 +61,7 @@ namespace ZalbeNex.Core.GSM
             var item = new ListViewItem();
             // An unidentified vehicle is shown by its serial; RemoveSmsTranslationRow must build
             // the same text or it will not find the row.
-            item.Text = st.Vehicle != null ? st.Vehicle.Describe() : string.Format("{0} - неидентифицирован", st.Serial);
+            item.Text = st.Vehicle != null ? st.Vehicle.ToString() : string.Format("{0} - неидентифицирован", st.Serial);
             item.ToolTipText = item.Text;
             item.Tag = st;
             item.SubItems.AddRange(new[] { st.DateTime.ToString("dd.MM.yyyy"), st.DateTime.ToString("HH:mm:ss"), st.SmsSendCount.ToString(), st.Place, st.SmsSendInterval.ToString() });
@@ -85,15 +84,31 @@ namespace ZalbeNex.Core.GSM
         public void RemoveSmsTranslationRow(SmsTranslation st)
         {
             lvSmsTranslation.BeginUpdate();
-            string text = st.Vehicle != null ? st.Vehicle.Describe() : string.Format("{0} - неидентифицирован", st.Serial);
+            string text = st.Vehicle != null ? st.Vehicle.ToString() : string.Format("{0} - неидентифицирован", st.Serial);
             ListViewItem item = lvSmsTranslation.FindItemWithText(text);
             if (item != null)
                 lvSmsTranslation.Items.Remove(item);
             lvSmsTranslation.EndUpdate();
         }
 
+        /// <summary>
+        /// Shows how a message of a translation went: the row's image is its status (SmsStatus), its
+        /// tip the status and the server's error, its cells the translation's last sending.
+        /// </summary>
         public void UpdateTranslation(SmsMessage sms)
         {
+            foreach (ListViewItem item in lvSmsTranslation.Items)
+            {
+                var st = item.Tag as SmsTranslation;
+                if (st != sms.Translation)
+                    continue;
+                item.ImageIndex = (int)sms.Status;
+                item.ToolTipText = string.Format("{0}: {1} {2}", item.Text, sms.Status, sms.Error).Trim();
+                item.SubItems[1].Text = st.DateTime.ToString("dd.MM.yyyy");
+                item.SubItems[2].Text = st.DateTime.ToString("HH:mm:ss");
+                item.SubItems[3].Text = st.SmsSendCount.ToString();
+                item.SubItems[4].Text = st.Place;
+            }
         }
 
         protected override void Dispose(bool disposing)

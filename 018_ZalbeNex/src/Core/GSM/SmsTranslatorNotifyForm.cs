@@ -63,6 +63,14 @@ namespace ZalbeNex.Core.GSM
             tmrOpacityControl.Enabled = false;
         }
 
+        /// <summary>
+        /// Keeps the banner centred near the top of its owner as the owner moves.
+        /// </summary>
+        private void OwnerFormMove(object sender, EventArgs e)
+        {
+            Location = new Point(_ownerForm.Location.X + _ownerForm.Width/2 - Width/2, _ownerForm.Location.Y + 30);
+        }
+
         private void OpacityControlTimerTick(object sender, EventArgs e)
         {
             try

@@ -1,7 +1,11 @@
 using System.Drawing;
 using System.Windows;
 using NLog;
+using Scout.Common.Libraries.MicrosoftUnity;
+using Unity;
 using ZalbeNex.Data;
+using ZalbeNex.Data.Drawing;
+using ZalbeNex.Data.Interfaces;
 using ZalbeNex.GIS.Interface;
 
 namespace ZalbeNex.Core.Helpers
@@ -15,7 +19,7 @@ namespace ZalbeNex.Core.Helpers
         #region Variables
 
         private static VehiclesRenderer _instance;
-        private readonly WpfRoutePlayer.WpfRoutePlayer _routePlayer;
+        private readonly IRoutePlayer _routePlayer;
         private readonly IGisManager _gisManager;
         private readonly Config _config;
         private readonly Logger _logger;
@@ -25,8 +29,14 @@ namespace ZalbeNex.Core.Helpers
 
         #region Constructor
 
+        /// <summary>
+        /// On the map of the GIS manager that the program registered.
+        /// </summary>
         private VehiclesRenderer()
         {
+            _gisManager = IoC.Container.Resolve<IGisManager>();
+            _config = Config.Instance;
+            _logger = LogManager.GetCurrentClassLogger();
         }
         #endregion
 
@@ -47,10 +57,12 @@ namespace ZalbeNex.Core.Helpers
         #region Public methods
 
         /// <summary>
-        /// Draws nothing; callers get no output for any vehicle.
+        /// The vehicle at its terminal's last point on the GIS manager's current map, moving or
+        /// stopped, at the map's vehicle scale.
         /// </summary>
         public void DrawCurrentPosition( Graphics g, Data.Vehicles.Vehicle vehicle, bool isCurrent )
         {
+            CurrentPositionDrawSettings.DrawCurrentPosition(_gisManager.CurrentMapControl, g, vehicle, isCurrent, CurrentPositionDrawSettings.Scale);
         }
 
         #endregion

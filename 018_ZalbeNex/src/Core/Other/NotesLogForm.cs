@@ -7,7 +7,6 @@ using Scout.Common.Data;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.UI.Forms;
-using ZalbeNex.Localization;
 
 namespace ZalbeNex.Core.Other
 {
@@ -45,7 +44,7 @@ namespace ZalbeNex.Core.Other
 
             foreach (var item in notesMemory)
             {
-                var row = new VehicleNote(Vehicle.Name, item);
+                var row = new VehicleNote(Vehicle.GosNumber, item);
 
                 var item1 = new ListViewItem(row.ToStringArray());
 
@@ -58,7 +57,7 @@ namespace ZalbeNex.Core.Other
         {
             foreach (var item in history)
             {
-                var row = new VehicleNote(Vehicle.Name, item);
+                var row = new VehicleNote(Vehicle.GosNumber, item);
 
                 var item1 = new ListViewItem(row.ToStringArray());
 
@@ -76,7 +75,7 @@ namespace ZalbeNex.Core.Other
                 _logger.Debug("NotesLogForm.NotesLogFormLoad: нет данных о объектах VehicleCollection.Instance == null ");
                 return;
             }
-            var currents = vehicles.GetVehicles();
+            var currents = vehicles;
             if (currents == null)
             {
                 _logger.Debug("NotesLogForm.NotesLogFormLoad: нет данных о объектах  vehicles.GetVehicles() == null ");

@@ -144,6 +144,12 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static string AnErrorAccured {
+            get {
+                return ResourceManager.GetString("AnErrorAccured", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap applications {
             get {
                 object obj = ResourceManager.GetObject("applications", resourceCulture);
@@ -169,6 +175,12 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("atlas_16x16", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string Attention {
+            get {
+                return ResourceManager.GetString("Attention", resourceCulture);
             }
         }
         
@@ -451,6 +463,13 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap cargroups_16 {
+            get {
+                object obj = ResourceManager.GetObject("cargroups_16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         /// <summary>
         ///   Ищет локализованную строку, похожую на Подтвердите***.
         /// </summary>
@@ -479,6 +498,25 @@ namespace ZalbeNex.Core.Properties {
         internal static System.Drawing.Bitmap chart_titlebar {
             get {
                 object obj = ResourceManager.GetObject("chart_titlebar", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string CheckRepeatNotificationTimerValue {
+            get {
+                return ResourceManager.GetString("CheckRepeatNotificationTimerValue", resourceCulture);
+            }
+        }
+        
+        internal static string CheckSensorRuleSettings {
+            get {
+                return ResourceManager.GetString("CheckSensorRuleSettings", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap cog_16x16_32 {
+            get {
+                object obj = ResourceManager.GetObject("cog_16x16_32", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -729,6 +767,13 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap delete_16x16_32 {
+            get {
+                object obj = ResourceManager.GetObject("delete_16x16_32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap delete_24x24 {
             get {
                 object obj = ResourceManager.GetObject("delete_24x24", resourceCulture);
@@ -740,6 +785,18 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("delete_all_24x24", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string Deletes {
+            get {
+                return ResourceManager.GetString("Deletes", resourceCulture);
+            }
+        }
+        
+        internal static string Delite {
+            get {
+                return ResourceManager.GetString("Delite", resourceCulture);
             }
         }
         
@@ -1459,6 +1516,24 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("info2_16x16", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string ItIsNecessarySelectAtleastOneSensorNameOrOutput {
+            get {
+                return ResourceManager.GetString("ItIsNecessarySelectAtleastOneSensorNameOrOutput", resourceCulture);
+            }
+        }
+        
+        internal static string ItIsNecessarySelectSeveralObjects {
+            get {
+                return ResourceManager.GetString("ItIsNecessarySelectSeveralObjects", resourceCulture);
+            }
+        }
+        
+        internal static string ItIsNessesaryToSelectARuleForDeleting {
+            get {
+                return ResourceManager.GetString("ItIsNessesaryToSelectARuleForDeleting", resourceCulture);
             }
         }
         
@@ -2351,6 +2426,13 @@ namespace ZalbeNex.Core.Properties {
         internal static System.Drawing.Bitmap refresh_16x16 {
             get {
                 object obj = ResourceManager.GetObject("refresh_16x16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap reload_1_16x16_32 {
+            get {
+                object obj = ResourceManager.GetObject("reload_1_16x16_32", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -3485,6 +3567,13 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap sms_send_16x16_32 {
+            get {
+                object obj = ResourceManager.GetObject("sms_send_16x16_32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         /// <summary>
         ///   Ищет локализованную строку, похожую на Трансляция СМС.
         /// </summary>
@@ -4022,6 +4111,12 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static string TheRuleIsInactive {
+            get {
+                return ResourceManager.GetString("TheRuleIsInactive", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Ищет локализованную строку, похожую на Январь.
         /// </summary>
@@ -4199,6 +4294,12 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("window_minimize", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string Wish {
+            get {
+                return ResourceManager.GetString("Wish", resourceCulture);
             }
         }
         
@@ -4483,6 +4584,12 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("yellow_message_edit_24", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string YouHavetogiveGasSensorName {
+            get {
+                return ResourceManager.GetString("YouHavetogiveGasSensorName", resourceCulture);
             }
         }
         

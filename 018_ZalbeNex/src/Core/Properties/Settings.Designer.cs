@@ -12,5 +12,50 @@ namespace ZalbeNex.Core.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        /// The file of the current data window's vehicle groups (tabs, columns, order), in the settings' folder.
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("cargroups.xml")]
+        public string All {
+            get {
+                return ((string)(this["All"]));
+            }
+            set {
+                this["All"] = value;
+            }
+        }
+        
+        /// <summary>
+        /// The file of the SMS relay's translations, in the settings' folder.
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("smstranslations.xml")]
+        public string SmsTranslatorFile {
+            get {
+                return ((string)(this["SmsTranslatorFile"]));
+            }
+            set {
+                this["SmsTranslatorFile"] = value;
+            }
+        }
+        
+        /// <summary>
+        /// How the route of the day window drew its last route (a RouteDrawMode).
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        public int TrackingActiveFormLastTypes {
+            get {
+                return ((int)(this["TrackingActiveFormLastTypes"]));
+            }
+            set {
+                this["TrackingActiveFormLastTypes"] = value;
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using ZalbeNex.GIS.Interface.Events.MapControl;
 using ZalbeNex.GIS.Interface;
 
 using Telerik.WinControls;
