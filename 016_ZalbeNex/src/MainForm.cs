@@ -13,11 +13,18 @@ using Unity;
 using ZalbeNex.ClientAccessService.SystemTables;
 using ZalbeNex.Common;
 using ZalbeNex.Core;
+using ZalbeNex.Core.CurrentData;
+using ZalbeNex.Core.Events;
+using ZalbeNex.Core.Events.Commands;
 using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.GSM;
+using ZalbeNex.Core.Helpers;
 using ZalbeNex.Core.Login;
 using ZalbeNex.Core.Replication;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Core.UI;
+using ZalbeNex.Data;
 using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
@@ -36,7 +43,9 @@ using ZalbeNex.LicenseForms;
 using ZalbeNex.Properties;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.UI;
+using XPTable.Models;
 using License = Manco.Licensing.License;
+using CoreSettings = ZalbeNex.Core.Properties.Settings;
 
 namespace ZalbeNex
 {
@@ -58,6 +67,9 @@ namespace ZalbeNex
         private GisManager _gisManager;
         private ToolStripStatusLabel _latLonLabel;
         private ToolStripStatusLabel _addressLabel;
+        private CurrentDataForm _currentData;
+        private SmsTranslator _smsTranslator;
+        private SmsTranslatorForm _smsTranslatorForm;
 
         public MainForm()
         {
@@ -165,6 +177,16 @@ namespace ZalbeNex
             SplashManager.SetMessage(Resources.MainForm_Init_LoadVehicles);
             Terminals = new TerminalCollection();
             Terminals.LoadTerminals(DatabaseManager, true);
+            // The terminals' databases beside the main database, where replication writes their tracks
+            Terminals.DatabasePath = DatabaseManager.TerminalDbPath = Path.GetDirectoryName(config.DatabasePath);
+            foreach (var terminal in Terminals)
+            {
+                var terminalPath = Path.Combine(Terminals.DatabasePath, terminal.Id + ".fdb");
+                if (File.Exists(terminalPath))
+                {
+                    terminal.Database = new TerminalDatabase(terminalPath);
+                }
+            }
             Vehicles = new VehicleCollection();
             Vehicles.LoadVehicles(DatabaseManager);
             Vehicles.SetTerminals(Terminals);
@@ -192,6 +214,7 @@ namespace ZalbeNex
             InitDocking();
             InitGis(config);
             InitReplication(config);
+            InitCurrentData(config);
             WindowState = FormWindowState.Maximized;
 
             Text = Tetra.ProdName + " " + Resources.MainForm_TitleVersion + " " + Tetra.ProdVersion +
@@ -255,6 +278,24 @@ namespace ZalbeNex
             {
                 _gisManager.DrawGeoZones(e.Graphics);
             }
+            foreach (Route route in Routes)
+            {
+                RouteRenderer.DrawRoute(route, e.Graphics, (IMapControl)sender, false);
+            }
+            if (CanDrawCurrentStates)
+            {
+                foreach (var vehicle in CurrentDataVehicles.Where(v => v.Terminal != null && v.Terminal.LastPoint.IsValidCoordinate))
+                {
+                    VehiclesRenderer.Instance.DrawCurrentPosition(e.Graphics, vehicle, vehicle == HierarchyAccessor.LastSelectedVehicle);
+                }
+            }
+            if (EventManager != null)
+            {
+                lock (EventManager.Alarms)
+                {
+                    EventManager.Alarms.ForEach(alarm => new AlarmFormCommandProvider().DrawOnMap(e.Graphics, (IMapControl)sender, alarm));
+                }
+            }
             e.Graphics.DrawString(Resources.MainForm_MapControlSelfDraw_MapScale + " 1:" + ((IMapControl)sender).CurScale.ToString("0", CultureInfo.InvariantCulture),
                                   Font, System.Drawing.Brushes.Black, e.left + 4, e.bottom - 20);
         }
@@ -289,7 +330,6 @@ namespace ZalbeNex
         private void InitReplication(Config config)
         {
             SplashManager.SetMessage(Resources.MainForm_Init_ForceStartReplication);
-            DatabaseManager.TerminalDbPath = Path.GetDirectoryName(config.DatabasePath);
             _replicator = new Replicator(config, Terminals, DatabaseManager, DatabaseManagerControl);
             _replicator.StateChanged += ReplicatorStateChanged;
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_Replicator_Start, Resources.start_replication, ReplicationClick) { Name = "tsbReplication" });
@@ -297,6 +337,136 @@ namespace ZalbeNex
             if (config.CurrentNetworkProfile.AutoStart)
             {
                 _replicator.Start();
+            }
+        }
+
+        /// <summary>
+        /// The current data window, docked under the map: a tab of all the vehicles, then one for each
+        /// group (CarsGroupCollection keeps their order and columns); a row chosen selects its vehicle and
+        /// centres the map on it, and the map shows the vehicles of the tab chosen. What replication brings
+        /// refreshes it and is checked against the event rules (EventManager, alarms in alarms.db3 beside the
+        /// settings). The SMS relay, which the window and the relay's own window use, and the notification
+        /// rules' window, on the main tool strip.
+        /// </summary>
+        private void InitCurrentData(Config config)
+        {
+            SplashManager.SetMessage(Resources.MainForm_Init_LoadCurrentData);
+            var icons = new UserIconsRepository();
+            IoC.Container.RegisterInstance<IUserIconsRepository>(icons);
+            IoC.Container.RegisterType<ICarsIconSelector, CarsIconForm>();
+            foreach (var vehicle in Vehicles)
+            {
+                vehicle.MoveImage = icons.GetIcon(icons.GetVehicleMoveIconName(vehicle.Id));
+                vehicle.StopImage = icons.GetIcon(icons.GetVehicleStopIconName(vehicle.Id));
+            }
+
+            _smsTranslator = new SmsTranslator(config.SmsTranslatorSettings, this);
+            _smsTranslator.Load(CoreSettings.Default.SmsTranslatorFile, Vehicles);
+            _smsTranslator.TranslationAdded += translation => WithSmsTranslatorForm(form => form.AddSmsTranslation(translation));
+            _smsTranslator.TranslationRemoved += translation => WithSmsTranslatorForm(form => form.RemoveSmsTranslationRow(translation));
+            _smsTranslator.MessageStatusChanged += message => WithSmsTranslatorForm(form => form.UpdateTranslation(message));
+            EventManager = new EventManager(DatabaseManager, Vehicles, new SQLiteAlarmMessagesStorage(Path.Combine(Path.GetDirectoryName(Config.FileName), "alarms.db3")),
+                                            _smsTranslator, config.MailSettings);
+            EventManager.SetZones(_gisManager.GeoZoneGroupCollection ?? new List<Scout.SystemTables.BusinessObjects.GeoZoneGroup>());
+
+            SplashManager.SetMessage(Resources.MainForm_Init_UpdateCurrentData);
+            _currentData = new CurrentDataForm(BuildRoute, _smsTranslator, _gisManager) { Name = "CurrentDataForm", Text = Resources.MainForm_CurrentData, CloseAction = DockWindowCloseAction.Hide };
+            var groups = new CarsGroupCollection(CoreSettings.Default.All);
+            groups.CheckContants(Vehicles, DatabaseManager);
+            _currentData.Init(groups, Vehicles, null, CurrentDataGridDoubleClick, (tab, page) => _gisManager.Refresh());
+            _currentData.SelectedRowChanged += CurrentDataSelectedRowChanged;
+            DockingManager.DockWindow(_currentData, DockPosition.Bottom);
+            CanDrawCurrentStates = true;
+            _replicator.CurrentDataUpdated += (sender, e) =>
+                {
+                    ((List<ReplicatorDataEvent>)e.UserState).ForEach(dataEvent => EventManager.Process(dataEvent));
+                    UpdateCurrentPositionData();
+                };
+
+            MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
+            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
+            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
+        }
+
+        /// <summary>
+        /// The vehicles of the current data window's tab that is shown.
+        /// </summary>
+        private IEnumerable<Vehicle> CurrentDataVehicles
+        {
+            get
+            {
+                var table = _currentData == null || _currentData.tab.SelectedTab == null ? null : _currentData.tab.SelectedTab.Controls[0] as Table;
+                return table == null || table.TableModel == null ? Enumerable.Empty<Vehicle>() : table.TableModel.Rows.Select(row => row.Tag as Vehicle).Where(vehicle => vehicle != null);
+            }
+        }
+
+        /// <summary>
+        /// The row chosen in the current data window's main table: its vehicle becomes the selected one,
+        /// in the middle of the map.
+        /// </summary>
+        private void CurrentDataSelectedRowChanged(int index)
+        {
+            if (index < 0)
+            {
+                return;
+            }
+            var vehicle = (Vehicle)_currentData.grid.TableModel.Rows[index].Tag;
+            SelectVehicle(vehicle);
+            if (MapControl != null && vehicle.Terminal != null && vehicle.Terminal.LastPoint.IsValidCoordinate)
+            {
+                MapControl.SetGeoCenter(vehicle.Terminal.LastPoint.Lat, vehicle.Terminal.LastPoint.Lon);
+            }
+            _gisManager.Refresh();
+        }
+
+        /// <summary>
+        /// A double click on the current data window brings the map forward.
+        /// </summary>
+        private void CurrentDataGridDoubleClick(object sender, EventArgs e)
+        {
+            ShowMap();
+        }
+
+        private void CurrentDataClick(object sender, EventArgs e)
+        {
+            DockingManager.DockWindow(_currentData, DockPosition.Bottom);
+        }
+
+        /// <summary>
+        /// The notification rules and the clients they are sent to; the rules' zones are taken again after.
+        /// </summary>
+        private void NotificationsClick(object sender, EventArgs e)
+        {
+            using (var form = new NotificationsForm(Vehicles.ToList()))
+            {
+                form.ShowDialog(this);
+            }
+            EventManager.SetZones(_gisManager.GeoZoneGroupCollection ?? new List<Scout.SystemTables.BusinessObjects.GeoZoneGroup>());
+        }
+
+        /// <summary>
+        /// The SMS relay's window, docked under the map, with the relay's translations; the relay runs while
+        /// it is open, when the settings enable it.
+        /// </summary>
+        private void SmsTranslatorClick(object sender, EventArgs e)
+        {
+            if (_smsTranslatorForm == null || _smsTranslatorForm.IsDisposed)
+            {
+                _smsTranslatorForm = new SmsTranslatorForm(_smsTranslator) { Name = "SmsTranslatorForm" };
+                foreach (var translation in _smsTranslator.Translations)
+                {
+                    _smsTranslatorForm.AddSmsTranslation(translation);
+                }
+            }
+            DockingManager.DockWindow(_smsTranslatorForm, DockPosition.Bottom);
+            _smsTranslator.Enabled = Config.Instance.SmsTranslatorSettings.Enabled;
+        }
+
+        private void WithSmsTranslatorForm(Action<SmsTranslatorForm> action)
+        {
+            if (_smsTranslatorForm != null && !_smsTranslatorForm.IsDisposed)
+            {
+                action(_smsTranslatorForm);
             }
         }
 
@@ -369,6 +539,7 @@ namespace ZalbeNex
         private void MainFormFormClosed(object sender, FormClosedEventArgs e)
         {
             _replicator.Stop();
+            _smsTranslator.Dispose();
             _systemTablesWorker.Dispose();
             _gisManager.SaveConfig();
             Config.Save();
@@ -386,6 +557,11 @@ namespace ZalbeNex
         /// The reports.
         /// </summary>
         public ReportManager ReportManager { get; private set; }
+
+        /// <summary>
+        /// The event rules' checks of the replicated data, and their alarms.
+        /// </summary>
+        public EventManager EventManager { get; private set; }
 
         #region IPluginHost
 
@@ -557,9 +733,53 @@ namespace ZalbeNex
             return null;
         }
 
+        /// <summary>
+        /// The vehicle's route for the period, from its terminal's database: its points processed into moves
+        /// and stops by the vehicle's filter, added to the routes and drawn on the map, which is fitted to it
+        /// when scale is set and brought forward when @checked is. False when there are no points, or none
+        /// with a position; message tells the user so.
+        /// </summary>
         public bool BuildRoute(Vehicle vehicle, DateTime time, DateTime dateTime, bool scale, bool message, bool @checked)
         {
-            return false;
+            try
+            {
+                var points = vehicle.Terminal == null ? new List<RoutePoint>() : DataLoader.LoadDataTrack(vehicle.Terminal, time, dateTime);
+                if (!points.Any(p => p.IsValidCoordinate))
+                {
+                    if (message)
+                    {
+                        MessageBoxAdv.Show(points.Count == 0 ? Resources.MainForm_BuildRoute_NoData : Resources.MainForm_BuildRoute_NoDataWithGps,
+                                           Resources.MainForm_BuildRoute_NoDataTitile, MessageBoxButtons.OK);
+                    }
+                    return false;
+                }
+                var route = new Route(vehicle.Terminal, time, dateTime, points);
+                route.ProcessData(vehicle.Params.FilterOptions);
+                Routes.Add(route);
+                if (OnRouteBuilded != null)
+                {
+                    OnRouteBuilded(this, route);
+                }
+                if (scale)
+                {
+                    ScaleMap(route);
+                }
+                if (@checked)
+                {
+                    ShowMap();
+                }
+                _gisManager.Refresh();
+                return true;
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e, "Cannot build the route of {0}", vehicle.GosNumber);
+                if (message)
+                {
+                    MessageBoxAdv.Show(Resources.MainForm_BuildRoute_Error, Resources.MainForm_ErrorTitle, MessageBoxButtons.OK);
+                }
+                return false;
+            }
         }
 
         public void UpdateRouteDistance()
@@ -581,8 +801,38 @@ namespace ZalbeNex
         {
         }
 
+        /// <summary>
+        /// The current data window's rows again from the vehicles' current data, the map redrawn, and the
+        /// parts told.
+        /// </summary>
         public void UpdateCurrentPositionData()
         {
+            if (_currentData != null)
+            {
+                foreach (System.Windows.Forms.TabPage page in _currentData.tab.TabPages)
+                {
+                    // the window's first page holds a table of no model
+                    var table = page.Controls[0] as Table;
+                    if (table == null || table.TableModel == null)
+                    {
+                        continue;
+                    }
+                    table.BeginUpdate();
+                    foreach (Row row in table.TableModel.Rows)
+                    {
+                        Invalidator.Invalidate(null, row, table);
+                    }
+                    table.EndUpdate();
+                }
+            }
+            if (_gisManager != null)
+            {
+                _gisManager.Refresh();
+            }
+            if (OnVehicleUpdated != null)
+            {
+                OnVehicleUpdated(this);
+            }
         }
 
         public VehicleCollection UpdateDatabase(IDatabaseOptions options)

@@ -3,11 +3,11 @@ using ZalbeNex.Database.DAO.Entities;
 namespace ZalbeNex.Data
 {
     /// <summary>
-    /// An alarm to send to a notified client (by mail to its Mail, by SMS to its Sms).
+    /// An alarm that an event rule raised, to send to the clients notified of the rule.
     /// </summary>
     public class NotificationMessage
     {
-        public NotificationClient Client { get; set; }
+        public GeoZoneEventRule Rule { get; set; }
 
         public AlarmMessage Alarm { get; set; }
     }

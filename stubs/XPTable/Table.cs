@@ -117,11 +117,16 @@ namespace XPTable.Models
             var order = _columnModel.Columns.Select((c, i) => new { c.DisplayIndex, i }).OrderBy(a => a.DisplayIndex).ThenBy(a => a.i).ToList();
             for (var place = 0; place < order.Count; ++place)
                 Columns[order[place].i].DisplayIndex = place;
+            RowsChanged(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// A grid of no columns has no rows: they come with its columns.
+        /// </summary>
         private void RowsChanged(object sender, EventArgs e)
         {
-            RowCount = _tableModel == null ? 0 : _tableModel.Rows.Count;
+            if (ColumnCount > 0)
+                RowCount = _tableModel == null ? 0 : _tableModel.Rows.Count;
             Invalidate();
         }
 

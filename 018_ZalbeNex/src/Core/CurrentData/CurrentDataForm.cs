@@ -20,6 +20,7 @@ using ZalbeNex.Data;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.GIS;
 using ZalbeNex.GIS.Controls;
+using ZalbeNex.UI;
 using ZalbeNex.SkywaveMessaging;
 using Scout.Common.Data;
 using Scout.Common.Security.Authorization.Static;
@@ -38,7 +39,7 @@ namespace ZalbeNex.Core.CurrentData
     public partial class CurrentDataForm : ToolWindow
     {
         /// <summary>
-        /// Declared for this form's class; nothing in the shown code writes to it.
+        /// The form's log: the notes that could not be loaded.
         /// </summary>
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
         private Row _currentRow;
@@ -632,9 +633,21 @@ namespace ZalbeNex.Core.CurrentData
            
         }
 
+        /// <summary>
+        /// The current row again, with its vehicle's place at its last point; without a valid last
+        /// point the user is told.
+        /// </summary>
         private void UpdatePlaceToolStripMenuItemClick(object sender, EventArgs e)
         {
-           
+            var vehicle = (Vehicle)_currentRow.Tag;
+
+            if (vehicle.Terminal == null || !vehicle.Terminal.LastPoint.IsValidCoordinate)
+            {
+                MessageBoxAdv.Show(string.Format(Resources.CurrentDataForm_UpdatePlaceToolStripMenuItemClick_InvalidLastData, vehicle.GosNumber));
+                return;
+            }
+
+            Invalidator.Invalidate(vehicle, _currentRow, (Table)tab.SelectedTab.Controls[0]);
         }
 
         public UserAccess GetUserAccess(UserAccessRule rule)
@@ -644,19 +657,49 @@ namespace ZalbeNex.Core.CurrentData
 
         #region Notes
 
+        /// <summary>
+        /// A new note on the current row's vehicle, saved on the tracking server when the user
+        /// confirms it.
+        /// </summary>
         private void EditNoteToolStripMenuItemClick(object sender, EventArgs e)
         {
-           
+            var vehicle = (Vehicle)_currentRow.Tag;
+
+            using (var form = new NoteForm(new VehicleNote { VehicleName = vehicle.GosNumber, DateTime = DateTime.Now }))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    NotesManager.GetInstance(DateTime.Now.Year).AddNote(vehicle, form.VehicleNote);
+                }
+            }
         }
 
+        /// <summary>
+        /// The vehicles' last notes from the tracking server; the user is told how many came.
+        /// </summary>
         private void LoadAllNotesToolStripMenuItemClick(object sender, EventArgs e)
         {
-           
+            try
+            {
+                NotesManager.GetInstance(DateTime.Now.Year).LoadNotes(VehicleCollection.Instance);
+                MessageBoxAdv.Show(string.Format(Resources.CurrentDataForm_SuccessLoad, VehicleCollection.Instance.Sum(v => v.Notes.Count)));
+            }
+            catch (Exception ex)
+            {
+                _logger.Error(ex, "Cannot load the notes");
+                MessageBoxAdv.Show(Resources.CurrentDataForm_ErrorWhileLoad);
+            }
         }
 
+        /// <summary>
+        /// The notes log of the current row's vehicle.
+        /// </summary>
         private void LoadNotesLogToolStripMenuItemClick(object sender, EventArgs e)
         {
-          
+            using (var form = new NotesLogForm { Vehicle = (Vehicle)_currentRow.Tag })
+            {
+                form.ShowDialog(this);
+            }
         }
 
         #endregion

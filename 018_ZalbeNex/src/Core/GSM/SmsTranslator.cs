@@ -167,6 +167,16 @@ namespace ZalbeNex.Core.GSM
         }
 
         /// <summary>
+        /// Sends a message of no translation (an alarm's notification) to the phone.
+        /// </summary>
+        public void Send(string phone, string text)
+        {
+            var message = new SmsMessage { Phone = phone, Text = text, Status = SmsStatus.Sending };
+            Raise(MessageStatusChanged, message);
+            ThreadPool.QueueUserWorkItem(state => Send(message));
+        }
+
+        /// <summary>
         /// The vehicle's last position as the settings' format (SmsFormat) writes it: {0} the vehicle,
         /// {1} the time, {2} the place, {3} and {4} the latitude and longitude, {5} the speed.
         /// </summary>
@@ -219,11 +229,14 @@ namespace ZalbeNex.Core.GSM
             _context.Post(state =>
                 {
                     var translation = message.Translation;
-                    if (message.Status == SmsStatus.Sended)
-                        translation.SmsSendCount++;
-                    translation.DateTime = DateTime.Now;
-                    lock (_sending)
-                        _sending.Remove(translation);
+                    if (translation != null)
+                    {
+                        if (message.Status == SmsStatus.Sended)
+                            translation.SmsSendCount++;
+                        translation.DateTime = DateTime.Now;
+                        lock (_sending)
+                            _sending.Remove(translation);
+                    }
                     Raise(MessageStatusChanged, message);
                 }, null);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -62,6 +63,7 @@ namespace ZalbeNex.Core.Replication
             _databaseManagerControl = databaseManagerControl;
             _databaseWriter.DoWork += (sender, e) => WriteDatabase();
             _currentDataUpdater.DoWork += (sender, e) => UpdateCurrentData();
+            _currentDataUpdater.WorkerReportsProgress = true;
             State = ReplicatorState.Stopped;
         }
 
@@ -69,6 +71,17 @@ namespace ZalbeNex.Core.Replication
         /// Raised from the replicator's thread when its state, status or message changes.
         /// </summary>
         public event EventHandler StateChanged;
+
+        /// <summary>
+        /// Raised, on the thread that started the replicator, with the data events (a
+        /// List&lt;ReplicatorDataEvent&gt; as UserState) whose current positions the CurrentDataUpdater
+        /// applied.
+        /// </summary>
+        public event ProgressChangedEventHandler CurrentDataUpdated
+        {
+            add { _currentDataUpdater.ProgressChanged += value; }
+            remove { _currentDataUpdater.ProgressChanged -= value; }
+        }
 
         public ReplicatorState State { get; private set; }
 
@@ -326,7 +339,10 @@ namespace ZalbeNex.Core.Replication
                     events = _currentDataUpdater.PopAll();
                     events.ForEach(e => Handle(e, UpdateCurrentData));
                     if (events.Count > 0)
+                    {
                         _databaseManager.UpdateLastData();
+                        _currentDataUpdater.ReportProgress(0, events);
+                    }
                     else
                         _currentDataUpdater.IsDone = true;
                 }

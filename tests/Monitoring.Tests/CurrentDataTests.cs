@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using Program.Tests;
+using Replication.Tests;
+using XPTable.Models;
+using Xunit;
+using ZalbeNex.Core.CurrentData;
+using ZalbeNex.Data.Vehicles;
+
+namespace Monitoring.Tests
+{
+    public class CurrentDataTests
+    {
+        [Fact]
+        public void BehindTheLicenceCheckTheCurrentDataWindowShowsTheGroupsVehiclesAndTheirReplicatedPositions()
+        {
+            if (OwnProcess.Ran(this, nameof(BehindTheLicenceCheckTheCurrentDataWindowShowsTheGroupsVehiclesAndTheirReplicatedPositions)))
+            {
+                return;
+            }
+            using (var server = new StandInServer())
+            using (var world = new TestWorld())
+            {
+                server.AddPoints("1001", "2024-05-10 08:00:00;55.5;37.5;40;90", "2024-05-10 08:01:00;55.75;37.25;0;91");
+                world.UseServer(server);
+                var form = world.Run();
+                var currentData = TestWorld.CurrentData(form);
+
+                // A tab of all the vehicles, then one for each group with its vehicles.
+                var tabs = currentData.tab.TabPages.Cast<System.Windows.Forms.TabPage>()
+                                      .Where(p => p.Controls[0] is Table && ((Table)p.Controls[0]).TableModel != null)
+                                      .ToDictionary(p => p.Text, p => ((Table)p.Controls[0]).TableModel.Rows.Select(r => r.Tag.ToString()).ToArray());
+                Assert.Equal(new[] { "A123BC", "B456CD" }, tabs["Все"]);
+                Assert.Equal(new[] { "A123BC" }, tabs["East"]);
+                Assert.Equal(new[] { "B456CD" }, tabs["West"]);
+
+                // The current position that replication brings, through the CurrentDataUpdater, is in its row.
+                form.MainToolStrip.Items["tsbReplication"].PerformClick();
+                var row = currentData.grid.TableModel.Rows.First(r => r.Tag.ToString() == "A123BC");
+                var time = TableSettings.DefaultColumns.FindIndex(c => c.Name == "time");
+                TestWorld.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 08:01:00", "the replicated position is not in the row");
+                Assert.Equal("55.750000, 37.250000", row.Cells[TableSettings.DefaultColumns.FindIndex(c => c.Name == "gps")].Text);
+                Assert.Equal("Стоит", row.Cells[TableSettings.DefaultColumns.FindIndex(c => c.Name == "status")].Text);
+
+                // A row chosen selects its vehicle, in the middle of the map.
+                Vehicle selected = null;
+                form.OnSelectedVehicleChanged += (sender, vehicle) => selected = vehicle;
+                currentData.grid.Rows[row.Index].Selected = true;
+                Assert.Equal("A123BC", selected.GosNumber);
+                int x, y;
+                form.MapControl.Geo2Dev(55.75, 37.25, out x, out y);
+                var middle = form.MapControl.ClientRectangle;
+                Assert.InRange(x, middle.Width / 2 - 2, middle.Width / 2 + 2);
+                Assert.InRange(y, middle.Height / 2 - 2, middle.Height / 2 + 2);
+            }
+        }
+    }
+}
