@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Program.Tests;
+using Scout.Common.Data;
+using Scout.SystemTables.Repository;
+using Xunit;
+using ZalbeNex.Core.Replication;
+using ZalbeNex.Data;
+using ZalbeNex.Database.DAO.Entities;
+using GeoZone = Scout.SystemTables.BusinessObjects.GeoZone;
+using GeoZoneGroup = Scout.SystemTables.BusinessObjects.GeoZoneGroup;
+
+namespace Monitoring.Tests
+{
+    public class EventTests
+    {
+        [Fact]
+        public void AZoneRuleNotifiesItsClientWhenTheVehicleEntersTheZoneAndNotWhileItStaysOutside()
+        {
+            if (OwnProcess.Ran(this, nameof(AZoneRuleNotifiesItsClientWhenTheVehicleEntersTheZoneAndNotWhileItStaysOutside)))
+            {
+                return;
+            }
+            using (var sms = new SmsStandIn())
+            using (var world = new TestWorld())
+            {
+                try
+                {
+                    // The firm's zone (with no server to take them from, the system tables of no firm) ...
+                    var zone = new GeoZone { Name = "Depot", Shape = Scout.SystemTables.Enums.GeoZoneShapeType.Rectangle, SouthLat = 55, WestLon = 37, NorthLat = 56, EastLon = 38, Visible = true };
+                    using (var factory = new RepositoryFactory(Guid.Empty))
+                    {
+                        var group = new GeoZoneGroup { Name = "Depots" };
+                        zone.GeoZoneGroupId = group.UniqueId;
+                        factory.GetGeoZoneGroupRepository().WriteObject(group, 7);
+                        factory.GetGeoZoneRepository().WriteObject(zone, 7);
+                    }
+                    // ... and a rule on the entry of A123BC into it, whose client is told by SMS.
+                    var rule = new GeoZoneEventRule { Name = "Depot entry", EventRuleParams = new List<GeoZoneEventRuleParam>() };
+                    rule.EventRuleParams.Add(new GeoZoneEventRuleParam { GeoZoneEventRule = rule, EventRuleTypeParam = EventRuleTypeCode.GeoZone, IsInputParam = true,
+                                                                          BeginDate = TestWorld.Start.Date, EndDate = TestWorld.Start.Date });
+                    world.Database.AddGeoZoneEventRule(rule);
+                    world.Database.Save(new EventRuleVehicle { EventRule = rule, Vehicle = world.First.Vehicle });
+                    world.Database.Save(new EventRuleNewZone { EventRule = rule, GeoZoneGuid = zone.UniqueId.ToString() });
+                    var client = new NotificationClient { Name = "Dispatcher", Sms = SmsStandIn.Phone };
+                    world.Database.Save(client);
+                    world.Database.Save(new NotificationClientEvent { NotificationClient = client, EventRule = rule });
+
+                    var form = world.Run();
+                    var terminal = form.Terminals.GetBySerialNumber("1001");
+                    Func<double[], ReplicatorDataEvent> data = latLons => new ReplicatorDataEvent(terminal, new ReplicatorDataQuery
+                        {
+                            TerminalId = "1001",
+                            DataList = Enumerable.Range(0, latLons.Length / 2).Select(i => new DatabasePack
+                                {
+                                    DateTime = TestWorld.Start.AddMinutes(i), Lat = latLons[2 * i], Lon = latLons[2 * i + 1], STAT1 = 0xC8, Data = string.Empty
+                                }).ToList()
+                        });
+
+                    Assert.Empty(form.EventManager.Process(data(new[] { 54.5, 36.5, 54.6, 36.6 })));
+                    var alarm = form.EventManager.Process(data(new[] { 54.7, 36.7, 55.5, 37.5 })).Single();
+                    Assert.Equal(new object[] { "A123BC", VehicleEventType.Entered, TestWorld.Start.AddMinutes(1) }, new object[] { alarm.VehicleGosNo, alarm.EventType, alarm.DateTime });
+                    Assert.Empty(form.EventManager.Process(data(new[] { 55.6, 37.6 })));
+
+                    TestWorld.WaitFor(() => sms.Sent.Length > 0, "the client was not told");
+                    var sent = sms.Sent.Single().Split(';');
+                    Assert.Equal(SmsStandIn.Phone, sent[2]);
+                    Assert.Contains("A123BC", sent[3]);
+                    Assert.Contains("Depot", sent[3]);
+                }
+                finally
+                {
+                    File.Delete(RepositoryFactory.GetDbNameByFirmGuid(Guid.Empty));
+                }
+            }
+        }
+    }
+}
