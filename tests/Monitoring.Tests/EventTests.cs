@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Crownwood.DotNetMagic.Controls;
 using Program.Tests;
 using Scout.Common.Data;
 using Scout.SystemTables.Repository;
@@ -49,6 +51,20 @@ namespace Monitoring.Tests
                     world.Database.Save(new NotificationClientEvent { NotificationClient = client, EventRule = rule });
 
                     var form = world.Run();
+                    // The notifications window, from the main tool strip, lists the rule and its client (by SMS).
+                    string[] rules = null, clients = null;
+                    using (new Dialogs(window =>
+                        {
+                            rules = ((TreeControl)window.Controls.Find("rulesListBox", true)[0]).Nodes.Cast<Node>().Select(n => n.Text).ToArray();
+                            clients = ((ListView)window.Controls.Find("clientListView", true)[0]).Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[2].Text).ToArray();
+                            window.Close();
+                        }))
+                    {
+                        form.MainToolStrip.Items["tsbNotifications"].PerformClick();
+                    }
+                    Assert.Equal(new[] { "Depot entry" }, rules);
+                    Assert.Equal(new[] { "Dispatcher:1" }, clients);
+
                     var terminal = form.Terminals.GetBySerialNumber("1001");
                     Func<double[], ReplicatorDataEvent> data = latLons => new ReplicatorDataEvent(terminal, new ReplicatorDataQuery
                         {
