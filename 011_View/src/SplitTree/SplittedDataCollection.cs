@@ -48,7 +48,7 @@ namespace SplitTree
 		/// </summary>
 		public IEnumerator<LinkedList<DataT>> GetEnumerator()
 		{
-			if (_enumeratorType == EnumeratorType.WithingBoundingBox)
+			if (_enumeratorType == EnumeratorType.WithinBoundingBox)
 			{
 				return (new WithinBoxDataEnumerator<DataT> (_splittedData, _mapBoundingBox));
 			}

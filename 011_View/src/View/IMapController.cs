@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using PolishMapWpfControl;
 using ZalbeNex.Data.Routes;
 
 // ReSharper disable once CheckNamespace
@@ -13,7 +12,7 @@ namespace View
     public interface IMapController
     {
         void SetBaseMapLayout(Grid primaryMapLayout);
-        void SetMainPageView(PolishMapWpfControl.PolishMapWpfControl mainPageView);
+        void SetMainPageView(PolishMapWpfControl mainPageView);
         void SetScaleInformator(TextBlock scaleTb);
         void SetTrackList(List<Route> trackList);
         /// <summary>

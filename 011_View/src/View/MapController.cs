@@ -7,13 +7,10 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Data;
 using MyLib;
-using ExceptionHandling;
 using Data;
-using SpatialSystem.SpatialTree;
 using ZalbeNex.Data.Routes;
 
 using View.DataManagement;
-using View.DataManagement.BoundingBoxManagament;
 using View.PlaneControl;
 using View.PlaneSystem;
 using View.State;

@@ -13,6 +13,7 @@ using ZalbeNex.Routes;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Drawing;
+using ZalbeNex.Data.Drawing.WpfDrawing;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 
@@ -139,7 +140,7 @@ namespace WpfDrawing
             Resources.Add(zebraResources);
             // Setting Style also fills _selectedResources. Every Draw* method reads
             // _selectedResources, so none of them may run before InitResources.
-            Style = RouteRendererStyle.Default;
+            Style = RouteRendererStyle.Normal;
         }
 
         private static RouteRendererStyle _style;
@@ -162,7 +163,7 @@ namespace WpfDrawing
         public static Canvas DrawRoute(Route route, IWpfMapControl mapControl, bool debug, bool isPlayer)
         {
             var canvas = new Canvas();
-            if (Settings.DrawMode == RouteDrawMode.All || Settings.DrawMode == RouteDrawMode.MoveOnly)
+            if (Settings.DrawMode == RouteDrawMode.Normal || Settings.DrawMode == RouteDrawMode.WithoutStops)
             {
                 if (debug)
                 {
@@ -220,22 +221,22 @@ namespace WpfDrawing
                     DrawBreaksSignature(route, mapControl, canvas);
 
                     // The zebra style never draws stop markers, whatever DrawMode says.
-                    if (Style != RouteRendererStyle.Zebra)
+                    if (Style != RouteRendererStyle.Player)
                     {
                         //Рисуем стоянки
-                        if (Settings.DrawMode == RouteDrawMode.All)
+                        if (Settings.DrawMode == RouteDrawMode.Normal)
                         {
                             //рисуем с поуправлением координат подписи
                             DrawStopPoints(route, mapControl, true, canvas);
                         }
-                        else if (Settings.DrawMode == RouteDrawMode.MoveOnly)
+                        else if (Settings.DrawMode == RouteDrawMode.WithoutStops)
                         {
                             DrawStopPoints(route, mapControl, false, canvas);
                         }
                     }
                 }
             }
-            else if ((Settings.DrawMode == RouteDrawMode.StopOnly) && !debug)
+            else if ((Settings.DrawMode == RouteDrawMode.OnlyStops) && !debug)
             {
                 //Рисуем только стоянки
                 DrawStopPoints(route, mapControl, true, canvas);

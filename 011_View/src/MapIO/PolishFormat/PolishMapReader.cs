@@ -108,7 +108,7 @@ namespace MapIO.PolishFormat
 
                 // Handlers run only when the current thread's dispatcher processes its queue, not
                 // inside this call.
-                Dispatcher.CurrentDispatcher.BeginInvoke(action);
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, action);
             }
             catch (Exception e)
             {
@@ -124,7 +124,7 @@ namespace MapIO.PolishFormat
                     _lineReader.Close();
                     Failed(this, error);
                 };
-                Dispatcher.CurrentDispatcher.BeginInvoke(action);
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, action);
             }
         }
         
@@ -580,7 +580,7 @@ namespace MapIO.PolishFormat
                     // Reads the percentage again when the handler runs, so the value may be newer
                     // than the one that triggered it.
                     Action action = () => ProgressChanged(_lineReader.ProgressPercentage);
-                    Dispatcher.CurrentDispatcher.BeginInvoke(action);
+                    Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, action);
                 }
                 _progressLastNotificationCount = currentProgressValue;
             }

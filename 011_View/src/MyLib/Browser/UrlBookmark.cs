@@ -5,9 +5,10 @@ using Microsoft.Win32;
 namespace MyLib.Browser
 {
 	/// <summary>
-	/// Has no members.
+	/// Announces a new bookmark of the page's address; BookmarkManager applies it to the map.
 	/// </summary>
 	public class UrlBookmark
 	{
+		public static event System.EventHandler<BookmarkChangedArgs> BookmarkChanged;
     }
 }

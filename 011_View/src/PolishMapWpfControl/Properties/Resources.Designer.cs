@@ -1,4 +1,4 @@
-namespace PolishMapWpfControl.Properties {
+namespace View.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

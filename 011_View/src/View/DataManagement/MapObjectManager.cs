@@ -50,7 +50,7 @@ namespace View.DataManagement
         /// <summary>
         /// Static, so it is replaced by whichever manager last called Initialize.
         /// </summary>
-        private static Dictionary<int, Org> _orgsById;
+        private static Dictionary<int, Objects.Org> _orgsById;
 
         public MapObjectManager(IDataPreparator mapDataModel, IPlane plane, ILoggerWrite logger, LevelScaleRanger levelScaleRanger)
         {
@@ -66,13 +66,13 @@ namespace View.DataManagement
         /// </summary>
         private void bindOrgsToObjects()
         {
-            _orgsById = new Dictionary<int, Org>(_mapDataModel.MapObjects.ORGs.Count);
+            _orgsById = new Dictionary<int, Objects.Org>(_mapDataModel.MapObjects.ORGs.Count);
             
             BaseObject baseObject;
             
             foreach (var org in _mapDataModel.MapObjects.ORGs.Values)
             {
-                var orgObject = new Org(org);
+                var orgObject = new Objects.Org(org);
                 if (!_allObjects.TryGetValue(org.ObjectId, out baseObject))
                     throw new AssertException("Object Id = " + org.ObjectId + " was not found!");
 

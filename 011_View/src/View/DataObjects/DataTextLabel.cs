@@ -62,7 +62,7 @@ namespace View.DataObjects
     }
     void createView(string text)
     {
-      var _poiDesc = DescriptionTables.PoiDescTable.DefaultPoiDesc;
+      var _poiDesc = PoiDescTable.DefaultPoiDesc;
       _tb = new TextBlock();
       // Текст надписи
       _tb.Text = text;

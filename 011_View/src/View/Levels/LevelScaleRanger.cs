@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Data;
-using MyLib; using ExceptionHandling;
-using ZalbeNex.States;
+using MyLib;
 using View.DataManagement;
 using View.Renderer;
 using View.PlaneControl;
 using View.PlaneSystem;
-using View.DataManagement.Objects;
-using View.DataManagement.BoundingBoxManagament;
 using System.Windows.Controls;
 
 namespace View.Levels

@@ -1,10 +1,7 @@
 using Data;
-using GIS.Types;
-using GIS_VisualUtilities;
 using MapData.Objects;
 using MapDataDescription.Types;
 using MyLib;
-using SE;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,13 +10,8 @@ using System.Windows;
 using ZalbeNex.GIS.Interface;
 using View.DataManagement;
 using View.DataObjects;
-using View.Common;
 using View.Intersection;
 using View.PlaneSystem;
-using View.Settings;
-using View.UIElements;
-using View.ViewManagement;
-using View.Analysis;
 
 namespace View.Objects
 {

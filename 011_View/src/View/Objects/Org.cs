@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
-using View.UIElements;
 using MapData.Objects;
 
 

@@ -8,7 +8,6 @@ using View.DataManagement;
 using View.DataObjects;
 using View.Intersection;
 using View.PlaneSystem;
-using View.UIElements;
 
 namespace View.Objects
 {

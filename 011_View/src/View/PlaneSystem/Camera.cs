@@ -2,8 +2,6 @@ using Data;
 
 namespace View.PlaneSystem
 {
-    public delegate void CameraUpdatedHandler(Node camera);
-
     public class Camera : ICamera
     {
         public event CameraUpdatedHandler CameraUpdated;

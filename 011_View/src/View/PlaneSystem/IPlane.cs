@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using Data;
+using Vector = Data.Vector;
 
 namespace View.PlaneSystem
 {

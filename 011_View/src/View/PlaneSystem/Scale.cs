@@ -3,8 +3,6 @@ using System.Windows;
 
 namespace View.PlaneSystem
 {
-    public delegate void ScaleUpdatedHandler(double mPerMm);
-
     public class Scale: IScale
     {
         public event ScaleUpdatedHandler ScaleUpdated;

@@ -3,7 +3,6 @@ using System.Windows;
 
 namespace View.PlaneSystem
 {
-    public delegate void ScreenSizeUpdatedHandler(Size sizePx);
     public class Screen : IScreen
     {
         public event ScreenSizeUpdatedHandler SizeUpdated;

@@ -10,8 +10,8 @@ namespace View.Rubrication
         /// The "_Copy" names indicate that each read returns a separate dictionary.
         /// </summary>
         Dictionary<int, Rubric> RubricsById_Copy { get; }
-        Dictionary<int, Org> OrgsById_Copy { get; }
+        Dictionary<int, Objects.Org> OrgsById_Copy { get; }
 
-        void AddOrg(Org org);
+        void AddOrg(Objects.Org org);
     }
 }

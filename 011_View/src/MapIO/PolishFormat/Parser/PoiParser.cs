@@ -17,7 +17,7 @@ namespace MapIO.PolishFormat.Parser
 		{
 			string value;
 			string suffix;
-			if (false == Parse(line, poi))
+			if (false == AObjectParser.Parse(line, poi))
 			{
 				if (GetParamValueAndSuffix(line, "Data", out value, out suffix))
 				{

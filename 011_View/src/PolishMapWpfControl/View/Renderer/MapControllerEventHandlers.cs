@@ -1,4 +1,4 @@
-namespace PolishMapWpfControl.View.Renderer {
+namespace View.Renderer {
     /// <summary>
     /// Holds delegate types. The shown control uses the GIS_EventHandlers delegates, not these.
     /// </summary>
