@@ -27,7 +27,7 @@ using System.Windows.Forms.Integration;
 
 namespace ZalbeNex.GIS.PolishFormat
 {
-    public class PolishMapConrol : UserControl, IWpfMapControl, IMapControl, ISupportInitialize, IToolbarSupport
+    public class PolishMapConrol : UserControl, IWpfMapControl, IMapControl, ISupportInitialize, IToolbarSupport, IGisPlugin
     {
         private PolishMapWpfControl _polishMapWpfControl;
 
@@ -58,6 +58,7 @@ namespace ZalbeNex.GIS.PolishFormat
             // The config file is read from the application base directory. MapsExist is only a
             // snapshot of the map count at this point and is updated again by InitMapList,
             // SaveConfig and map switches.
+            PluginName = "PolishMaps";
             _config = PolishMapsConfig.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PolishMapConfig.xml"));
             _selectedMap = _config.SelectedMap;
             InitializeComponent();
@@ -513,6 +514,7 @@ namespace ZalbeNex.GIS.PolishFormat
         public UserControl SettingsView
         {
             get { return null; }
+            set { }
         }
         public new event SelfDrawEventHandler SelfDraw;
         protected virtual void OnSelfDraw(SelfDrawEventArgs e)
@@ -1030,6 +1032,94 @@ namespace ZalbeNex.GIS.PolishFormat
         System.Drawing.Size IMapControl.ClientSize => ClientSize;
 
         System.Drawing.Rectangle IMapControl.ClientRectangle => ClientRectangle;
+
+        public void GetMapInfo(out object typeMap, out int scale, out object paGeoFrame, out object paMetreFrame)
+        {
+            // The frame is the one GetGeoFrame gives, ordered west, north, east, south.
+            var frame = GetGeoFrame();
+            scale = (int)CurScale;
+            typeMap = MapType.PolishFormat;
+            paGeoFrame = new[] { frame.WestLon, frame.NorthLat, frame.EastLon, frame.SouthLat };
+            paMetreFrame = new double[4];
+        }
+
+        public string GetMapName(string path)
+        {
+            return path;
+        }
+
+        public DataTable GetAliasAttributes()
+        {
+            return new DataTable();
+        }
+
+        public IGisObject GetObject(int code)
+        {
+            return null;
+        }
+
+        public double[] GetObjectMetrics(out object paLen, object obj)
+        {
+            paLen = null;
+            return new double[0];
+        }
+
+        public void MarkObject(object obj, int value)
+        {
+        }
+
+        #endregion
+
+        #region Routing: the Polish map has none
+
+        public void DeletePoints(object obj)
+        {
+        }
+
+        public void AddPoint(object obj, double lat, double lon, GIS_RoutePointType pointType, string name, int index)
+        {
+        }
+
+        public int CalculateRoute(object obj)
+        {
+            return -1;
+        }
+
+        public DataTable GetRoute(object obj)
+        {
+            return null;
+        }
+
+        public string GetVehicleType(object obj)
+        {
+            return "";
+        }
+
+        public void SetVehicleType(object obj, string vehicleType)
+        {
+        }
+
+        public List<string> GetVehicleTypes(object obj)
+        {
+            return new List<string>();
+        }
+
+        #endregion
+
+        #region IGisPlugin
+
+        public string PluginName { get; set; }
+
+        public IGisPluginHost Host { get; set; }
+
+        /// <summary>
+        /// The map registers itself with the host that found it among the plug-ins.
+        /// </summary>
+        public bool Initialize(IGisPluginHost host)
+        {
+            Host = host;
+            return host.Register(this);
+        }
 
         #endregion
 
