@@ -98,6 +98,8 @@ namespace wmclient
         public virtual extern void ClearMemData();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x23)]
         public virtual extern void RefreshStatistic();
+
+        public virtual extern RealBound Bounds { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>
@@ -136,6 +138,9 @@ namespace wmclient
         public virtual extern void CalcTextRect([In, MarshalAs(UnmanagedType.Interface)] RealPoint aleft_top, [In] double amap_scale);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x16)]
         public virtual extern bool TextObjEditDialog([In, MarshalAs(UnmanagedType.Interface)] Map amap);
+
+        public virtual extern RealPoint Center { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern RealBound Bounds { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>
@@ -227,6 +232,8 @@ namespace wmclient
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(7)]
         void Drop();
+
+        string Name { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>
@@ -244,6 +251,14 @@ namespace wmclient
         void Update();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(9)]
         void Delete();
+
+        /// <summary>
+        /// The record's fields and their values, by number or name, and the map object it describes.
+        /// </summary>
+        int FieldsCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        IndexedProperty<DataField> Fields { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        IndexedProperty<object> FieldValues { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        Feature Feature { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>

@@ -168,6 +168,11 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(35)]
         void RefreshStatistic();
+
+        /// <summary>
+        /// The extent of the table's objects, in map units.
+        /// </summary>
+        RealBound Bounds { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>
@@ -258,6 +263,12 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(22)]
         bool TextObjEditDialog([In] [MarshalAs(UnmanagedType.Interface)] Map amap);
+
+        /// <summary>
+        /// The object's centre and extent, in map units.
+        /// </summary>
+        RealPoint Center { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        RealBound Bounds { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>
@@ -440,5 +451,11 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(51)]
         void ClearConditions();
+
+        /// <summary>
+        /// The layer's name and its table.
+        /// </summary>
+        string Name { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        DbTable Table { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 }

@@ -191,6 +191,14 @@ namespace wmclient
         [SpecialName]
         [MethodImpl(MethodImplOptions.InternalCall)]
         int get_SelectionCount([In] bool astrict);
+
+        /// <summary>
+        /// The properties that the map plug-in reads: the layers (by number or name), their count and the window's
+        /// height in pixels.
+        /// </summary>
+        int LayersCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        IndexedProperty<Layer> Layers { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        int Height { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>

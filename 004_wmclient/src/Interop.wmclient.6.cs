@@ -272,5 +272,37 @@ namespace wmclient
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(201)]
 		public virtual extern void ShowParseAddressForm([In][MarshalAs(UnmanagedType.BStr)] string addr_alias, [In] int flags, [In] int show_flags);
+
+		// The events of IWMClientXEvents_Event, which the runtime connects through the event provider.
+		public virtual extern event IWMClientXEvents_OnActivateEventHandler OnActivate;
+		public virtual extern event IWMClientXEvents_OnMouseDownEventHandler OnMouseDown;
+		public virtual extern event IWMClientXEvents_OnMouseMoveEventHandler OnMouseMove;
+		public virtual extern event IWMClientXEvents_OnMouseUpEventHandler OnMouseUp;
+		public virtual extern event IWMClientXEvents_OnClickEventHandler OnClick;
+		public virtual extern event IWMClientXEvents_OnDblClickEventHandler OnDblClick;
+		public virtual extern event IWMClientXEvents_OnKeyDownEventHandler OnKeyDown;
+		public virtual extern event IWMClientXEvents_OnKeyUpEventHandler OnKeyUp;
+		public virtual extern event IWMClientXEvents_OnKeyPressEventHandler OnKeyPress;
+		public virtual extern event IWMClientXEvents_OnCustomToolDownEventHandler OnCustomToolDown;
+		public virtual extern event IWMClientXEvents_OnCustomToolMoveEventHandler OnCustomToolMove;
+		public virtual extern event IWMClientXEvents_OnCustomToolUpEventHandler OnCustomToolUp;
+		public virtual extern event IWMClientXEvents_BeforeInvalidateEventHandler BeforeInvalidate;
+		public virtual extern event IWMClientXEvents_OnInvalidateEventHandler OnInvalidate;
+		public virtual extern event IWMClientXEvents_OnViewChangeEventHandler OnViewChange;
+		public virtual extern event IWMClientXEvents_OnSelectionChangeEventHandler OnSelectionChange;
+		public virtual extern event IWMClientXEvents_OnStartEditEventHandler OnStartEdit;
+		public virtual extern event IWMClientXEvents_OnStopEditEventHandler OnStopEdit;
+		public virtual extern event IWMClientXEvents_OnUserDrawEventHandler OnUserDraw;
+		public virtual extern event IWMClientXEvents_OnInfToolEventHandler OnInfTool;
+		public virtual extern event IWMClientXEvents_OnCalcLengthEventHandler OnCalcLength;
+		public virtual extern event IWMClientXEvents_OnSelectToolEventHandler OnSelectTool;
+		public virtual extern event IWMClientXEvents_OnCustomToolDownExEventHandler OnCustomToolDownEx;
+		public virtual extern event IWMClientXEvents_OnCustomToolMoveExEventHandler OnCustomToolMoveEx;
+		public virtual extern event IWMClientXEvents_OnCustomToolUpExEventHandler OnCustomToolUpEx;
+		public virtual extern event IWMClientXEvents_BeforeHintEventHandler BeforeHint;
+		public virtual extern event IWMClientXEvents_AfterHintEventHandler AfterHint;
+		public virtual extern event IWMClientXEvents_OnClearHintEventHandler OnClearHint;
+		public virtual extern event IWMClientXEvents_OnNetErrorEventHandler OnNetError;
+		public virtual extern event IWMClientXEvents_OnClientTimeOutEventHandler OnClientTimeOut;
 	}
 }

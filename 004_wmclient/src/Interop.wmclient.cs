@@ -139,6 +139,8 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(7)]
         public virtual extern void Drop();
+
+        public virtual extern string Name { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     [ComImport]
@@ -168,6 +170,11 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(9)]
         public virtual extern void Delete();
+
+        public virtual extern int FieldsCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern IndexedProperty<DataField> Fields { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern IndexedProperty<object> FieldValues { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern Feature Feature { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     [ComImport]
@@ -391,6 +398,9 @@ namespace wmclient
         [DispId(6)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern DbCollection MatchNumeric([MarshalAs(UnmanagedType.BStr)][In] string afieldname, [MarshalAs(UnmanagedType.BStr)][In] string anum, [In] int maxresults);
+
+        public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern IndexedProperty<DataRecord> records { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     [ComImport]
@@ -443,5 +453,7 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
         public virtual extern void ClearConditions();
+
+        public virtual extern string SQLWhere { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 }

@@ -29,6 +29,10 @@ namespace wmclient
         /// <summary>
         /// The drawing tools are not grouped in order; mtDrawText is last at 17.
         /// </summary>
-        mtDrawText = 17
+        mtDrawText = 17,
+
+        // The map plug-in's names: scrolling the map, and a rectangle drawn by the user
+        mtScroll = mtPanTool,
+        mtUserRect = mtSelectByRectTool
     }
 }

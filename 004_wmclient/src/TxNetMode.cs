@@ -16,6 +16,20 @@ namespace wmclient
         nmDCOM = 4,
         nmCOM = 5,
         nmSharedChannel = 6,
-        nmDirect = 7
+        nmDirect = 7,
+
+        // The names that the map plug-in (nmNONE, nmOLE and nmMTX through a COM server, nmTTCP and nmRTMP to a map
+        // server) and its settings view give the same modes
+        nmNONE = nmNone,
+        nmOLE = nmCOM,
+        nmMTX = nmDCOM,
+        nmTTCP = nmKeepAlive,
+        nmRTMP = nmSharedChannel,
+        COM = nmCOM,
+        DCOM = nmDCOM,
+        Direct = nmDirect,
+        HTTP = nmHTTP,
+        KeepAlive = nmKeepAlive,
+        SharedChannel = nmSharedChannel
     }
 }

@@ -242,6 +242,12 @@ namespace wmclient
         [DispId(6)]
         [return: MarshalAs(UnmanagedType.Interface)]
         DbCollection MatchNumeric([In] [MarshalAs(UnmanagedType.BStr)] string afieldname, [In] [MarshalAs(UnmanagedType.BStr)] string anum, [In] int maxresults);
+
+        /// <summary>
+        /// The records of the collection, by number, and their count.
+        /// </summary>
+        int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        IndexedProperty<DataRecord> records { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>
@@ -294,5 +300,10 @@ namespace wmclient
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
         void ClearConditions();
+
+        /// <summary>
+        /// The condition of the cursor's query, as SQL ("WHERE ...").
+        /// </summary>
+        string SQLWhere { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 }
