@@ -15,7 +15,7 @@ namespace ZalbeNex.GIS.Ingit
 	/// Facade over one engine core chosen by version; every member except a few fixed values
 	/// forwards to that core.
 	/// </summary>
-	public class IngitMapControl : IMapControl, IDisposable
+	public class IngitMapControl : IMapControl, IGisPlugin, IDisposable
 	{
 		private readonly IMapControl _core;
 		private readonly object _owner;
@@ -30,6 +30,13 @@ namespace ZalbeNex.GIS.Ingit
 		public object Owner { get { return _owner; } }
 
 		public System.Windows.Forms.Control Control { get { return _core.Control; } }
+
+		/// <summary>
+		/// The map plug-in that GisPluginManager finds beside the program: the core of the engine's versions 6 to 8.
+		/// </summary>
+		public IngitMapControl() : this(null, 6)
+		{
+		}
 
 		/// <summary>
 		/// Only versions 5 through 8 create a core; any other number leaves _core null, and every
@@ -432,5 +439,23 @@ namespace ZalbeNex.GIS.Ingit
             get { return null; }
             set { }
         }
+
+		#region IGisPlugin
+
+		public string PluginName { get; set; }
+
+		public IGisPluginHost Host { get; set; }
+
+		/// <summary>
+		/// The map registers itself with the host that found it among the plug-ins.
+		/// </summary>
+		public bool Initialize(IGisPluginHost host)
+		{
+			PluginName = "Ingit";
+			Host = host;
+			return host.Register(this);
+		}
+
+		#endregion
     }
 }

@@ -72,7 +72,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
         {
             if (MouseAction != null)
             {
-                var args = new MouseActionEventArgs(e.action, e.x, e.y);
+                var args = new MouseActionEventArgs((GIS_MouseAction)e.action, e.x, e.y);
                 MouseAction(this, args);
             }
         }
@@ -327,14 +327,14 @@ namespace ZalbeNex.GIS.Ingit.GWX5
 
         public GIS_MouseType MouseLeftType
         {
-            get { return _map.mouseLeftType; }
-            set { _map.mouseLeftType = value; }
+            get { return (GIS_MouseType)_map.mouseLeftType; }
+            set { _map.mouseLeftType = (GWX_MouseType)value; }
         }
 
         public GIS_MouseType MouseRightType
         {
-            get { return _map.mouseRightType; }
-            set { _map.mouseRightType = value; }
+            get { return (GIS_MouseType)_map.mouseRightType; }
+            set { _map.mouseRightType = (GWX_MouseType)value; }
         }
 
         public void Overview()
@@ -569,7 +569,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
         public void AddPoint(object obj, double Lat, double Lon, GIS_RoutePointType PointType, string Name, int Index)
         {
             var owner = (IGWRoute) obj;
-            owner.AddPoint(Lat, Lon, PointType, Name, Index);
+            owner.AddPoint(Lat, Lon, (GWX_RoutePointType)PointType, Name, Index);
         }
 
         public int CalculateRoute(object obj)

@@ -135,7 +135,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
         {
             get
             {
-                return _obj.Type;
+                return (GIS_ObjectType)_obj.Type;
             }
         }
 

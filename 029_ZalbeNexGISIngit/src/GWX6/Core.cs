@@ -80,7 +80,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         {
             if (MouseAction != null)
             {
-                var eventArgs = new MouseActionEventArgs(e.action, e.x, e.y);
+                var eventArgs = new MouseActionEventArgs((GIS_MouseAction)e.action, e.x, e.y);
                 MouseAction(this, eventArgs);
             }
         }
@@ -366,14 +366,14 @@ namespace ZalbeNex.GIS.Ingit.GWX6
 
         public GIS_MouseType MouseLeftType
         {
-            get { return _map.mouseLeftType; }
-            set { _map.mouseLeftType = value; }
+            get { return (GIS_MouseType)_map.mouseLeftType; }
+            set { _map.mouseLeftType = (GWX_MouseType)value; }
         }
 
         public GIS_MouseType MouseRightType
         {
-            get { return _map.mouseRightType; }
-            set { _map.mouseRightType = value; }
+            get { return (GIS_MouseType)_map.mouseRightType; }
+            set { _map.mouseRightType = (GWX_MouseType)value; }
         }
 
         public void Overview()
@@ -606,7 +606,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         public void AddPoint(object obj, double Lat, double Lon, GIS_RoutePointType PointType, string Name, int Index)
         {
             var pObj = (IGWRoute)obj;
-            pObj.AddPoint(Lat, Lon, PointType, Name, Index);
+            pObj.AddPoint(Lat, Lon, (GWX_RoutePointType)PointType, Name, Index);
         }
 
         public int CalculateRoute(object obj)

@@ -127,7 +127,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
 
         public GIS_ObjectType Type
         {
-            get { return _obj.Type; }
+            get { return (GIS_ObjectType)_obj.Type; }
         }
 
         public Hashtable Attributes

@@ -1,9 +1,9 @@
-using GWX5Lib;
+using ZalbeNex.GIS.Ingit.GWX5;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Runtime.InteropServices.ComTypes;
 
-namespace ZalbeNex.GIS.Fentatro.GWX5.AxGWX5Lib
+namespace ZalbeNex.GIS.Ingit.GWX5.AxGWX5Lib
 {
     /// <summary>
     /// Carries mouse input to handlers. bHandled is the only field read back after raising.
