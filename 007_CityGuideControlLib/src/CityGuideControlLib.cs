@@ -225,6 +225,17 @@ namespace CityGuideControlLib
         [System.Runtime.InteropServices.DispIdAttribute(28)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern bool DrawToPictureFile([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string FilePath);
+
+        // The events of _DCityGuideControlEvents_Event, which the runtime connects through the event provider.
+        public virtual extern event _DCityGuideControlEvents_ClickEventHandler Click;
+        public virtual extern event _DCityGuideControlEvents_DblClickEventHandler DblClick;
+        public virtual extern event _DCityGuideControlEvents_MouseDownEventHandler MouseDown;
+        public virtual extern event _DCityGuideControlEvents_MouseUpEventHandler MouseUp;
+        public virtual extern event _DCityGuideControlEvents_MouseMoveEventHandler MouseMove;
+        public virtual extern event _DCityGuideControlEvents_SelfDrawEventHandler SelfDraw;
+        public virtual extern event _DCityGuideControlEvents_KeyDownEventHandler KeyDown;
+        public virtual extern event _DCityGuideControlEvents_KeyPressEventHandler KeyPress;
+        public virtual extern event _DCityGuideControlEvents_KeyUpEventHandler KeyUp;
     }
     
     /// <summary>
