@@ -11,7 +11,7 @@ namespace ZalbeNex.GIS.Panorama
     using System.Drawing.Text;
     using System.Windows.Forms;
 
-    public class PanoramaMapControl : UserControl, IMapControl, ISupportInitialize
+    public class PanoramaMapControl : UserControl, IMapControl, IGisPlugin, ISupportInitialize
     {
         private PanoramaConfig _config;
         private Point _beginSelectPoint;
@@ -352,6 +352,7 @@ namespace ZalbeNex.GIS.Panorama
 
         public void SaveConfig()
         {
+            this._config.Save();
         }
 
         /// <summary>
@@ -648,6 +649,24 @@ namespace ZalbeNex.GIS.Panorama
         public List<string> GetVehicleTypes(object obj)
         {
             return new List<string>();
+        }
+
+        #endregion
+
+        #region IGisPlugin
+
+        public string PluginName { get; set; }
+
+        public IGisPluginHost Host { get; set; }
+
+        /// <summary>
+        /// The map registers itself with the host that found it among the plug-ins.
+        /// </summary>
+        public bool Initialize(IGisPluginHost host)
+        {
+            this.PluginName = "Panorama";
+            this.Host = host;
+            return host.Register(this);
         }
 
         #endregion
