@@ -1096,8 +1096,7 @@ namespace ZalbeNex.GIS.Panorama
                 this.components.Dispose();
             }
 
-            MapAccess.mapCloseData(this._hMap);
-            this._hMap = 0;
+            this.CloseData();
             _config.Save();
             base.Dispose(disposing);
         }

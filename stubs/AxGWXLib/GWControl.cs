@@ -228,13 +228,13 @@ namespace AxGWXLib
 
         /// <summary>
         /// Loads a table's rows as point objects of the open map: columns Lat and Lon (degrees) place each, Text
-        /// (or Name) is its text, Alias its class and ID its number (else the next free one); the row is kept as
-        /// its attributes. The load command and style are not used here.
+        /// (or Name) is its text, Address its address (where it has one), Alias its class and ID its number (else the
+        /// next free one); the row is kept as its attributes. The load command and style are not used here.
         /// </summary>
         protected int LoadTable(object pTable)
         {
             var table = (GWTable)pTable;
-            int lat = table.IndexOf("Lat"), lon = table.IndexOf("Lon"), id = table.IndexOf("ID"), alias = table.IndexOf("Alias");
+            int lat = table.IndexOf("Lat"), lon = table.IndexOf("Lon"), id = table.IndexOf("ID"), alias = table.IndexOf("Alias"), address = table.IndexOf("Address");
             int text = table.IndexOf("Text") >= 0 ? table.IndexOf("Text") : table.IndexOf("Name");
             if (lat < 0 || lon < 0)
             {
@@ -250,7 +250,7 @@ namespace AxGWXLib
                         attributes.AddRow(table.colName(i), table.getText(i));
                     }
                     _objects.Add(new GWObject(id >= 0 ? Convert.ToInt32(table.getValue(id)) : _objects.Select(o => o.ID).DefaultIfEmpty().Max() + 1,
-                                              alias >= 0 ? table.getText(alias) : "", text >= 0 ? table.getText(text) : "",
+                                              alias >= 0 ? table.getText(alias) : "", text >= 0 ? table.getText(text) : "", address >= 0 ? table.getText(address) : "",
                                               Convert.ToDouble(table.getValue(lat)), Convert.ToDouble(table.getValue(lon)), attributes));
                 } while (table.MoveNext() >= 0);
             }
@@ -294,24 +294,24 @@ namespace AxGWXLib
         }
 
         /// <summary>
-        /// The place of the object whose text is the address (case and spaces round it aside), else of the first
-        /// whose text holds it: 1 when found, else 0.
+        /// The place of the object whose address is the one asked (case and spaces round it aside), else of the first
+        /// whose address holds it: 1 when found, else 0.
         /// </summary>
         public int SearchAddress(string Address, out double Lat, out double Lon)
         {
             var address = (Address ?? "").Trim();
-            var found = _objects.FirstOrDefault(o => string.Equals(o.Text.Trim(), address, StringComparison.CurrentCultureIgnoreCase)) ??
-                        _objects.FirstOrDefault(o => address != "" && o.Text.IndexOf(address, StringComparison.CurrentCultureIgnoreCase) >= 0);
+            var found = _objects.FirstOrDefault(o => o.Address != "" && string.Equals(o.Address.Trim(), address, StringComparison.CurrentCultureIgnoreCase)) ??
+                        _objects.FirstOrDefault(o => o.Address != "" && address != "" && o.Address.IndexOf(address, StringComparison.CurrentCultureIgnoreCase) >= 0);
             Lat = found != null ? found.Lat : 0;
             Lon = found != null ? found.Lon : 0;
             return found != null ? 1 : 0;
         }
 
-        /// <summary> The text of the object nearest to the point, or an empty string when the map has none. </summary>
+        /// <summary> The address nearest to the point, or an empty string when the map has none. </summary>
         public string FindNearestAddress(double Lat, double Lon)
         {
-            var nearest = _objects.OrderBy(o => PlainProjection.Distance(Lat, Lon, o.Lat, o.Lon)).FirstOrDefault();
-            return nearest != null ? nearest.Text : "";
+            var nearest = _objects.Where(o => o.Address != "").OrderBy(o => PlainProjection.Distance(Lat, Lon, o.Lat, o.Lon)).FirstOrDefault();
+            return nearest != null ? nearest.Address : "";
         }
 
         public object getObject(int ID)

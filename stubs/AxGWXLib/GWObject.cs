@@ -12,16 +12,17 @@ using GWX6 = ZalbeNex.GIS.Ingit.GWX6;
 namespace AxGWXLib
 {
     /// <summary>
-    /// A point object of the map: its number, class (alias), text and place, with the values of the row it was
-    /// given in as its attributes. Its metrics are its latitude and longitude.
+    /// A point object of the map: its number, class (alias), text, address (houses have one) and place, with the
+    /// values of the row it was given in as its attributes. Its metrics are its latitude and longitude.
     /// </summary>
     public class GWObject : GWX5.IGWObject, GWX6.IGWObject
     {
-        public GWObject(int id, string alias, string text, double lat, double lon, GWTable attributes)
+        public GWObject(int id, string alias, string text, string address, double lat, double lon, GWTable attributes)
         {
             ID = id;
             Alias = alias;
             Text = text;
+            Address = address;
             Lat = lat;
             Lon = lon;
             Attributes = attributes;
@@ -33,6 +34,8 @@ namespace AxGWXLib
         public string Alias { get; private set; }
 
         public string Text { get; private set; }
+
+        public string Address { get; private set; }
 
         public double Lat { get; private set; }
 
@@ -119,7 +122,7 @@ namespace AxGWXLib
         }
 
         /// <summary>
-        /// The text of the map's object nearest to the point.
+        /// The address nearest to the point.
         /// </summary>
         public string GetPointName(double Lat, double Lon)
         {

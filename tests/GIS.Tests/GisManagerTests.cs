@@ -28,6 +28,8 @@ namespace GIS.Tests
             // No firm's system tables: the zones are handed to the manager here.
             IoC.Container.RegisterFactory<ISystemTablesWorker>(container => null);
             var gis = new GisManager(new List<IMapControl>(), new MapSettings(), null, new GisManagerSettings(), false);
+            // The plug-ins on the other engines are found there too: the web map is picked in the map window's list.
+            gis.GisForm.MapsComboBox.SelectedItem = gis.GisForm.MapsComboBox.Items.OfType<MapInfo>().Single(m => m.MapType == MapType.GoogleMaps);
             var map = gis.CurrentMapControl;
             // The web map, found beside the tests by GisPluginManager, is loaded into the map window.
             Assert.Equal("GoogleMaps", ((IGisPlugin)map).PluginName);

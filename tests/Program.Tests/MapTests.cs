@@ -69,6 +69,9 @@ namespace Program.Tests
                     Assert.True(form.Initialize());
 
                     var gis = (GisManager)form.GisManager;
+                    // The Resident map plug-in is found there too: the web map is picked in the map window's list.
+                    gis.GisForm.MapsComboBox.SelectedItem = gis.GisForm.MapsComboBox.Items.OfType<ZalbeNex.GIS.Maps.MapInfo>()
+                                                               .Single(m => m.MapType == ZalbeNex.GIS.MapType.GoogleMaps);
                     Assert.Same(gis, IoC.Container.Resolve<IGisManager>());
                     Assert.Same(form.DockingManager, gis.GisForm.DockManager);
                     Assert.Equal("GoogleMaps", ((IGisPlugin)form.MapControl).PluginName);

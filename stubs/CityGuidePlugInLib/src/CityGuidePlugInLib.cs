@@ -121,7 +121,7 @@ namespace CityGuidePlugInLib
     /// <summary> A point of a calculated route: its kind (0 start, 1 finish) and place. </summary>
     public interface IRoutePointInfo
     {
-        new int GetType();
+        int GetType();
 
         double GetLat();
 
