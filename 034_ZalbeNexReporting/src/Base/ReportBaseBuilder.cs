@@ -355,7 +355,7 @@ namespace ZalbeNex.Reporting.Base
 			Control c = mapControl.Control;
 			// The Ingit control can render an exact geographic area to a file; other controls fall
 			// back to a screenshot of the window.
-			// (known by its map type: 029's IngitMapControl is not in the build yet)
+			// (known by its map type: the plug-in is loaded from its file beside the program)
 			var ingitControl = mapControl.MapType == MapType.Ingit ? mapControl : null;
 			if (ingitControl != null)
 			{
