@@ -36,6 +36,7 @@ namespace ZalbeNex.GIS.Ingit
 		/// </summary>
 		public IngitMapControl() : this(null, 6)
 		{
+			PluginName = "Ingit";
 		}
 
 		/// <summary>
@@ -451,7 +452,6 @@ namespace ZalbeNex.GIS.Ingit
 		/// </summary>
 		public bool Initialize(IGisPluginHost host)
 		{
-			PluginName = "Ingit";
 			Host = host;
 			return host.Register(this);
 		}
