@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Manco.Licensing;
 using NLog;
@@ -13,6 +14,7 @@ using Unity;
 using ZalbeNex.ClientAccessService.SystemTables;
 using ZalbeNex.Common;
 using ZalbeNex.Core;
+using ZalbeNex.Core.AutoUpdate;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Login;
 using ZalbeNex.Core.Replication;
@@ -58,6 +60,8 @@ namespace ZalbeNex
         private GisManager _gisManager;
         private ToolStripStatusLabel _latLonLabel;
         private ToolStripStatusLabel _addressLabel;
+        private AutoUpdater _autoUpdater;
+        private Thread _autoUpdaterThread;
 
         public MainForm()
         {
@@ -192,6 +196,11 @@ namespace ZalbeNex
             InitDocking();
             InitGis(config);
             InitReplication(config);
+            InitAutoUpdater(config);
+            foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
+            {
+                Register(plugin);
+            }
             WindowState = FormWindowState.Maximized;
 
             Text = Tetra.ProdName + " " + Resources.MainForm_TitleVersion + " " + Tetra.ProdVersion +
@@ -212,6 +221,7 @@ namespace ZalbeNex
             MapToolStrip = new ToolStrip { Name = "MapToolStrip" };
             MainToolStrip = new ToolStrip { Name = "MainToolStrip" };
             MainToolStrip.Items.Add(new ToolStripButton(Resources.AboutForm_About, Resources.about, AboutClick) { Name = "tsbAbout" });
+            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.settings, SettingsClick) { Name = "tsbSettings" });
             var reports = new ToolStripDropDownButton(null, Resources.Reports) { Name = "tsbReports" };
             foreach (var report in ReportManager.ListedReports)
             {
@@ -340,6 +350,111 @@ namespace ZalbeNex
             button.ToolTipText = _replicator.Message;
         }
 
+        /// <summary>
+        /// The auto-updater of the update server that the settings name, with its button on the main tool
+        /// strip: its image tells the updater's step, its tool tip what is new or what failed, and a click
+        /// checks now or goes on to the step offered (download, install). It checks at the start when the
+        /// settings ask for it.
+        /// </summary>
+        private void InitAutoUpdater(Config config)
+        {
+            SplashManager.SetMessage(Resources.MainForm_Init_StartAutoupdater);
+            var button = new ToolStripButton(Resources.MainForm_Autoupdater_Version, Resources.update_check, AutoUpdateClick) { Name = "tsbAutoUpdate", ToolTipText = Resources.MainForm_Autoupdater_Stopped };
+            MainToolStrip.Items.Add(button);
+            if (string.IsNullOrEmpty(config.AutoUpdateUrl))
+            {
+                return;
+            }
+            _autoUpdater = new AutoUpdater(config.AutoUpdateUrl, Application.StartupPath);
+            _autoUpdater.OnImageSet += image => InvokeOnButton(() => button.Image = image);
+            _autoUpdater.OnSetUpdateDescription += description => InvokeOnButton(() => button.ToolTipText = Resources.MainForm_Autoupdater_WhatNews + Environment.NewLine + description);
+            _autoUpdater.OnPopupShow += step => InvokeOnButton(() => button.Text = step == AutoupdateState.ReadyToInstall ? Resources.Autoupdater_Ready : Resources.Autoupdater_Product);
+            _autoUpdater.OnSetUpdaterExceptionMessage += message => InvokeOnButton(() => button.ToolTipText = message);
+            _autoUpdater.CheckLocalUpdates();
+            if (config.CheckUpdatesAfterStart)
+            {
+                StartAutoUpdater();
+            }
+        }
+
+        private void StartAutoUpdater()
+        {
+            _autoUpdaterThread = new Thread(_autoUpdater.Run) { IsBackground = true, Name = "AutoUpdater" };
+            _autoUpdaterThread.Start();
+        }
+
+        private void InvokeOnButton(MethodInvoker action)
+        {
+            if (IsHandleCreated)
+            {
+                BeginInvoke(action);
+            }
+        }
+
+        private void AutoUpdateClick(object sender, EventArgs e)
+        {
+            if (_autoUpdater == null)
+            {
+                return;
+            }
+            if (_autoUpdaterThread == null)
+            {
+                StartAutoUpdater();
+            }
+            else if (_autoUpdater.Step == AutoupdateState.Wait)
+            {
+                _autoUpdater.TaskTime = DateTime.Now;
+            }
+            else
+            {
+                _autoUpdater.StepIn = true;
+            }
+        }
+
+        /// <summary>
+        /// The options dialog on a copy of the settings: OK makes the copy the program's settings and saves
+        /// them and the vehicles' filters, then the program takes up a changed database, the network
+        /// profile and the map settings.
+        /// </summary>
+        private void SettingsClick(object sender, EventArgs e)
+        {
+            var vehicles = Vehicles;
+            using (var form = new OptionsForm(this, Config.GetClone(), ref vehicles, Profiles, _replicator))
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                var databaseChanged = form.Config.DatabasePath != Config.Instance.DatabasePath || form.DatabaseState != DatabaseChangeState.Unchanged;
+                Config.NewConfig(form.Config);
+                Config.Save();
+                ReportManager.VehiclesFile.Save();
+                if (databaseChanged)
+                {
+                    Vehicles = UpdateDatabase(form.DatabaseOptions);
+                }
+                UpdateReplicatorOptions(form.Config);
+                _gisManager.Settings = form.Config.GisManagerSettings;
+                _gisManager.MapSettings = form.Config.MapSettings;
+            }
+        }
+
+        /// <summary>
+        /// A replicator on the new settings' network profile, replicating when the old one was.
+        /// </summary>
+        private void UpdateReplicatorOptions(Config config)
+        {
+            var running = _replicator.IsRunning;
+            _replicator.Stop();
+            _replicator.StateChanged -= ReplicatorStateChanged;
+            _replicator = new Replicator(config, Terminals, DatabaseManager, DatabaseManagerControl);
+            _replicator.StateChanged += ReplicatorStateChanged;
+            if (running)
+            {
+                _replicator.Start();
+            }
+        }
+
         private void AboutClick(object sender, EventArgs e)
         {
             using (var form = new Branding.Tetra.AboutForm(Licensing.GetBaseLicense()))
@@ -368,6 +483,14 @@ namespace ZalbeNex
 
         private void MainFormFormClosed(object sender, FormClosedEventArgs e)
         {
+            if (_autoUpdater != null)
+            {
+                _autoUpdater.Shutdown();
+                if (_autoUpdater.RunUpdaterOnExit)
+                {
+                    _autoUpdater.ExecuteSetup();
+                }
+            }
             _replicator.Stop();
             _systemTablesWorker.Dispose();
             _gisManager.SaveConfig();
@@ -585,8 +708,35 @@ namespace ZalbeNex
         {
         }
 
+        /// <summary>
+        /// The terminals, vehicles, groups and zones of the database that the database manager has
+        /// switched to (the options' database page).
+        /// </summary>
         public VehicleCollection UpdateDatabase(IDatabaseOptions options)
         {
+            Terminals = new TerminalCollection();
+            Terminals.LoadTerminals(DatabaseManager, true);
+            Vehicles = new VehicleCollection();
+            Vehicles.LoadVehicles(DatabaseManager);
+            Vehicles.SetTerminals(Terminals);
+            Terminals.SetSensors(Profiles);
+            Groups = new VehicleGroupCollection();
+            foreach (var vehicle in Vehicles)
+            {
+                var group = Groups[vehicle.GroupName];
+                if (group == null)
+                {
+                    Groups.Add(group = new VehicleGroup(vehicle.GroupName));
+                }
+                group.Vehicles.Add(vehicle);
+            }
+            DatabaseManager.TerminalDbPath = Path.GetDirectoryName(options.DbPath);
+            DatabaseManager.GeoZoneGroups = DatabaseManager.LoadGeoZoneGroups();
+            ReportManager.VehiclesFile.CheckContants(Vehicles);
+            if (OnVehicleUpdated != null)
+            {
+                OnVehicleUpdated(this);
+            }
             return Vehicles;
         }
 

@@ -39,7 +39,7 @@ namespace ZalbeNex
                         // If the instance is null or not an IPlugin, this line throws, and the
                         // whole load returns null.
                         var o = CreateInstance((Assembly) ObjAssembly, string.Format("{0}.{1}", t.Namespace, t.Name));
-                        o.PluginHost = host;
+                        o.Host = host;
                         pluginlist.Add(o);
                     }
                 }

@@ -10,5 +10,10 @@ namespace ZalbeNex.Data
         /// The leading backslash means it is joined onto a directory path by plain concatenation.
         /// </summary>
         public const string MessagesFilePath = "\\messages.xml";
+
+        /// <summary>
+        /// The program's name, the caption of its message boxes.
+        /// </summary>
+        public const string ApplicationName = "ZalbeNex";
     }
 }

@@ -6,6 +6,8 @@ namespace ZalbeNex.Database
     public enum DatabaseChangeState
     {
         Unchanged,
+        // the options dialog's name for a state with no change recorded
+        Nothing = Unchanged,
         Updated,
         Changed
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -472,6 +473,11 @@ namespace ZalbeNex.Core
 
         public bool CheckUpdatesAfterStart { set; get; }
 
+        /// <summary>
+        /// The update server's address, which the AutoUpdater asks for the update list and files.
+        /// </summary>
+        public string AutoUpdateUrl { set; get; }
+
         public bool EnableLog { set; get; }
 
         public bool DeleteOldLog { set; get; }
@@ -560,6 +566,62 @@ namespace ZalbeNex.Core
             get { return vehicleIconsScale; }
             set { vehicleIconsScale = value; }
         }
+
+        /// <summary>
+        /// Трекеры, исключённые из мониторинга.
+        /// </summary>
+        public List<int> ExcludedTrackers { set; get; }
+
+        /// <summary>
+        /// How the current data shows the vehicles (the options' view settings): only the active ones, the
+        /// zones, an alarm sound, the speed's precision, and the colours of a vehicle by the age of its last
+        /// data (online up to TimeOnline, backlog up to TimeOffline, then offline) and by its satellites.
+        /// Colours and times are kept as ARGB values and ticks.
+        /// </summary>
+        public bool ShowOnlyActiveVehicle { set; get; }
+
+        public bool ShowZones { set; get; }
+
+        public bool IsSoundAlarm { set; get; }
+
+        public bool ColoredSatellites { set; get; }
+
+        public bool ShowIncreasedSpeedPrecision { set; get; }
+
+        [XmlIgnore]
+        public System.Drawing.Color OnlineColor { set; get; } = System.Drawing.Color.Green;
+
+        public int OnlineColorArgb { get { return OnlineColor.ToArgb(); } set { OnlineColor = System.Drawing.Color.FromArgb(value); } }
+
+        [XmlIgnore]
+        public System.Drawing.Color BacklogColor { set; get; } = System.Drawing.Color.Orange;
+
+        public int BacklogColorArgb { get { return BacklogColor.ToArgb(); } set { BacklogColor = System.Drawing.Color.FromArgb(value); } }
+
+        [XmlIgnore]
+        public System.Drawing.Color OfflineColor { set; get; } = System.Drawing.Color.Red;
+
+        public int OfflineColorArgb { get { return OfflineColor.ToArgb(); } set { OfflineColor = System.Drawing.Color.FromArgb(value); } }
+
+        [XmlIgnore]
+        public System.Drawing.Color SatellitesOkColor { set; get; } = System.Drawing.Color.Green;
+
+        public int SatellitesOkColorArgb { get { return SatellitesOkColor.ToArgb(); } set { SatellitesOkColor = System.Drawing.Color.FromArgb(value); } }
+
+        [XmlIgnore]
+        public System.Drawing.Color SatellitesNoColor { set; get; } = System.Drawing.Color.Red;
+
+        public int SatellitesNoColorArgb { get { return SatellitesNoColor.ToArgb(); } set { SatellitesNoColor = System.Drawing.Color.FromArgb(value); } }
+
+        [XmlIgnore]
+        public TimeSpan TimeOnline { set; get; } = TimeSpan.FromMinutes(10);
+
+        public long TimeOnlineTick { get { return TimeOnline.Ticks; } set { TimeOnline = new TimeSpan(value); } }
+
+        [XmlIgnore]
+        public TimeSpan TimeOffline { set; get; } = TimeSpan.FromHours(1);
+
+        public long TimeOfflineTick { get { return TimeOffline.Ticks; } set { TimeOffline = new TimeSpan(value); } }
 
         /// <summary>
         /// Plain data holder for a named set of replicator settings; the parameterless constructor

@@ -5,7 +5,6 @@ namespace ZalbeNex.Forms
   using System.ComponentModel;
   using System.Drawing;
   using System.Windows.Forms;
-  using ZalbeNex.Data.History;
   using ZedGraph;
   using ZalbeNex.UI.Forms;
 

@@ -46,13 +46,13 @@ namespace ZalbeNex.Forms
 
             // The validity flag string goes in front of each coordinate so invalid fixes stand
             // out.
-            lvi.SubItems.Add(point.PValidFlag + point.LatitudeFormatted);
-            lvi.SubItems.Add(point.PValidFlag + point.LongitudeFormatted);
+            lvi.SubItems.Add((point.IsValidCoordinate ? string.Empty : "!") + point.Lat.ToString("F6"));
+            lvi.SubItems.Add((point.IsValidCoordinate ? string.Empty : "!") + point.Lon.ToString("F6"));
 
             lvi.SubItems.Add(point.Speed.ToString("N1"));
-            lvi.SubItems.Add(point.Sats.ToString("D"));
+            lvi.SubItems.Add(point.SatelliteCount.ToString("D"));
 
-            lvi.SubItems.Add(point.GetItemDescr("Достоверность"));
+            lvi.SubItems.Add(point.Fixed ? "Да" : "Нет");
 
             lvwData.Items.Add(lvi);
         }
@@ -117,7 +117,7 @@ namespace ZalbeNex.Forms
             lvwData.Size = new System.Drawing.Size(634, 409);
             lvwData.TabIndex = 0;
             lvwData.UseCompatibleStateImageBehavior = false;
-            lvwData.View = View.Details;
+            lvwData.View = System.Windows.Forms.View.Details;
             // 
             // colDateTime
             // 

@@ -115,6 +115,45 @@ namespace ZalbeNex.Data.Vehicles
         /// </summary>
         public bool IsFilterFixPoint { get; set; }
 
+        /// <summary>
+        /// Минимальное количество видимых спутников, под именем страницы фильтрации
+        /// </summary>
+        [XmlIgnore]
+        public int MinSatellites
+        {
+            get { return ValidSatelliteCount; }
+            set { ValidSatelliteCount = value; }
+        }
+
+        /// <summary>
+        /// Минимальное время разрыва, под именем страницы фильтрации
+        /// </summary>
+        [XmlIgnore]
+        public TimeSpan StopTimeLimit
+        {
+            get { return MinBreakTime; }
+            set { MinBreakTime = value; }
+        }
+
+        /// <summary>
+        /// Стоянки по датчику двигателя, под именем страницы фильтрации
+        /// </summary>
+        [XmlIgnore]
+        public bool EnableStopOnMotorSensor
+        {
+            get { return UseEngineFilter; }
+            set { UseEngineFilter = value; }
+        }
+
+        /// <summary>
+        /// Which of the filter's values the filtration page set (a value other than zero).
+        /// </summary>
+        public bool EnableMaxSpeed { get; set; }
+        public bool EnableMinSatellites { get; set; }
+        public bool EnableMinStopSpeed { get; set; }
+        public bool EnableMinStopTime { get; set; }
+        public bool EnableStopTimeLimit { get; set; }
+
 
         /// <summary>
         /// Copies every stored field. The TimeSpan properties follow through their *Seconds backing

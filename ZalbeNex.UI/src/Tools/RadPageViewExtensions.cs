@@ -16,11 +16,12 @@ namespace ZalbeNex.UI.Tools
         }
 
         /// <summary>
-        /// The page as the plain control that the window's page handlers take.
+        /// The control that the window's page handlers take: the control the page shows, or the page
+        /// itself when it shows none.
         /// </summary>
         public static Control GetNativeControl(this RadPageView pageView, RadPageViewPage page)
         {
-            return page;
+            return page.Controls.Count > 0 ? page.Controls[0] : page;
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 namespace ZalbeNex.Core.Forms
 {
     using ZalbeNex.Core.Properties;
-    using ZalbeNex.Core.Utils;
     using ZalbeNex.Core.Views;
     using ZalbeNex.Data;
     using ZalbeNex.Data.MapZones;
@@ -20,6 +19,7 @@ namespace ZalbeNex.Core.Forms
     using Telerik.WinControls;
     using Telerik.WinControls.Enumerations;
     using Telerik.WinControls.UI;
+    using Point = System.Drawing.Point;
 
     /// <summary>
     /// Dialog that returns map zones for a report. The user either picks existing geofences or
@@ -97,8 +97,10 @@ namespace ZalbeNex.Core.Forms
             this.ShowCustomSettings = showCustomSettings;
             // The square box is still created and validated when this panel is hidden.
             this.squarePanel.Visible = showSquare;
-            this.mapZones.Initialize(default(MapZoneType), default(MapZoneShape), mapZoneGroups, MapZoneType.Geofence, multiSelect);
-            this.dynamicMapZones.InitializeGeopoints(default(MapZoneType), default(MapZoneShape), mapZoneGroups, MapZoneType.Geofence, multiSelect);
+            this.mapZones.MapZoneGroups = mapZoneGroups;
+            this.mapZones.MultiSelect = multiSelect;
+            // Dynamic zones are built around vehicles, and this picker is given none.
+            this.dynamicMapZones.Vehicles = new List<Vehicle>();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,8 +111,9 @@ namespace ZalbeNex.Core.Forms
             this.squarePanel.Visible = showSquare;
             // Both views are single-select when picking around vehicles, so at most one zone is
             // returned here.
-            this.mapZones.Initialize(default(MapZoneType), default(MapZoneShape), mapZoneGroups, MapZoneType.Geofence, false);
-            this.dynamicMapZones.InitializeVehicles(default(MapZoneType), default(MapZoneShape), mapZoneGroups, MapZoneType.Geofence, false, vehicles);
+            this.mapZones.MapZoneGroups = mapZoneGroups;
+            this.mapZones.MultiSelect = false;
+            this.dynamicMapZones.Vehicles = vehicles;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -130,9 +133,9 @@ namespace ZalbeNex.Core.Forms
                 // Selections made in the hidden view are ignored.
                 if (!this.IsDynamic)
                 {
-                    return this.mapZones.SelectedMapZones;
+                    return this.mapZones.SelectedZones;
                 }
-                return this.dynamicMapZones.SelectedMapZones;
+                return this.dynamicMapZones.Zones;
             }
         }
 
@@ -269,16 +272,12 @@ namespace ZalbeNex.Core.Forms
             ((ISupportInitialize)this).BeginInit();
             base.SuspendLayout();
             uiResourceManager.ApplyResources(this.mapZones, "mapZones");
-            this.mapZones.IsEditMode = false;
             this.mapZones.Name = "mapZones";
             this.mapZones.Source = null;
             uiResourceManager.ApplyResources(this.zoneSettings, "zoneSettings");
-            this.zoneSettings.IsContractor = false;
             this.zoneSettings.Name = "zoneSettings";
             this.zoneSettings.ShowCargoType = false;
             this.zoneSettings.ShowZoneType = false;
-            this.zoneSettings.SqlLike2Pattern = null;
-            this.zoneSettings.VehicleFilter = null;
             uiResourceManager.ApplyResources(this.radButtonCancel, "radButtonCancel");
             this.radButtonCancel.DialogResult = DialogResult.Cancel;
             this.radButtonCancel.Image = Resources._082;
@@ -403,10 +402,10 @@ namespace ZalbeNex.Core.Forms
             this.InitializeComponent();
             // These values override the Checked = true defaults set in InitializeComponent, so the
             // constructor must run after it.
-            this.checkBuildDebugReport.Checked = fuelParams.BuildDebugReport;
-            this.checkBuildDetailedReport.Checked = fuelParams.BuildDetailedReport;
-            this.checkBuildExtraCharts.Checked = fuelParams.BuildExtraCharts;
-            this.checkCalculateMoveAvgSpent.Checked = fuelParams.CalculateMoveAverageSpeed;
+            this.checkBuildDebugReport.Checked = fuelParams.IncludeExtraOzkFormulars;
+            this.checkBuildDetailedReport.Checked = fuelParams.BuildDetailedWorkModesReport;
+            this.checkBuildExtraCharts.Checked = fuelParams.BuildExtraGraphs;
+            this.checkCalculateMoveAvgSpent.Checked = fuelParams.CalculateMoveAverageSpent;
             this.checkDetectDetailedFuelSpent.Checked = fuelParams.DetectDetailedFuelSpent;
             // In additional mode the three output checkboxes are hidden and disabled, but they
             // keep the values loaded from fuelParams. The getters still report those values.

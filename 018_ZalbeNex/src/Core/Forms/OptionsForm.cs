@@ -10,12 +10,12 @@ using ZalbeNex.Data;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Interfaces.Options;
-using ZalbeNex.Data.Options;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO;
 using ZalbeNex.Database.DAO.Entities;
+using ZalbeNex.Database.Common;
 using ZalbeNex.UI.Forms;
 using ZalbeNex.UI.Tools;
 using Telerik.WinControls.UI;
@@ -34,7 +34,6 @@ namespace ZalbeNex.Core.Forms
         private readonly IPluginHost _host;
         private VehicleCollection _vehicles;
         private readonly DeviceProfileCollection _deviceProfiles;
-        private readonly ProfileSensorsInfo _profileInfo;
         private readonly OptionsViewFactory _viewFactory;
         private readonly IReplicator _replicator;
         private IOptions _currentPage;
@@ -47,99 +46,47 @@ namespace ZalbeNex.Core.Forms
             _config = config;
             _host = host;
             _deviceProfiles = deviceProfiles;
-            _viewFactory = new OptionsViewFactory();
+            _viewFactory = new OptionsViewFactory(host, config);
             _replicator = replicator;
-
-            _profileInfo = ProfileSensorsInfo.Load(config.ConnectionString);
 
             _allPages = new List<IOptions>(AllPagesCount);
 
-            var monitoringObjects = vehicles.GetPackage();
-            // Each monitored object is swapped for the data-layer vehicle found by its ID. The
-            // cast fails if host.Data is not a DAV.
-            var transports = monitoringObjects.Select(vehicle => (ZalbeNex.Data.Vehicles.Vehicle) ((DAV) host.Data).Id[vehicle.ID]).ToArray();
-            _vehicles = new VehicleCollection(transports);
-
-            List<Group> groups;
-            List<ZalbeNex.Database.DAO.Entities.Vehicle> dbVehicles;
-
-            using (new ClientDatabase())
-            {
-                groups = new List<Group>(GroupAdapter.Instance.Select());
-
-                var allDbVehccles = VehicleAdapter.Instance.Select();
-                   // Only vehicles with a terminal count. An Installed value of null counts as
-                   // installed; only false excludes a vehicle.
-                   var dbAvaliableVehicles = allDbVehccles.Where(v => v.TerminalId != null && (v.Terminal.Installed == null || v.Terminal.Installed == true)).ToList();
-            
-                dbVehicles = GroupDependent.GetGroupsWithVehicles(groups, dbAvaliableVehicles);
-            }
-
-            // ToDictionary throws if two groups share an Id.
-            var groupsNames = groups.ToDictionary(x => x.Id, x => x.Name);
-
-            MonitoringTreeView monitoringTreeView = OptionsViewFactory.CreateMonitoringView(dbVehicles, groupsNames, _vehicles);
-
-            // This marks the page currently shown as dirty, not the view that raised the event. It
-            // is shared by the objects view and the user view.
-            EventHandler pageSettingsChangedHandler = delegate { optionsTabControl.GetCurrentPage().SetDirty(); };
-            monitoringTreeView.SettingsChanged += pageSettingsChangedHandler;
-
-            int barsCount;
-            using (DatabaseAdapter sa = new ClientDatabase())
-            {
-                barsCount = PreparedVehicleFuelBarsViewAdapter.Instance.CountBarsMax();
-            }
-            var sensorsView = new OptionsSensorsHelper(_profileInfo);
-            var sensorsPage = _viewFactory.CreateSensorsPage(sensorsView.GetView());
-
-            var mapView = OptionsViewFactory
-                .CreateMapView(
-                    config.MapCacheSettings,
-                    new LicenseKeyChecker()
-                    );
-
-            var generalView = _viewFactory.CreateGeneralView(
-                new GeneralOptionsClass(config),
-                _replicator != null,
-                _host.Data.Database.IsServerOnLocalHost()
-                );
-
-            var userView = OptionsViewFactory.CreateUserView(config.User, config.Language);
-            userView.SettingsChanged += pageSettingsChangedHandler;
-
-            // The SMS translator gets its own Clone() of the profile info rather than the instance
-            // that the sensors page and UpdateSensors use.
-            var smsTranslatorView = new OptionsSMSTranslatorHelper((ProfileSensorsInfo)_profileInfo.Clone());
-            var smsTranslatorPage = _viewFactory.CreateSMSTranslatorPage(smsTranslatorView.GetView());
+            // The filtration page edits copies of the vehicles' own filters, which OK gives back.
+            _vehicles = vehicles;
+            GlobalCache.Instance.Vehicles = vehicles;
 
             // Pages are later found by control identity, so their order here does not affect
             // lookup.
             _allPages.AddRange(
                 new[]
                 {
-                    _host.GetxControl("Options/GeneralPage", generalView),
-                    _host.GetxControl("Options/FiltrationPage", _viewFactory.CreateFiltrationView(new FiltrationOptionsClass())),
-                    _host.GetxControl("Options/NetworkPage", _viewFactory.CreateNetworkView(new NetworkOptionsClass(config), _replicator, config.RouterSettings)),
-                    _host.GetxControl("Options/DatabasePage", _viewFactory.CreateDatabaseView(new DatabaseOptionsClass(config), ((ExClientDataProvider) _host.Data).CreatorId)),
-                    _host.GetxControl("Options/Database", _viewFactory.CreateDbEditorView()),
-                    _host.GetxControl("Options/MapsPage", mapView),
-                    _host.GetxControl("Options/ObjectsPage", monitoringTreeView),
-                    _host.GetxControl("Options/Sensors", sensorsPage),
-                    _host.GetxControl("Options/UsersPage", userView),
-                    _host.GetxControl("Options/FuelPage", OptionsViewFactory.CreateFuelControlView(barsCount)),
-                    _host.GetxControl("Options/ViewPage", _viewFactory.CreateViewView(new ViewOptionsClass(config))),
-                    _host.GetxControl("Options/SMSTranslator", smsTranslatorPage),
-                    _host.GetxControl("Options/Modules", 
-                        _viewFactory.CreateModulesView(
-                            config.ReportsExtensionPath,
-                            config.ConnectionString,
-                            _host,
-                            config.ExtensionEnabled
-                            ))
+                    GetxControl(generalTabPage, _viewFactory.CreateGeneralView()),
+                    GetxControl(filtrationTabPage, _viewFactory.CreateFiltrationView(_vehicles)),
+                    GetxControl(networkTabPage, _viewFactory.CreateNetworkView()),
+                    GetxControl(databaseTabPage, _viewFactory.CreateDatabaseView()),
+                    GetxControl(mapsTabPage, OptionsViewFactory.CreateMapView(config, _host.GisManager)),
+                    GetxControl(sensorsTabPage, _viewFactory.CreateSensorsPage(_vehicles)),
+                    GetxControl(fuelControlTabPage, OptionsViewFactory.CreateFuelControlView(config, _vehicles)),
+                    GetxControl(smsTranslatorTabPage, _viewFactory.CreateSMSTranslatorPage()),
+                    GetxControl(modulesTabPage, _viewFactory.CreateModulesView()),
+                    GetxControl(mailTabPage, _viewFactory.CreateMailView())
                 }
             );
+            // The pages that this version has no view for (the vehicles' database editor, the
+            // users, the view settings) are left out.
+            foreach (RadPageViewPage page in new[] { dbEditorTabPage, usersTabPage, viewTabPage })
+                optionsTabControl.Pages.Remove(page);
             AllControlsLocalized();
+        }
+
+        /// <summary>
+        /// Shows the page's view on its tab page; the view is the options it edits.
+        /// </summary>
+        private static IOptions GetxControl(RadPageViewPage page, Control view)
+        {
+            view.Dock = DockStyle.Fill;
+            page.Controls.Add(view);
+            return (IOptions)view;
         }
 
         /// <summary>
@@ -158,26 +105,10 @@ namespace ZalbeNex.Core.Forms
 
         private void OptionsLoad(object sender, EventArgs e)
         {
-            // Every page is cleared before the first one is filled.
-            foreach (IOptions option in _allPages)
-                option.Clear();
-
-            foreach (var v in _vehicles)
-            {
-                string text = v.Vehicle.MobitelId + @": " + v.Vehicle.Vehicle;
-
-                ZalbeNex.Data.Interfaces.Options.IDatabaseOptions databaseOptions;
-
-                databaseOptions = new DatabaseOptionsClass(_config);
-
-                if (v.IsChanged(databaseOptions))
-                    text += @" *";
-            }
-
             // The handler is subscribed before the General page is filled directly. SelectPage
             // does not change the tab selection, so the event is not raised here.
             optionsTabControl.SelectedPageChanged += SelectedPageChanged;
-            SelectPage(generalTabPage);
+            SelectPage(optionsTabControl.GetNativeControl(generalTabPage));
 
         }
 
@@ -236,12 +167,8 @@ namespace ZalbeNex.Core.Forms
             // below read current values.
             ProcessPreviousPageChanges();
 
-            // This runs before the vehicles' state is merged in, because UpdateDatabase treats a
-            // state of Nothing as "no change recorded yet".
+            // UpdateDatabase treats a state of Nothing as "no change recorded yet".
             UpdateDatabase();
-
-            // OR keeps any flags already set and adds those from the vehicles.
-            DatabaseState = DatabaseState | _vehicles.DatabasesState;
 
             UpdateMonitoringObjects();
 
@@ -252,16 +179,17 @@ namespace ZalbeNex.Core.Forms
 
         private void UpdateDatabase()
         {
-            ServerType serverType = DatabaseOptions.ServerType;
+            // The database page chooses the file on the settings' server.
+            ServerType serverType = _config.DatabaseServerType;
             string serverName = DatabaseOptions.ServerName;
             string dbName = DatabaseOptions.DbPath;
 
             // Nothing is done when no state change is recorded and the server type, name and path
             // still match the config.
             if (DatabaseState == DatabaseChangeState.Nothing
-             && _config.DbType == serverType
-             && _config.ServerName == serverName
-             && _config.DbPath == dbName)
+             && _config.DatabaseServerType == serverType
+             && _config.DatabaseServerName == serverName
+             && _config.DatabasePath == dbName)
                 return;
 
             DatabaseChangeState databaseChangeState;
@@ -286,9 +214,9 @@ namespace ZalbeNex.Core.Forms
                 return;
             }
 
-            _config.DbType = serverType;
-            _config.ServerName = serverName;
-            _config.DbPath = dbName;
+            _config.DatabaseServerType = serverType;
+            _config.DatabaseServerName = serverName;
+            _config.DatabasePath = dbName;
 
             // An earlier recorded state wins over the one from CreateDb.
             if (DatabaseState == DatabaseChangeState.Nothing)
@@ -304,7 +232,9 @@ namespace ZalbeNex.Core.Forms
             if (_currentPage.IsChanged)
                 DialogResult = DialogResult.OK;
 
-            List<ZalbeNex.Database.DAO.Entities.Vehicle> excludedVehicles = _vehicles.Export(false);
+            // The objects page (the vehicles' database editor) that excludes vehicles from
+            // monitoring is not in this version, so none is excluded.
+            List<ZalbeNex.Database.DAO.Entities.Vehicle> excludedVehicles = new List<ZalbeNex.Database.DAO.Entities.Vehicle>();
 
             ZalbeNex.Database.DAO.Entities.Vehicle[] excludedVehiclesArray = excludedVehicles.ToArray();
 
@@ -328,7 +258,7 @@ namespace ZalbeNex.Core.Forms
                     List<int> excludedIds = new List<int>();
 
                     foreach (ZalbeNex.Database.DAO.Entities.Vehicle vehicle in excludedVehiclesArray)
-                        excludedIds.Add(vehicle.MobitelId);
+                        excludedIds.Add(vehicle.TerminalId);
 
                     if (excludedIds.Count > 0)
                     {
@@ -349,14 +279,14 @@ namespace ZalbeNex.Core.Forms
                     _config.ExcludedTrackers = new List<int>();
 
                     foreach (ZalbeNex.Database.DAO.Entities.Vehicle vehicle in excludedVehiclesArray)
-                        _config.ExcludedTrackers.Add(vehicle.MobitelId);
+                        _config.ExcludedTrackers.Add(vehicle.TerminalId);
                 }
             }
         }
 
         /// <summary>
-        /// This runs only while the form is Enabled. It always sets OK and writes each updated
-        /// device profile's sensors within one database scope.
+        /// This runs only while the form is Enabled. It always sets OK and saves the device
+        /// profiles, whose sensors the sensors page edits.
         /// </summary>
         private void UpdateSensors()
         {
@@ -364,56 +294,18 @@ namespace ZalbeNex.Core.Forms
             {
                 DialogResult = DialogResult.OK;
 
-                using (DatabaseAdapter sa = new ClientDatabase())
-                {
-                    foreach (DeviceProfile it in _profileInfo.Update())
-                    {
-                        DeviceConfigAdapter.Instance.UpdateSensors(it);
-                    }
-                    // Because of the comparison with true, a null value counts as unchanged.
-                    if (_profileInfo.InitStateChanged == true)
-                    {
-                        using (new ClientDatabase())
-                        {
-
-                            var devProfLi = DeviceProfileAdapter.Instance.Select();
-                        }
-                        MobitelsAdapter.Instance.UpdateSensorsInit(_profileInfo.InitType);
-                    }
-
-                    if (_profileInfo.OdoMaskChanged)
-                    {
-                        MobitelsAdapter.Instance.UpdateMobitelsConfigOdo(_profileInfo.OdoMask);
-                    }
-                    if (_profileInfo.CANOdoMaskChanged)
-                    {
-                        MobitelsAdapter.Instance.UpdateMobitelsConfigCANOdo(_profileInfo.CanOdoMask);
-                    }
-                    if (_profileInfo.ShowEngineChanged)
-                    {
-                        MobitelsAdapter.Instance.UpdateMobitelsConfigShowEng(_profileInfo.ShowEngineHours);
-                    }
-                    if (_profileInfo.MotohourSourceChanged)
-                    {
-                        MobitelsAdapter.Instance.UpdateMobitelsConfigShowEng(_profileInfo.MotohourSource);
-                    }
-                    // A high-voltage device ID is written only when it differs from the default
-                    // profile's ID.
-                    if (_profileInfo.MotohourHighVoltChanged &&
-                        (_profileInfo.MotohourHighVoltDevId != DeviceProfileAssistant.DefaultDeviceProfile.Id))
-                        {
-                        MobitelsAdapter.Instance.UpdateMobitelsConfigHighVolt(_profileInfo.MotohourHighVoltDevId);
-                    }
-                }
+                _deviceProfiles.Save();
             }
         }
         /// <summary>
-        /// This only sets OK; no fuel data is written here.
+        /// The pages that hold vehicles (the filters, the fuel norms) apply their changes to them.
         /// </summary>
         private void UpdateFuel()
         {
             if (Enabled)
             {
+                foreach (IVehicleContainer container in _allPages.OfType<IVehicleContainer>())
+                    container.ApplyChanges();
                 DialogResult = DialogResult.OK;
             }
         }
@@ -484,11 +376,11 @@ namespace ZalbeNex.Core.Forms
 
             public GeneralOptionsClass(Config config)
             {
-                _checkForUpdates = config.CheckForUpdates;
-                _useLogging = config.UseLogging;
-                _deleteLog = config.DeleteLog;
-                _logAliveTime = config.LogAliveTime;
-                _culture = config.Culture;
+                _checkForUpdates = config.CheckUpdatesAfterStart;
+                _useLogging = config.EnableLog;
+                _deleteLog = config.DeleteOldLog;
+                _logAliveTime = config.LogStoringDays;
+                _culture = Config.CultureInfo;
             }
 
             public bool CheckForUpdates
@@ -520,6 +412,19 @@ namespace ZalbeNex.Core.Forms
                 get { return _culture; }
                 private set { }
             }
+
+            /// <summary>
+            /// The program's date is the system's.
+            /// </summary>
+            public DateTime CurrentDate
+            {
+                get { return DateTime.Now; }
+            }
+
+            public bool UseSystemTime
+            {
+                get { return true; }
+            }
         }
 
         /// <summary>
@@ -530,7 +435,7 @@ namespace ZalbeNex.Core.Forms
 
             public Dictionary<int, FilterParams> FiltrationOptions
             {
-                get { return ApplicationData.Instance.FilterSettings; }
+                get { return GlobalCache.Instance.FilterOptions; }
             }
         }
 
@@ -574,9 +479,9 @@ namespace ZalbeNex.Core.Forms
 
             public DatabaseOptionsClass(Config config)
             {
-                _type = config.DbType;
-                _serverName = config.ServerName;
-                _dbName = config.DbPath;
+                _type = config.DatabaseServerType;
+                _serverName = config.DatabaseServerName;
+                _dbName = config.DatabasePath;
             }
 
             public ServerType ServerType
@@ -625,6 +530,10 @@ namespace ZalbeNex.Core.Forms
                 _aliveInterval = config.TimeOnline;
                 _backlogInterval = config.TimeOffline;
                 _showIncreasedPrecision = config.ShowIncreasedSpeedPrecision;
+                IsSoundAlarm = config.IsSoundAlarm;
+                SatellitesOkColor = config.SatellitesOkColor;
+                SatellitesNoColor = config.SatellitesNoColor;
+                ColoredSatellites = config.ColoredSatellites;
             }
 
             public bool AutoCloseRoute
@@ -686,6 +595,14 @@ namespace ZalbeNex.Core.Forms
                 get { return _showIncreasedPrecision; }
                 private set { }
             }
+
+            public bool IsSoundAlarm { get; private set; }
+
+            public Color SatellitesOkColor { get; private set; }
+
+            public Color SatellitesNoColor { get; private set; }
+
+            public bool ColoredSatellites { get; private set; }
         }
 
         #endregion

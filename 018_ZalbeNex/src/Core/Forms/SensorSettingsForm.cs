@@ -1,4 +1,8 @@
 using System;
+using System.Windows.Forms;
+using Scout.Common.Libraries.MicrosoftUnity;
+using Unity;
+using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.UI.Forms;
 
@@ -12,6 +16,7 @@ namespace ZalbeNex.Core.Forms
 		{
 			InitializeComponent();
 			_terminal = terminal;
+			FormClosed += SensorSettingsFormClosed;
 		}
 
 		/// <summary>
@@ -19,7 +24,16 @@ namespace ZalbeNex.Core.Forms
 		/// </summary>
 		private void SensorSettingsForm_Load(object sender, EventArgs e)
 		{
-			sensorSettingsView.UpdateView();
+			sensorSettingsView.FillTerminalSensorSettings(_terminal);
+		}
+
+		/// <summary>
+		/// OK saves the program's device profiles, the terminal's among them.
+		/// </summary>
+		private void SensorSettingsFormClosed(object sender, FormClosedEventArgs e)
+		{
+			if (DialogResult == DialogResult.OK)
+				IoC.Container.Resolve<IPluginHost>().Profiles.Save();
 		}
 	}
 }

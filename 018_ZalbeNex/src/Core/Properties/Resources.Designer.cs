@@ -35,6 +35,34 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap _081 {
+            get {
+                object obj = ResourceManager.GetObject("_081", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap _082 {
+            get {
+                object obj = ResourceManager.GetObject("_082", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap _18284 {
+            get {
+                object obj = ResourceManager.GetObject("_18284", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap _18285 {
+            get {
+                object obj = ResourceManager.GetObject("_18285", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap about {
             get {
                 object obj = ResourceManager.GetObject("about", resourceCulture);
@@ -877,6 +905,15 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Динамическая зона.
+        /// </summary>
+        internal static string DYNAMIC_ZONE_STR {
+            get {
+                return ResourceManager.GetString("DYNAMIC_ZONE_STR", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap edit {
             get {
                 object obj = ResourceManager.GetObject("edit", resourceCulture);
@@ -1441,6 +1478,105 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на База данных.
+        /// </summary>
+        internal static string IDS_CONFIG_DB {
+            get {
+                return ResourceManager.GetString("IDS_CONFIG_DB", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Расход на 100 км, л.
+        /// </summary>
+        internal static string IDS_FUEL_COST {
+            get {
+                return ResourceManager.GetString("IDS_FUEL_COST", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Слив, л.
+        /// </summary>
+        internal static string IDS_FUEL_DRAIN {
+            get {
+                return ResourceManager.GetString("IDS_FUEL_DRAIN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Топливо в конце, л.
+        /// </summary>
+        internal static string IDS_FUEL_END {
+            get {
+                return ResourceManager.GetString("IDS_FUEL_END", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Расход на холостом ходу, л/ч.
+        /// </summary>
+        internal static string IDS_FUEL_IDLE {
+            get {
+                return ResourceManager.GetString("IDS_FUEL_IDLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Заправка, л.
+        /// </summary>
+        internal static string IDS_FUEL_MATERIALIZE {
+            get {
+                return ResourceManager.GetString("IDS_FUEL_MATERIALIZE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Топливо в начале, л.
+        /// </summary>
+        internal static string IDS_FUEL_START {
+            get {
+                return ResourceManager.GetString("IDS_FUEL_START", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Зоны.
+        /// </summary>
+        internal static string IDS_MAP_ZONE_CAPTION {
+            get {
+                return ResourceManager.GetString("IDS_MAP_ZONE_CAPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на База данных Firebird (*.fdb)|*.fdb|Все файлы (*.*)|*.*.
+        /// </summary>
+        internal static string IDS_OPEN_DATABASE_DIALOG_FILTER {
+            get {
+                return ResourceManager.GetString("IDS_OPEN_DATABASE_DIALOG_FILTER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Выбор базы данных.
+        /// </summary>
+        internal static string IDS_OPEN_DATABASE_DIALOG_TITLE {
+            get {
+                return ResourceManager.GetString("IDS_OPEN_DATABASE_DIALOG_TITLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Транспортное средство.
+        /// </summary>
+        internal static string IDS_VEHICLE {
+            get {
+                return ResourceManager.GetString("IDS_VEHICLE", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap ie7 {
             get {
                 object obj = ResourceManager.GetObject("ie7", resourceCulture);
@@ -1480,6 +1616,13 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("key_16x16", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap key_add_16x16_32 {
+            get {
+                object obj = ResourceManager.GetObject("key_add_16x16_32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         

@@ -4,10 +4,12 @@ using System.IO;
 using System.Windows.Forms;
 using NLog;
 using ZalbeNex.Common;
+using ZalbeNex.Core.Helpers;
 using ZalbeNex.Core.Properties;
 using ZalbeNex.Data.Configuration;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Interfaces.Options;
+using ZalbeNex.Database;
 
 namespace ZalbeNex.Core.Views
 {
@@ -47,6 +49,8 @@ namespace ZalbeNex.Core.Views
 
             _config       = config;
             _host         = host;
+            // The path is shown from the start: OK reads it even when the page was never opened.
+            txtDatabaseFile.Text = _config.DatabasePath;
 
             Load          += DatabaseOptionsViewLoad;
             openMapButton.Click += SelectDatabaseButtonClick;
@@ -60,7 +64,7 @@ namespace ZalbeNex.Core.Views
 
         private void DatabaseOptionsViewLoad(object sender, EventArgs e)
         {
-            txtDatabaseFile.Text = _config.Database.DbPath;
+            txtDatabaseFile.Text = _config.DatabasePath;
             txtDatabaseFile.SelectionStart = txtDatabaseFile.Text.Length;
         }
 
@@ -81,50 +85,30 @@ namespace ZalbeNex.Core.Views
         {
             try
             {
-                var dbManager = _host.Root.GetService<IDatabaseManager>();
-                // Creation is refused while any database is connected, so the restore step does
-                // not write to a database that is in use. The user is told to connect an empty
-                // database first.
-                if(dbManager.Status == ZalbeNex.Database.DatabaseStatus.Connected) throw new ApplicationException("Перед созданием подключите пустую базу данных." + 
-                                                                      (ServerType == ZalbeNex.Database.ServerType.Firebird ? "Это позволит обновить существующую версии базы данных до последней версии ПО." : ""));
-                // ServerType always returns Firebird, so the restore step always runs before the
-                // connect call.
-                if (ServerType == ZalbeNex.Database.ServerType.Firebird)
-                {
-                    CreateFirebirdDatabase();
-                }
-                dbManager.ConnectToDb(new ZalbeNex.Database.DatabaseConnectionParams
-                                      {
-                                          DbPath = DbPath,
-                                          DbType = ServerType,
-                                          ServerAddress = ServerName,
-                                          UserName = _config.Database.Login,
-                                          Password = _config.Database.Password
-                                      });
+                var dbManager = _host.DatabaseManager;
+                // Creation is refused when the file already opens as a database: the user is told
+                // to give the path of a new one.
+                if (ZalbeNex.Database.Database.TestConnection(KnownDatabases.GetConnectionString(ServerType, ServerName, DbPath))) throw new ApplicationException("Перед созданием подключите пустую базу данных.");
+                CreateFirebirdDatabase();
+                dbManager.ChangeConfiguration(KnownDatabases.GetConnectionString(ServerType, ServerName, DbPath).ToString());
                 MessageBox.Show(@"База данных создана и подключена.", "Создание базы данных", 
                     MessageBoxButtons.OK, MessageBoxIcon.Information,
                     MessageBoxDefaultButton.Button1,  MessageBoxOptions.ServiceNotification);
             }
             catch (Exception exception)
             {
-                ExceptionManager.Process(exception, true);
+                ExceptionHelper.HandleException(exception);
+                MessageBox.Show(exception.Message, "Создание базы данных", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
         /// <summary>
-        /// Runs gbak with -b, -v and SYSDBA credentials, taking RestorePath and TemplatePath from
-        /// the configuration. Both paths are quoted so that spaces survive. Any failure of the
-        /// process is handled by InternalProcess.Run.
+        /// Creates the database file on the server and its tables from the install script embedded in
+        /// the database part.
         /// </summary>
         private void CreateFirebirdDatabase()
         {
-            var restoreDatabaseProcess = new InternalProcess();
-            var arguments = @"-b -user sysdba" + " " +
-                            @"-p <FIREBIRD_PASSWORD>" + " " +
-                            @"-v """ + _config.Database.RestorePath + @""" " +
-                            @"""" + _config.Firebird.TemplatePath + @"""";
-            restoreDatabaseProcess.Run(_config.Firebird.GbakPath, arguments);
-            
+            new DatabaseManagerControl().CreateDatabase(KnownDatabases.GetConnectionString(ServerType, ServerName, DbPath), false);
         }
 
         private void TestConnectionButtonClick(object sender, EventArgs e)
@@ -132,25 +116,17 @@ namespace ZalbeNex.Core.Views
             // This handler has no try/catch, so the missing-file exception and any connection
             // error go up to the WinForms event dispatch instead of reaching ExceptionManager.
             if(!File.Exists(DbPath)) throw new ApplicationException("Файл базы данных не существует.");
-            var dbManager = _host.Root.GetService<IDatabaseManager>();
-            // An open connection is closed before reconnecting, because ConnectToDb is called on
-            // the same shared manager.
-            if (dbManager.Status == ZalbeNex.Database.DatabaseStatus.Connected) dbManager.Disconnect();
-            dbManager.ConnectToDb(new ZalbeNex.Database.DatabaseConnectionParams
-                                  {
-                                      DbPath = DbPath,
-                                      DbType = ServerType,
-                                      ServerAddress = ServerName,
-                                      UserName = _config.Database.Login,
-                                      Password = _config.Database.Password
-                                  });
+            var dbManager = _host.DatabaseManager;
+            // The shared manager is switched to the database, which must open first.
+            var connection = KnownDatabases.GetConnectionString(ServerType, ServerName, DbPath);
+            if (!ZalbeNex.Database.Database.TestConnection(connection)) throw new ApplicationException(Resources.OptionsForm_CantConnectToDatatbase);
+            dbManager.ChangeConfiguration(connection.ToString());
             MessageBox.Show(@"База данных подключена.", 
                  "Подключение к базе данных", MessageBoxButtons.OK, MessageBoxIcon.Information, 
                 MessageBoxDefaultButton.Button1,  MessageBoxOptions.ServiceNotification);
-            // The path is saved to the configuration file only after the connect call returns, so
-            // a path that fails to connect is not stored.
-            _config.Database.DbPath = DbPath;
-            _config.SaveToFile();
+            // The path is kept in the settings only after the connection, so a path that fails to
+            // connect is not stored; the dialog's OK saves them.
+            _config.DatabasePath = DbPath;
         }
 
         #endregion
@@ -167,11 +143,14 @@ namespace ZalbeNex.Core.Views
             }
         }
 
+        /// <summary>
+        /// The page chooses the file; the server is the settings'.
+        /// </summary>
         public ZalbeNex.Database.ServerType ServerType
         {
             get
             {
-                return ZalbeNex.Database.ServerType.Firebird;
+                return _config.DatabaseServerType;
             }
         }
 
@@ -179,7 +158,7 @@ namespace ZalbeNex.Core.Views
         {
             get
             {
-                return null;
+                return _config.DatabaseServerName;
             }
         }
 

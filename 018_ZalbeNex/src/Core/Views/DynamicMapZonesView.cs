@@ -18,6 +18,8 @@ namespace ZalbeNex.Core.Views
     /// </summary>
     public class DynamicMapZonesView : UserControl
     {
+        private List<DynamicMapZone> _zones = new List<DynamicMapZone>();
+
         #region Components
 
         private IContainer components;
@@ -51,7 +53,7 @@ namespace ZalbeNex.Core.Views
 
         public List<Vehicle> Vehicles {
             get {
-                return null;
+                return vehiclesTree.Vehicles;
             }
             set {
                 // Both values are read once per assignment, so every zone built from this list
@@ -65,21 +67,22 @@ namespace ZalbeNex.Core.Views
                 // lifetime stays within 1 to 60 minutes.
                 if (minutes < 1)
                     minutes = 60;
-                // The projection is lazy: the zones are built when the tree enumerates them, using
-                // the radius and minutes captured above. A null value throws here.
-                vehiclesTree.Vehicles = value.Select(v => new DynamicMapZone {
-                    Object = v,
-                    Radius = radius,
-                    Minutes = minutes
-                });
+                // The zones are built here, with the radius and minutes captured above; the tree
+                // shows their vehicles. A null value throws here.
+                _zones = value.Select(v => new DynamicMapZone(v, radius, minutes)).ToList();
+                vehiclesTree.Vehicles = value;
             }
         }
 
+        /// <summary>
+        /// The zones of the vehicles checked in the tree.
+        /// </summary>
         public IMapZone[] Zones
         {
             get
             {
-                return null;
+                var vehicles = vehiclesTree.CheckedVehicles;
+                return _zones.Where(z => vehicles.Contains(z.GeneratingVehicle)).ToArray<IMapZone>();
             }
         }
 

@@ -151,31 +151,30 @@ namespace ZalbeNex.Core.Views
             // Each rule is switched on by a non-zero value: max speed above 0, satellites above 0,
             // a non-blank stop-speed text, and a minimum stop time after 00:00:00. Text that does
             // not parse becomes 0 through ToInt32.
-            var options = new FilterParams
-                              {
-                                  EnableMaxSpeed = ToInt32(maxSpeedTextBox.Text) > 0,
-                                  EnableMinSatellites = (int)nudSattelitesMin.Value > 0,
-                                  EnableMinStopSpeed = !String.IsNullOrWhiteSpace(txtMinStopSpeed.Text),
-                                  EnableMinStopTime =
+            // The values the page does not show (the minimal stage, fixed points) keep their defaults.
+            var options = FilterParams.Create();
+                                  options.EnableMaxSpeed = ToInt32(maxSpeedTextBox.Text) > 0;
+                                  options.EnableMinSatellites = (int)nudSattelitesMin.Value > 0;
+                                  options.EnableMinStopSpeed = !String.IsNullOrWhiteSpace(txtMinStopSpeed.Text);
+                                  options.EnableMinStopTime =
                                       new DateTime(1900, 1, 1, this.dtpMinStopTime.Value.Hour,
                                                    this.dtpMinStopTime.Value.Minute, this.dtpMinStopTime.Value.Second) >
-                                      new DateTime(1900, 1, 1, 0, 0, 0),
-                                  EnableStopOnMotorSensor = this.MotorSensorFilterCheckBox.Checked,
-                                  EnableStopTimeLimit =
+                                      new DateTime(1900, 1, 1, 0, 0, 0);
+                                  options.EnableStopOnMotorSensor = this.MotorSensorFilterCheckBox.Checked;
+                                  options.EnableStopTimeLimit =
                                       new DateTime(1900, 1, 1, this.dtpBreakTime.Value.Hour,
                                                    this.dtpBreakTime.Value.Minute, this.dtpBreakTime.Value.Second) ==
                                       new DateTime(1900, 1, 1, this.dtpBreakTime.Value.Hour,
                                                    this.dtpBreakTime.Value.Minute, this.dtpBreakTime.Value.Second) &&
-                                      dtpBreakTime.Value != new DateTime(1900, 1, 1, 0, 0, 0),
-                                  MaxSpeed = ToInt32(maxSpeedTextBox.Text),
-                                  MinSatellites = (int)nudSattelitesMin.Value,
-                                  MinStopSpeed = ToInt32(txtMinStopSpeed.Text),
-                                  MinStopTime = new TimeSpan(dtpMinStopTime.Value.Hour, dtpMinStopTime.Value.Minute,
-                                                             dtpMinStopTime.Value.Second),
-                                  StopTimeLimit = new TimeSpan(this.dtpBreakTime.Value.Hour,
+                                      dtpBreakTime.Value != new DateTime(1900, 1, 1, 0, 0, 0);
+                                  options.MaxSpeed = ToInt32(maxSpeedTextBox.Text);
+                                  options.MinSatellites = (int)nudSattelitesMin.Value;
+                                  options.MinStopSpeed = ToInt32(txtMinStopSpeed.Text);
+                                  options.MinStopTime = new TimeSpan(dtpMinStopTime.Value.Hour, dtpMinStopTime.Value.Minute,
+                                                             dtpMinStopTime.Value.Second);
+                                  options.StopTimeLimit = new TimeSpan(this.dtpBreakTime.Value.Hour,
                                                                this.dtpBreakTime.Value.Minute,
-                                                               this.dtpBreakTime.Value.Second)
-                              };
+                                                               this.dtpBreakTime.Value.Second);
 
             return options;
         }
@@ -199,6 +198,14 @@ namespace ZalbeNex.Core.Views
             dtpMinStopTime.Value = new DateTime(1900, 1, 1, options.MinStopTime.Hours, options.MinStopTime.Minutes, options.MinStopTime.Seconds);
             MotorSensorFilterCheckBox.Checked = options.EnableStopOnMotorSensor;
             dtpBreakTime.Value = new DateTime(1900, 1, 1, options.StopTimeLimit.Hours, options.StopTimeLimit.Minutes, options.StopTimeLimit.Seconds);
+        }
+
+        /// <summary>
+        /// Shows the default filter in the editors.
+        /// </summary>
+        private void FToDefault()
+        {
+            SetVehicleFilterParams(FilterParams.Create());
         }
 
         private void SetVehicleFiltrationOptions()
@@ -309,12 +316,11 @@ namespace ZalbeNex.Core.Views
         {
             vehiclesTreeView.Nodes.Clear();
 
-            // Groups are told apart by Id, but the tree looks nodes up by Name. Two groups with
-            // the same name both get a node, and the lookup by name finds only one of them.
-            Dictionary<int, string> groups =
-                        vehicles.Select(v => v.Group).GroupBy(g => g.Id).Select(g => g.First()).ToDictionary(kvp => kvp.Id,
-                                                                                                      kvp => kvp.Name);
-            var groupNodes = new Dictionary<int,RadTreeNode>();
+            // A group is known by its name; the tree looks its node up by that name.
+            Dictionary<string, string> groups =
+                        vehicles.Select(v => v.GroupName).Distinct().ToDictionary(name => name,
+                                                                                                      name => name);
+            var groupNodes = new Dictionary<string,RadTreeNode>();
             foreach (var group in groups)
             {
                 var node = new RadTreeNode
@@ -329,10 +335,10 @@ namespace ZalbeNex.Core.Views
 
             foreach (Vehicle vehicle in vehicles)
             {
-                RadTreeNode item = vehiclesTreeView.Nodes[vehicle.Group.Name];
+                RadTreeNode item = groupNodes[vehicle.GroupName];
                 item.Nodes.Add(new RadTreeNode
                 {
-                    Text = vehicle.Name,
+                    Text = vehicle.GosNumber,
                     Tag = vehicle
                 });
             }
@@ -372,8 +378,7 @@ namespace ZalbeNex.Core.Views
 
         public void ApplyChanges()
         {
-            // FiltrationOptions already returns this same cache dictionary, so the assignment
-            // changes nothing. The edits are already in the cache.
+            // Setting the cache's filters gives them to the vehicles.
             GlobalCache.Instance.FilterOptions = FiltrationOptions;
         }
 

@@ -9,6 +9,8 @@ using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Interfaces.Options;
 using ZalbeNex.Database.Common;
 using ZalbeNex.Database.DAO.Entities;
+using Scout.Common.Libraries.MicrosoftUnity;
+using Unity;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 
@@ -38,9 +40,8 @@ namespace ZalbeNex.Core.Views
             InitializeComponent();
 
             Text = @"Топливо";
-            // The manager is always null here, so FillTable and ApplyChanges throw on their first
-            // call to it.
-            _databaseManager = null;
+            // The program's database manager, whose vehicles the grid shows and saves.
+            _databaseManager = IoC.Container.Resolve<IDatabaseManager>();
             _isSummer = seasone == SeasoneTime.Summer;
 
             Load += FuelOptionsView_Load;
@@ -80,7 +81,7 @@ namespace ZalbeNex.Core.Views
         private void FillTable()
         {
             var column1 = new GridViewComboBoxColumn { HeaderText = Resources.IDS_VEHICLE, DisplayMember = "Name", DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDown };
-            column1.DataSource = _databaseManager.GetActiveObjects();
+            column1.DataSource = _databaseManager.Vehicles;
             
             var column2 = new GridViewComboBoxColumn {
                                                          HeaderText = Resources.IDS_FUEL_START,
@@ -89,7 +90,7 @@ namespace ZalbeNex.Core.Views
                                                          DataType = typeof(double),
                                                          DropDownStyle = RadDropDownStyle.DropDown
                                                      };
-            column2.DataSource = _databaseManager.GetActiveObjects();
+            column2.DataSource = _databaseManager.Vehicles;
 
             var column3 = new GridViewComboBoxColumn
                                         {
@@ -99,7 +100,7 @@ namespace ZalbeNex.Core.Views
                                             DataType = typeof(double),
                                             DropDownStyle = RadDropDownStyle.DropDown
                                         };
-            column3.DataSource = _databaseManager.GetActiveObjects();
+            column3.DataSource = _databaseManager.Vehicles;
 
             var column5 = new GridViewComboBoxColumn
                                      {
@@ -109,7 +110,7 @@ namespace ZalbeNex.Core.Views
                                          DataType = typeof(double),
                                          DropDownStyle = RadDropDownStyle.DropDown
                                      };
-            column5.DataSource = _databaseManager.GetActiveObjects();
+            column5.DataSource = _databaseManager.Vehicles;
 
             var column7 = new GridViewComboBoxColumn
                                      {
@@ -119,7 +120,7 @@ namespace ZalbeNex.Core.Views
                                          DataType = typeof(double),
                                          DropDownStyle = RadDropDownStyle.DropDown
                                      };
-            column7.DataSource = _databaseManager.GetActiveObjects();
+            column7.DataSource = _databaseManager.Vehicles;
 
             var column9 = new GridViewComboBoxColumn
                                      {
@@ -129,7 +130,7 @@ namespace ZalbeNex.Core.Views
                                          DataType = typeof(double),
                                          DropDownStyle = RadDropDownStyle.DropDown
                                      };
-            column9.DataSource = _databaseManager.GetActiveObjects();
+            column9.DataSource = _databaseManager.Vehicles;
 
             var column11 = new GridViewComboBoxColumn
                                       {
@@ -139,7 +140,7 @@ namespace ZalbeNex.Core.Views
                                           DataType = typeof(double),
                                           DropDownStyle = RadDropDownStyle.DropDown
                                       };
-            column11.DataSource = _databaseManager.GetActiveObjects();
+            column11.DataSource = _databaseManager.Vehicles;
 
             column1.AutoSizeMode = Telerik.WinControls.UI.BestFitColumnMode.AllCells;
             column2.AutoSizeMode = Telerik.WinControls.UI.BestFitColumnMode.AllCells;
@@ -231,7 +232,7 @@ namespace ZalbeNex.Core.Views
             }
             else
             {
-                _vehicles  = new List<Vehicle>(vehicles);
+                _vehicles  = _databaseManager.Vehicles.Where(v => vehicles.Any(x => x.Id == v.Id)).ToList();
             }
             FillTable();
         }
@@ -239,7 +240,7 @@ namespace ZalbeNex.Core.Views
         public void ApplyChanges()
         {
             _isSummer = Seasone == SeasoneTime.Summer;
-            _databaseManager.UpdateVehiclesFuelParams(_vehicles, _isSummer);
+            _databaseManager.Update(_vehicles);
         }
 
         #endregion
@@ -253,7 +254,7 @@ namespace ZalbeNex.Core.Views
 
             // Each vehicle is recorded once, matched by getId(), however many of its cells are
             // edited.
-            if (vehicle == null || ChangedVehicles.Any(r => r.getId() == vehicle.getId()))
+            if (vehicle == null || ChangedVehicles.Any(r => r.Id == vehicle.Id))
                 return;
 
             ChangedVehicles.Add(vehicle);

@@ -2,14 +2,15 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using NLog;
-using ZalbeNex.Data.Interfaces.Constant;
+using ZalbeNex.Core.Handlers;
+using ZalbeNex.Data;
 using ZalbeNex.Data.Interfaces.Options;
 using ZalbeNex.Mail;
 
 
 namespace ZalbeNex.Core.Views
 {
-    public partial class MailOptionsView : UserControl, IMailOptions
+    public partial class MailOptionsView : UserControl, IMailOptions, ISettable
     {
         #region Class Variables
 
@@ -75,7 +76,7 @@ namespace ZalbeNex.Core.Views
         #region IMailOptions Members
 
         /// <summary>
-        /// These members return fixed values and never read the text boxes or the bound settings.
+        /// The text boxes' values; the subject and body, which the page does not show, are the settings'.
         /// </summary>
         public bool IsChanged
         {
@@ -84,47 +85,80 @@ namespace ZalbeNex.Core.Views
 
         public string SmtpHost
         {
-            get { return null; }
+            get { return SmtpServerTextBox.Text; }
         }
 
         public string Login
         {
-            get { return null; }
+            get { return LoginTextBox.Text; }
         }
 
         public string Password
         {
-            get { return null; }
+            get { return PasswordTextBox.Text; }
         }
 
         public string From
         {
-            get { return null; }
+            get { return MailTextBox.Text; }
         }
 
         public string FromName
         {
-            get { return null; }
+            get { return NameTextBox.Text; }
         }
 
         public string Subject
         {
-            get { return null; }
+            get { return _settings.Subject; }
         }
 
         public string Body
         {
-            get { return null; }
+            get { return _settings.Body; }
         }
 
+        /// <summary>
+        /// Text that is not a number keeps the settings' port.
+        /// </summary>
         public int Port
         {
-            get { return 0; }
+            get
+            {
+                int port;
+                return int.TryParse(SmtpServerPortTextBox.Text, out port) ? port : _settings.Port;
+            }
         }
 
         public bool SSL
         {
-            get { return true; }
+            get { return UseSslTextBox.Checked; }
+        }
+
+        #endregion
+
+        #region ISettable
+
+        public void SetCurrentSettings(IOptions options)
+        {
+            SmtpServerTextBox.Text = _settings.SmtpHost;
+            SmtpServerPortTextBox.Text = _settings.Port.ToString();
+            LoginTextBox.Text = _settings.Login;
+            PasswordTextBox.Text = _settings.Password;
+            MailTextBox.Text = _settings.From;
+            NameTextBox.Text = _settings.FromName;
+            UseSslTextBox.Checked = _settings.SSL;
+        }
+
+        public void UpdateSettings(IOptions options)
+        {
+            _settings.SmtpHost = SmtpHost;
+            _settings.Port = Port;
+            _settings.Login = Login;
+            _settings.Password = Password;
+            _settings.From = From;
+            _settings.FromName = FromName;
+            _settings.SSL = SSL;
         }
 
         #endregion

@@ -39,9 +39,9 @@ namespace ZalbeNex.Core.Views
                 zonesTree.Nodes.Clear();
                 foreach (var group in _mapZoneGroups)
                 {
-                    var node = AddNodeToTree(zonesTree.Nodes, group.Value.GroupName, group.Value);
+                    var node = AddNodeToTree(zonesTree.Nodes, group.Name, group);
                     node.Image = imageList.Images[0];
-                    foreach (var zone in group.Value)
+                    foreach (var zone in group.Zones)
                     {
                         var zoneNode = AddNodeToTree(node.Nodes, zone.Name, zone);
                         zoneNode.Image = imageList.Images[1];
@@ -65,6 +65,24 @@ namespace ZalbeNex.Core.Views
             }
         }
 
+        /// <summary>
+        /// The zones shown checked: setting it checks the zones of the tree that it holds.
+        /// </summary>
+        public IEnumerable<IMapZone> Source
+        {
+            get
+            {
+                return GetSelectedZone();
+            }
+            set
+            {
+                foreach (var zoneNode in zonesTree.Nodes.SelectMany(n => n.Nodes).Where(n => n.Tag is IMapZone))
+                {
+                    zoneNode.Checked = value != null && value.Any(z => z.IdZone == ((IMapZone)zoneNode.Tag).IdZone);
+                }
+            }
+        }
+
         #endregion
 
         #region .ctor
@@ -85,7 +103,7 @@ namespace ZalbeNex.Core.Views
         #region Methods
 
         /// <summary>
-        /// The result holds new MapZone copies carrying only Guid and Name. A top-level node is
+        /// The result holds new MapZone copies carrying only the zone's id and name. A top-level node is
         /// taken whole only when cascading is on, the node is checked and its Tag is an IMapZone.
         /// In every other case its checked children are collected, and a checked child group adds
         /// all of its zones. A zone reached by two paths is added twice.
@@ -98,7 +116,7 @@ namespace ZalbeNex.Core.Views
                 if (CascadeSelection && node.CheckState == Telerik.WinControls.Enumerations.ToggleState.On && node.Tag is IMapZone)
                 {
                     var mz = node.Tag as IMapZone;
-                    list.Add(new MapZone { Guid = mz.Guid, Name = mz.Name });
+                    list.Add(new MapZone { IdZone = mz.IdZone, Name = mz.ZoneName });
                 }
                 else
                 {
@@ -109,14 +127,14 @@ namespace ZalbeNex.Core.Views
                             if (subNode.Tag is IMapZone)
                             {
                                 var mz = subNode.Tag as IMapZone;
-                                list.Add(new MapZone { Guid = mz.Guid, Name = mz.Name });
+                                list.Add(new MapZone { IdZone = mz.IdZone, Name = mz.ZoneName });
                             }
                             if (subNode.Tag is MapZoneGroup)
                             {
                                 var mzg = subNode.Tag as MapZoneGroup;
-                                foreach (var mz in mzg)
+                                foreach (var mz in mzg.Zones)
                                 {
-                                    list.Add(new MapZone { Guid = mz.Guid, Name = mz.Name });
+                                    list.Add(new MapZone { IdZone = mz.IdZone, Name = mz.ZoneName });
                                 }
                             }
                         }

@@ -4,22 +4,18 @@ namespace ZalbeNex.Core.Views
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using Core.Forms.Helpers;
-
+    using ZalbeNex.Core.Handlers;
     using ZalbeNex.Data.Interfaces.Options;
+    using ZalbeNex.GIS.Controls.Forms;
     using ZalbeNex.GIS.Interface;
 
     using Telerik.WinControls;
     using Telerik.WinControls.UI;
 
-    using modules = ZalbeNex.Data.Terminals.TerminalModule;
-
-    using ZalbeNex.Core.Resources.Resources;
-
     /// <summary>
     /// The maps options view.
     /// </summary>
-    public class MapsOptionsView : UserControl, IMapsOptions
+    public class MapsOptionsView : UserControl, IMapsOptions, ISettable
     {
         #region Fields
 
@@ -42,6 +38,10 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MapsOptionsView(Config config, IGisManager gisManager)
         {
+            InitializeComponent();
+            _config = config;
+            viewMapSettings.GisManager = gisManager;
+            Load += MapsOptionsViewLoad;
         }
         #region Events Handling
 
@@ -57,6 +57,8 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MapsOptionsViewLoad(object sender, EventArgs e)
         {
+            chbUseInternalGeocoding.ToggleStateChanged += ChbUseInternalGeocodingToggleStateChanged;
+            AddresssDBbutton.Click += AdjustAddressDb;
         }
 
         /// <summary>
@@ -67,6 +69,8 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ChbUseInternalGeocodingToggleStateChanged(object sender, StateChangedEventArgs args)
         {
+            // The address databases are those of the internal geocoding.
+            AddresssDBbutton.Enabled = args.ToggleState == Telerik.WinControls.Enumerations.ToggleState.On;
         }
 
         /// <summary>
@@ -77,6 +81,10 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AdjustAddressDb(object sender, EventArgs e)
         {
+            using (var form = new AddressDbForm())
+            {
+                form.ShowDialog(this);
+            }
         }
         #endregion
 
@@ -99,10 +107,9 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public bool SearchAddressAfterReplication
         {
-            // Always true in the shown body.
             get
             {
-                return true;
+                return chbSearchAddressAfterReplication.Checked;
             }
         }
 
@@ -111,11 +118,30 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public bool UseInternalGeocoding
         {
-            // Always true; it does not read the chbUseInternalGeocoding checkbox.
             get
             {
-                return true;
+                return chbUseInternalGeocoding.Checked;
             }
+        }
+
+        #endregion
+
+        #region ISettable
+
+        public void SetCurrentSettings(IOptions options)
+        {
+            chbSearchAddressAfterReplication.Checked = _config.SearchAddressAfterReplication;
+            chbUseInternalGeocoding.Checked = _config.GisManagerSettings.UseInternalGeocoding;
+            AddresssDBbutton.Enabled = chbUseInternalGeocoding.Checked;
+        }
+
+        /// <summary>
+        /// The maps of the list above are the map engines' own settings, kept by the GIS manager.
+        /// </summary>
+        public void UpdateSettings(IOptions options)
+        {
+            _config.SearchAddressAfterReplication = SearchAddressAfterReplication;
+            _config.GisManagerSettings.UseInternalGeocoding = UseInternalGeocoding;
         }
 
         #endregion
@@ -129,6 +155,11 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region Designer generated code
@@ -139,6 +170,62 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.viewMapSettings = new ZalbeNex.GIS.Controls.MapSettingsView();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.chbSearchAddressAfterReplication = new Telerik.WinControls.UI.RadCheckBox();
+            this.chbUseInternalGeocoding = new Telerik.WinControls.UI.RadCheckBox();
+            this.AddresssDBbutton = new Telerik.WinControls.UI.RadButton();
+            this.panel2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // viewMapSettings
+            // 
+            this.viewMapSettings.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.viewMapSettings.Name = "viewMapSettings";
+            this.viewMapSettings.TabIndex = 0;
+            // 
+            // panel2
+            // 
+            this.panel2.Controls.Add(this.chbSearchAddressAfterReplication);
+            this.panel2.Controls.Add(this.chbUseInternalGeocoding);
+            this.panel2.Controls.Add(this.AddresssDBbutton);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(500, 60);
+            this.panel2.TabIndex = 1;
+            // 
+            // chbSearchAddressAfterReplication
+            // 
+            this.chbSearchAddressAfterReplication.Location = new System.Drawing.Point(6, 8);
+            this.chbSearchAddressAfterReplication.Name = "chbSearchAddressAfterReplication";
+            this.chbSearchAddressAfterReplication.Size = new System.Drawing.Size(330, 18);
+            this.chbSearchAddressAfterReplication.TabIndex = 0;
+            this.chbSearchAddressAfterReplication.Text = "Искать адрес после репликации";
+            // 
+            // chbUseInternalGeocoding
+            // 
+            this.chbUseInternalGeocoding.Location = new System.Drawing.Point(6, 34);
+            this.chbUseInternalGeocoding.Name = "chbUseInternalGeocoding";
+            this.chbUseInternalGeocoding.Size = new System.Drawing.Size(330, 18);
+            this.chbUseInternalGeocoding.TabIndex = 1;
+            this.chbUseInternalGeocoding.Text = "Использовать адресные базы";
+            // 
+            // AddresssDBbutton
+            // 
+            this.AddresssDBbutton.Location = new System.Drawing.Point(340, 31);
+            this.AddresssDBbutton.Name = "AddresssDBbutton";
+            this.AddresssDBbutton.Size = new System.Drawing.Size(120, 24);
+            this.AddresssDBbutton.TabIndex = 2;
+            this.AddresssDBbutton.Text = "Адресные базы";
+            // 
+            // MapsOptionsView
+            // 
+            this.Controls.Add(this.viewMapSettings);
+            this.Controls.Add(this.panel2);
+            this.Name = "MapsOptionsView";
+            this.Size = new System.Drawing.Size(500, 400);
+            this.panel2.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
         private System.ComponentModel.IContainer components;
         private ZalbeNex.GIS.Controls.MapSettingsView viewMapSettings;

@@ -4,14 +4,13 @@ namespace ZalbeNex.Core.Views
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using ZalbeNex.Core.Resources.Resources;
-    using ZalbeNex.Data.Enums;
+    using ZalbeNex.Core.Handlers;
     using ZalbeNex.Data.Interfaces.Options;
 
     /// <summary>
     /// The modules options view.
     /// </summary>
-    public class ModulesOptionsView : UserControl, IModulesOptions
+    public class ModulesOptionsView : UserControl, IModulesOptions, ISettable
     {
         #region Fields
 
@@ -31,6 +30,9 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ModulesOptionsView(Config config)
         {
+            InitializeComponent();
+            _config = config;
+            Load += ModulesOptionsView_Load;
         }
         #region Events Handling
 
@@ -46,6 +48,7 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ModulesOptionsView_Load(object sender, EventArgs e)
         {
+            SetCurrentSettings(this);
         }
         #endregion
 
@@ -68,10 +71,9 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public bool IsSmsTranslatorEnabled
         {
-            // Always true; it does not read smsTranslatorCheckBox.
             get
             {
-                return true;
+                return smsTranslatorCheckBox.Checked;
             }
         }
 
@@ -80,11 +82,37 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public bool IsZoneMonitorEnabled
         {
-            // Always true; it does not read chbEnableZoneMonitoring.
             get
             {
-                return true;
+                return chbEnableZoneMonitoring.Checked;
             }
+        }
+
+        /// <summary>
+        /// The page offers no switch for the message service's module.
+        /// </summary>
+        public bool IsScoutMessageModuleEnabled
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region ISettable
+
+        public void SetCurrentSettings(IOptions options)
+        {
+            smsTranslatorCheckBox.Checked = _config.SmsTranslatorSettings.ModuleEnabled;
+            chbEnableZoneMonitoring.Checked = _config.ZoneMonitorSettings.Enabled;
+        }
+
+        public void UpdateSettings(IOptions options)
+        {
+            _config.SmsTranslatorSettings.ModuleEnabled = IsSmsTranslatorEnabled;
+            _config.ZoneMonitorSettings.Enabled = IsZoneMonitorEnabled;
         }
 
         #endregion
@@ -98,6 +126,11 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region Designer generated code
@@ -108,6 +141,45 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.modulesGroup = new Telerik.WinControls.UI.RadGroupBox();
+            this.smsTranslatorCheckBox = new Telerik.WinControls.UI.RadCheckBox();
+            this.chbEnableZoneMonitoring = new Telerik.WinControls.UI.RadCheckBox();
+            this.modulesGroup.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // modulesGroup
+            // 
+            this.modulesGroup.Controls.Add(this.smsTranslatorCheckBox);
+            this.modulesGroup.Controls.Add(this.chbEnableZoneMonitoring);
+            this.modulesGroup.HeaderText = "Модули";
+            this.modulesGroup.Location = new System.Drawing.Point(3, 3);
+            this.modulesGroup.Name = "modulesGroup";
+            this.modulesGroup.Size = new System.Drawing.Size(330, 80);
+            this.modulesGroup.TabIndex = 0;
+            // 
+            // smsTranslatorCheckBox
+            // 
+            this.smsTranslatorCheckBox.Location = new System.Drawing.Point(10, 24);
+            this.smsTranslatorCheckBox.Name = "smsTranslatorCheckBox";
+            this.smsTranslatorCheckBox.Size = new System.Drawing.Size(300, 18);
+            this.smsTranslatorCheckBox.TabIndex = 0;
+            this.smsTranslatorCheckBox.Text = "Трансляция SMS";
+            // 
+            // chbEnableZoneMonitoring
+            // 
+            this.chbEnableZoneMonitoring.Location = new System.Drawing.Point(10, 50);
+            this.chbEnableZoneMonitoring.Name = "chbEnableZoneMonitoring";
+            this.chbEnableZoneMonitoring.Size = new System.Drawing.Size(300, 18);
+            this.chbEnableZoneMonitoring.TabIndex = 1;
+            this.chbEnableZoneMonitoring.Text = "Мониторинг зон";
+            // 
+            // ModulesOptionsView
+            // 
+            this.Controls.Add(this.modulesGroup);
+            this.Name = "ModulesOptionsView";
+            this.Size = new System.Drawing.Size(340, 90);
+            this.modulesGroup.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
         private System.ComponentModel.IContainer components;
         private Telerik.WinControls.UI.RadGroupBox modulesGroup;

@@ -4,13 +4,14 @@ namespace ZalbeNex.Core.Views
     using System.ComponentModel;
     using System.Windows.Forms;
 
+    using ZalbeNex.Core.Handlers;
     using ZalbeNex.Data;
     using ZalbeNex.Data.Interfaces.Options;
 
     /// <summary>
     /// The network options view.
     /// </summary>
-    public class NetworkOptionsView : UserControl, INetworkOptions
+    public class NetworkOptionsView : UserControl, INetworkOptions, ISettable
     {
         #region Fields
 
@@ -30,6 +31,9 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public NetworkOptionsView(Config config)
         {
+            InitializeComponent();
+            _config = config;
+            Load += NetworkOptionsViewLoad;
         }
         #region Events Handling
 
@@ -45,6 +49,7 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void NetworkOptionsViewLoad(object sender, EventArgs e)
         {
+            SetCurrentSettings(this);
         }
         #endregion
 
@@ -67,11 +72,10 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public object ReplicatorOptions
         {
-            // This property is typed as object, so callers must cast the value, and it is null
-            // here.
+            // The network profile that the replicator uses (an IReplicatorOptionsProfile).
             get
             {
-                return null;
+                return replicatorOptionsView.Profile;
             }
         }
 
@@ -80,10 +84,9 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public NetworkSettings NetworkSettings
         {
-            // Returns null; callers must check it before they read any setting.
             get
             {
-                return null;
+                return networkSettingsView.NetworkSettings;
             }
         }
 
@@ -92,11 +95,30 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public ServiceSettings ServiceSettings
         {
-            // Returns null; callers must check it before they read any setting.
             get
             {
-                return null;
+                return serviceSettingsView.ServiceSettings;
             }
+        }
+
+        #endregion
+
+        #region ISettable
+
+        public void SetCurrentSettings(IOptions options)
+        {
+            replicatorOptionsView.Profile = _config.CurrentDataSettings;
+            networkSettingsView.NetworkSettings = _config.NetworkSettings;
+            serviceSettingsView.ServiceSettings = _config.ServiceSettings;
+        }
+
+        /// <summary>
+        /// The proxy settings are edited in place; the profile and the ports are written here.
+        /// </summary>
+        public void UpdateSettings(IOptions options)
+        {
+            replicatorOptionsView.ApplyChanges();
+            serviceSettingsView.ApplyChanges();
         }
 
         #endregion
@@ -110,6 +132,11 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region Designer generated code
@@ -120,6 +147,37 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.replicatorOptionsView = new ReplicatorOptionsView();
+            this.networkSettingsView = new NetworkSettingsView();
+            this.serviceSettingsView = new ServiceSettingsView();
+            this.SuspendLayout();
+            // 
+            // replicatorOptionsView
+            // 
+            this.replicatorOptionsView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.replicatorOptionsView.Name = "replicatorOptionsView";
+            this.replicatorOptionsView.TabIndex = 0;
+            // 
+            // serviceSettingsView
+            // 
+            this.serviceSettingsView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.serviceSettingsView.Name = "serviceSettingsView";
+            this.serviceSettingsView.TabIndex = 1;
+            // 
+            // networkSettingsView
+            // 
+            this.networkSettingsView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.networkSettingsView.Name = "networkSettingsView";
+            this.networkSettingsView.TabIndex = 2;
+            // 
+            // NetworkOptionsView
+            // 
+            this.Controls.Add(this.networkSettingsView);
+            this.Controls.Add(this.serviceSettingsView);
+            this.Controls.Add(this.replicatorOptionsView);
+            this.Name = "NetworkOptionsView";
+            this.Size = new System.Drawing.Size(340, 450);
+            this.ResumeLayout(false);
         }
         private System.ComponentModel.IContainer components;
         /// <summary>

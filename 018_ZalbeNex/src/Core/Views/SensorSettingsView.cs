@@ -1,5 +1,9 @@
 using System;
+using System.Windows.Forms;
+using ZalbeNex.Core.Forms;
+using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Core.Views
@@ -8,6 +12,7 @@ namespace ZalbeNex.Core.Views
 	{
 		private SensorSettingsBase _sensorSettings;
 		private DigitalSensorSettings _digitalSensorSettings;
+		private DeviceProfile _profile;
 
 		public Config Config { get; set; }
 
@@ -32,8 +37,25 @@ namespace ZalbeNex.Core.Views
 			UpdateView();
 		}
 
+		/// <summary>
+		/// Adds copies of the sensors chosen among all the program's sensors to the profile shown.
+		/// </summary>
 		private void AddSensorToolStripButtonClick(object sender, EventArgs e)
 		{
+			if (_profile == null)
+				return;
+			using (var form = new SensorForm(SensorCollection.Default))
+			{
+				if (form.ShowDialog(this) != DialogResult.OK)
+					return;
+				foreach (var sensor in form.SelectedSensors)
+				{
+					var added = (SensorBase)sensor.Clone();
+					_profile.Sensors.Add(added);
+					extraSensorsToolStripComboBox.Items.Add(added);
+					extraSensorsToolStripComboBox.SelectedItem = added;
+				}
+			}
 		}
 
 		/// <summary>
@@ -45,6 +67,7 @@ namespace ZalbeNex.Core.Views
 			if (sensor == null)
 				return;
 			extraSensorsToolStripComboBox.Items.Remove(sensor);
+			_profile.Sensors.Remove((SensorBase)sensor);
 			FillExtraSensorSettings(null);
 		}
 
@@ -68,6 +91,18 @@ namespace ZalbeNex.Core.Views
 			Clear();
 			if (vehicle == null)
 				return;
+			FillTerminalSensorSettings(vehicle.Terminal);
+		}
+
+		/// <summary>
+		/// Shows the sensors of the terminal's device profile, which the view then edits.
+		/// </summary>
+		public void FillTerminalSensorSettings(Terminal terminal)
+		{
+			Clear();
+			_profile = terminal.Profile;
+			foreach (var sensor in _profile.Sensors)
+				extraSensorsToolStripComboBox.Items.Add(sensor);
 			UpdateView();
 		}
 
@@ -77,6 +112,11 @@ namespace ZalbeNex.Core.Views
 		/// </summary>
 		public void UpdateView()
 		{
+			if (_profile != null)
+			{
+				analogSensorCollectionBindingSource.DataSource = _profile.AnalogSensors;
+				digitalSensorCollectionBindingSource.DataSource = _profile.DigitalSensors;
+			}
 			ainRadGridView.DataSource = analogSensorCollectionBindingSource;
 			dinRadGridView.DataSource = digitalSensorCollectionBindingSource;
 		}

@@ -2,8 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalbeNex.Controls.MessageBox;
 using ZalbeNex.Core.GSM;
+using ZalbeNex.Core.Handlers;
 using ZalbeNex.Core.Properties;
 using ZalbeNex.Data.Interfaces.Options;
 using ZalbeNex.GSM;
@@ -16,7 +16,7 @@ namespace ZalbeNex.Core.Views
     /// Options page for the SMS server and target phone; reads the settings on Load and reports the
     /// edited values through ISmsOptions.
     /// </summary>
-    public class SmsOptionsView : UserControl, ISmsOptions, IOptions
+    public class SmsOptionsView : UserControl, ISmsOptions, IOptions, ISettable
     {
         private readonly SmsTranslatorSettings _settings;
         private IContainer components;
@@ -107,7 +107,7 @@ namespace ZalbeNex.Core.Views
 
         public bool IsEnabled
         {
-            get { return true; }
+            get { return chkEnabled.ToggleState == ToggleState.On; }
         }
 
         public string ServerAddress
@@ -143,6 +143,27 @@ namespace ZalbeNex.Core.Views
         {
             get { return _security; }
             private set { _security = value; }
+        }
+
+        /// <summary>
+        /// The server, its port and the phone; the switches are set when the page loads.
+        /// </summary>
+        public void SetCurrentSettings(IOptions options)
+        {
+            txtRemoteServer.Text = _settings.ServerAddress;
+            txtRemotePort.Text = _settings.ServerPort.ToString();
+            txtRemotePhoneNumber.Text = _settings.RemotePhone;
+        }
+
+        public void UpdateSettings(IOptions options)
+        {
+            _settings.ServerAddress = ServerAddress;
+            _settings.ServerPort = ServerPort;
+            _settings.RemoteSecurity = RemoteSecurity;
+            _settings.SecuritySettings = (SecuritySettings)_security;
+            _settings.Unicode = Unicode;
+            _settings.Enabled = IsEnabled;
+            _settings.RemotePhone = Phone;
         }
         protected override void Dispose(bool disposing)
         {
