@@ -4,15 +4,11 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 
-using ZalbeNex.Core.Tools;
-
-using ZalbeNex.Common;
-using ZalbeNex.Controls;
+using ZalbeNex.ClientAccessService;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Database;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Database.DAO;
-using ZalbeNex.Database.DataSets;
 using ZalbeNex.UI.Components.Wizards;
 using ZalbeNex.UI.Forms;
 
@@ -104,92 +100,48 @@ namespace ZalbeNex.Forms
         }
 
         /// <summary>
-        /// Terminals already flagged Imported are skipped. A failure stops this terminal only; its
-        /// message goes to the status list and the loop continues.
+        /// Terminals that already have their database are skipped. A failure stops this terminal
+        /// only; its message goes to the status list and the loop continues. With data, the
+        /// terminal's points from the date on are taken from the tracking server of the settings'
+        /// network profile.
         /// </summary>
         private void ImportData(Terminal terminal, DateTime dateTime)
         {
-            if (terminal.Imported)
+            if (terminal.Database != null)
                 return;
 
             try
             {
-                WriteStatus("Импорт терминала: " + terminal.Name);
+                WriteStatus("Импорт терминала: " + terminal.SerialNo);
 
                 // The path is DbPath joined directly to the terminal ID, so DbPath needs its own
                 // trailing separator. For example, "C:\db\" with ID 7 gives "C:\db\7.fdb".
-                string path = DbPath + terminal.ID + ".fdb";
+                string path = DbPath + terminal.Id + ".fdb";
 
                 WriteStatus(" - Создание базы терминала: " + path);
                 CreateTerminalDatabase(path, terminal);
 
                 worker.ReportProgress(50);
 
-                IAgentControlManagementManager management = WinFormsServerComponent.Instance.GetServiceAccessor<IAgentControlManagementManager>();
-                terminal.RoutePoints = management.GetRoutePoints(terminal, 0);
-                // RDR points replace the terminal's set only when there are any. An empty result
-                // keeps the previous value.
-                RoutePointCollection rpdr = management.GetRDR(terminal.ID,terminal.MobitelId, dateTime);
-                if (rpdr.Count > 0)
-                    terminal.RoutePointsRDR = rpdr; 
-                     
-
-                WriteStatus(" - Вставка маршрута в таблицу Points, записей = " + terminal.RoutePoints.Count);
-
-                if (RealDatabase.ReportManager != null)
+                if (rbtnImportData.Checked)
                 {
-                    MapMarkerCollection mapMarkerCollection = management.GetZonesByMobitelID(terminal.MobitelId);
-                    ZalbeNex.Data.MapZones.MapZoneCollection mapZoneCollection = RealDatabase.ReportManager.CreateZoneCollection(mapMarkerCollection);
-                    // An empty zone split keeps the original points instead of clearing the route.
-                    RoutePointCollection rptc = RealDatabase.ReportManager.BreakByZones(terminal.RoutePoints, mapZoneCollection, 10);
-                    if(rptc.Count>0)
-                        terminal.RoutePoints = rptc;
-                    WriteStatus(" - Разбивка по зонам, записей = " + rptc.Count);
-                }
-
-                if (RealDatabase.ReportManager != null)
-                {
-                    RealDatabase.ReportManager.BreakByTrips(terminal.RoutePoints);
-                    WriteStatus(" - Разбивка по поездкам");
-                }
-
-                // Zone and trip splitting must run before this insert, because the stored points
-                // are the processed ones.
-                RealDatabase.RoutePointHelpers.InsertUnitPointCollection(terminal.RoutePoints);
-
-                if (terminal.RoutePointsRDR != null && terminal.RoutePointsRDR.Count > 0)
-                {
-                    WriteStatus(" - Вставка данных в таблицу RDR_Points , записей = " + terminal.RoutePointsRDR.Count);
-                    UnitRDR_PointHelpers.InsertUnitPointCollection(terminal.RoutePointsRDR);
-                }
-
-                WriteStatus(" - Вставка терминала");
-                RealDatabase.TerminalHelpers.AddTerminal(terminal);
-
-                WriteStatus(" - Вставка сенсоров");
-                RealDatabase.DeviceConfigurationHelpers.InsertConfigCollection(terminal.Device.Configuration);
-
-                WriteStatus(" - Вставка профиля датчиков");
-                RealDatabase.DeviceActionsHelperscs.SaveSensorsActions(terminal.ID, terminal.Device.Actions);
-
-                if (terminal.Device.OptionalConfigurations != null)
-                {
-                    WriteStatus(" - Вставка дополнительных параметров списка");
-                    RealDatabase.DeviceUserParametersHelpers.InsertOptionalConfigCollection(terminal.Device.OptionalConfigurations, terminal.ID);
-                }
-
-                WriteStatus(" - Вставка дополнительных параметров состояния терминала");
-                RealDatabase.DeviceUserParametersHelpers.InsertOptionalConfig(terminal.Device.OptionalConfiguration);
-
-                if (DatabaseHelpers.IsExistsTable("LOGICTABLE"))
-                {
-                    WriteStatus(" - Вставка логических датчиков");
-                }
-
-                if (DatabaseHelpers.IsExistsTable("POINTSINFO"))
-                {
-                    WriteStatus(" - Вставка обработанных данных");
-                    RealDatabase.ProcessedPointsImport.Import(DatabaseHelpers.ReadDatatable("SELECT * FROM POINTSINFO"));
+                    var config = ZalbeNex.Core.Config.Instance;
+                    var count = 0;
+                    using (var service = AccessServiceFactory.CreateService(config.CurrentNetworkProfile, config.ProxySettings, config.ServiceSettings))
+                    {
+                        var replication = (IReplication3Service)service;
+                        terminal.SetLastDateTime(dateTime);
+                        for (var data = replication.GetData(new[] { terminal }).ToList(); data.Count > 0; data = replication.GetData().ToList())
+                        {
+                            foreach (var terminalData in data.Where(d => d.DataPacks != null && d.DataPacks.Length > 0))
+                            {
+                                terminal.SaveData(terminalData.DataPacks.ToList());
+                                terminal.SetLastDateTime(terminalData.DataPacks.Max(p => p.DateTime));
+                                count += terminalData.DataPacks.Length;
+                            }
+                        }
+                    }
+                    WriteStatus(" - Вставка маршрута в таблицу Points, записей = " + count);
                 }
                 WriteStatus(" - Импорт терминала окончен");
             }
@@ -226,25 +178,12 @@ namespace ZalbeNex.Forms
         }
 
         /// <summary>
-        /// Creates and connects the new file first, so the schema and later inserts go to this
-        /// terminal's database. The CRC start index is copied before the schema is created.
+        /// Creates the terminal's database file with its tables (DATA, DEVICE) and attaches it to
+        /// the terminal, so the points imported go to it.
         /// </summary>
         private void CreateTerminalDatabase(string path, Terminal terminal)
         {
-            DatabaseHelpers.CreateDatabase(path);
-            DatabaseHelpers.ConnectDatabase(path);
-
-            if (RealDatabase.ReportManager != null)
-            {
-                terminal.RoutePointCrcStartIndex = RealDatabase.ReportManager.RoutePointCrcStartIndex;
-            }
-
-            RealDatabase.CreateCurrentDatabase();
-
-
-            DatabaseConnection imported = new DatabaseConnection();
-            imported.BeginTransaction();
-            imported.CommitTransaction();
+            terminal.Database = m_DatabaseManager.CreateTerminalDatabase(path);
         }
 
         #endregion
@@ -292,17 +231,6 @@ namespace ZalbeNex.Forms
                 }
                 else
                 {
-                    DataBase database = new DataBase();
-                    if (rbtnImportData.Checked)
-                    {
-                        database.PrepareCurrent();
-                    }
-                    else
-                    {
-                        database.PrepareCurrent(dtpImportDate.Value);
-                    }
-
-
                     worker.RunWorkerAsync();
                 }
             }

@@ -397,7 +397,7 @@ namespace ZalbeNex.Core.Forms
         private RadButton buttonCancel;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public FuelReportParamsForm(ReportFuelParams fuelParams, bool isAdditional)
+        public FuelReportParamsForm(ReportFuelOptions fuelParams, bool isAdditional)
         {
             this.InitializeComponent();
             // These values override the Checked = true defaults set in InitializeComponent, so the

@@ -25,7 +25,7 @@ namespace ZalbeNex.Core.Forms
     public partial class OptionsForm : DialogBaseForm
     {
         /// <summary>
-        /// This is the list capacity and matches the thirteen pages added below.
+        /// This is the list capacity: the dialog's thirteen pages, of which this version fills ten.
         /// </summary>
         private const int AllPagesCount = 13;
 

@@ -6,18 +6,22 @@ namespace ZalbeNex.Core.Views
 
     using Forms;
 
-    using ZalbeNex.Core.Interface;
+    using System.IO;
+    using System.Linq;
+    using System.Xml.Serialization;
     using ZalbeNex.Data;
     using ZalbeNex.Data.DeviceProfiles;
     using ZalbeNex.Data.DeviceProfiles.Sensors;
-    using ZalbeNex.Data.General;
+    using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
+    using ZalbeNex.Data.Vehicles;
     using ZalbeNex.Data.Interfaces;
     using ZalbeNex.Data.Reports;
     using ZalbeNex.Reporting;
-    using modules = ZalbeNex.Data.Terminals.TerminalModule;
     using common = ZalbeNex.Common;
     using sd = ZalbeNex.Data;
     using ZalbeNex.Core.Forms;
+    using ZalbeNex.Core.Properties;
+    using ZedGraph;
 
     /// <summary>
     /// Fuel sensor settings view.
@@ -133,7 +137,14 @@ namespace ZalbeNex.Core.Views
             sd::Terminals.Terminal terminal,
             Config config)
         {
-
+            InitializeComponent();
+            _sensor = sensor;
+            _terminal = terminal;
+            _config = config;
+            _profile = terminal.Profile;
+            _objectName = terminal.SerialNo;
+            groupAdditionalFuelConsumer.Visible = sensor.IsAdditional;
+            FillParams(sensor);
         }
         #endregion
         /// <summary>
@@ -141,14 +152,13 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public ZalbeNex.Core.Forms.FuelReportExtraSettingsForm ExtraSettingsForm
         {
-            // The getter always returns null, so callers must handle a null form.
             get
             {
-                return null;
+                return _extraSettingsForm;
             }
-            // The setter discards its value; a later get still returns null.
             set
             {
+                _extraSettingsForm = value;
             }
         }
         #region Events Handling
@@ -164,6 +174,11 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void ShowExtraSettingsButtonClick(object sender, EventArgs e)
         {
+            ExtraSettingsForm = new FuelReportExtraSettingsForm(_sensor.Options);
+            if (ExtraSettingsForm.ShowDialog(this) == DialogResult.OK)
+            {
+                SetExtaSettingsToVehicle(_sensor);
+            }
         }
 
         /// <summary>
@@ -174,6 +189,8 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void SetExtaSettingsToVehicle(ZalbeNex.Data.DeviceProfiles.Sensors.FuelSensor sensor)
         {
+            sensor.Options = (ReportFuelSensorOptions)ExtraSettingsForm.Options;
+            OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
         /// <summary>
@@ -187,6 +204,13 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void SaveExtraSettingsClick(object sender, EventArgs e)
         {
+            using (var dialog = new SaveFileDialog { Title = Resources.FuelSensorSettingsView_SaveSensorsTitle, Filter = "XML (*.xml)|*.xml", FileName = _objectName + ".xml" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    SaveSensorsProfile(dialog.FileName);
+                }
+            }
         }
 
         /// <summary>
@@ -197,7 +221,18 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void SaveSensorsProfile(string fileName)
         {
-
+            try
+            {
+                using (var stream = new FileStream(fileName, FileMode.Create))
+                {
+                    new XmlSerializer(typeof(ReportFuelSensorOptions)).Serialize(stream, _sensor.Options);
+                }
+                MessageBox.Show(Resources.FuelSensorSettingsView_SaveExtraSettings, Resources.FuelSensorSettingsView_SaveSensorsTitle);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Resources.FuelSensorSettingsView_SaveSensorsFault + " " + ex.Message, Resources.FuelSensorSettingsView_SaveSensorsFaulttitle);
+            }
         }
 
         /// <summary>
@@ -211,6 +246,13 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void LoadExtraSettingsClick(object sender, EventArgs e)
         {
+            using (var dialog = new OpenFileDialog { Title = Resources.FuelSensorSettingsView_LoadSensorsTitle, Filter = "XML (*.xml)|*.xml" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    LoadSensorsProfile(dialog.FileName);
+                }
+            }
         }
 
         /// <summary>
@@ -221,6 +263,20 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void LoadSensorsProfile(string fileName)
         {
+            try
+            {
+                using (var stream = new FileStream(fileName, FileMode.Open))
+                {
+                    _sensor.Options = (ReportFuelSensorOptions)new XmlSerializer(typeof(ReportFuelSensorOptions)).Deserialize(stream);
+                }
+                FillParams(_sensor);
+                OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
+                MessageBox.Show(Resources.FuelSensorSettingsView_LoadExtraSettings, Resources.FuelSensorSettingsView_LoadSensorsTitle);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Resources.FuelSensorSettingsView_LoadSensorsFault + " " + ex.Message, Resources.FuelSensorSettingsView_LoadSensorsFaultTitle);
+            }
         }
 
         /// <summary>
@@ -231,6 +287,28 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void FillParams(ZalbeNex.Data.DeviceProfiles.Sensors.FuelSensor sensor)
         {
+            var options = sensor.Options;
+            var analogInputs = _profile.AnalogSensors.Cast<AnalogSensor>().Select(a => (object)a.Name).ToArray();
+            for (int i = 0; i < AinRows.Length; i++)
+            {
+                var row = AinRows[i];
+                var ain = options.AinCollection[i];
+                row.TankSource.Items.Clear();
+                row.TankSource.Items.AddRange(analogInputs);
+                row.TankSource.SelectedIndex = ain.AinChannel < analogInputs.Length ? ain.AinChannel : -1;
+                row.Use.Checked = ain.Ain;
+                // The first input is always shown; the others while they are used.
+                row.Panel.Visible = i == 0 || ain.Ain;
+            }
+            cbxDigitalSensor.Items.Clear();
+            cbxDigitalSensor.Items.Add(DoNotUseSensor.Text);
+            cbxDigitalSensor.Items.AddRange(_profile.DigitalSensors.Cast<object>().ToArray());
+            cbxDigitalSensor.SelectedIndex = options.UseFuelDigitalSensor && options.FuelDigitalSensorIndex + 1 < cbxDigitalSensor.Items.Count ? options.FuelDigitalSensorIndex + 1 : 0;
+            checkUsePowerSensor.Checked = options.UsePowerStateSignal;
+            additionalConsumerName.Text = sensor.AdditionalConsumerName;
+            additionalConsumerWorkSensor.Items.Clear();
+            additionalConsumerWorkSensor.Items.AddRange(_profile.DigitalSensors.Cast<object>().ToArray());
+            additionalConsumerWorkSensor.SelectedIndex = sensor.AdditionalConsumerSensor < additionalConsumerWorkSensor.Items.Count ? sensor.AdditionalConsumerSensor : -1;
         }
 
         /// <summary>
@@ -244,6 +322,11 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void CbxDigitalSensorSelectedIndexChanged(object sender, EventArgs e)
         {
+            // The first item is "do not use"; the others are the profile's digital sensors in order.
+            _sensor.Options.DoNotUseDigitalSensor = cbxDigitalSensor.SelectedIndex <= 0;
+            _sensor.Options.UseFuelDigitalSensor = cbxDigitalSensor.SelectedIndex > 0;
+            _sensor.Options.FuelDigitalSensorIndex = Math.Max(0, cbxDigitalSensor.SelectedIndex - 1);
+            OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
         /// <summary>
@@ -253,6 +336,10 @@ namespace ZalbeNex.Core.Views
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void ChbAinCheckedChanged(object sender, EventArgs e)
         {
+            var row = AinRows[(int)((Control)sender).Tag];
+            _sensor.Options.AinCollection[(int)row.Use.Tag].Ain = row.Use.Checked;
+            row.TankSource.Enabled = row.Calibration.Enabled = row.Use.Checked;
+            OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
         /// <summary>
@@ -266,6 +353,16 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void AinCalibrationClick(object sender, EventArgs e)
         {
+            var row = AinRows[(int)((Control)sender).Tag];
+            if (row.TankSource.SelectedIndex < 0)
+                return;
+            var analogSensor = _profile.AnalogSensors[row.TankSource.SelectedIndex];
+            var chart = new ZalbeNex.Forms.ChartForm { Text = Resources.FuelSensorSettingsView_Ain1CalibrationButtonClick_CalibrationChart };
+            chart.Show(this);
+            var points = new PointPairList();
+            foreach (CalibrationPoint point in analogSensor.CalibrationPoints)
+                points.Add(point.InputValue, point.OutputValue);
+            chart.AddPixels(points);
         }
 
         /// <summary>
@@ -279,6 +376,9 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void TankSourceSelectedIndexChanged(object sender, EventArgs e)
         {
+            var tankSource = (ComboBox)sender;
+            if (tankSource.SelectedIndex >= 0)
+                _sensor.Options.AinCollection[(int)tankSource.Tag].AinChannel = tankSource.SelectedIndex;
         }
 
         /// <summary>
@@ -292,6 +392,16 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void BtnReportOptionsClick(object sender, EventArgs e)
         {
+            using (var form = new FuelReportParamsForm(_sensor.Options, _sensor.IsAdditional))
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return;
+                _sensor.Options.IncludeExtraOzkFormulars = form.BuildDebugReport;
+                _sensor.Options.BuildDetailedWorkModesReport = form.BuildDetailedReport;
+                _sensor.Options.BuildExtraGraphs = form.BuildExtraCharts;
+                _sensor.Options.DetectDetailedFuelSpent = form.DetectDetailedFuelSpent;
+                _sensor.Options.CalculateMoveAverageSpent = form.CalculateMoveAverageSpeed;
+            }
         }
 
         /// <summary>
@@ -301,6 +411,7 @@ namespace ZalbeNex.Core.Views
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void AdditionalConsumerWorkSensorSelectedIndexChanged(object sender, EventArgs e)
         {
+            _sensor.AdditionalConsumerSensor = additionalConsumerWorkSensor.SelectedIndex;
         }
 
         /// <summary>
@@ -310,6 +421,7 @@ namespace ZalbeNex.Core.Views
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void AdditionalConsumerNameTextChanged(object sender, EventArgs e)
         {
+            _sensor.AdditionalConsumerName = additionalConsumerName.Text;
         }
 
         /// <summary>
@@ -319,6 +431,8 @@ namespace ZalbeNex.Core.Views
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void CheckUsePowerSensorCheckedChanged(object sender, EventArgs e)
         {
+            _sensor.Options.UsePowerStateSignal = checkUsePowerSensor.Checked;
+            OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
         /// <summary>
@@ -332,6 +446,8 @@ namespace ZalbeNex.Core.Views
         /// </param>
         public override void ApplyVehicleChanges(object sender, ZalbeNex.Data.Vehicles.VehicleChangedEventArgs e)
         {
+            // A change made elsewhere (another view of the same profile) is shown again.
+            FillParams(_sensor);
         }
 
         /// <summary>
@@ -341,6 +457,8 @@ namespace ZalbeNex.Core.Views
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void ChbAinCheckStateChanged(object sender, EventArgs e)
         {
+            // The sum of the inputs is drawn when more than one input is used.
+            _sensor.Options.AinSumm = _sensor.Options.AinCollection.Count(a => a.Ain) > 1;
         }
 
         /// <summary>
@@ -350,10 +468,17 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         private void AddAinClick(object sender, EventArgs e)
         {
+            var next = (int)((Control)sender).Tag + 1;
+            if (next < AinRows.Length)
+                AinRows[next].Panel.Visible = true;
         }
 
         private void DeleteAinClick(object sender, EventArgs e)
         {
+            var row = AinRows[(int)((Control)sender).Tag];
+            row.Use.Checked = false;
+            // The first input stays shown.
+            row.Panel.Visible = (int)row.Use.Tag == 0;
         }
         #endregion
 
@@ -365,6 +490,11 @@ namespace ZalbeNex.Core.Views
         /// </param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region Designer generated code
@@ -374,6 +504,180 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.checkUsePowerSensor = new System.Windows.Forms.CheckBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.cbxDigitalSensor = new System.Windows.Forms.ComboBox();
+            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.flowLayoutPanel3 = new System.Windows.Forms.FlowLayoutPanel();
+            this.btnLoadExtraSettings = new System.Windows.Forms.Button();
+            this.ExtraSettingsButton = new System.Windows.Forms.Button();
+            this.btnSaveExtraSettings = new System.Windows.Forms.Button();
+            this.btnReportOptions = new System.Windows.Forms.Button();
+            this.groupAdditionalFuelConsumer = new System.Windows.Forms.GroupBox();
+            this.flowLayoutPanel4 = new System.Windows.Forms.FlowLayoutPanel();
+            this.label2 = new System.Windows.Forms.Label();
+            this.additionalConsumerName = new System.Windows.Forms.TextBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.additionalConsumerWorkSensor = new System.Windows.Forms.ComboBox();
+            this.BuildTestReport = new System.Windows.Forms.Button();
+            CreateAinRow(1, out panel1, out chbAin1, out tankSource1, out btnCalibrationAin1, out addAin1, out deleteAin1);
+            CreateAinRow(2, out panel2, out chbAin2, out tankSource2, out btnCalibrationAin2, out addAin2, out deleteAin2);
+            CreateAinRow(3, out panel3, out chbAin3, out tankSource3, out btnCalibrationAin3, out addAin3, out deleteAin3);
+            CreateAinRow(4, out panel4, out chbAin4, out tankSource4, out btnCalibrationAin4, out addAin4, out deleteAin4);
+            CreateAinRow(5, out panel5, out chbAin5, out tankSource5, out btnCalibrationAin5, out addAin5, out deleteAin5);
+            CreateAinRow(6, out panel6, out chbAin6, out tankSource6, out btnCalibrationAin6, out addAin6, out deleteAin6);
+            CreateAinRow(7, out panel7, out chbAin7, out tankSource7, out btnCalibrationAin7, out addAin7, out deleteAin7);
+            CreateAinRow(8, out panel8, out chbAin8, out tankSource8, out btnCalibrationAin8, out addAin8, out deleteAin8);
+            CreateAinRow(9, out panel9, out chbAin9, out tankSource9, out btnCalibrationAin9, out addAin9, out deleteAin9);
+            CreateAinRow(10, out panel10, out chbAin10, out tankSource10, out btnCalibrationAin10, out addAin10, out deleteAin10);
+            CreateAinRow(11, out panel11, out chbAin11, out tankSource11, out btnCalibrationAin11, out addAin11, out deleteAin11);
+            CreateAinRow(12, out panel12, out chbAin12, out tankSource12, out btnCalibrationAin12, out addAin12, out deleteAin12);
+            CreateAinRow(13, out panel13, out chbAin13, out tankSource13, out btnCalibrationAin13, out addAin13, out deleteAin13);
+            CreateAinRow(14, out panel14, out chbAin14, out tankSource14, out btnCalibrationAin14, out addAin14, out deleteAin14);
+            CreateAinRow(15, out panel15, out chbAin15, out tankSource15, out btnCalibrationAin15, out addAin15, out deleteAin15);
+            CreateAinRow(16, out panel16, out chbAin16, out tankSource16, out btnCalibrationAin16, out addAin16, out deleteAin16);
+            this.SuspendLayout();
+            // 
+            // flowLayoutPanel1: the analog inputs, one row each
+            // 
+            this.flowLayoutPanel1.AutoSize = true;
+            this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanel1.Controls.AddRange(new System.Windows.Forms.Control[] { panel1, panel2, panel3, panel4, panel5, panel6, panel7, panel8, panel9, panel10, panel11, panel12, panel13, panel14, panel15, panel16 });
+            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+            this.groupBox1.AutoSize = true;
+            this.groupBox1.Controls.Add(this.flowLayoutPanel1);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = Resources.FuelSensorSettingsView_AnalogInput;
+            this.groupBox1.Width = 420;
+            // 
+            // groupBox2: the power sensor
+            // 
+            this.checkUsePowerSensor.AutoSize = true;
+            this.checkUsePowerSensor.Location = new System.Drawing.Point(10, 20);
+            this.checkUsePowerSensor.Name = "checkUsePowerSensor";
+            this.checkUsePowerSensor.Text = "Учитывать питание";
+            this.checkUsePowerSensor.CheckedChanged += this.CheckUsePowerSensorCheckedChanged;
+            this.label1.Location = new System.Drawing.Point(10, 46);
+            this.label1.Size = new System.Drawing.Size(130, 18);
+            this.label1.Text = "Датчик зажигания:";
+            this.cbxDigitalSensor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbxDigitalSensor.Location = new System.Drawing.Point(150, 43);
+            this.cbxDigitalSensor.Name = "cbxDigitalSensor";
+            this.cbxDigitalSensor.Size = new System.Drawing.Size(250, 21);
+            this.cbxDigitalSensor.SelectedIndexChanged += this.CbxDigitalSensorSelectedIndexChanged;
+            this.groupBox2.Controls.AddRange(new System.Windows.Forms.Control[] { this.checkUsePowerSensor, this.label1, this.cbxDigitalSensor });
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new System.Drawing.Size(420, 76);
+            this.groupBox2.Text = "Питание";
+            // 
+            // groupBox4: the extra settings of the fuel report
+            // 
+            this.btnLoadExtraSettings.AutoSize = true;
+            this.btnLoadExtraSettings.Name = "btnLoadExtraSettings";
+            this.btnLoadExtraSettings.Text = "Загрузить";
+            this.btnLoadExtraSettings.Click += this.LoadExtraSettingsClick;
+            this.ExtraSettingsButton.AutoSize = true;
+            this.ExtraSettingsButton.Name = "ExtraSettingsButton";
+            this.ExtraSettingsButton.Text = "Параметры";
+            this.ExtraSettingsButton.Click += this.ShowExtraSettingsButtonClick;
+            this.btnSaveExtraSettings.AutoSize = true;
+            this.btnSaveExtraSettings.Name = "btnSaveExtraSettings";
+            this.btnSaveExtraSettings.Text = "Сохранить";
+            this.btnSaveExtraSettings.Click += this.SaveExtraSettingsClick;
+            this.btnReportOptions.AutoSize = true;
+            this.btnReportOptions.Name = "btnReportOptions";
+            this.btnReportOptions.Text = "Отчёт";
+            this.btnReportOptions.Click += this.BtnReportOptionsClick;
+            this.flowLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel3.Controls.AddRange(new System.Windows.Forms.Control[] { this.ExtraSettingsButton, this.btnLoadExtraSettings, this.btnSaveExtraSettings, this.btnReportOptions });
+            this.groupBox4.Controls.Add(this.flowLayoutPanel3);
+            this.groupBox4.Name = "groupBox4";
+            this.groupBox4.Size = new System.Drawing.Size(420, 56);
+            this.groupBox4.Text = "Дополнительные настройки";
+            // 
+            // groupAdditionalFuelConsumer
+            // 
+            this.label2.Size = new System.Drawing.Size(130, 18);
+            this.label2.Text = "Потребитель:";
+            this.additionalConsumerName.Name = "additionalConsumerName";
+            this.additionalConsumerName.Size = new System.Drawing.Size(250, 20);
+            this.additionalConsumerName.TextChanged += this.AdditionalConsumerNameTextChanged;
+            this.label3.Size = new System.Drawing.Size(130, 18);
+            this.label3.Text = "Датчик работы:";
+            this.additionalConsumerWorkSensor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.additionalConsumerWorkSensor.Name = "additionalConsumerWorkSensor";
+            this.additionalConsumerWorkSensor.Size = new System.Drawing.Size(250, 21);
+            this.additionalConsumerWorkSensor.SelectedIndexChanged += this.AdditionalConsumerWorkSensorSelectedIndexChanged;
+            this.flowLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel4.Controls.AddRange(new System.Windows.Forms.Control[] { this.label2, this.additionalConsumerName, this.label3, this.additionalConsumerWorkSensor });
+            this.groupAdditionalFuelConsumer.Controls.Add(this.flowLayoutPanel4);
+            this.groupAdditionalFuelConsumer.Name = "groupAdditionalFuelConsumer";
+            this.groupAdditionalFuelConsumer.Size = new System.Drawing.Size(420, 80);
+            this.groupAdditionalFuelConsumer.Text = "Дополнительный потребитель";
+            // 
+            // BuildTestReport
+            // 
+            this.BuildTestReport.AutoSize = true;
+            this.BuildTestReport.Name = "BuildTestReport";
+            this.BuildTestReport.Text = "Тестовый отчёт";
+            this.BuildTestReport.Visible = false;
+            // 
+            // flowLayoutPanel2: the groups, one below the other
+            // 
+            this.flowLayoutPanel2.AutoScroll = true;
+            this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanel2.WrapContents = false;
+            this.flowLayoutPanel2.Controls.AddRange(new System.Windows.Forms.Control[] { this.groupBox1, this.groupBox2, this.groupBox4, this.groupAdditionalFuelConsumer, this.BuildTestReport });
+            this.flowLayoutPanel2.Name = "flowLayoutPanel2";
+            // 
+            // FuelSensorSettingsView
+            // 
+            this.Controls.Add(this.flowLayoutPanel2);
+            this.Name = "FuelSensorSettingsView";
+            this.Size = new System.Drawing.Size(440, 500);
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The controls of one analog input's row, N from 1 to 16, with N - 1 in each one's Tag: its use, the
+        /// input it reads, its calibration, and the buttons that show the next row or take this one away.
+        /// </summary>
+        private void CreateAinRow(int n, out Panel panel, out CheckBox use, out ComboBox tankSource, out Button calibration, out Button add, out Button delete)
+        {
+            panel = new Panel { Name = "panel" + n, Size = new System.Drawing.Size(400, 28), Tag = n - 1 };
+            use = new CheckBox { Name = "chbAin" + n, Text = n.ToString(), Location = new System.Drawing.Point(3, 5), Size = new System.Drawing.Size(45, 18), Tag = n - 1 };
+            tankSource = new ComboBox { Name = "tankSource" + n, DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(50, 3), Size = new System.Drawing.Size(200, 21), Tag = n - 1 };
+            calibration = new Button { Name = "btnCalibrationAin" + n, Text = "...", Location = new System.Drawing.Point(255, 2), Size = new System.Drawing.Size(40, 23), Tag = n - 1 };
+            add = new Button { Name = "addAin" + n, Text = "+", Location = new System.Drawing.Point(300, 2), Size = new System.Drawing.Size(40, 23), Tag = n - 1 };
+            delete = new Button { Name = "deleteAin" + n, Text = "-", Location = new System.Drawing.Point(345, 2), Size = new System.Drawing.Size(40, 23), Tag = n - 1 };
+            use.CheckedChanged += ChbAinCheckedChanged;
+            use.CheckStateChanged += ChbAinCheckStateChanged;
+            tankSource.SelectedIndexChanged += TankSourceSelectedIndexChanged;
+            calibration.Click += AinCalibrationClick;
+            add.Click += AddAinClick;
+            delete.Click += DeleteAinClick;
+            panel.Controls.AddRange(new Control[] { use, tankSource, calibration, add, delete });
+            AinRows[n - 1] = new AinRow { Panel = panel, Use = use, TankSource = tankSource, Calibration = calibration };
+        }
+
+        /// <summary>
+        /// The rows of the analog inputs, by the input's index.
+        /// </summary>
+        private readonly AinRow[] AinRows = new AinRow[16];
+
+        private class AinRow
+        {
+            public Panel Panel;
+            public CheckBox Use;
+            public ComboBox TankSource;
+            public Button Calibration;
         }
         /// <summary>
         /// Each analog input N from 1 to 16 has a matching panelN, btnCalibrationAinN, tankSourceN,
@@ -472,8 +776,7 @@ namespace ZalbeNex.Core.Views
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.GroupBox groupBox1;
         /// <summary>
-        /// This is a field in the designer region; the ExtraSettingsForm property does not read or
-        /// write it.
+        /// The window of the extra settings last shown (the ExtraSettingsForm property).
         /// </summary>
         private ZalbeNex.Core.Forms.FuelReportExtraSettingsForm _extraSettingsForm;
         private FlowLayoutPanel flowLayoutPanel3;
@@ -513,13 +816,14 @@ namespace ZalbeNex.Core.Views
 
         #endregion
         /// <summary>
-        /// The getter always returns true whatever was assigned, and the setter stores nothing.
+        /// Whether the extra settings can be shown, loaded and saved.
         /// </summary>
         public bool EnableExtraSettings
         {
-            get { return true; }
+            get { return groupBox4.Enabled; }
             set
             {
+                groupBox4.Enabled = value;
             }
         }
     }
