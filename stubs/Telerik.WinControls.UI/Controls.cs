@@ -175,6 +175,13 @@ namespace Telerik.WinControls.UI
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
         public DateTime NullDate { get; set; }
         public int LeftMargin { get; set; }
+
+        /// <summary>The designers write the text in their own culture before the Value: a text this culture does not read leaves the value.</summary>
+        public override string Text
+        {
+            get => base.Text;
+            set { try { base.Text = value; } catch (FormatException) { } }
+        }
     }
 
     public class RadSpinEditor : NumericUpDown

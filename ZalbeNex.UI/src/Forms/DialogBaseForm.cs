@@ -26,7 +26,10 @@ namespace ZalbeNex.UI.Forms
                     TextAlign = ContentAlignment.MiddleLeft,
                     Visible = false
                 };
+            // the buttons' images, OK's then Cancel's (blank placeholders)
             uiImageList = new ImageList();
+            uiImageList.Images.Add(new Bitmap(16, 16));
+            uiImageList.Images.Add(new Bitmap(16, 16));
             BaseRadPanel = new RadPanel { Dock = DockStyle.Fill, Visible = false };
             BaseRadPanel.ControlAdded += (s, e) => BaseRadPanel.Visible = true;
             Controls.Add(BaseRadPanel);
