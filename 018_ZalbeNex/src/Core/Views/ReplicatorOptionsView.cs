@@ -9,8 +9,8 @@ namespace ZalbeNex.Core.Views
 
     /// <summary>
     /// The network profile that the replicator uses: the tracking server's host, the login and password on it,
-    /// the time between replications and whether replication starts with the program. A host left empty is
-    /// refused: the box takes the profile's host again.
+    /// the time between replications (none: it replicates once) and whether replication starts with the
+    /// program. A host left empty is refused: the box takes the profile's host again.
     /// </summary>
     public class ReplicatorOptionsView : UserControl
     {
@@ -126,15 +126,13 @@ namespace ZalbeNex.Core.Views
             // intervalLabel, nudInterval
             // 
             this.intervalLabel.Location = new System.Drawing.Point(10, 101);
-            this.intervalLabel.Size = new System.Drawing.Size(120, 18);
-            this.intervalLabel.Text = "Интервал, мин:";
+            this.intervalLabel.Size = new System.Drawing.Size(130, 30);
+            this.intervalLabel.Text = "Интервал, мин (0 - однократно):";
             this.nudInterval.Location = new System.Drawing.Point(140, 100);
             this.nudInterval.Maximum = new decimal(1440);
-            this.nudInterval.Minimum = new decimal(1);
             this.nudInterval.Name = "nudInterval";
             this.nudInterval.Size = new System.Drawing.Size(80, 20);
             this.nudInterval.TabIndex = 3;
-            this.nudInterval.Value = new decimal(1);
             // 
             // chkAutoStart
             // 
