@@ -1,6 +1,8 @@
 // Stands in for Telerik UI for WinForms (Telerik.WinControls.UI): each control is the plain WinForms control that matches it,
 // with the Telerik members that the project's forms use. RootElement, ThemeName and the element tree hold values only.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -207,6 +209,17 @@ namespace Telerik.WinControls.UI
         public string FilterExpression { get; set; }
         public new event PositionChangedEventHandler SelectedIndexChanged;
 
+        /// <summary>With no ValueMember, the value is the item itself; a value that no item holds leaves the selection</summary>
+        public new object SelectedValue
+        {
+            get => string.IsNullOrEmpty(ValueMember) ? SelectedItem : base.SelectedValue;
+            set
+            {
+                if (!string.IsNullOrEmpty(ValueMember)) base.SelectedValue = value;
+                else if (Items.IndexOf(value) >= 0) SelectedIndex = Items.IndexOf(value);
+            }
+        }
+
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
@@ -232,6 +245,29 @@ namespace Telerik.WinControls.UI
         public RootRadElement RootElement { get; } = new RootRadElement();
         public string ThemeName { get; set; }
         public bool CaseSensitiveSort { get; set; }
+
+        /// <summary>
+        /// A List is bound as an array of its item type, whose members every item has (Mono reads a list's items
+        /// through the first item's class, which fails on items of other classes)
+        /// </summary>
+        public new object DataSource
+        {
+            get => _dataSource;
+            set
+            {
+                _dataSource = value;
+                var list = value as IList;
+                var type = value?.GetType();
+                if (list != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    var items = Array.CreateInstance(type.GetGenericArguments()[0], list.Count);
+                    list.CopyTo(items, 0);
+                    value = items;
+                }
+                base.DataSource = value;
+            }
+        }
+        private object _dataSource;
     }
 
     public class RadWaitingBar : ProgressBar, ISupportInitialize
