@@ -161,7 +161,7 @@ namespace ZalbeNex.Core.CurrentData
         }
 
         /// <summary>
-        /// Builds the "all" tab first, then one tab per non-empty group in Position order.
+        /// Builds the "all" tab first, then one tab per non-empty group in SortOrder order.
         /// TabPageMoved is subscribed only after every page is added, so adding pages does not
         /// trigger a save.
         /// </summary>
@@ -432,8 +432,8 @@ namespace ZalbeNex.Core.CurrentData
 
         private void TsmiRouteForDayClick(object sender, EventArgs e)
         {
-            // The day route opens on a single day: from and to are both the date taken from the
-            // GIS tracking settings.
+            // The day route opens on a single day: from and to are both today (the GIS manager
+            // holds no tracking settings' date).
             var date = DateTime.Today;
 
             var form = new VehicleTrackingForm(_buildRoute);
