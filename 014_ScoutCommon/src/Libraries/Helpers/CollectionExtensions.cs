@@ -51,6 +51,14 @@ namespace Scout.Common.Libraries.Helpers
                 collection.Move(collection.IndexOf(sorted[i]), i);
             }
         }
+
+        /// <summary>
+        /// Sorts the collection in place by its items' own order, moving items so that bound views follow.
+        /// </summary>
+        public static void SortEx<T>(this ObservableCollection<T> collection) where T : IComparable<T>
+        {
+            collection.Sort(item => item);
+        }
     }
 
     /// <summary>
