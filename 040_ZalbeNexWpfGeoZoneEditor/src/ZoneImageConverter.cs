@@ -22,9 +22,9 @@ namespace ZalbeNex.Wpf.GeoZoneEditor
                         return  "../Images/ZoneRectangle_16x16.png";
                     case GeoZoneShapeType.Ellipse:
                         return  "../Images/ZoneEllipse_16x16.png";
-                    case GeoZoneShapeType.Polygone:
+                    case GeoZoneShapeType.Polygon:
                         return "../Images/ZonePolygone_16x16.png";
-                    case GeoZoneShapeType.Cor:
+                    case GeoZoneShapeType.Tunnel:
                         return "../Images/ZoneCor_16x16.png";
                     default:
                         return "";

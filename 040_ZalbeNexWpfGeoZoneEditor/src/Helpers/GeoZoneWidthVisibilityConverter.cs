@@ -26,7 +26,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Helpers
         return Visibility.Collapsed;
 
       var geozone = (GeoZone)value;
-      return geozone.Shape == GeoZoneShapeType.CORRIDOR ? Visibility.Visible : Visibility.Collapsed;
+      return geozone.Shape == GeoZoneShapeType.Tunnel ? Visibility.Visible : Visibility.Collapsed;
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

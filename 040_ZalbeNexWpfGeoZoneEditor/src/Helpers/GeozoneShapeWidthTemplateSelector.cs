@@ -18,7 +18,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Helpers
       {
         var geoZone = (GeoZone)item;
 
-        if (geoZone.Shape == GeoZoneShapeType.CORRIDOR)
+        if (geoZone.Shape == GeoZoneShapeType.Tunnel)
           return presenter.FindResource("WidthCellTemplate") as DataTemplate;
       }
 

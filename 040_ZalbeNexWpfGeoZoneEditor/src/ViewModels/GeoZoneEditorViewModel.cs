@@ -43,6 +43,7 @@ using ZalbeNex.Wpf.GeoZoneEditor.Properties;
 using Scout.Common.Libraries.MicrosoftUnity;
 using Scout.SystemTables.Repository;
 using EllipseGeometry = System.Windows.Media.EllipseGeometry;
+using Task = System.Threading.Tasks.Task;
 
 namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 {
@@ -1609,58 +1610,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 {
                     groups.Add(separateGroupVM.GeoZoneGroup);
                 }
-                var zonesFile = new MapZoneFile(path);
-
-                foreach (var group in groups)
-                {
-                    var zg = new MapZoneGroup(group.Name, Color.FromArgb(group.Color.A, group.Color.R, group.Color.G, group.Color.B), group.Visible, group.IsAddressSearch);
-                    // The numeric group Id is narrowed to int for the file format.
-                    zg.IdGroup = (int)group.Id;
-                    foreach (var zone in group.GeoZones)
-                    {
-                       var z = new MapZone(zone.Name, (MapZoneShapeType) zone.ShapeType, zone.SouthLat, zone.WestLon, zone.NorthLat, zone.EastLon, 
-                           Color.FromArgb(zone.Color.A, zone.Color.R, zone.Color.G, zone.Color.B), zone.Visible, zone.IsAddressSearch, zone.UniqueId.GetHashCode(),(int)zone.GeoZoneGroup.Id);
-                        // Only polygon and tunnel zones carry vertex lists in the file. The tunnel
-                        // list also holds its width.
-                        if (z.ShapeType == MapZoneShapeType.Polygon)
-                        {
-                            var poly = new PolygonZone()
-                            {
-                                Coordinates = new List<LatLon>()
-                            };
-                            foreach (var pt in zone.GeoPoints)
-                            {
-                                poly.Coordinates.Add(new LatLon()
-                                {
-                                    Lat = pt.Lat,
-                                    Lon = pt.Lon
-                                }
-                                    );
-                            }
-                            z.Polygon = poly;
-                        }
-                        else if (z.ShapeType == MapZoneShapeType.Tunnel)
-                        {
-                            var poly = new TunnelZone()
-                            {
-                                Coordinates = new List<LatLon>(),
-                                Width = zone.Width
-                            };
-                            foreach (var pt in zone.GeoPoints)
-                            {
-                                poly.Coordinates.Add(new LatLon()
-                                {
-                                    Lat = pt.Lat,
-                                    Lon = pt.Lon
-                                }
-                                    );
-                            }
-                            z.Tunnel = poly;
-                        }
-                        zg.Zones.Add(z);
-                    }
-                    zonesFile.Groups.Add(zg);
-                }
+                var zonesFile = GeoZoneFileConverter.ToZoneFile(path, groups);
 
                 zonesFile.Save();
             }
@@ -2128,14 +2078,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                     break;
                 }
 
-                var geoZoneGroup = new GeoZoneGroup
-                                       {
-                                           Name = group.Name,
-                                           Color = group.Color,
-                                           Visible = group.IsVisible,
-                                           IsAddressSearch = group.IsAddressSearch,
-                                           UniqueId = Guid.NewGuid()
-                                       };
+                var geoZoneGroup = GeoZoneFileConverter.ToGeoZoneGroup(group);
                 
                 var bufferZones = new List<GeoZone>();
 
@@ -2147,54 +2090,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                         break;
                     }
 
-                    var newZone = new GeoZone
-                                      {
-                                          Id = zone.IdZone,
-                                          Name = zone.Name,
-                                          EastLon = zone.EastLon,
-                                          WestLon = zone.WestLon,
-                                          SouthLat = zone.SouthLat,
-                                          NorthLat = zone.NorthLat,
-                                          ShapeType = (byte) zone.ShapeType,
-                                          Color = zone.Color,
-                                          Visible = zone.IsVisible,
-                                          IsAddressSearch = zone.IsAddressSearch,
-                                          GeoZoneGroup = geoZoneGroup
-                                      };
-                    if (newZone.Shape == GeoZoneShapeType.Polygon)
-                    {
-                        foreach (var pt in zone.Polygon.Coordinates)
-                        {
-                            var newPt = new GeoPoint
-                                            {
-                                                Lat = pt.Lat,
-                                                Lon = pt.Lon,
-                                                GeoZone = newZone
-                                            };
-                            newZone.GeoPoints.Add(newPt);
-                        }
-                    }
-                    else if(newZone.Shape == GeoZoneShapeType.Tunnel)
-                    {
-                        
-                        // A tunnel zone without tunnel data is imported with no vertices and with
-                        // the default width.
-                        if (zone.Tunnel != null)
-                        {
-                            foreach (var pt in zone.Tunnel.Coordinates)
-                            {
-                                var newPt = new GeoPoint
-                                {
-                                    Lat = pt.Lat,
-                                    Lon = pt.Lon,
-                                    GeoZone = newZone
-                                };
-                                newZone.GeoPoints.Add(newPt);
-                            }
-                            newZone.Width = zone.Tunnel.Width;
-                        } 
-                        
-                    }
+                    var newZone = GeoZoneFileConverter.ToGeoZone(zone, geoZoneGroup);
 
                     bufferZones.Add(newZone);
 

@@ -91,7 +91,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
         #region Width
 
         /// <summary>
-        /// True only for zones whose shape is Line. It is false when Zone is null or the shape is
+        /// True only for zones whose shape is Tunnel. It is false when Zone is null or the shape is
         /// anything else.
         /// </summary>
         public bool ShowWidth
@@ -100,7 +100,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             {
                 if (this.Zone != null)
                 {
-                    if (Zone.Shape != GeoZoneShapeType.Line) { return false; }
+                    if (Zone.Shape != GeoZoneShapeType.Tunnel) { return false; }
                     else { return true; }
                 }
                 else
