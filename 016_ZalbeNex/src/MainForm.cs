@@ -280,11 +280,12 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// Over the map: the firm's zones, when the settings show them, and the map's scale in its lower left corner.
+        /// Over the map: the firm's zones, when the settings show them and the geozone editor (which draws them itself)
+        /// is closed, and the map's scale in its lower left corner.
         /// </summary>
         private void MainForm_MapControlSelfDraw(object sender, SelfDrawEventArgs e)
         {
-            if (_gisManager.Settings.GeoZoneLayerVisible)
+            if (_gisManager.Settings.GeoZoneLayerVisible && !_gisManager.GeoZoneEditMode)
             {
                 _gisManager.DrawGeoZones(e.Graphics);
             }

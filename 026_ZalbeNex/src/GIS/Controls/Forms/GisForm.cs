@@ -21,6 +21,8 @@ namespace ZalbeNex.GIS.Controls.Forms
 
 		private RouteCalcForm _routeCalcForm;
 
+		private WpfGeoZoneEditor _zoneEditor;
+
 		/// <summary> Панель инструментов карты; кнопки контрола карты встают за списком карт. </summary>
 		public ToolStrip MapToolStrip;
 
@@ -35,6 +37,9 @@ namespace ZalbeNex.GIS.Controls.Forms
 
 		/// <summary> Кнопка привязки растра: её ведёт RstLocationChangeForm. </summary>
 		public ToolStripButton tsbRstCorrection;
+
+		/// <summary> Кнопка редактора геозон: пока она нажата, редактор стоит рядом с картой. </summary>
+		public ToolStripButton tsbZoneEditor;
 
 		/// <summary> Закрыт редактор геозон. </summary>
 		public event EventHandler ZoneEditorClosed;
@@ -58,8 +63,10 @@ namespace ZalbeNex.GIS.Controls.Forms
 			searchAddressToolStripButton = new ToolStripButton("Поиск адреса") { Name = "searchAddressToolStripButton", CheckOnClick = true };
 			searchAddressToolStripButton.CheckedChanged += SearchAddressToolStripButtonCheckedChanged;
 			tsbRstCorrection = new ToolStripButton("Привязка растра") { Name = "tsbRstCorrection", CheckOnClick = true, Visible = false };
+			tsbZoneEditor = new ToolStripButton("Редактор геозон") { Name = "tsbZoneEditor", CheckOnClick = true };
+			tsbZoneEditor.CheckedChanged += TsbZoneEditorCheckedChanged;
 			MapToolStrip = new ToolStrip { Name = "MapToolStrip" };
-			MapToolStrip.Items.AddRange(new ToolStripItem[] { mapsComboBox, new ToolStripSeparator(), tsbMeasure, tsbRouteCalc, searchAddressToolStripButton, tsbRstCorrection });
+			MapToolStrip.Items.AddRange(new ToolStripItem[] { mapsComboBox, new ToolStripSeparator(), tsbMeasure, tsbRouteCalc, searchAddressToolStripButton, tsbRstCorrection, tsbZoneEditor });
 			Controls.Add(MapToolStrip);
 		}
 
@@ -158,6 +165,35 @@ namespace ZalbeNex.GIS.Controls.Forms
 			else if (!tsbRouteCalc.Checked && _routeCalcForm != null && !_routeCalcForm.IsDisposed)
 			{
 				_routeCalcForm.Close();
+			}
+		}
+
+		/// <summary>
+		/// The geozone editor (part 040's WPF view in its host), docked beside the map with the firm's zone groups
+		/// loaded; it closes with the button, and its closing is told through ZoneEditorClosed.
+		/// </summary>
+		private void TsbZoneEditorCheckedChanged(object sender, EventArgs e)
+		{
+			if (tsbZoneEditor.Checked && _zoneEditor == null)
+			{
+				_zoneEditor = new WpfGeoZoneEditor();
+				_zoneEditor.Disposed += ZoneEditorDisposed;
+				DockManager.DockWindow(_zoneEditor, DockPosition.Right);
+				_zoneEditor.AddZoneGroupViewModel();
+			}
+			else if (!tsbZoneEditor.Checked && _zoneEditor != null)
+			{
+				_zoneEditor.Close();
+			}
+		}
+
+		private void ZoneEditorDisposed(object sender, EventArgs e)
+		{
+			_zoneEditor = null;
+			tsbZoneEditor.Checked = false;
+			if (ZoneEditorClosed != null)
+			{
+				ZoneEditorClosed(this, e);
 			}
 		}
 
