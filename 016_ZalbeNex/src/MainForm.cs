@@ -219,6 +219,7 @@ namespace ZalbeNex
             InitGis(config);
             InitReplication(config);
             InitCurrentData(config);
+            InitSkywave(config);
             InitAutoUpdater(config);
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
@@ -396,6 +397,31 @@ namespace ZalbeNex
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
+        }
+
+        /// <summary>
+        /// The Skywave messaging module (036), when the settings ask for it and its own licence allows it: the
+        /// messaging service's client (its endpoint in the program's config) with the tracking server's login,
+        /// through the interception that logs it in again when the service asks (LoginIfNeed). The current data
+        /// window's Skywave menu uses it.
+        /// </summary>
+        private void InitSkywave(Config config)
+        {
+            if (!config.IsSkywave || new SkywaveMessaging.ModuleValidator().License == null)
+            {
+                return;
+            }
+            try
+            {
+                IoC.Container.RegisterFactory<SkywaveMessaging.ServiceReference.ISkywaveMessagingProxy>(c => new SkywaveMessaging.ServiceReference.SkywaveMessagingClient());
+                IoC.Container.RegisterInstance(Microsoft.Practices.Unity.InterceptionExtension.Intercept.ThroughProxy<SkywaveMessaging.Client.IWcfClient>(
+                    new SkywaveMessaging.Client.WcfClient(config.CurrentDataSettings.Login, config.CurrentDataSettings.Password), IoC.Container));
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e, "Cannot start the Skywave module");
+                MessageBoxAdv.Show(Resources.MainForm_MainFormLoad_CannotInitSkywave, Resources.MainForm_ErrorTitle, MessageBoxButtons.OK);
+            }
         }
 
         /// <summary>

@@ -22,7 +22,11 @@ using ZalbeNex.GIS;
 using ZalbeNex.GIS.Controls;
 using ZalbeNex.UI;
 using ZalbeNex.SkywaveMessaging;
+using ZalbeNex.SkywaveMessaging.ViewModel;
+using ZalbeNex.SkywaveMessaging.Views;
 using Scout.Common.Data;
+using Scout.Common.Libraries.Utils;
+using Scout.Common.Protocols.Enums;
 using Scout.Common.Security.Authorization.Static;
 using ScoutServer.Core.Entities;
 using Telerik.WinControls.UI.Docking;
@@ -623,14 +627,60 @@ namespace ZalbeNex.Core.CurrentData
             grid.Refresh();
         }
 
+        /// <summary>
+        /// The Skywave module's profiles and their message patterns, for an administrator, when the module's
+        /// licence allows it.
+        /// </summary>
         private void UpdateSkyWaveToolStripMenuItemClick(object sender, EventArgs e)
         {
-           
+            if (new ModuleValidator().License == null || GetUserAccess(UserAccessRule.Admin) != UserAccess.Admin)
+            {
+                return;
+            }
+            try
+            {
+                new ProfileListEditor(new ProfileListViewModel()).ShowDialog();
+            }
+            catch (UserInputException ex)
+            {
+                MessageBoxAdv.Show(ex.Message);
+            }
         }
 
+        /// <summary>
+        /// A message from the patterns of the Skywave module's default profile that the user may send, to the
+        /// current row's vehicle's Skywave terminal, when the module's licence allows it.
+        /// </summary>
         private void SendSkywaveMessageToolStripMenuItemClick(object sender, EventArgs e)
         {
-           
+            if (new ModuleValidator().License == null)
+            {
+                return;
+            }
+            var vehicle = _currentRow != null ? _currentRow.Tag as Vehicle : null;
+            if (vehicle == null)
+            {
+                MessageBoxAdv.Show(Resources.CurrentDataForm_SendSkywaveMessageToolStripMenuItemClick_ThereIsNoSelectedVehicles);
+                return;
+            }
+            if (vehicle.Terminal == null)
+            {
+                MessageBoxAdv.Show(string.Format(Resources.CurrentDataForm_SendSkywaveMessageToolStripMenuItemClick_NoTerminalAskDeveloper, vehicle.GosNumber));
+                return;
+            }
+            if (vehicle.Terminal.ProtocolCode != ProtocolCode.SkyWave)
+            {
+                MessageBoxAdv.Show(Resources.CurrentDataForm_SendSkywaveMessageToolStripMenuItemClick_NotSkywave);
+                return;
+            }
+            try
+            {
+                new MessageListSender(new MessageListViewModel(GetUserAccess(UserAccessRule.User), vehicle.Terminal.SerialNo)).ShowDialog();
+            }
+            catch (UserInputException ex)
+            {
+                MessageBoxAdv.Show(ex.Message);
+            }
         }
 
         /// <summary>
