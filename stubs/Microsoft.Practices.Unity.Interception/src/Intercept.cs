@@ -1,54 +1,48 @@
-// Stand-in for the Unity container's interception extension: an interface interceptor, a transparent proxy whose
-// calls run through the handlers that the target's methods name with their HandlerAttribute.
+// Stand-in for the Unity container's interception extension: an interface interceptor, a proxy (Castle DynamicProxy)
+// whose calls run through the handlers that the target's methods name with their HandlerAttribute.
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
+using System.Runtime.ExceptionServices;
+using Castle.DynamicProxy;
 using Unity;
 
 namespace Microsoft.Practices.Unity.InterceptionExtension
 {
     public static class Intercept
     {
+        private static readonly ProxyGenerator Generator = new ProxyGenerator();
+
         /// <summary>
         /// A proxy of the interface T over the target: each call goes through the handlers of the target's method
         /// (made by its HandlerAttributes with this container), then to the target.
         /// </summary>
         public static T ThroughProxy<T>(T target, IUnityContainer container) where T : class
         {
-            return (T)new InterceptingProxy(typeof(T), target, container).GetTransparentProxy();
+            return Generator.CreateInterfaceProxyWithTarget(target, new HandlerInterceptor(container));
         }
 
-        private class InterceptingProxy : RealProxy
+        private class HandlerInterceptor : IInterceptor
         {
-            private readonly Type _interface;
-            private readonly object _target;
             private readonly IUnityContainer _container;
 
-            public InterceptingProxy(Type interfaceType, object target, IUnityContainer container)
-                : base(interfaceType)
+            public HandlerInterceptor(IUnityContainer container)
             {
-                _interface = interfaceType;
-                _target = target;
                 _container = container;
             }
 
-            public override IMessage Invoke(IMessage msg)
+            public void Intercept(IInvocation invocation)
             {
-                var call = (IMethodCallMessage)msg;
-                var method = (MethodInfo)call.MethodBase;
-                var map = _target.GetType().GetInterfaceMap(_interface);
-                var targetMethod = map.TargetMethods[Array.IndexOf(map.InterfaceMethods, method)];
-                var handlers = targetMethod.GetCustomAttributes(typeof(HandlerAttribute), true)
+                var method = invocation.MethodInvocationTarget;
+                var handlers = method.GetCustomAttributes(typeof(HandlerAttribute), true)
                     .Cast<HandlerAttribute>().Select(a => a.CreateHandler(_container)).OrderBy(h => h.Order).ToList();
-                var args = call.Args;
 
+                // The target's method, as often as a handler asks for it
                 InvokeHandlerDelegate target = (input, getNext) =>
                     {
                         try
                         {
-                            return new MethodReturn { ReturnValue = targetMethod.Invoke(_target, args) };
+                            return new MethodReturn { ReturnValue = method.Invoke(input.Target, invocation.Arguments) };
                         }
                         catch (TargetInvocationException ex)
                         {
@@ -60,10 +54,12 @@ namespace Microsoft.Practices.Unity.InterceptionExtension
                     ? (input, getNext) => handlers[i].Invoke(input, () => step(i + 1))
                     : target;
 
-                var result = (MethodReturn)step(0)(new MethodInvocation(_target), null);
-                return result.Exception != null
-                    ? new ReturnMessage(result.Exception, call)
-                    : new ReturnMessage(result.ReturnValue, args, args.Length, call.LogicalCallContext, call);
+                var result = (MethodReturn)step(0)(new MethodInvocation(invocation.InvocationTarget), null);
+                if (result.Exception != null)
+                {
+                    ExceptionDispatchInfo.Capture(result.Exception).Throw();
+                }
+                invocation.ReturnValue = result.ReturnValue;
             }
         }
 
