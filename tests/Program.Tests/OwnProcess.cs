@@ -15,6 +15,8 @@ namespace Program.Tests
     /// </summary>
     public static class OwnProcess
     {
+        private const string Passed = "The test passed in its own process";
+
         /// <summary>
         /// In the test host: runs the test in its own process, checks that it passed, and answers
         /// true. In that process: false, and the test goes on.
@@ -30,6 +32,7 @@ namespace Program.Tests
                 {
                     UseShellExecute = false,
                     RedirectStandardError = true,
+                    RedirectStandardOutput = true,
                     WorkingDirectory = Path.GetDirectoryName(exe)
                 };
             // as the README starts the program: paths written with backslashes reach the same files
@@ -37,8 +40,10 @@ namespace Program.Tests
             using (var process = Process.Start(info))
             {
                 var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEndAsync();
                 Assert.True(process.WaitForExit(180000), "the test's process did not end");
-                Assert.True(process.ExitCode == 0, error.Result);
+                // the test's own word: a library's timer thread that Mono aborts as the process ends may still fail the exit code
+                Assert.True(output.Result.Contains(Passed), error.Result);
             }
             return true;
         }
@@ -50,6 +55,8 @@ namespace Program.Tests
             {
                 var type = typeof(OwnProcess).Assembly.GetType(args[0]);
                 type.GetMethod(args[1]).Invoke(Activator.CreateInstance(type), null);
+                Console.Out.WriteLine(Passed);
+                Console.Out.Flush();
                 return 0;
             }
             catch (TargetInvocationException e)
