@@ -19,13 +19,16 @@ using ZalbeNex.Core.Events;
 using ZalbeNex.Core.Events.Commands;
 using ZalbeNex.Core.AutoUpdate;
 using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.Forms.FullScreen;
 using ZalbeNex.Core.GSM;
 using ZalbeNex.Core.Helpers;
 using ZalbeNex.Core.Login;
 using ZalbeNex.Core.Replication;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Core.StageControl;
 using ZalbeNex.Core.UI;
+using ZalbeNex.Core.ZoneMonitoring;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.DeviceProfiles;
@@ -48,6 +51,7 @@ using ZalbeNex.UI;
 using XPTable.Models;
 using License = Manco.Licensing.License;
 using CoreSettings = ZalbeNex.Core.Properties.Settings;
+using CoreResources = ZalbeNex.Core.Properties.Resources;
 
 namespace ZalbeNex
 {
@@ -74,11 +78,14 @@ namespace ZalbeNex
         private SmsTranslatorForm _smsTranslatorForm;
         private AutoUpdater _autoUpdater;
         private Thread _autoUpdaterThread;
+        private ZoneMonitor _zoneMonitor;
+        private readonly FullScreen _fullScreen;
 
         public MainForm()
         {
             Name = "MainForm";
             Routes = new RouteCollection();
+            _fullScreen = new FullScreen(this, this);
         }
 
         #region Start
@@ -219,6 +226,8 @@ namespace ZalbeNex
             InitGis(config);
             InitReplication(config);
             InitCurrentData(config);
+            InitZoneMonitor(config);
+            InitStageControl();
             InitAutoUpdater(config);
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
@@ -251,6 +260,7 @@ namespace ZalbeNex
                 reports.DropDownItems.Add(new ToolStripMenuItem(report.Name, null, ReportClick) { Tag = report });
             }
             MainToolStrip.Items.Add(reports);
+            MainToolStrip.Items.Add(new ToolStripButton(null, CoreResources.full_screen_up_24x24, FullScreenClick) { Name = "tsbFullScreen" });
 
             SuspendLayout();
             Controls.Add(DockingManager);
@@ -472,6 +482,56 @@ namespace ZalbeNex
             _smsTranslator.Enabled = Config.Instance.SmsTranslatorSettings.Enabled;
         }
 
+        /// <summary>
+        /// The zone monitor, with its button on the main tool strip while the settings' modules enable it: while the
+        /// button is down, its window among the documents shows who enters and leaves the zones, from what
+        /// replication brings.
+        /// </summary>
+        private void InitZoneMonitor(Config config)
+        {
+            var button = new ToolStripButton(null, Resources.ZoneMonitor24x24) { Name = "tsbZoneMonitor", CheckOnClick = true, Visible = config.ZoneMonitorSettings.Enabled };
+            MainToolStrip.Items.Add(button);
+            _zoneMonitor = new ZoneMonitor(DatabaseManager.GeoZoneGroups, Vehicles, button, this);
+            _zoneMonitor.MonitorForm.Name = "ZoneMonitorForm";
+            _zoneMonitor.MonitorForm.CloseAction = DockWindowCloseAction.Hide;
+            DockingManager.AddDocument(_zoneMonitor.MonitorForm);
+            _zoneMonitor.MonitorForm.DockState = DockState.Hidden;
+            _replicator.CurrentDataUpdated += (sender, e) => _zoneMonitor.DataProcessor.Push((List<ReplicatorDataEvent>)e.UserState);
+        }
+
+        /// <summary>
+        /// The stage control's button, on the main tool strip while the licence carries the module.
+        /// </summary>
+        private void InitStageControl()
+        {
+            var license = Licensing.GetBaseLicense();
+            License moduleLicense;
+            if (license.Valid && license.Header != null &&
+                Licensing.ValidateModuleLicense(license.Header.Lock.Code, license.DataBlock, out moduleLicense, Licensing.StageControlLicName))
+            {
+                MainToolStrip.Items.Add(new ToolStripButton(null, Resources.StageControl, StageControlClick) { Name = "tsbStageControl" });
+            }
+        }
+
+        /// <summary>
+        /// The vehicles' stages, brought up to date from their tracks, their maintenance and the clients mailed
+        /// of it; the vehicles' file keeps the stages.
+        /// </summary>
+        private void StageControlClick(object sender, EventArgs e)
+        {
+            using (var form = new StageControlForm { Vehicles = Vehicles, VehiclesFile = ReportManager.VehiclesFile })
+            {
+                form.ShowDialog(this);
+            }
+            ReportManager.SaveVehiclesFile();
+        }
+
+        private void FullScreenClick(object sender, EventArgs e)
+        {
+            ToggleFullScreenMode();
+            ((ToolStripItem)sender).Image = _fullScreen.IsFullScreen ? CoreResources.full_screen_down_24x24 : CoreResources.full_screen_up_24x24;
+        }
+
         private void WithSmsTranslatorForm(Action<SmsTranslatorForm> action)
         {
             if (_smsTranslatorForm != null && !_smsTranslatorForm.IsDisposed)
@@ -584,7 +644,7 @@ namespace ZalbeNex
         /// <summary>
         /// The options dialog on a copy of the settings: OK makes the copy the program's settings and saves
         /// them and the vehicles' filters, then the program takes up a changed database, the network
-        /// profile and the map settings.
+        /// profile, the map settings and the zone monitor's switch.
         /// </summary>
         private void SettingsClick(object sender, EventArgs e)
         {
@@ -606,6 +666,9 @@ namespace ZalbeNex
                 UpdateReplicatorOptions(form.Config);
                 _gisManager.Settings = form.Config.GisManagerSettings;
                 _gisManager.MapSettings = form.Config.MapSettings;
+                var zoneMonitorButton = (ToolStripButton)MainToolStrip.Items["tsbZoneMonitor"];
+                zoneMonitorButton.Visible = form.Config.ZoneMonitorSettings.Enabled;
+                zoneMonitorButton.Checked &= form.Config.ZoneMonitorSettings.Enabled;
             }
         }
 
@@ -662,6 +725,7 @@ namespace ZalbeNex
                 }
             }
             _replicator.Stop();
+            _zoneMonitor.Dispose();
             _smsTranslator.Dispose();
             _systemTablesWorker.Dispose();
             _gisManager.SaveConfig();
@@ -784,6 +848,12 @@ namespace ZalbeNex
             MessageBoxAdv.Show(message, Text, MessageBoxButtons.OK);
         }
 
+        public void ShowExceptionWindow(Exception exception, string information)
+        {
+            Logger.Error(exception, information);
+            MessageBoxAdv.Show(information, Resources.MainForm_ErrorTitle, MessageBoxButtons.OK);
+        }
+
         /// <summary>
         /// A database file that the settings' server opens and that holds the program's tables.
         /// </summary>
@@ -842,8 +912,19 @@ namespace ZalbeNex
             }
         }
 
+        /// <summary>
+        /// The main window over the whole screen, without its border, or back as it was.
+        /// </summary>
         public void ToggleFullScreenMode()
         {
+            if (_fullScreen.IsFullScreen)
+            {
+                _fullScreen.HideFullScreen();
+            }
+            else
+            {
+                _fullScreen.ShowFullScreen();
+            }
         }
 
         public string GetPointAddress(double lat, double lon, bool searchInZones)

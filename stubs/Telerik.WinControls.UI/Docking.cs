@@ -23,7 +23,7 @@ namespace Telerik.WinControls.UI.Docking
     }
 
     /// <summary>A window of RadDock: a panel docked on one side, or a tab of the document area.</summary>
-    public class DockWindow : Panel
+    public class DockWindow : UserControl
     {
         private DockState _dockState;
 

@@ -209,6 +209,11 @@ namespace ZalbeNex.Data.Interfaces
 		void ShowExclamation(string message);
 
 		/// <summary>
+		/// Tells the user of an error, with what was being done when it came.
+		/// </summary>
+		void ShowExceptionWindow(Exception exception, string information);
+
+		/// <summary>
 		///     Проверяет доступность указанного файла базы данных для открытия.
 		/// </summary>
 		bool IsDataBaseValid(string path);

@@ -42,6 +42,14 @@ namespace ZalbeNex.Data.Vehicles
             }
         }
 
+        /// <summary>
+        /// Adds the vehicle even when its GosNumber is listed already.
+        /// </summary>
+        public void AddWithoutCheck(Vehicle item)
+        {
+            List.Add(item);
+        }
+
         public void Remove(Vehicle vehicle)
         {
             List.Remove(vehicle);

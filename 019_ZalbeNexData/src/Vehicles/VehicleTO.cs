@@ -10,5 +10,10 @@ namespace ZalbeNex.Data.Vehicles
         public string Note { get; set; }
 
         public int Stage { get; set; }
+
+        /// <summary>
+        /// The milestone's date.
+        /// </summary>
+        public System.DateTime Date { get; set; }
     }
 }

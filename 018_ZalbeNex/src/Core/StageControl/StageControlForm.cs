@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Windows.Forms;
-using ZalbeNex.Controls.Controls;
 using ZalbeNex.Controls.Properties;
 using ZalbeNex.Core.VehiclesControl;
+using ZalbeNex.Data;
+using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.UI.Forms;
 
@@ -96,6 +98,11 @@ namespace ZalbeNex.Core.StageControl
         {
             InitializeComponent();
 
+            // The stage fields' Save button, which their validation enables.
+            var save = new ToolStripButton("Сохранить") { Name = "Save", DisplayStyle = ToolStripItemDisplayStyle.Text, Enabled = false };
+            save.Click += tsbSave_Click;
+            toolStrip1.Items.Add(save);
+
             // The error text is read once here and reused by every numeric validator.
             _doubleValidateError = Resources.MessageDoubleValueError;
 
@@ -105,33 +112,27 @@ namespace ZalbeNex.Core.StageControl
         }
 
         /// <summary>
-        /// Copies the stored settings into the controls. The service list is appended to, not
-        /// cleared first, so a second call would show each entry twice; the client list is cleared.
+        /// Copies the stored clients and mail settings into the controls; the client list is cleared
+        /// first.
         /// </summary>
         private void FillData(VehicleParamsFile vFile)
         {
-            tbxKoef.Text = vFile.Koef.ToString();
-            tbxGpsStage.Text = vFile.GpsStage.ToString();
-            tbxRealStage.Text = vFile.RealStage.ToString();
-
-            foreach (var to in vFile.TOCollection)
-                AddToToList(to);
             lvwClients.Items.Clear();
 
-            foreach (var client in vFile.Clients)
+            foreach (VehicleClient client in vFile.Clients)
                 AddClientToListView(client);
 
-            tbxMailFrom.Text = vFile.MailFrom;
-            tbxMailSubject.Text = vFile.MailSubject;
-            tbxMailBody.Text = vFile.MailBody;
-            tbxMailSmtpHost.Text = vFile.SmtpHost;
+            tbxMailFrom.Text = vFile.MailSettings.From;
+            tbxMailSubject.Text = vFile.MailSettings.Subject;
+            tbxMailBody.Text = vFile.MailSettings.Body;
+            tbxMailSmtpHost.Text = vFile.MailSettings.SmtpHost;
             // The port is formatted with the invariant culture to match how the port is parsed
             // later.
-            tbxMailSmtpPort.Text = vFile.SmtpPort.ToString(CultureInfo.InvariantCulture);
-            cbxSSL.Checked = vFile.IsSSL;
-            tbxMailFromName.Text = vFile.MailFromName;
-            tbxMailLogin.Text = vFile.Login;
-            tbxMailPassword.Text = vFile.Password;
+            tbxMailSmtpPort.Text = vFile.MailSettings.Port.ToString(CultureInfo.InvariantCulture);
+            cbxSSL.Checked = vFile.MailSettings.SSL;
+            tbxMailFromName.Text = vFile.MailSettings.FromName;
+            tbxMailLogin.Text = vFile.MailSettings.Login;
+            tbxMailPassword.Text = vFile.MailSettings.Password;
         }
 
         private void AddClientToListView(VehicleClient client)
@@ -139,8 +140,8 @@ namespace ZalbeNex.Core.StageControl
             // The array has room for three columns, but only name and mail are filled; the third
             // stays null.
             var str = new string[3];
-            str[0] = client.ClientName;
-            str[1] = client.ClientMail;
+            str[0] = client.Name;
+            str[1] = string.Join(", ", client.EMailList);
 
             // The client object rides in Tag; edit, selection and test send all read it back from
             // there.
@@ -150,7 +151,9 @@ namespace ZalbeNex.Core.StageControl
         }
 
         /// <summary>
-        /// Returns at once on null; otherwise it has no effect.
+        /// Brings each vehicle's stages up to date and lists them: the GPS stage goes on by the
+        /// distance of the vehicle's track since it was last taken (from its terminal's database),
+        /// the real stage by that distance times the vehicle's coefficient.
         /// </summary>
         private void FillData(VehicleCollection avehicles)
         {
@@ -158,13 +161,50 @@ namespace ZalbeNex.Core.StageControl
             {
                 return;
             }
+
+            lvwTransport.Items.Clear();
+
+            foreach (Vehicle vehicle in avehicles)
+            {
+                if (vehicle.Params == null)
+                    continue;
+
+                if (vehicle.Terminal != null)
+                {
+                    var now = DateTime.Now;
+                    var stage = DataLoader.LoadDataTrack(vehicle.Terminal, vehicle.Params.LastStageDate, now)
+                                          .Where(p => p.IsValidCoordinate && p.DateTime > vehicle.Params.LastStageDate).ToList().CalcDistance();
+                    vehicle.Params.CalcStage += stage;
+                    vehicle.Params.RealStage += stage * vehicle.Params.K_Stage;
+                    vehicle.Params.LastStageDate = now;
+                }
+
+                lvwTransport.Items.Add(new ListViewItem(new[]
+                    {
+                        vehicle.GosNumber, vehicle.Params.CalcStage.ToString("0.00", CultureInfo.InvariantCulture),
+                        vehicle.Params.RealStage.ToString("0.00", CultureInfo.InvariantCulture)
+                    }) { Tag = vehicle });
+            }
+        }
+
+        /// <summary>
+        /// The vehicles (their numbers) that the clients in the list have.
+        /// </summary>
+        private List<string> GetVehiclesList()
+        {
+            var list = new List<string>();
+
+            foreach (ListViewItem item in lvwClients.Items)
+                list.AddRange(((VehicleClient)item.Tag).Vehicles);
+
+            return list;
         }
 
         private void StageControlForm_Shown(object sender, EventArgs e)
         {
             // The vehicle file can be null, for example before any settings are saved; in that
             // case the fields stay empty.
-            var vehicleFile = VehicleControlService.Instance.VehicleFile;
+            var vehicleFile = VehiclesFile;
             
             if (vehicleFile != null)
             {
@@ -172,9 +212,9 @@ namespace ZalbeNex.Core.StageControl
             }
 
             // Both the client list and the all-vehicles list are filled from GetVehiclesList,
-            // whose result is used as a list of vehicle ids.
+            // whose result is used as a list of vehicle numbers.
             SetClientVehiclesList(GetVehiclesList());
-            var vehicleCollection = VehicleControlService.Instance.GetVehicles();
+            var vehicleCollection = Vehicles;
             // Vehicles whose id is in that same id list are left out of the all-vehicles box, so
             // each id shows in only one box.
             SetAllVehiclesList(GetVehiclesList(), vehicleCollection);
@@ -189,8 +229,48 @@ namespace ZalbeNex.Core.StageControl
             lvwClients_SelectedIndexChanged(lvwClients, new EventArgs());
         }
 
+        /// <summary>
+        /// Shows the selected vehicle's coefficient, stages and service entries; nothing while none
+        /// is selected.
+        /// </summary>
         private void lvwTransport_SelectedIndexChanged(object sender, EventArgs e)
         {
+            lvwTechView.Items.Clear();
+            if (lvwTransport.SelectedItems.Count == 0)
+                return;
+
+            var vehicleParams = ((Vehicle)lvwTransport.SelectedItems[0].Tag).Params;
+            tbxKoef.Text = vehicleParams.K_Stage.ToString(CultureInfo.InvariantCulture);
+            tbxGpsStage.Text = vehicleParams.CalcStage.ToString(CultureInfo.InvariantCulture);
+            tbxRealStage.Text = vehicleParams.RealStage.ToString(CultureInfo.InvariantCulture);
+
+            foreach (var to in vehicleParams.TOCollection)
+                AddToToList(to);
+            ((ToolStripButton)this.toolStrip1.Items["Save"]).Enabled = false;
+        }
+
+        /// <summary>
+        /// Stores the coefficient, stages and service entries shown into the selected vehicle's
+        /// parameters, and shows its stages in its row.
+        /// </summary>
+        private void tsbSave_Click(object sender, EventArgs e)
+        {
+            if (lvwTransport.SelectedItems.Count == 0)
+                return;
+
+            var row = lvwTransport.SelectedItems[0];
+            var vehicleParams = ((Vehicle)row.Tag).Params;
+            vehicleParams.K_Stage = double.Parse(tbxKoef.Text, CultureInfo.InvariantCulture);
+            vehicleParams.CalcStage = double.Parse(tbxGpsStage.Text, CultureInfo.InvariantCulture);
+            if (!string.IsNullOrEmpty(tbxRealStage.Text))
+                vehicleParams.RealStage = double.Parse(tbxRealStage.Text, CultureInfo.InvariantCulture);
+            vehicleParams.TOCollection.Clear();
+            foreach (ListViewItem item in lvwTechView.Items)
+                vehicleParams.TOCollection.Add((VehicleTO)item.Tag);
+
+            row.SubItems[1].Text = vehicleParams.CalcStage.ToString("0.00", CultureInfo.InvariantCulture);
+            row.SubItems[2].Text = vehicleParams.RealStage.ToString("0.00", CultureInfo.InvariantCulture);
+            ((ToolStripButton)sender).Enabled = false;
         }
 
         /// <summary>
@@ -307,10 +387,10 @@ namespace ZalbeNex.Core.StageControl
             var f = new EditClientForm();
             // Builds the list of vehicles that no client in the list owns yet, so a new client can
             // only be given free vehicles.
-            var l = new List<Vehicle>(VehicleControlService.Instance.GetVehicles().Count);
+            var l = new List<Vehicle>(Vehicles.Count);
 
             // выбираем транспорт не принадлежащий не одному другому клиенту
-            foreach (var v in VehicleControlService.Instance.GetVehicles())
+            foreach (var v in Vehicles)
             {
                 var fl = false;
                 // Ownership is judged from the clients now in the list view, including unsaved
@@ -321,10 +401,10 @@ namespace ZalbeNex.Core.StageControl
                     if (lvi == null) continue;
                     var cl = (VehicleClient)lvi.Tag;
 
-                    foreach (var item in cl.ClientVehicles)
+                    foreach (var item in cl.Vehicles)
                     {
-                        // ClientVehicles holds vehicle ids, which are compared to Vehicle.Id.
-                        if(v.Id != item)
+                        // The client's Vehicles holds vehicle numbers, which are compared to Vehicle.GosNumber.
+                        if(v.GosNumber != item)
                             continue;
                         fl = true;
                         break;
@@ -363,7 +443,7 @@ namespace ZalbeNex.Core.StageControl
                 var l = new List<Vehicle>(50);
 
                 // выбираем транспорт не принадлежащий не одному другому клиенту
-                foreach (var v in VehicleControlService.Instance.GetVehicles())
+                foreach (var v in Vehicles)
                 {
                     var fl = false;
                     foreach (var client in lvwClients.Items)
@@ -372,9 +452,9 @@ namespace ZalbeNex.Core.StageControl
                         if (lvi == null) continue;
                         var cl = (VehicleClient)lvi.Tag;
 
-                        foreach (var item in cl.ClientVehicles)
+                        foreach (var item in cl.Vehicles)
                         {
-                            if (v.Id != item)
+                            if (v.GosNumber != item)
                                 continue;
                             fl = true;
                             break;
@@ -392,13 +472,13 @@ namespace ZalbeNex.Core.StageControl
                 var selitem = (ListViewItem) lvwClients.SelectedItems[0];
                 var selectedClient = (VehicleClient) selitem.Tag;
 
-                f.FillData(selectedClient, ve, VehicleControlService.Instance.GetVehicles());
+                f.FillData(selectedClient, ve, Vehicles);
 
                 if (f.ShowDialog(this) != DialogResult.OK) return;
 
                 var n = new string[3];
-                n[0] = f.VehicleClient.ClientName;
-                n[1] = f.VehicleClient.ClientMail;
+                n[0] = f.VehicleClient.Name;
+                n[1] = string.Join(", ", f.VehicleClient.EMailList);
 
                 // Updates the existing row in place so its position and selection stay the same.
                 selitem.SubItems[0].Text = n[0];
@@ -421,11 +501,11 @@ namespace ZalbeNex.Core.StageControl
             var client = selitem[0].Tag as VehicleClient;
             if (client == null) return;
 
-            SetClientVehiclesList(client.ClientVehicles);
+            SetClientVehiclesList(client.Vehicles);
         }
 
         /// <summary>
-        /// Shows registration numbers for the given vehicle ids. Ids with no matching vehicle are
+        /// Shows the given vehicle numbers. Numbers with no matching vehicle are
         /// skipped, and a null list leaves the box empty.
         /// </summary>
         private void SetClientVehiclesList(IEnumerable<string> list)
@@ -443,15 +523,15 @@ namespace ZalbeNex.Core.StageControl
                 // The loop variable is copied into a local before the lambda captures it, so each
                 // lookup uses its own id.
                 var id = i;
-                var vv = VehicleControlService.Instance.GetVehicle(v => v.Id == id);
+                var vv = Vehicles.GetByGosNo(id);
 
                 if (vv != null)
-                    lbxClientVehicles.Items.Add(vv.RegNumber);
+                    lbxClientVehicles.Items.Add(vv.GosNumber);
             }
         }
 
         /// <summary>
-        /// Lists every vehicle whose id is not in the given list. With a null id list, every
+        /// Lists every vehicle whose number is not in the given list. With a null list, every
         /// vehicle is shown.
         /// </summary>
         private void SetAllVehiclesList(IList<string> list,
@@ -467,12 +547,12 @@ namespace ZalbeNex.Core.StageControl
             foreach (var v in vehicleCollection)
             {
                 if (FindVehicle(v, list) == -1)
-                    lbxAllVehicles.Items.Add(v.RegNumber);
+                    lbxAllVehicles.Items.Add(v.GosNumber);
             }
         }
 
         /// <summary>
-        /// Linear search by id; returns the index, or -1 if not found or the list is null.
+        /// Linear search by number; returns the index, or -1 if not found or the list is null.
         /// </summary>
         private static int FindVehicle(Vehicle vehicle, IList<string> list)
         {
@@ -480,7 +560,7 @@ namespace ZalbeNex.Core.StageControl
                 return -1;
 
             for (int i = 0; i < list.Count; ++i)
-                if (vehicle.Id == list[i])
+                if (vehicle.GosNumber == list[i])
                     return i;
 
             return -1;
@@ -497,7 +577,7 @@ namespace ZalbeNex.Core.StageControl
             foreach (var item in lbxAllVehicles.SelectedItems)
                 list.Add(item);
 
-            // Items move as registration-number strings; the cast fails if anything other than
+            // Items move as vehicle-number strings; the cast fails if anything other than
             // strings is in the box.
             foreach (string item in list)
                 lbxClientVehicles.Items.Add(item);
@@ -630,10 +710,9 @@ namespace ZalbeNex.Core.StageControl
             
             var item = lvwClients.SelectedItems[0];
             var client = (VehicleClient)item.Tag;
-            var mail = client.ClientMail;
+            var mail = string.Join(",", client.EMailList);
 
-            // Clients with a blank address are skipped without any message. A null ClientMail
-            // would throw here, since Trim is called on it.
+            // Clients with a blank address are skipped without any message.
             if(string.IsNullOrEmpty(mail.Trim()))return;
             try
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Core.ZoneMonitoring
@@ -60,6 +61,31 @@ namespace ZalbeNex.Core.ZoneMonitoring
         {
             get { return _zone; }
             set { _zone = value; }
+        }
+
+        /// <summary>
+        /// Set when the record has changed (entered or left) and is not shown yet.
+        /// </summary>
+        public bool IsDirty { get; set; }
+
+        /// <summary>
+        /// The record's place in the list it is shown in.
+        /// </summary>
+        public int Index { get; set; }
+
+        /// <summary>
+        /// The record's row: the vehicle, the entry and exit times and the time in the zone, the last two empty
+        /// while the vehicle is in the zone.
+        /// </summary>
+        public ListViewItem ListViewItem()
+        {
+            bool left = OutputDateTime != DateTime.MinValue;
+            ListViewItem item = new ListViewItem(new[]
+                {
+                    Vehicle.GosNumber, InputDateTime.ToString(), left ? OutputDateTime.ToString() : string.Empty, left ? Interval.ToString() : string.Empty
+                });
+            item.Tag = this;
+            return item;
         }
 
         /// <summary>
@@ -173,6 +199,17 @@ namespace ZalbeNex.Core.ZoneMonitoring
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// The records of the collection are shown from now on: none is changed any more.
+        /// </summary>
+        public void OnCollectionReadyConvert(VehicleFormularCollection collection)
+        {
+            foreach (VehicleFormular formular in collection.List)
+            {
+                formular.IsDirty = false;
+            }
         }
 
         /// <summary>

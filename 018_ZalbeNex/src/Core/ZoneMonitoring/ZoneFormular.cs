@@ -26,7 +26,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
         private ListViewGroup _listViewGroup;
 
-        private VehicleFormularCollection _visitedVehicles;
+        private VehicleFormularCollection _visitedVehicles = new VehicleFormularCollection();
 
         private VehicleFormularCollection _incomeVehicles;
 
@@ -117,8 +117,8 @@ namespace ZalbeNex.Core.ZoneMonitoring
         }
 
         /// <summary>
-        /// Constructor the monitor uses. It leaves both rows null so the form builds them later.
-        /// VisitedVehicles is not set here, so both rows get a null Tag until it is assigned.
+        /// Constructor the monitor uses. It leaves both rows null so the form builds them later;
+        /// both rows' Tag is the zone's VisitedVehicles, which starts empty.
         /// </summary>
         public ZoneFormular(GeoZone zone, GeoZoneGroup zoneFile, ListViewGroup listViewGroup)
         {

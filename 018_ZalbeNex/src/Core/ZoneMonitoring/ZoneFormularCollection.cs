@@ -27,14 +27,14 @@ namespace ZalbeNex.Core.ZoneMonitoring
         }
 
         /// <summary>
-        /// Compares by ZoneId and not by reference, so a new formular for an already listed zone
+        /// Compares by the zone's Id and not by reference, so a new formular for an already listed zone
         /// still counts as present. It throws if either MapZone is null.
         /// </summary>
         public bool Containts(ZoneFormular zone)
         {
             foreach (var item in InnerList)
             {
-                if (zone.MapZone.ZoneId == ((ZoneFormular)item).MapZone.ZoneId)
+                if (zone.MapZone.Id == ((ZoneFormular)item).MapZone.Id)
                 {
                     return true;
                 }

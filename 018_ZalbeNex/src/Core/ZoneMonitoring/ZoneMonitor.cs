@@ -1,11 +1,14 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Scout.Common;
+using ZalbeNex.Core.Properties;
 using ZalbeNex.Core.Replication;
-using ZalbeNex.Core.SensorGraph.GraphClusterData;
+using ZalbeNex.Data;
 using ZalbeNex.Data.Enums;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Routes;
@@ -13,6 +16,7 @@ using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database.DAO.Entities;
 using Telerik.WinControls.UI.Docking;
 using NLog;
+using Vehicle = ZalbeNex.Data.Vehicles.Vehicle;
 
 namespace ZalbeNex.Core.ZoneMonitoring
 {
@@ -215,11 +219,11 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
                     _listViewGroups.Add(group);
 
-                    for (int j = 0; j < zoneFile.Count; j++)
+                    for (int j = 0; j < zoneFile.GeoZones.Count; j++)
                     {
                         // The as cast yields null for non-GeoZone entries, and that null is stored
                         // in the formular as it is.
-                        GeoZone item = zoneFile[j] as GeoZone;
+                        GeoZone item = zoneFile.GeoZones[j] as GeoZone;
 
                         result.Add(new ZoneFormular(item, zoneFile, group));
                     }
@@ -286,8 +290,9 @@ namespace ZalbeNex.Core.ZoneMonitoring
         }
 
         /// <summary>
-        /// Returns the zones that contain the report's position. An empty collection means the
-        /// event was null, not a position report, had no vehicle id, or hit no zone.
+        /// Takes the report's position into the vehicle's visits and returns the zones it entered or
+        /// left. An empty collection means the event was null, not a position report, had no vehicle
+        /// id, or entered and left no zone.
         /// </summary>
         private ZoneFormularCollection ProcessVehicleData(ReplicatorDataEvent arg)
         {
@@ -322,7 +327,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
                     {
                         // Convert.ToInt32 throws on a non-numeric id. The outer catch logs it and
                         // returns the empty result.
-                        Vehicle vehicle = Vehicles.FindFirstByVehicleId(Convert.ToInt32(vehicleId));
+                        Vehicle vehicle = Vehicles.GetById(Convert.ToInt32(vehicleId));
                         if (vehicle != null)
                         {
                             for (int i = 0; i < _zones.Count; i++)
@@ -334,6 +339,8 @@ namespace ZalbeNex.Core.ZoneMonitoring
                                     result.Add(zone);
                                 }
                             }
+
+                            result = VisitZones(vehicle, result, arg.DateTime);
                         }
                     }));
                 }
@@ -352,6 +359,92 @@ namespace ZalbeNex.Core.ZoneMonitoring
         }
 
         /// <summary>
+        /// Takes a vehicle's point at the time into its visits of the zones: a zone that holds the point and did
+        /// not hold the vehicle's last one is entered then, and one that held it and holds this no more is left,
+        /// the visit's time in the zone taken. A point not later than the vehicle's last one is not taken again.
+        /// Gives the zones entered and left.
+        /// </summary>
+        private ZoneFormularCollection VisitZones(Vehicle vehicle, IEnumerable zonesWithPoint, DateTime time)
+        {
+            ZoneFormularCollection result = new ZoneFormularCollection();
+
+            VehicleParams vehicleParams = vehicle.ZoneMonitorVehicleParams as VehicleParams;
+
+            if (vehicleParams == null)
+            {
+                vehicleParams = new VehicleParams(vehicle);
+                vehicleParams.InputZones = new VehicleFormularCollection();
+                vehicleParams.VisitedZones = new VehicleFormularCollection();
+                vehicleParams.TrackBeginDateTime = time;
+                vehicle.ZoneMonitorVehicleParams = vehicleParams;
+            }
+            else if (time <= vehicleParams.TrackEndDateTime)
+            {
+                return result;
+            }
+
+            vehicleParams.TrackEndDateTime = time;
+
+            List<ZoneFormular> zones = new List<ZoneFormular>(zonesWithPoint.Cast<ZoneFormular>());
+
+            foreach (ZoneFormular zone in zones)
+            {
+                if (vehicleParams.InputZones.GetFormularByZone(zone) == null)
+                {
+                    VehicleFormular visit = new VehicleFormular(vehicle, zone, time, DateTime.MinValue, TimeSpan.Zero);
+                    visit.IsDirty = true;
+                    vehicleParams.InputZones.Add(visit);
+                    zone.VisitedVehicles.Add(visit);
+                    result.Add(zone);
+                }
+            }
+
+            for (int i = vehicleParams.InputZones.Count - 1; i >= 0; i--)
+            {
+                VehicleFormular visit = vehicleParams.InputZones[i];
+
+                if (!zones.Contains(visit.Zone))
+                {
+                    visit.OutputDateTime = time;
+                    visit.Interval = time - visit.InputDateTime;
+                    visit.IsDirty = true;
+                    vehicleParams.InputZones.Remove(visit);
+                    vehicleParams.VisitedZones.Add(visit);
+                    result.Add(visit.Zone);
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Takes the vehicles' points of the day, from their terminals' databases, into their visits of the zones
+        /// and shows them; reports the part of the vehicles done.
+        /// </summary>
+        public void ProcessTracks(BackgroundWorker worker)
+        {
+            for (int i = 0; i < Vehicles.Count; i++)
+            {
+                Vehicle vehicle = Vehicles[i];
+
+                if (vehicle.Terminal != null)
+                {
+                    List<RoutePoint> points = DataLoader.LoadDataTrack(vehicle.Terminal, DateTime.Today, DateTime.Now);
+
+                    _monitorForm.Invoke(new MethodInvoker(delegate
+                    {
+                        foreach (RoutePoint point in points.Where(p => p.IsValidCoordinate))
+                        {
+                            UpdateListView(VisitZones(vehicle, GetZonesContaintsPoint(_zones, point), point.DateTime));
+                        }
+                    }));
+                }
+
+                worker.ReportProgress((i + 1) * 100 / Vehicles.Count);
+            }
+        }
+
+        /// <summary>
         /// Even-odd ray casting: each polygon edge crossed by a horizontal ray from the point flips
         /// the result. For example, a point inside a square crosses one edge and returns true; a
         /// point to its left crosses two and returns false. Longitude is used as x and latitude as
@@ -366,7 +459,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
                 double x = lon;
                 double y = lat;
 
-                int numVertices = zone.MapPointCount;
+                int numVertices = zone.GeoPoints.Count;
 
                 // j trails i by one vertex, starting at the last one, so the first edge closes the
                 // polygon.
@@ -374,8 +467,8 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
                 for (int i = 0; i < numVertices; i++)
                 {
-                    DataPoint point = zone[i] as DataPoint;
-                    DataPoint point2 = zone[j] as DataPoint;
+                    GeoPoint point = zone.GeoPoints[i];
+                    GeoPoint point2 = zone.GeoPoints[j];
 
                     if (point2 != null)
                     {
@@ -384,11 +477,11 @@ namespace ZalbeNex.Core.ZoneMonitoring
                             continue;
                         }
 
-                        double ypos = point.Position.Lat;
-                        double yprev = point2.Position.Lat;
+                        double ypos = point.Lat;
+                        double yprev = point2.Lat;
 
-                        double xpos = point.Position.Lon;
-                        double xprev = point2.Position.Lon;
+                        double xpos = point.Lon;
+                        double xprev = point2.Lon;
 
                         // The strict > on both ends counts a vertex lying exactly on the ray's
                         // latitude only once. It also skips horizontal edges, which keeps the
@@ -433,7 +526,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
             foreach (ZoneFormular zone in zones)
             {
-                if (CheckPointInZone(zone.MapZone, point.Position.Lat, point.Position.Lon))
+                if (CheckPointInZone(zone.MapZone, point.Lat, point.Lon))
                 {
                     result.Add(zone);
                 }
@@ -482,6 +575,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
         private void ShowContent()
         {
+            _monitorForm.Text = Resources.ZoneMonitor_ShowContent_ZonesMonitoring;
             _monitorForm.DockState = DockState.TabbedDocument;
         }
 

@@ -124,7 +124,8 @@ namespace ZalbeNex.Core.ZoneMonitoring
             // First item
             if (formular.ZoneListViewItem1 == null)
             {
-                ListViewItem item1 = lvZonesByGroups.Items.Add(formular.MapZone.ZoneCaption);
+                // The row joins its group before its list, which Mono asks of a row whose group is in no list.
+                ListViewItem item1 = lvZonesByGroups.Items.Add(new ListViewItem(formular.MapZone.Name) { Group = formular.ListViewGroup });
                 item1.BackColor = _unvisitedColor;
 
                 item1.Group = formular.ListViewGroup;
@@ -137,7 +138,8 @@ namespace ZalbeNex.Core.ZoneMonitoring
             // Second item
             if (formular.ZoneListViewItem2 == null)
             {
-                ListViewItem item2 = lvZonesByVisit.Items.Add(formular.MapZone.ZoneCaption);
+                // The row joins its group before its list, which Mono asks of a row whose group is in no list.
+                ListViewItem item2 = lvZonesByVisit.Items.Add(new ListViewItem(formular.MapZone.Name) { Group = formular.ListViewGroup });
                 // Lets the visited-zones row's subitems keep their own style apart from the item's
                 // colours.
                 item2.UseItemStyleForSubItems = false;
@@ -154,8 +156,14 @@ namespace ZalbeNex.Core.ZoneMonitoring
             }
         }
 
+        /// <summary>
+        /// Takes the vehicles' tracks of the day into the zones' visits, in the background, with its progress.
+        /// </summary>
         private void UpdateToolStripButtonClick(object sender, EventArgs e)
         {
+            updateToolStripButton.Enabled = false;
+
+            updateBackgroundWorker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -327,6 +335,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
         private void UpdateBackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
         {
+            _zoneMonitor.ProcessTracks(updateBackgroundWorker);
         }
 
         private void UpdateBackgroundWorkerProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -47,5 +47,23 @@ namespace ZalbeNex.Controls.Properties {
                 return ResourceManager.GetString("GroupUndefined", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Введите число, например 1.5.
+        /// </summary>
+        internal static string MessageDoubleValueError {
+            get {
+                return ResourceManager.GetString("MessageDoubleValueError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Поле должно быть заполнено.
+        /// </summary>
+        internal static string MessageRequiredField {
+            get {
+                return ResourceManager.GetString("MessageRequiredField", resourceCulture);
+            }
+        }
     }
 }

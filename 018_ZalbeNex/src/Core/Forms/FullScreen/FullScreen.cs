@@ -39,8 +39,28 @@ namespace ZalbeNex.Core.Forms.FullScreen
 			}
 		}
 
+		/// <summary>
+		/// Whether the form is in full screen.
+		/// </summary>
+		public bool IsFullScreen
+		{
+			get { return _fullScreenFlag; }
+		}
+
+		/// <summary>
+		/// Saves the form's border, bounds and window state, then spreads the form, without its border, over
+		/// the screen it is on.
+		/// </summary>
 		public void ShowFullScreen()
 		{
+			_formWindowState = _form.WindowState;
+			_formBorderState = _form.FormBorderStyle;
+			_formBounds = _form.WindowState == FormWindowState.Normal ? _form.Bounds : _form.RestoreBounds;
+			_form.WindowState = FormWindowState.Normal;
+			_form.FormBorderStyle = FormBorderStyle.None;
+			_form.Bounds = Screen.FromControl(_form).Bounds;
+			_fullScreenFlag = true;
+
 			_form.Activated += delegate {
 				if (_fullScreenFlag) {
 					_form.FormBorderStyle = _formBorderState;
