@@ -5,12 +5,18 @@ using System.Windows.Forms;
 namespace ZalbeNex.Controls
 {
     /// <summary>
-    /// A list view that sorts its rows by the column clicked: by the column's texts with ListViewItemSorter
+    /// The program's list view: double-buffered, so that the rows that change all the time do not
+    /// flicker; it sorts its rows by the column clicked: by the column's texts with ListViewItemSorter
     /// (a ListViewColumnSorter), by their numbers with ListViewItemSorter2 (a ListViewColumnSorterInt) where all
     /// of them are numbers; the same column again reverses the order.
     /// </summary>
     public class ListViewExt : ListView
     {
+        public ListViewExt()
+        {
+            DoubleBuffered = true;
+        }
+
         public IComparer ListViewItemSorter2 { get; set; }
 
         /// <summary>
