@@ -25,6 +25,7 @@ using ZalbeNex.Core.Login;
 using ZalbeNex.Core.Replication;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Core.RouteControl;
 using ZalbeNex.Core.UI;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Demo.Abstract;
@@ -74,6 +75,7 @@ namespace ZalbeNex
         private SmsTranslatorForm _smsTranslatorForm;
         private AutoUpdater _autoUpdater;
         private Thread _autoUpdaterThread;
+        private RouteManager _routeManager;
 
         public MainForm()
         {
@@ -220,6 +222,7 @@ namespace ZalbeNex
             InitReplication(config);
             InitCurrentData(config);
             InitAutoUpdater(config);
+            InitRouteControl();
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
                 Register(plugin);
@@ -396,6 +399,23 @@ namespace ZalbeNex
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
+        }
+
+        /// <summary>
+        /// The route control (module 005), with its buttons on the main tool strip, when the module's licence
+        /// is valid.
+        /// </summary>
+        private void InitRouteControl()
+        {
+            if (new global::ZalbeNex.RouteControl.ModuleValidator().License == null)
+            {
+                return;
+            }
+            _routeManager = new RouteManager(this, ReportManager, _gisManager);
+            foreach (ToolStripItem item in MainToolStrip.Items)
+            {
+                item.Visible |= "RouteControlPlugin".Equals(item.Tag);
+            }
         }
 
         /// <summary>
@@ -662,6 +682,10 @@ namespace ZalbeNex
                 }
             }
             _replicator.Stop();
+            if (_routeManager != null)
+            {
+                _routeManager.Dispose();
+            }
             _smsTranslator.Dispose();
             _systemTablesWorker.Dispose();
             _gisManager.SaveConfig();
@@ -853,7 +877,7 @@ namespace ZalbeNex
 
         public object GetRouteManager()
         {
-            return null;
+            return _routeManager;
         }
 
         /// <summary>
@@ -920,8 +944,25 @@ namespace ZalbeNex
             }
         }
 
+        /// <summary>
+        /// The reports' window: which reports the Reports drop-down lists, and how the reports show motor
+        /// hours; the drop-down follows what it applies.
+        /// </summary>
         public void ShowReportWizard()
         {
+            using (var form = new ZalbeNex.Reports.Forms.ReportSettingsForm(ReportManager.ReportItems, ReportManager))
+            {
+                form.ApplyButtonClick += (sender, e) =>
+                    {
+                        var reports = (ToolStripDropDownButton)MainToolStrip.Items["tsbReports"];
+                        reports.DropDownItems.Clear();
+                        foreach (var report in ReportManager.ListedReports)
+                        {
+                            reports.DropDownItems.Add(new ToolStripMenuItem(report.Name, null, ReportClick) { Tag = report });
+                        }
+                    };
+                form.ShowDialog(this);
+            }
         }
 
         /// <summary>

@@ -310,6 +310,14 @@ namespace ZalbeNex.Core
         public bool IsNewActivation { set; get; } 
 
 
+        /// <summary>
+        /// The route control: how far, in km, from its route's track a vehicle still is on it, and where
+        /// its routes' window stands.
+        /// </summary>
+        public double DefaultTrackPorog { set; get; } = 0.2;
+        public System.Drawing.Point RouteFormLocation { set; get; }
+        public System.Drawing.Size RouteFormSize { set; get; } = new System.Drawing.Size(800, 300);
+
         private RouteManagerSettings _routeManagerSettings = null;
         public RouteManagerSettings RouteManagerSettings
         {

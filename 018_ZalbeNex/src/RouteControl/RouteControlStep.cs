@@ -1,8 +1,9 @@
 namespace ZalbeNex.RouteControl
 {
     /// <summary>
-    /// Members are grouped: the first two mean no usable vehicle data, the next two mean no issue
-    /// to check, and the rest follow a vehicle along its route.
+    /// Members are grouped: the first two mean no usable vehicle data, the next three mean no issue
+    /// to check, Waiting is the wait for the issue's departure, and the rest follow a vehicle along its
+    /// route.
     /// </summary>
     public enum RouteControlStep
     {
@@ -11,12 +12,19 @@ namespace ZalbeNex.RouteControl
 
         IssueAbsent,
         None,
+        Missing,
+
+        Waiting,
 
         Searching,
         OutOfRoute,
         OnRoute,
+        OnPause,
+        Standing,
+        Arrived,
         InControlZone,
         RouteBreak,
-        IssueCompleted
+        IssueCompleted,
+        Completed
     }
 }

@@ -2,14 +2,16 @@ using System;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
+using ZalbeNex.GIS;
 
 namespace ZalbeNex.RouteControl
 {
     /// <summary>
     /// Per-vehicle route-control record: a mutable bag of track, issue, zone and timing values
-    /// filled in by other code.
+    /// filled in by other code. It is the route control of one vehicle: its own ControlFormulars
+    /// hold itself.
     /// </summary>
-    public class VehicleControlFormular
+    public class VehicleControlFormular : RouteControlFormular
     {
         private RouteTrack _routeTrack;
         private Issue _issue;
@@ -20,7 +22,7 @@ namespace ZalbeNex.RouteControl
         private string _groupName;
         private string _zoneAfter;
         private string _status;
-        private RouteControlParams _stateMachineParams;
+        private RouteControlParams _stateMachineParams = new RouteControlParams();
         private object m_oTag;
         private DateTime _lastDateTime;
 
@@ -30,7 +32,7 @@ namespace ZalbeNex.RouteControl
             set { _routeTrack = value; }
         }
 
-        public Issue Issue
+        public Issue CurrentIssue
         {
             get { return _issue; }
             set { _issue = value; }
@@ -87,7 +89,7 @@ namespace ZalbeNex.RouteControl
 
         public ZoneFormular PlanZoneByTime { get; set; }
 
-        public RouteControlParams StateMachineParams
+        public RouteControlParams ControlParams
         {
             get { return _stateMachineParams; }
             set { _stateMachineParams = value; }
@@ -107,5 +109,56 @@ namespace ZalbeNex.RouteControl
             get { return _lastDateTime; }
             set { _lastDateTime = value; }
         }
+
+        public VehicleControlFormular()
+        {
+            ControlFormulars.Add(this);
+        }
+
+        /// <summary>
+        /// The route it follows.
+        /// </summary>
+        public void AddDesc(RouteDesc desc)
+        {
+            Desc = desc;
+        }
+
+        /// <summary>
+        /// A control value: the minutes the route's first zone may lie ahead while the vehicle waits.
+        /// </summary>
+        public void AddParam(RouteControlParam param)
+        {
+            ControlParams.MaxDeltaTime = TimeSpan.FromMinutes(param.Minutes);
+        }
+
+        #region The control's state, now and at the previous check
+
+        public RouteControlStep ControlStep { get; set; }
+        public RouteControlStep PrevControlStep { get; set; }
+        public ZoneFormular ControlZone { get; set; }
+        public ZoneFormular PrevControlZone { get; set; }
+        public ZoneFormular PredictedControlZone { get; set; }
+        public double ControlStage { get; set; }
+        public double PrevControlStage { get; set; }
+        public int ControlDirection { get; set; }
+        public int PrevControlDirection { get; set; }
+        public bool ControlChanged { get; set; }
+
+        /// <summary>
+        /// The place of the route the vehicle is at, the one it makes for, and the route's points it was
+        /// checked against now and before.
+        /// </summary>
+        public TrackPlaceFormular? WayPoint { get; set; }
+        public TrackPlaceFormular DistanceTarget { get; set; }
+        public GeoPoint ControlGisPoint { get; set; }
+        public GeoPoint PrevСontrolGisPoint { get; set; }
+
+        /// <summary>
+        /// When the control of its route began, and when its speed was checked last.
+        /// </summary>
+        public DateTime ControlTimeStart { get; set; }
+        public DateTime VelocityControlTime { get; set; }
+
+        #endregion
     }
 }

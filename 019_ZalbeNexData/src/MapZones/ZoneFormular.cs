@@ -163,6 +163,19 @@ namespace ZalbeNex.Data.MapZones {
         public DateTime LastPointTime { get; set; }
 
         /// <summary>
+        /// The route control's planned visit: the vehicle is in the zone now; the zone's place on the route's
+        /// track, and its distance, in km, from the track's start.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsNow { get; set; }
+
+        [XmlIgnore]
+        public ZalbeNex.GIS.GeoPoint GisPoint { get; set; }
+
+        [XmlIgnore]
+        public double Distance { get; set; }
+
+        /// <summary>
         /// Throws NullReferenceException when Zone is null, unlike GeoZoneName.
         /// </summary>
         public override string ToString() {

@@ -55,6 +55,63 @@ namespace ZalbeNex.Data.Routes
             NonWorkDay = nonWorkDay;
         }
 
+        #region The route control's day
+
+        /// <summary>
+        /// Today's departure: the first planned visit of the issue (the route control sets it).
+        /// </summary>
+        [XmlIgnore]
+        public System.DateTime? DepartureDateTime { get; set; }
+
+        /// <summary>
+        /// Today's return: the last planned visit of the issue.
+        /// </summary>
+        [XmlIgnore]
+        public System.DateTime? ReturningDateTime { get; set; }
+
+        /// <summary>
+        /// The time the vehicle needs to turn out before its departure, where it is known.
+        /// </summary>
+        [XmlIgnore]
+        public System.TimeSpan? CarTurnoutTime { get; set; }
+
+        /// <summary>
+        /// When the vehicle went to its break, and came back from it, where it is known.
+        /// </summary>
+        [XmlIgnore]
+        public System.DateTime? BreakDateTime { get; set; }
+
+        [XmlIgnore]
+        public System.DateTime? GoBreakDateTime { get; set; }
+
+        /// <summary>
+        /// The planned progress on the route and the performance index it is measured by, where they are
+        /// known.
+        /// </summary>
+        [XmlIgnore]
+        public double? GeneralIndicator { get; set; }
+
+        [XmlIgnore]
+        public double? PeformanceIndex { get; set; }
+
+        /// <summary>
+        /// What happened on the issue today (1: departure, 2: break).
+        /// </summary>
+        [XmlIgnore]
+        public IssueEventCollection Events
+        {
+            get { return _events; }
+        }
+
+        private readonly IssueEventCollection _events = new IssueEventCollection();
+
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        #endregion
+
         #region Nested classes (2)
 
         public class IssueBreak
@@ -173,5 +230,29 @@ namespace ZalbeNex.Data.Routes
         }
 
         #endregion Nested classes
+    }
+
+    /// <summary>
+    /// An event of an issue's day: its code and time.
+    /// </summary>
+    public class IssueEvent
+    {
+        public int Code { get; set; }
+
+        public System.DateTime Time { get; set; }
+    }
+
+    /// <summary>
+    /// The events of an issue's day; each code is kept once, with its first time.
+    /// </summary>
+    public class IssueEventCollection : List<IssueEvent>
+    {
+        public void AddEvent(int code, System.DateTime time)
+        {
+            if (!Exists(e => e.Code == code))
+            {
+                Add(new IssueEvent { Code = code, Time = time });
+            }
+        }
     }
 }

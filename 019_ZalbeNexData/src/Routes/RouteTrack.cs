@@ -9,6 +9,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using NLog;
 using ZalbeNex.Data.MapZones;
+using ZalbeNex.GIS;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.Routes;
 
@@ -59,11 +60,30 @@ namespace ZalbeNex.Data.Routes
             }
         }
 
+        private string _name;
+
         [XmlIgnore]
         public string Name
         {
-            // For example, a path ending in "route1.xml" gives the name "route1".
-            get { return Path.GetFileNameWithoutExtension(_fileName); }
+            // Unless a name is given, a path ending in "route1.xml" gives the name "route1".
+            get { return _name ?? Path.GetFileNameWithoutExtension(_fileName); }
+            set { _name = value; }
+        }
+
+        /// <summary>
+        /// The planned visits to the route's zones that the route control follows today (from the issue of
+        /// the timetable), in their order.
+        /// </summary>
+        [XmlIgnore]
+        public List<ZoneFormular> ZoneFormulars { get; set; }
+
+        /// <summary>
+        /// The track's points, from its start to its end.
+        /// </summary>
+        [XmlIgnore]
+        public List<GeoPoint> GisPoints
+        {
+            get { return Points.Cast<RouteTrackPoint>().Select(p => new GeoPoint(p.Lat, p.Lon)).ToList(); }
         }
 
         #endregion
@@ -79,6 +99,7 @@ namespace ZalbeNex.Data.Routes
             Points = new RouteTrackPointCollection();
             Zones = new MapZoneCollection();
             TimeTableDataSet = new DataSet("TimeTable");
+            ZoneFormulars = new List<ZoneFormular>();
         }
 
         public RouteTrack(string path)
@@ -349,6 +370,44 @@ namespace ZalbeNex.Data.Routes
         public MapZone GetZoneById(int id)
         {
             return (from zone in this.Zones where zone.IdZone == id select zone).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The track's point nearest to the position, with its distance along the track; null for a track
+        /// without points.
+        /// </summary>
+        public TrackPlaceFormular? GetNearestWayPoint(double lat, double lon)
+        {
+            var points = GisPoints;
+            if (points.Count == 0)
+            {
+                return null;
+            }
+            double length = 0, distance = 0, nearest = double.MaxValue;
+            GeoPoint place = null;
+            for (int i = 0; i < points.Count; i++)
+            {
+                if (i > 0)
+                {
+                    length += Scout.Common.Geo.GeoHelper.CalcStage(points[i - 1].Lat, points[i - 1].Lon, points[i].Lat, points[i].Lon);
+                }
+                var away = Scout.Common.Geo.GeoHelper.CalcStage(lat, lon, points[i].Lat, points[i].Lon);
+                if (away < nearest)
+                {
+                    nearest = away;
+                    place = points[i];
+                    distance = length;
+                }
+            }
+            return new TrackPlaceFormular { GisPoint = place, Distance = distance, GeneralIndicator = length > 0 ? distance / length : 0 };
+        }
+
+        /// <summary>
+        /// The position is on the track: within porog km of one of its points.
+        /// </summary>
+        public bool IsPointOnWay(double lat, double lon, double porog)
+        {
+            return GisPoints.Any(p => Scout.Common.Geo.GeoHelper.CalcStage(lat, lon, p.Lat, p.Lon) <= porog);
         }
 
         #endregion

@@ -8,6 +8,10 @@ using Scout.Common.DeepCopy;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Configuration;
+using ZalbeNex.Data.Routes;
+using ZalbeNex.GIS.Interface;
+using Scout.Common.Libraries.MicrosoftUnity;
+using Unity;
 
 namespace ZalbeNex.Data.Vehicles
 {
@@ -146,6 +150,74 @@ namespace ZalbeNex.Data.Vehicles
         {
             return GosNumber;
         }
+
+        #region Current data (its terminal's last point)
+
+        /// <summary>
+        /// Its terminal's last point; an empty one for a vehicle without a terminal.
+        /// </summary>
+        private RoutePoint LastPoint
+        {
+            get { return Terminal == null ? new RoutePoint() : Terminal.LastPoint; }
+        }
+
+        [XmlIgnore]
+        public double Lat { get { return LastPoint.Lat; } }
+
+        [XmlIgnore]
+        public double Lon { get { return LastPoint.Lon; } }
+
+        [XmlIgnore]
+        public double Speed { get { return LastPoint.Speed; } }
+
+        [XmlIgnore]
+        public short Course { get { return LastPoint.Course; } }
+
+        [XmlIgnore]
+        public DateTime LastUpdateTime { get { return LastPoint.DateTime; } }
+
+        /// <summary>
+        /// Its data is fresh: not older than ten minutes, as the vehicles' current state report counts it.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsOnLine { get { return DateTime.Now - LastUpdateTime < TimeSpan.FromMinutes(10); } }
+
+        /// <summary>
+        /// Where it is, as the current data shows it: the address zone it is in, else the nearest address.
+        /// </summary>
+        [XmlIgnore]
+        public string Places
+        {
+            get
+            {
+                return Terminal != null && IoC.Container.IsRegistered<IGisManager>()
+                    ? IoC.Container.Resolve<IGisManager>().GetPointAddress(Lat, Lon, true) ?? string.Empty
+                    : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Its track's state now: at work while it moves, at a pause while it stands, none without fresh data.
+        /// </summary>
+        [XmlIgnore]
+        public VehicleStatus Status
+        {
+            get
+            {
+                return new VehicleStatus { Status = !IsOnLine ? VehicleTrackStatus.None : Speed > 0 ? VehicleTrackStatus.Production : VehicleTrackStatus.Pause };
+            }
+        }
+
+        /// <summary>
+        /// The kind of vehicle that its engine data names.
+        /// </summary>
+        [XmlIgnore]
+        public VehicleType Type
+        {
+            get { return Params == null || Params.EngineData == null ? VehicleType.Transport : Params.EngineData.VehicleType; }
+        }
+
+        #endregion
 
     }
 }

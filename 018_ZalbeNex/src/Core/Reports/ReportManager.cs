@@ -9,6 +9,7 @@ using NLog;
 using Scout.SystemTables.Synchronization;
 using ZalbeNex.Core.Properties;
 using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Core.WpfRoutePlayer;
 using ZalbeNex.Data;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.Drawing;
@@ -138,6 +139,47 @@ namespace ZalbeNex.Core.Reports
         public IReportBuilder GetReportBuilder<T>()
         {
             return _reports.FirstOrDefault(r => r is T);
+        }
+
+        /// <summary>
+        /// A report that a part builds on its own data (the route control's route trips): it takes the
+        /// place of the report of its name, with that one's settings.
+        /// </summary>
+        public void AddBuilder(ReportBaseBuilder builder)
+        {
+            builder.ReportManager = this;
+            _reports.RemoveAll(r => r.GetType().Name == builder.GetType().Name);
+            _reports.Add(builder);
+            if (ReportSettingsCollection.All(s => s.ReportName != builder.GetType().Name))
+            {
+                ReportSettingsCollection.Add(new ReportSettings { ReportName = builder.GetType().Name, ShowInList = true });
+            }
+        }
+
+        public void RemoveBuilder(ReportBaseBuilder builder)
+        {
+            _reports.Remove(builder);
+        }
+
+        /// <summary>
+        /// The reports as the reports' settings window lists them, checked when the list shows them; the
+        /// route control's report with the route control.
+        /// </summary>
+        public List<ReportItem> ReportItems
+        {
+            get
+            {
+                var listed = ListedReports.ToList();
+                return _reports.Select(r => r is RouteControl.RouteControlReportBuilder
+                                                ? new RouteReportItem(r, this, ((RouteControl.RouteControlReportBuilder)r).RouteManager)
+                                                : new ReportItem(r, this))
+                               .Select(i =>
+                                   {
+                                       i.IsChecked = listed.Contains(i.ReportBuilder);
+                                       return i;
+                                   })
+                               .ToList();
+            }
         }
 
         public ReportSettingsFile ReportsFile { get; private set; }

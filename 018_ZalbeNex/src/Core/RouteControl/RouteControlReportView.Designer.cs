@@ -45,6 +45,13 @@ namespace ZalbeNex.Core.RouteControl
             this.radTreeView1 = new Telerik.WinControls.UI.RadTreeView();
             this.rbtnRoutes = new Telerik.WinControls.UI.RadRadioButton();
             this.rbtnVehicles = new Telerik.WinControls.UI.RadRadioButton();
+            this.chkOnlyWrongs = new Telerik.WinControls.UI.RadCheckBox();
+            this.chkShowZoneFormulars = new Telerik.WinControls.UI.RadCheckBox();
+            this.DifferenseNumericUpDown = new Telerik.WinControls.UI.RadSpinEditor();
+            this.cbxIssueGroups = new Telerik.WinControls.UI.RadDropDownList();
+            this.label1 = new Telerik.WinControls.UI.RadLabel();
+            this.label2 = new Telerik.WinControls.UI.RadLabel();
+            this.checkAllKryptonCheckBox = new Telerik.WinControls.UI.RadCheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.panel1)).BeginInit();
             this.panel1.SuspendLayout();
             this.flowLayoutPanel2.SuspendLayout();
@@ -92,25 +99,25 @@ namespace ZalbeNex.Core.RouteControl
             // 
             // IntervalSelectControl
             // 
-            this.IntervalSelectControl.AddedDate = null;
-            this.IntervalSelectControl.AddedTime = new System.TimeSpan(12, 0, 0, 0);
             this.IntervalSelectControl.BackColor = System.Drawing.SystemColors.Control;
-            this.IntervalSelectControl.BeginDate = new System.DateTime(2014, 9, 18, 6, 14, 41, 704);
-            this.IntervalSelectControl.EndDate = new System.DateTime(2014, 9, 18, 6, 14, 41, 704);
-            this.IntervalSelectControl.IsTimeRequired = false;
-            this.IntervalSelectControl.IsVisible = false;
+            this.IntervalSelectControl.BeginDateTime = new System.DateTime(2014, 9, 18, 6, 14, 41, 704);
+            this.IntervalSelectControl.EndDateTime = new System.DateTime(2014, 9, 18, 6, 14, 41, 704);
             this.IntervalSelectControl.Location = new System.Drawing.Point(4, 2);
             this.IntervalSelectControl.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.IntervalSelectControl.Name = "IntervalSelectControl";
-            this.IntervalSelectControl.SelectedInterval = ZalbeNex.Environment.eDateIntervals.CURRENT_DAY;
+            this.IntervalSelectControl.DefaultInterval = ZalbeNex.Controls.IntervalType.Last24Hrs;
             this.IntervalSelectControl.Size = new System.Drawing.Size(282, 126);
             this.IntervalSelectControl.TabIndex = 0;
-            this.IntervalSelectControl.TimeRangeSelectMode = ZalbeNex.Controls.TimeRangeSelectMode.Default;
-            this.IntervalSelectControl.UseDateFromAndTo = false;
             // 
             // groupBox1
             // 
             this.flowLayoutPanel2.SetFlowBreak(this.groupBox1, true);
+            this.groupBox1.Controls.Add(this.chkOnlyWrongs);
+            this.groupBox1.Controls.Add(this.chkShowZoneFormulars);
+            this.groupBox1.Controls.Add(this.label1);
+            this.groupBox1.Controls.Add(this.DifferenseNumericUpDown);
+            this.groupBox1.Controls.Add(this.label2);
+            this.groupBox1.Controls.Add(this.cbxIssueGroups);
             this.groupBox1.GroupBoxStyle = Telerik.WinControls.UI.RadGroupBoxStyle.Office;
             this.groupBox1.HeaderText = "";
             this.groupBox1.Location = new System.Drawing.Point(3, 3);
@@ -118,8 +125,65 @@ namespace ZalbeNex.Core.RouteControl
             this.groupBox1.Size = new System.Drawing.Size(313, 344);
             this.groupBox1.TabIndex = 0;
             // 
+            // chkOnlyWrongs
+            // 
+            this.chkOnlyWrongs.Location = new System.Drawing.Point(10, 110);
+            this.chkOnlyWrongs.Name = "chkOnlyWrongs";
+            this.chkOnlyWrongs.Size = new System.Drawing.Size(290, 18);
+            this.chkOnlyWrongs.TabIndex = 1;
+            this.chkOnlyWrongs.Text = "Only the trips off their plan";
+            // 
+            // chkShowZoneFormulars
+            // 
+            this.chkShowZoneFormulars.Location = new System.Drawing.Point(10, 134);
+            this.chkShowZoneFormulars.Name = "chkShowZoneFormulars";
+            this.chkShowZoneFormulars.Size = new System.Drawing.Size(290, 18);
+            this.chkShowZoneFormulars.TabIndex = 2;
+            this.chkShowZoneFormulars.Text = "Show the zones' visits";
+            // 
+            // label1
+            // 
+            this.label1.Location = new System.Drawing.Point(10, 164);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(190, 18);
+            this.label1.TabIndex = 3;
+            this.label1.Text = "Difference from the plan, min";
+            // 
+            // DifferenseNumericUpDown
+            // 
+            this.DifferenseNumericUpDown.Location = new System.Drawing.Point(210, 162);
+            this.DifferenseNumericUpDown.Maximum = new decimal(new int[] { 1440, 0, 0, 0 });
+            this.DifferenseNumericUpDown.Name = "DifferenseNumericUpDown";
+            this.DifferenseNumericUpDown.Size = new System.Drawing.Size(90, 20);
+            this.DifferenseNumericUpDown.TabIndex = 4;
+            // 
+            // label2
+            // 
+            this.label2.Location = new System.Drawing.Point(10, 194);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(190, 18);
+            this.label2.TabIndex = 5;
+            this.label2.Text = "Issues";
+            // 
+            // cbxIssueGroups
+            // 
+            this.cbxIssueGroups.DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDownList;
+            this.cbxIssueGroups.Location = new System.Drawing.Point(140, 192);
+            this.cbxIssueGroups.Name = "cbxIssueGroups";
+            this.cbxIssueGroups.Size = new System.Drawing.Size(160, 20);
+            this.cbxIssueGroups.TabIndex = 6;
+            // 
+            // checkAllKryptonCheckBox
+            // 
+            this.checkAllKryptonCheckBox.Location = new System.Drawing.Point(280, -5);
+            this.checkAllKryptonCheckBox.Name = "checkAllKryptonCheckBox";
+            this.checkAllKryptonCheckBox.Size = new System.Drawing.Size(30, 27);
+            this.checkAllKryptonCheckBox.TabIndex = 14;
+            this.checkAllKryptonCheckBox.CheckedChanged += new System.EventHandler(this.CheckAllKryptonCheckBoxCheckedChanged);
+            // 
             // groupBox2
             // 
+            this.groupBox2.Controls.Add(this.checkAllKryptonCheckBox);
             this.groupBox2.Controls.Add(this.objectsKryptonLabel);
             this.groupBox2.Controls.Add(this.pnlObjects);
             this.groupBox2.Controls.Add(this.rbtnRoutes);

@@ -7,6 +7,7 @@ using System.Threading;
 using System.IO;
 using System.Windows.Forms;
 using NLog;
+using Scout.Common.Helpers;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.MapZones;
@@ -31,8 +32,8 @@ namespace ZalbeNex.Core.RouteControl
         #region private fields declaration
 
         /// <summary>
-        /// Every status row built by AddRouteControlMessage is appended here and nothing in this
-        /// class ever removes one, so the list grows for as long as control stays enabled.
+        /// The status rows built by AddRouteControlMessage in a tick of the control thread;
+        /// UpdateOnlineRoute hands them on and empties the list.
         /// </summary>
         private readonly List<RouteControlMessage> _controlMessages;
         /// <summary>
@@ -135,6 +136,14 @@ namespace ZalbeNex.Core.RouteControl
             }
         }
 
+        /// <summary>
+        /// The program's zones, which the routes' zones are chosen from.
+        /// </summary>
+        public MapZoneFileCollection MapZoneFiles
+        {
+            get { return _mapZoneFiles; }
+        }
+
         public ToolStripButton RouteOnlineButton
         {
             get
@@ -205,10 +214,10 @@ namespace ZalbeNex.Core.RouteControl
             _logger = LogManager.GetCurrentClassLogger();
             _routeOnlineForm = new RouteOnlineForm(this);
             _routeOnlineForm.Hide();
-            Settings = Config.GetInstance("RouteControl");
+            Settings = Config.Instance;
             GisManager = gm;
             Register(setHost);
-            _mapZoneFiles = new MapZoneFileCollection(Path.Combine(Host.AppInfo.PathSettings,"Zones.xml"));
+            _mapZoneFiles = MapZoneFileCollection.FromGeoZones(ReportManager.GeoZoneGroups);
             MapControl = GisManager.MapControl;
             ControlTracks = new RouteTrackCollection();
 
@@ -216,7 +225,7 @@ namespace ZalbeNex.Core.RouteControl
             LoadEvents();
             // Must be set before the thread starts, or DoWork sees false and exits at once.
             _shutdown = true;
-            _controlThread = new Thread(DoWork);
+            _controlThread = new Thread(DoWork) { IsBackground = true };
             _controlThread.Start();
             // Assigned after the thread has started; the worker only touches the form through
             // paths guarded by _enabled, which stays false until the online button is checked.
@@ -239,7 +248,7 @@ namespace ZalbeNex.Core.RouteControl
             // Seeds one formular with a fixed registration number and control parameter, plus two
             // named tracks.
             var v = new VehicleControlFormular( );
-            rd = new RouteDesc(VehicleType.ASW);
+            rd = new RouteDesc(VehicleType.Transport);
             v.AddDesc(rd);
 
             var rc = new RouteControlParam(90);
@@ -265,19 +274,72 @@ namespace ZalbeNex.Core.RouteControl
 
         }
 
+        /// <summary>
+        /// The route control's data beside the settings: its routes (Routes\routes.cfg and the route
+        /// files it lists) and its journal (RouteJournal.xml); the vehicles on the routes follow.
+        /// </summary>
         public void LoadEvents()
         {
-            
+            var folder = Path.GetDirectoryName(Config.FileName);
+            ControlTracks = RouteTrackCollection.Load(Path.Combine(folder, "Routes"));
+            Events = SerializationHelper.LoadFromFile<List<RouteControlJournalEvent>>(Path.Combine(folder, "RouteJournal.xml"))
+                     ?? new List<RouteControlJournalEvent>();
+            InitControlFormulars();
         }
 
         public void SaveEvents()
         {
-            
+            SerializationHelper.SaveToFile(Path.Combine(Path.GetDirectoryName(Config.FileName), "RouteJournal.xml"), Events);
         }
 
+        /// <summary>
+        /// A formular for each vehicle that today's timetable of a route puts on an issue of it: the
+        /// route (a day of it, with the issue's planned visits to its zones, each at its place on the
+        /// track), the issue with its departure and return, and the control's values. The vehicles
+        /// stand in Vehicles in the formulars' order, and the map follows each on its route.
+        /// </summary>
         private void InitControlFormulars()
         {
-            
+            var today = DateTime.Today;
+            var settings = Settings.RouteManagerSettings;
+            var formulars = new List<RouteControlFormular>();
+            var vehicles = new VehicleCollection();
+            foreach (Vehicle vehicle in Host.Vehicles)
+            {
+                GisManager.SetControlTrack(vehicle, null);
+                foreach (RouteTrack track in ControlTracks)
+                {
+                    var issueTable = track.FindIssueTable(vehicle.RegNumber, today, settings.IssueGroups);
+                    var issue = issueTable == null ? null : (settings.IssueGroups == 0 ? track.Issues : track.IceIssues)[issueTable.TableName];
+                    if (issue == null)
+                    {
+                        continue;
+                    }
+                    var day = new RouteTrack(track.FileName) { Name = track.Name, Points = track.Points, Zones = track.Zones,
+                                                               ZoneFormulars = RouteControlHelper.FillPlanFormulars(track.Zones, issueTable, today) };
+                    foreach (var zone in day.ZoneFormulars)
+                    {
+                        var mapZone = (MapZone)zone.Zone;
+                        var place = day.GetNearestWayPoint((mapZone.SouthLat + mapZone.NorthLat) / 2, (mapZone.WestLon + mapZone.EastLon) / 2);
+                        zone.GisPoint = place == null ? null : place.Value.GisPoint;
+                        zone.Distance = place == null ? 0 : place.Value.Distance;
+                    }
+                    issue.DepartureDateTime = day.ZoneFormulars.Select(z => (DateTime?)z.PlanDateTime).FirstOrDefault();
+                    issue.ReturningDateTime = day.ZoneFormulars.Select(z => (DateTime?)z.PlanDateTime).LastOrDefault();
+                    var formular = new VehicleControlFormular
+                        {
+                            Vehicle = vehicle, RegNumber = vehicle.RegNumber, CurrentIssue = issue, ControlTrack = track, ControlTimeStart = DateTime.Now
+                        };
+                    formular.AddDesc(new RouteDesc(vehicle.Type) { Track = day });
+                    formular.AddParam(new RouteControlParam(settings.MaxDeltaTime));
+                    formulars.Add(formular);
+                    vehicles.Add(vehicle);
+                    GisManager.SetControlTrack(vehicle, day);
+                    break;
+                }
+            }
+            Vehicles = vehicles;
+            ControlFormulars = formulars;
         }
 
         private IssueCollection GetCurrentIssues(RouteTrack controlTrack)
@@ -294,17 +356,18 @@ namespace ZalbeNex.Core.RouteControl
             _dockingManager.DockWindowAdded += DockingManagerDockWindowAdded;
             _dockingManager.DockWindowClosed += DockingManagerDockWindowClosed;
 
-            _host.ImageList.Images.Add("control", Properties.Resources.car_control);
-            _host.ImageList.Images.Add("online", Properties.Resources.car_online);
-            _host.ImageList.Images.Add("transport_route", Properties.Resources.transport_route);
-            _routeAssignButton = AddToolStripButton("transport_route", _host.ImageList.Images["control"]);
-            _routeOnlineButton = AddToolStripButton("online", _host.ImageList.Images["online"]);
+            _host.DockingManagerImageList.Images.Add("control", Properties.Resources.car_control);
+            _host.DockingManagerImageList.Images.Add("online", Properties.Resources.car_online);
+            _host.DockingManagerImageList.Images.Add("transport_route", Properties.Resources.transport_route);
+            _routeAssignButton = AddToolStripButton("transport_route", _host.DockingManagerImageList.Images["control"]);
+            _routeOnlineButton = AddToolStripButton("online", _host.DockingManagerImageList.Images["online"]);
+            _routeOnlineButton.CheckOnClick = true;
             _routeEditorButton = AddToolStripButton("transport_route", Properties.Resources.route);
             // The form was hidden in the constructor, so the online button starts unchecked.
             RouteOnlineButton.Checked = _routeOnlineForm.Visible;
             
-            Host.MapRibbon.Items.Add(Host.AppInfo.BigToolStrip);
             RouteAssignButton.Checked = false;
+            _routeAssignButton.Click += ButtonCheckedChanged;
             _routeEditorButton.Click += RouteControlButtonCheckedChanged;
             _routeOnlineButton.CheckedChanged += RouteOnlineButtonCheckedChanged;
 
@@ -331,7 +394,7 @@ namespace ZalbeNex.Core.RouteControl
         private ToolStripButton AddToolStripButton(string name, Image bitmap)
         {
             var newToolStripButton = new ToolStripButton(name);
-            Host.AppInfo.BigToolStrip.Items.Add(newToolStripButton);
+            Host.MainToolStrip.Items.Add(newToolStripButton);
             newToolStripButton.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
             newToolStripButton.ImageAlign = ContentAlignment.MiddleCenter;
             newToolStripButton.Size = new Size(70, 70);
@@ -489,10 +552,10 @@ namespace ZalbeNex.Core.RouteControl
             // so a stale fix is not mistaken for today.
             text = (t < TimeSpan.FromHours(24.0)) ? $"{vehicleFormular.Vehicle.LastUpdateTime:t}" : $"{vehicleFormular.Vehicle.LastUpdateTime}";
             routeControlMessage.VehicleTime = text;
-            routeControlMessage.Plan = (zoneFormular != null) ? zoneFormular.Name : "---";
+            routeControlMessage.Plan = (zoneFormular != null) ? zoneFormular.GeoZoneName : "---";
             if (routeControlMessage.Plan != "---")
             {
-                string value = $"{zoneFormular.Arrive:t}-{zoneFormular.Leave:t}";
+                string value = $"{zoneFormular.PlanDateTime:t}";
                 routeControlMessage.PlanTime = value;
             }
 
@@ -526,6 +589,7 @@ namespace ZalbeNex.Core.RouteControl
             routeControlMessage.Latitude = vehicleFormular.Vehicle.Lat;
             routeControlMessage.Longitude = vehicleFormular.Vehicle.Lon;
             routeControlMessage.Course = vehicleFormular.Vehicle.Course;
+            routeControlMessage.Step = step;
             if (!string.IsNullOrWhiteSpace(routeControlMessage.Route.Trim()))
             {
                 ControlFormulars[num].ControlMessages.Add(routeControlMessage);
@@ -641,7 +705,7 @@ namespace ZalbeNex.Core.RouteControl
         {
             // A zone matches while dt lies within 90 minutes after its planned time, bounds
             // included.
-            return fc.FirstOrDefault(f => f.PlanZoneTime <= dt && dt <= f.PlanZoneTime + TimeSpan.FromMinutes(90.0));
+            return fc.FirstOrDefault(f => f.PlanDateTime <= dt && dt <= f.PlanDateTime + TimeSpan.FromMinutes(90.0));
         }
 
         /// <summary>
@@ -687,9 +751,9 @@ namespace ZalbeNex.Core.RouteControl
                             {
 
                                 var formular =
-                                    Vehicles.Find(v => v == vehicle)?.Desc.Track.ZoneFormulars.Find(
+                                    vehicleFormular.Desc.Track.ZoneFormulars.Find(
                                         z =>
-                                            z.Name.ToLower()
+                                            z.GeoZoneName.ToLower()
                                                 .Equals(vehicle.Places.ToLower())); 
                                 bool flag5 = formular != null;
                                 if (flag5)
@@ -765,7 +829,7 @@ namespace ZalbeNex.Core.RouteControl
                     var message = "";
                     var p = new TrackPlaceFormular();
 
-                    Vehicle v = Vehicles.Find(o => o == controlFormular.Vehicle);
+                    Vehicle v = Vehicles.FirstOrDefault(o => o == controlFormular.Vehicle);
 
                     bool flag2 = GisManager.SearchWayPoint(v, ref p, ref message);
                     if (v != null && flag2)
@@ -799,7 +863,7 @@ namespace ZalbeNex.Core.RouteControl
         private static ZoneFormular FindNearestZoneFormular(IList<ZoneFormular> zoneFormulars, string name, DateTime dt)
         {
             var zoneFormular = (from f in zoneFormulars
-                                where f.PlanZoneTime <= dt && f.PlanZoneTime.AddMinutes(90.0) >= dt
+                                where f.PlanDateTime <= dt && f.PlanDateTime.AddMinutes(90.0) >= dt
                                 select f).FirstOrDefault();
             if (zoneFormular != null)
             {
@@ -807,7 +871,7 @@ namespace ZalbeNex.Core.RouteControl
             }
 
             zoneFormular = (from f in zoneFormulars
-                            where f.PlanZoneTime <= dt.AddMinutes(20.0)
+                            where f.PlanDateTime <= dt.AddMinutes(20.0)
                             select f).FirstOrDefault();
             if (zoneFormular != null)
             {
@@ -815,8 +879,8 @@ namespace ZalbeNex.Core.RouteControl
             }
 
             zoneFormular = (from f in zoneFormulars
-                            where f.PlanZoneTime > dt
-                            orderby f.PlanZoneTime
+                            where f.PlanDateTime > dt
+                            orderby f.PlanDateTime
                             select f).FirstOrDefault();
             return zoneFormular;
         }
@@ -833,7 +897,7 @@ namespace ZalbeNex.Core.RouteControl
 
             // Still Waiting while the first zone is further in the future than MaxDeltaTime
             // allows.
-            bool flag2 = track.ZoneFormulars.Count != 0 && (track.ZoneFormulars[0].PlanZoneTime - dt) > stateParams.MaxDeltaTime;
+            bool flag2 = track.ZoneFormulars.Count != 0 && (track.ZoneFormulars[0].PlanDateTime - dt) > stateParams.MaxDeltaTime;
             if (flag2)
             {
                 return RouteControlStep.Waiting;
@@ -914,15 +978,53 @@ namespace ZalbeNex.Core.RouteControl
 
         #region Update Online Route
 
+        /// <summary>
+        /// The tick's messages update the online table's rows and make the journal's events, on the
+        /// window's thread once it shows; the list then starts again.
+        /// </summary>
         private void UpdateOnlineRoute(List<RouteControlMessage> messages)
         {
-            return;
+            if (messages.Count == 0)
+            {
+                return;
+            }
+            var tick = messages.ToList();
+            messages.Clear();
+            MethodInvoker update = () =>
+                {
+                    tick.ForEach(_routeOnlineForm.UpdateRow);
+                    ProcessEvents(tick);
+                };
+            if (_routeOnlineForm.IsHandleCreated)
+            {
+                _routeOnlineForm.BeginInvoke(update);
+            }
+            else
+            {
+                update();
+            }
         }
+
+        /// <summary>
+        /// An event of the journal for each message: the vehicle, its step at the zone of its plan, when
+        /// and where, and how long it has been on its route; the image tells an arrival (a green zone),
+        /// standing (an orange lamp) or another step (a white lamp).
+        /// </summary>
         private void ProcessEvents(IEnumerable<RouteControlMessage> messages)
         {
             foreach (var message in messages)
             {
-                
+                Events.Add(new RouteControlJournalEvent
+                    {
+                        RegNumber = message.Name,
+                        EventMessage = message.Status + " " + message.Plan,
+                        EventTime = DateTime.Now,
+                        Place = message.Place,
+                        CurrentSummaryTime = message.Span.ToString(@"hh\:mm\:ss"),
+                        Lat = message.Latitude,
+                        Long = message.Longitude,
+                        ImageIndex = message.Step == RouteControlStep.Arrived ? 11 : message.Step == RouteControlStep.Standing ? 8 : 10
+                    });
             }
         }
 
@@ -949,19 +1051,19 @@ namespace ZalbeNex.Core.RouteControl
         /// </summary>
         public void EnableOnline()
         {
-            Host.AppInfo.StartStatus = Res.RouteControlPluginStart;
-            _enabled = true;
+            _logger.Info("Route control on");
             LoadEvents();
+            _enabled = true;
             ReportBuilder = new RouteControlReportBuilder(this);
-            ReportManager.MainBuilder.AddBuilder(ReportBuilder);
+            ReportManager.AddBuilder(ReportBuilder);
         }
 
         private void DisableOnline()
         {
-            Host.AppInfo.StartStatus = Res.RouteControlPluginStop;
+            _logger.Info("Route control off");
             _enabled = false;
             SaveEvents();
-            ReportManager.MainBuilder.RemoveBuilder(ReportBuilder);
+            ReportManager.RemoveBuilder(ReportBuilder);
             ReportBuilder = null;
         }
 
@@ -977,8 +1079,8 @@ namespace ZalbeNex.Core.RouteControl
                 _routeEditorForm = new RouteEditorForm(this, true);
                 // The saved location and size are cast to their types and would throw if Config
                 // holds something else.
-                _routeEditorForm.Location = (Point)Config.GetInstance().RouteFormLocation;
-                _routeEditorForm.Size = (Size)Config.GetInstance().RouteFormSize;
+                _routeEditorForm.Location = (Point)Config.Instance.RouteFormLocation;
+                _routeEditorForm.Size = (Size)Config.Instance.RouteFormSize;
                 _routeEditorForm.Show(Host.DockingManager, DockPosition.Bottom);
 
 
@@ -1001,6 +1103,7 @@ namespace ZalbeNex.Core.RouteControl
             }
             else
             {
+                DisableOnline();
                 _routeOnlineForm.Hide();
             }
         }

@@ -4,26 +4,20 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using NLog;
-using ReplicatorProtocol;
+using Scout.Common.Security.Authorization.Static;
 using ZalbeNex.Controls;
+using ZalbeNex.Core.Properties;
+using ZalbeNex.GIS;
 using ZalbeNex.Data.MapZones;
-using ZalbeNex.Data.Output;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.GIS.Controls;
-using ZalbeNex.GIS.Map;
 using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reports.Fuel;
-using ZalbeNex.Reports.Monitoring;
 using ZalbeNex.RouteControl;
-using ZalbeNex.RouteControl.Reports;
 using System.Collections.Generic;
 using System.Windows.Forms.VisualStyles;
-using Scout.Common.Constants;
 using ZalbeNex.Common;
-using ZalbeNex.Data.Managers;
-using ZalbeNex.Database.Entities;
-using ZalbeNex.Database.Journal;
 using ZalbeNex.Helpers;
 using ZalbeNex.UI;
 using Telerik.WinControls.UI.Docking;
@@ -198,7 +192,7 @@ namespace ZalbeNex.Core.RouteControl
         /// </summary>
         public void InitOnlineListView()
         {
-            var columnsVisibility = RouteDesc.DBAccess.LoadColumnsVisibility(CommonVariables.GlobalUserName);
+            var columnsVisibility = RouteDesc.DBAccess.LoadColumnsVisibility(SessionParameters.User);
 
             colRegNumber.Width = columnsVisibility.CarNumberWidth;
             colStatus.Width = columnsVisibility.StatusWidth;
@@ -428,7 +422,7 @@ namespace ZalbeNex.Core.RouteControl
                     // not recentred to the origin.
                     if (vehicle.Lat > double.Epsilon && vehicle.Lon > double.Epsilon)
                     {
-                        _manager.MapControl.CenterPos = new Coord2D(vehicle.Lon, vehicle.Lat);
+                        _manager.MapControl.SetGeoCenter(vehicle.Lat, vehicle.Lon);
                     }
                 }
             }
@@ -448,7 +442,7 @@ namespace ZalbeNex.Core.RouteControl
             TrackPlaceFormular currentPoint;
             string message;
             bool result = _manager.GisManager.SearchWayPoint(name, out currentPoint, out message);
-            GisPoint lastTrackWayPoint = _manager.GisManager.GetLastTrackWayPoint();
+            GeoPoint lastTrackWayPoint = _manager.GisManager.GetLastTrackWayPoint();
 
             if (result && lastTrackWayPoint != null)
             {
@@ -488,7 +482,7 @@ namespace ZalbeNex.Core.RouteControl
             {
                 // The combo items are listed in System.Windows.Forms.View enum order, so the
                 // selected index casts straight to a View value.
-                lvwOnLineRoutes.View = (View)selectedIndex;
+                lvwOnLineRoutes.View = (System.Windows.Forms.View)selectedIndex;
             }
         }
 
@@ -519,7 +513,15 @@ namespace ZalbeNex.Core.RouteControl
         public void UpdateEvents(IEnumerable<RouteControlJournalEvent> messages)
         {
             // The messages argument is ignored; the journal is always rebuilt from the manager's
-            // Events.
+            // Events, on the window's thread once it shows, where they have changed.
+            if (InvokeRequired)
+            {
+                if (lvwEvents.Items.Count != _manager.Events.Count)
+                {
+                    BeginInvoke(new MethodInvoker(FillEventsListView));
+                }
+                return;
+            }
             FillEventsListView();
         }
 
@@ -603,7 +605,7 @@ namespace ZalbeNex.Core.RouteControl
             lvwOnLineRoutes.LargeImageList = imageList;
             lvwOnLineRoutes.SmallImageList = imageList;
             lvwOnLineRoutes.Name = "lvwOnLineRoutes";
-            lvwOnLineRoutes.View = View.Details;
+            lvwOnLineRoutes.View = System.Windows.Forms.View.Details;
             lvwOnLineRoutes.MouseDoubleClick += LvwOnLineRoutesMouseDoubleClick;
 
             // cmsRoutes
@@ -634,7 +636,7 @@ namespace ZalbeNex.Core.RouteControl
             lvwEvents.HideSelection = false;
             lvwEvents.SmallImageList = imageList;
             lvwEvents.Name = "lvwEvents";
-            lvwEvents.View = View.Details;
+            lvwEvents.View = System.Windows.Forms.View.Details;
 
             // tpAllVehicles
             tpAllVehicles.Controls.Add(lvwOnLineRoutes);

@@ -1,18 +1,17 @@
 namespace ZalbeNex.Core.WpfRoutePlayer
 {
+	using ZalbeNex.Core.Reports.Views;
 	using ZalbeNex.Core.RouteControl;
 	using ZalbeNex.Data.Vehicles;
 	using ZalbeNex.Reporting.Base;
 	using ZalbeNex.Reporting.Options;
-	using Scout.Common.Localization;
-	using Scout.Common.MapLogic;
-	using Scout.Common.Ribbon.UI;
 	using System.Drawing.Printing;
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 
 	/// <summary>
-	/// Pairs one report builder with its report manager; the check state is held in _isChecked.
+	/// Pairs one report builder with its report manager; the check state is held in _isChecked. Its
+	/// parameters view is made the first time it is asked for.
 	/// </summary>
 	public class ReportItem
 	{
@@ -36,6 +35,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 			}
 			set
 			{
+				this._isChecked = value;
 			}
 		}
 
@@ -43,10 +43,11 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 		{
 			get
 			{
-				return null;
+				return this._reportManager;
 			}
 			set
 			{
+				this._reportManager = value;
 			}
 		}
 
@@ -54,10 +55,11 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 		{
 			get
 			{
-				return null;
+				return this._reportBuilder;
 			}
 			set
 			{
+				this._reportBuilder = value;
 			}
 		}
 
@@ -65,10 +67,15 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 		{
 			get
 			{
-				return null;
+				if (this._view == null)
+				{
+					this.SetView();
+				}
+				return this._view;
 			}
 			set
 			{
+				this._view = value;
 			}
 		}
 
@@ -77,10 +84,18 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 		/// </summary>
 		public ReportItem(IReportBuilder reportBuilder, IReportManager reportManager)
 		{
+			this._reportBuilder = reportBuilder;
+			this._reportManager = reportManager;
 		}
 
+		/// <summary>
+		/// The report's own parameters view, on this manager and builder.
+		/// </summary>
 		protected virtual void SetView()
 		{
+			this._view = ReportViewFactory.GetView(this._reportBuilder.ReportName);
+			this._view.ReportManager = this._reportManager;
+			this._view.ReportBuilder = this._reportBuilder;
 		}
 	}
 
@@ -96,7 +111,14 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 			}
 			set
 			{
+				this._routeManager = value;
 			}
+		}
+
+		public RouteReportItem(IReportBuilder reportBuilder, IReportManager reportManager, RouteManager routeManager)
+			: base(reportBuilder, reportManager)
+		{
+			this._routeManager = routeManager;
 		}
 
 		/// <summary>
@@ -104,6 +126,12 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 		/// </summary>
 		protected override void SetView()
 		{
+			base.SetView();
+			var view = this._view as IRouteControlReportView;
+			if (view != null)
+			{
+				view.RouteManager = this._routeManager;
+			}
 		}
 	}
 }

@@ -829,6 +829,117 @@ namespace ZalbeNex.GIS.Controls
 
 		#endregion
 
+		#region The route control's places on its routes
+
+		/// <summary>
+		/// The route that the route control follows each vehicle on.
+		/// </summary>
+		private readonly Dictionary<ZalbeNex.Data.Vehicles.Vehicle, ZalbeNex.Data.Routes.RouteTrack> _controlTracks =
+			new Dictionary<ZalbeNex.Data.Vehicles.Vehicle, ZalbeNex.Data.Routes.RouteTrack>();
+
+		private ZalbeNex.Data.Routes.TrackPlaceFormular? _lastTrackWayPoint;
+
+		/// <summary>
+		/// The map shown.
+		/// </summary>
+		public IMapControl MapControl
+		{
+			get { return CurrentMapControl; }
+		}
+
+		/// <summary>
+		/// The route that the route control follows the vehicle on; null: none.
+		/// </summary>
+		public void SetControlTrack(ZalbeNex.Data.Vehicles.Vehicle vehicle, ZalbeNex.Data.Routes.RouteTrack track)
+		{
+			lock (_controlTracks)
+			{
+				_controlTracks.Remove(vehicle);
+				if (track != null)
+				{
+					_controlTracks.Add(vehicle, track);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The place of the vehicle's route nearest to where the vehicle is now; false, with the reason in
+		/// message, when the route control follows it on no route or its route has no points.
+		/// </summary>
+		public bool SearchWayPoint(ZalbeNex.Data.Vehicles.Vehicle vehicle, ref ZalbeNex.Data.Routes.TrackPlaceFormular point, ref string message)
+		{
+			ZalbeNex.Data.Routes.RouteTrack track;
+			lock (_controlTracks)
+			{
+				if (vehicle == null || !_controlTracks.TryGetValue(vehicle, out track))
+				{
+					track = null;
+				}
+			}
+			var place = track == null ? null : track.GetNearestWayPoint(vehicle.Lat, vehicle.Lon);
+			_lastTrackWayPoint = place;
+			if (place == null)
+			{
+				message = track == null ? "no route" : "the route has no points";
+				return false;
+			}
+			point = place.Value;
+			return true;
+		}
+
+		/// <summary>
+		/// The same for the vehicle of this registration number.
+		/// </summary>
+		public bool SearchWayPoint(string regNumber, out ZalbeNex.Data.Routes.TrackPlaceFormular point, out string message)
+		{
+			point = new ZalbeNex.Data.Routes.TrackPlaceFormular();
+			message = string.Empty;
+			ZalbeNex.Data.Vehicles.Vehicle vehicle;
+			lock (_controlTracks)
+			{
+				vehicle = _controlTracks.Keys.FirstOrDefault(v => v.RegNumber == regNumber);
+			}
+			if (vehicle == null)
+			{
+				_lastTrackWayPoint = null;
+				message = "no route";
+				return false;
+			}
+			return SearchWayPoint(vehicle, ref point, ref message);
+		}
+
+		/// <summary>
+		/// How far, in km, the vehicle has gone along its route; 0 without one.
+		/// </summary>
+		public double GetTrackPos(ZalbeNex.Data.Vehicles.Vehicle vehicle)
+		{
+			var point = new ZalbeNex.Data.Routes.TrackPlaceFormular();
+			var message = string.Empty;
+			return SearchWayPoint(vehicle, ref point, ref message) ? point.Distance : 0.0;
+		}
+
+		/// <summary>
+		/// The route's point that the last search found; null when it found none.
+		/// </summary>
+		public ZalbeNex.GIS.GeoPoint GetLastTrackWayPoint()
+		{
+			return _lastTrackWayPoint == null ? null : _lastTrackWayPoint.Value.GisPoint;
+		}
+
+		/// <summary>
+		/// Centres the map on the place.
+		/// </summary>
+		public void DoSelectedObject(ZalbeNex.Data.Routes.TrackPlaceFormular point)
+		{
+			if (CurrentMapControl != null && point.GisPoint != null)
+			{
+				CurrentMapControl.SetGeoCenter(point.GisPoint.Lat, point.GisPoint.Lon);
+				Refresh();
+			}
+		}
+
+		#endregion
+
 		public void UpdateNewWindowMonitors(Terminal terminal)
 		{
 			// Every additional monitoring window showing a vehicle with the same terminal serial
