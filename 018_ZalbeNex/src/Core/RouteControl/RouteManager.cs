@@ -709,8 +709,8 @@ namespace ZalbeNex.Core.RouteControl
         }
 
         /// <summary>
-        /// When no zone is current, works out a predicted zone and marks arrival if the vehicle is
-        /// short of it by distance, its place name matches a zone, or it lies on the track within
+        /// When no zone is current, works out a predicted zone and marks arrival if the vehicle has
+        /// come up to it along the track, its place name matches a zone, or it lies on the track within
         /// DefaultTrackPorog. Any current zone resets the stage to 0.
         /// </summary>
         private void HandleControlZone(VehicleControlFormular vehicleFormular, DateTime dt, RouteControlParams stateParams)
@@ -734,7 +734,7 @@ namespace ZalbeNex.Core.RouteControl
                         if (vehicleFormular.PredictedControlZone != null)
                         {
 
-                            bool flag3 = currentPoint.Distance < vehicleFormular.PredictedControlZone.Distance;
+                            bool flag3 = currentPoint.Distance >= vehicleFormular.PredictedControlZone.Distance;
                             if (flag3)
                             {
 
@@ -1006,14 +1006,20 @@ namespace ZalbeNex.Core.RouteControl
         }
 
         /// <summary>
-        /// An event of the journal for each message: the vehicle, its step at the zone of its plan, when
-        /// and where, and how long it has been on its route; the image tells an arrival (a green zone),
-        /// standing (an orange lamp) or another step (a white lamp).
+        /// An event of the journal for each message that changes what it says of its vehicle: the
+        /// vehicle, its step at the zone of its plan, when and where, and how long it has been on its
+        /// route; the image tells an arrival (a green zone), standing (an orange lamp) or another step
+        /// (a white lamp).
         /// </summary>
         private void ProcessEvents(IEnumerable<RouteControlMessage> messages)
         {
             foreach (var message in messages)
             {
+                var last = Events.LastOrDefault(e => e.RegNumber == message.Name);
+                if (last != null && last.EventMessage == message.Status + " " + message.Plan)
+                {
+                    continue;
+                }
                 Events.Add(new RouteControlJournalEvent
                     {
                         RegNumber = message.Name,
