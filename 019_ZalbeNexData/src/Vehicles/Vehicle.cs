@@ -197,14 +197,19 @@ namespace ZalbeNex.Data.Vehicles
         }
 
         /// <summary>
-        /// Its track's state now: at work while it moves, at a pause while it stands, none without fresh data.
+        /// Its track's state now: at work while it moves, at a pause while it stands with its engine on, none
+        /// while it is parked (its engine off) or without fresh data.
         /// </summary>
         [XmlIgnore]
         public VehicleStatus Status
         {
             get
             {
-                return new VehicleStatus { Status = !IsOnLine ? VehicleTrackStatus.None : Speed > 0 ? VehicleTrackStatus.Production : VehicleTrackStatus.Pause };
+                return new VehicleStatus
+                    {
+                        Status = !IsOnLine ? VehicleTrackStatus.None : Speed > 0 ? VehicleTrackStatus.Production
+                               : LastPoint.EngineFlag ? VehicleTrackStatus.Pause : VehicleTrackStatus.None
+                    };
             }
         }
 

@@ -6,7 +6,7 @@ namespace ZalbeNex.Data.Vehicles
     public enum VehicleTrackStatus
     {
         /// <summary>
-        /// No fresh data.
+        /// Parked, or no fresh data.
         /// </summary>
         None,
 
@@ -16,7 +16,7 @@ namespace ZalbeNex.Data.Vehicles
         Production,
 
         /// <summary>
-        /// Standing.
+        /// Standing, its engine on.
         /// </summary>
         Pause,
 
