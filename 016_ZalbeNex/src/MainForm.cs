@@ -27,6 +27,7 @@ using ZalbeNex.Core.Replication;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.StageControl;
+using ZalbeNex.Core.RouteControl;
 using ZalbeNex.Core.UI;
 using ZalbeNex.Core.ZoneMonitoring;
 using ZalbeNex.Data;
@@ -80,6 +81,7 @@ namespace ZalbeNex
         private Thread _autoUpdaterThread;
         private ZoneMonitor _zoneMonitor;
         private readonly FullScreen _fullScreen;
+        private RouteManager _routeManager;
 
         public MainForm()
         {
@@ -230,6 +232,7 @@ namespace ZalbeNex
             InitZoneMonitor(config);
             InitStageControl();
             InitAutoUpdater(config);
+            InitRouteControl();
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
                 Register(plugin);
@@ -432,6 +435,23 @@ namespace ZalbeNex
             {
                 Logger.Error(e, "Cannot start the Skywave module");
                 MessageBoxAdv.Show(Resources.MainForm_MainFormLoad_CannotInitSkywave, Resources.MainForm_ErrorTitle, MessageBoxButtons.OK);
+            }
+        }
+
+        /// <summary>
+        /// The route control (module 005), with its buttons on the main tool strip, when the module's licence
+        /// is valid.
+        /// </summary>
+        private void InitRouteControl()
+        {
+            if (new global::ZalbeNex.RouteControl.ModuleValidator().License == null)
+            {
+                return;
+            }
+            _routeManager = new RouteManager(this, ReportManager, _gisManager);
+            foreach (ToolStripItem item in MainToolStrip.Items)
+            {
+                item.Visible |= "RouteControlPlugin".Equals(item.Tag);
             }
         }
 
@@ -753,6 +773,10 @@ namespace ZalbeNex
             }
             _replicator.Stop();
             _zoneMonitor.Dispose();
+            if (_routeManager != null)
+            {
+                _routeManager.Dispose();
+            }
             _smsTranslator.Dispose();
             _systemTablesWorker.Dispose();
             _gisManager.SaveConfig();
@@ -961,7 +985,7 @@ namespace ZalbeNex
 
         public object GetRouteManager()
         {
-            return null;
+            return _routeManager;
         }
 
         /// <summary>
@@ -1028,8 +1052,25 @@ namespace ZalbeNex
             }
         }
 
+        /// <summary>
+        /// The reports' window: which reports the Reports drop-down lists, and how the reports show motor
+        /// hours; the drop-down follows what it applies.
+        /// </summary>
         public void ShowReportWizard()
         {
+            using (var form = new ZalbeNex.Reports.Forms.ReportSettingsForm(ReportManager.ReportItems, ReportManager))
+            {
+                form.ApplyButtonClick += (sender, e) =>
+                    {
+                        var reports = (ToolStripDropDownButton)MainToolStrip.Items["tsbReports"];
+                        reports.DropDownItems.Clear();
+                        foreach (var report in ReportManager.ListedReports)
+                        {
+                            reports.DropDownItems.Add(new ToolStripMenuItem(report.Name, null, ReportClick) { Tag = report });
+                        }
+                    };
+                form.ShowDialog(this);
+            }
         }
 
         /// <summary>
