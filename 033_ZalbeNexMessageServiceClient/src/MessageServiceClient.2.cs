@@ -10,11 +10,6 @@ using ZalbeNex.MessageServiceClient.ScoutMessageService;
 
 namespace ZalbeNex.MessageServiceClient
 {
-    public delegate void AddMessageDelegate(MessageInfo message);
-    public delegate void AddTaskDelegate(TaskInfo task);
-    public delegate void GetOwnUserCodeDelegate(int userCode);
-    public delegate void GetUserList(List<UserInfo> list);
-    
     public class MessageServiceClientWorker : IDisposable, INotifyPropertyChanged
     {
         /// <summary>

@@ -327,6 +327,7 @@ namespace ZalbeNex.MessageServiceClient
             {
                 return;
             }
+            _service.Abort();
         }
 
         #endregion

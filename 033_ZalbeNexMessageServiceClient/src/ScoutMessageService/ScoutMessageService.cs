@@ -120,5 +120,17 @@ namespace ZalbeNex.MessageServiceClient.ScoutMessageService {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         TaskSetToUser = 7,
+        
+        // The names that the client's callers (ZalbeNex.Wpf's message client) give these kinds, which the contract
+        // (older) names otherwise: a chat message, a new task, a task's status changed, a message within a task, data
+        // added to a task
+        Chat = Usual,
+        NewTask = TaskCreate,
+        TaskStatus = TaskStateChange,
+        TaskStatusChanged = TaskStateChange,
+        UpdateTask = TaskStateChange,
+        TaskMessage = TaskInfo,
+        MessageToDispatcher = TaskInfo,
+        TaskAdditional = TaskInputValue,
     }
 }
