@@ -34,5 +34,18 @@ namespace ZalbeNex.Mvvm.Core
         {
             _execute(parameter);
         }
+
+        /// <summary>
+        /// Whether the command can run with no parameter (the route wizard's form asks so)
+        /// </summary>
+        public bool CanExecute()
+        {
+            return CanExecute(null);
+        }
+
+        public void Execute()
+        {
+            Execute(null);
+        }
     }
 }

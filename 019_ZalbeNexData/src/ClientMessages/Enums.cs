@@ -1,25 +1,23 @@
 namespace ZalbeNex.Data.ClientMessages
 {
     /// <summary>
-    /// Stored as a byte; the numbers are explicit and must stay fixed.
+    /// Whether the dispatcher has read a message (a message of his own is stored as read); stored as a byte.
     /// </summary>
     public enum MessageStatus : byte
     {
-        Created = 0,
-        Sended = 1,
-        Received = 2,
-        Readed = 3
+        New = 0,
+        Readed = 1
     }
 
     /// <summary>
-    /// Readed is 0, so it is the default state.
+    /// What the dispatcher has not yet seen of a task: nothing (Readed, the default), the whole task (new, or with data
+    /// added), a new message in it, or its status changed by a driver.
     /// </summary>
     public enum TaskState : byte
     {
         Readed = 0,
-        NewTask,
-        AddedComments,
-        WaitingStatusChange,
-        StatusChanged
+        FullNew,
+        NewMessage,
+        UpdateTask
     }
 }

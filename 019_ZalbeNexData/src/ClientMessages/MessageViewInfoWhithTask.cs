@@ -5,8 +5,23 @@ namespace ZalbeNex.Data.ClientMessages
     /// </summary>
     public class MessageViewInfoWhithTask
     {
+        public MessageViewInfoWhithTask(MessageViewInfo messageInfo, TaskViewInfo taskInfo)
+        {
+            MessageInfo = messageInfo;
+            TaskInfo = taskInfo;
+        }
+
         public MessageViewInfo MessageInfo { get; set; }
 
         public TaskViewInfo TaskInfo { get; set; }
+
+        /// <summary>
+        /// Whether the message is shown on the map (its message's mark).
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return MessageInfo.IsChecked; }
+            set { MessageInfo.IsChecked = value; }
+        }
     }
 }

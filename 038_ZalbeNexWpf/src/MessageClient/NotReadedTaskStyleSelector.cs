@@ -15,7 +15,7 @@ namespace ZalbeNex.Wpf.MessageClient
             if (item is TaskViewInfo)
             {
                 var task = item as TaskViewInfo;
-               if (task.State != TaskState.UNREADED)
+               if (task.State != TaskState.Readed)
                 {
                     return  NotReadedTaskStyle;
                 }

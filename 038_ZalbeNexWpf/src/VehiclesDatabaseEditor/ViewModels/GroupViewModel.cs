@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using ZalbeNex.Database.DAO.Entities;
+using ZalbeNex.Mvvm.Core;
 using ZalbeNex.Wpf.VehiclesDatabaseEditor.Base;
 using System.Linq;
 

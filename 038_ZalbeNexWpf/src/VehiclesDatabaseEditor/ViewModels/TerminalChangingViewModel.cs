@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 
+using ZalbeNex.Mvvm.Core;
 using ZalbeNex.Wpf.VehiclesDatabaseEditor.Base;
 using ZalbeNex.Wpf.Properties;
 

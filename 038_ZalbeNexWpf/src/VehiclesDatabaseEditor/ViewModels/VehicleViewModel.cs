@@ -14,6 +14,7 @@ using ZalbeNex.Data;
 using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.UI.Forms;
+using ZalbeNex.Mvvm.Core;
 using ZalbeNex.Wpf.VehiclesDatabaseEditor.Base;
 using ZalbeNex.Wpf.VehiclesDatabaseEditor.Views;
 using Unity;
@@ -21,7 +22,6 @@ using System.Collections.ObjectModel;
 using ZalbeNex.Database.DAO.Entities;
 using System.Collections.Specialized;
 using ZalbeNex.MessageServiceClient;
-using DataObject = ZalbeNex.Data.DataObject;
 
 namespace ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels
 {
@@ -683,6 +683,8 @@ namespace ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels
         private bool IsInit { get; set; }
 
         /// <summary>
+        /// The protocols' codes are those of the server's contract (Scout.Common's ProtocolCode); Navis CH-4713 has none
+        /// there and stands as Unknown.
         /// Builds the protocol list: Scout protocols first in their fixed order, with Default
         /// third, and then all other protocols sorted by Name.
         /// </summary>
@@ -690,64 +692,64 @@ namespace ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels
         {
             var scout = new List<Protocol>
             {
-                new Protocol(ProtocolCode.ScoutMobileTerminalProtocol500, "Scout MT500"),
-                new Protocol(ProtocolCode.MT500Series, "Scout MT500 series"),
+                new Protocol(ProtocolCode.ScoutMT500, "Scout MT500"),
+                new Protocol(ProtocolCode.ScoutMT510, "Scout MT500 series"),
                 Protocol.Default,
-                new Protocol(ProtocolCode.ScoutMobileTerminalProtocol700, "Scout MT700"),
-                new Protocol(ProtocolCode.ScoutMobileTerminalProtocol700285, "Scout MT700 285"),
+                new Protocol(ProtocolCode.ScoutMt700, "Scout MT700"),
+                new Protocol(ProtocolCode.ScoutMt700_285, "Scout MT700 285"),
                 new Protocol(ProtocolCode.ScoutNavigator, "Scout Navigator"),
                 new Protocol(ProtocolCode.ScoutNavigatorLite, "Scout Navigator Lite"),
-                new Protocol(ProtocolCode.ScoutRXProtocol, "Scout RX"),
-                new Protocol(ProtocolCode.ScoutOpenProtocol, "ScoutOpen"),
+                new Protocol(ProtocolCode.ScoutRx, "Scout RX"),
+                new Protocol(ProtocolCode.ScoutRxExtended, "ScoutOpen"),
             };
 
             var other = new List<Protocol>
             {
-                new Protocol(ProtocolCode.SidN_ASC5, "ASC 5"),
-                new Protocol(ProtocolCode.SigN_ASC, "ASC 6"),
-                new Protocol(ProtocolCode.SidN_AvtoGraf, "АвтоГРАФ GSM"),
-                new Protocol(ProtocolCode.SidN_AvtoGraf2, "АвтоГРАФ GSM 2"),
-                new Protocol(ProtocolCode.SidN_AvtoGrafWiFi, "АвтоГРАФ WiFi"),
-                new Protocol(ProtocolCode.SidN_AvtofonMayak, "Avtofon Mayak 5.6"),
-                new Protocol(ProtocolCode.SidN_Azimut, "Azimut GSM"),
-                new Protocol(ProtocolCode.SidN_Autoscan, "Autoscan"),
-                new Protocol(ProtocolCode.SidN_Falcom, "Falcom STEPP II"),
-                new Protocol(ProtocolCode.SidN_Galileo, "Galileo"),
-                new Protocol(ProtocolCode.SidN_Gelix2, "Gelix 2"),
-                new Protocol(ProtocolCode.SidN_Genlock31, "Genlock31E"),
-                new Protocol(ProtocolCode.SidN_Globalsat, "Globalsat TR-102, TR-151"),
-                new Protocol(ProtocolCode.SidN_Globalsat2, "Globalsat TR-203, TR-206"),
-                new Protocol(ProtocolCode.SidN_Granit4, "Granit 4"),
-                new Protocol(ProtocolCode.SidN_Granit7, "Granit 7"),
-                new Protocol(ProtocolCode.SidN_Hiton, "Hiton"),
-                new Protocol(ProtocolCode.SidN_IRZST, "IRZ ST270"),
-                new Protocol(ProtocolCode.SidN_IRZTM4, "IRZ TM4"),
-                new Protocol(ProtocolCode.SidN_Lineguard, "Lineguard"),
-                new Protocol(ProtocolCode.Retranslator, "M2M retranslator"),
-                new Protocol(ProtocolCode.SidN_Meitrack, "Meitrack VT310,GT30,GT60"),
-                new Protocol(ProtocolCode.SidN_Navis, "Navis CH-4713"),
-                new Protocol(ProtocolCode.SidN_NaviTech, "NaviTech UTP4"),
-                new Protocol(ProtocolCode.SidN_NovacomTrack, "Novacom Track"),
-                new Protocol(ProtocolCode.SidN_Omega, "Omega"),
-                new Protocol(ProtocolCode.SidN_Omnicomm, "OmnicommFAS"),
-                new Protocol(ProtocolCode.SidN_Portman, "Portman GT-2000NP"),
-                new Protocol(ProtocolCode.SidN_QuectelGL100, "Quectel GL100"),
-                new Protocol(ProtocolCode.ReportSystemsProtocol, "Report Systems Zenit, Drive"),
-                new Protocol(ProtocolCode.SID_NN_RitmVoyager, "RITM Voyager"),
-                new Protocol(ProtocolCode.SID_NN_RitmVoyager2, "RITM Voyager 2"),
-                new Protocol(ProtocolCode.SidN_Ruptela, "Ruptela FM3"),
-                new Protocol(ProtocolCode.Shkiper, "Shkiper 01, 01E, 01M"),
+                new Protocol(ProtocolCode.Asc, "ASC 5"),
+                new Protocol(ProtocolCode.Asc6, "ASC 6"),
+                new Protocol(ProtocolCode.Autograph, "АвтоГРАФ GSM"),
+                new Protocol(ProtocolCode.Autograph2, "АвтоГРАФ GSM 2"),
+                new Protocol(ProtocolCode.AutographWiFi, "АвтоГРАФ WiFi"),
+                new Protocol(ProtocolCode.AvtofonM, "Avtofon Mayak 5.6"),
+                new Protocol(ProtocolCode.Azimut, "Azimut GSM"),
+                new Protocol(ProtocolCode.Autoscan, "Autoscan"),
+                new Protocol(ProtocolCode.FalcomStepp2, "Falcom STEPP II"),
+                new Protocol(ProtocolCode.Galileo, "Galileo"),
+                new Protocol(ProtocolCode.Gelix, "Gelix 2"),
+                new Protocol(ProtocolCode.Genlock31E, "Genlock31E"),
+                new Protocol(ProtocolCode.Tr102, "Globalsat TR-102, TR-151"),
+                new Protocol(ProtocolCode.Tr203, "Globalsat TR-203, TR-206"),
+                new Protocol(ProtocolCode.Granit4, "Granit 4"),
+                new Protocol(ProtocolCode.Granit7, "Granit 7"),
+                new Protocol(ProtocolCode.Hiton, "Hiton"),
+                new Protocol(ProtocolCode.IgevskST270, "IRZ ST270"),
+                new Protocol(ProtocolCode.IgevskTM4, "IRZ TM4"),
+                new Protocol(ProtocolCode.LineGuard, "Lineguard"),
+                new Protocol(ProtocolCode.M2M, "M2M retranslator"),
+                new Protocol(ProtocolCode.Meitrack, "Meitrack VT310,GT30,GT60"),
+                new Protocol(ProtocolCode.Unknown, "Navis CH-4713"),
+                new Protocol(ProtocolCode.NaviTechUTP4, "NaviTech UTP4"),
+                new Protocol(ProtocolCode.NovacomGns, "Novacom Track"),
+                new Protocol(ProtocolCode.Omega, "Omega"),
+                new Protocol(ProtocolCode.OmnicomFas, "OmnicommFAS"),
+                new Protocol(ProtocolCode.Portman, "Portman GT-2000NP"),
+                new Protocol(ProtocolCode.Quectel, "Quectel GL100"),
+                new Protocol(ProtocolCode.ReportSystems, "Report Systems Zenit, Drive"),
+                new Protocol(ProtocolCode.Voyager, "RITM Voyager"),
+                new Protocol(ProtocolCode.Voyager2, "RITM Voyager 2"),
+                new Protocol(ProtocolCode.Ruptela, "Ruptela FM3"),
+                new Protocol(ProtocolCode.Skipper, "Shkiper 01, 01E, 01M"),
                 new Protocol(ProtocolCode.Signal, "Signal"),
-                new Protocol(ProtocolCode.SID_NN_ShtrihTaxo, "SHTRIH-TaxoRUS 1.2"),
-                new Protocol(ProtocolCode.SidN_SkyWay, "SkyWave 8100C"),
-                new Protocol(ProtocolCode.SID_NN_Statt, "STATT"),
-                new Protocol(ProtocolCode.SID_NN_TELTONIKA_FM, "Teltonika FM"),
-                new Protocol(ProtocolCode.SID_NN_TELTONIKA_GH1201, "Teltonika GH1201"),
-                new Protocol(ProtocolCode.SID_NN_TELTONIKA_GH3000, "Teltonika GH3000"),
-                new Protocol(ProtocolCode.SID_NN_KASBY_DT_20, "Kasby DT-20"),
-                new Protocol(ProtocolCode.ScoutIncotexMercury, "Incotex Mercury TA-001"),
-                new Protocol(ProtocolCode.SID_NN_EGTS, "EGTS"),
-                new Protocol(ProtocolCode.SID_NN_SpaceTeam_Stabliner, "Spaceteam Stabliner")
+                new Protocol(ProtocolCode.TaxoRus, "SHTRIH-TaxoRUS 1.2"),
+                new Protocol(ProtocolCode.SkyWave, "SkyWave 8100C"),
+                new Protocol(ProtocolCode.STATT, "STATT"),
+                new Protocol(ProtocolCode.TeltonikaFM4XXX, "Teltonika FM"),
+                new Protocol(ProtocolCode.TeltonikaGH1201, "Teltonika GH1201"),
+                new Protocol(ProtocolCode.TeltonikaGh3000, "Teltonika GH3000"),
+                new Protocol(ProtocolCode.Kasby, "Kasby DT-20"),
+                new Protocol(ProtocolCode.Mercury, "Incotex Mercury TA-001"),
+                new Protocol(ProtocolCode.Egts, "EGTS"),
+                new Protocol(ProtocolCode.SpaceteamStabliner, "Spaceteam Stabliner")
             };
 
             other = other.OrderBy(x => x.Name).ToList();
