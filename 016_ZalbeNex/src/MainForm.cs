@@ -74,6 +74,7 @@ namespace ZalbeNex
         private SmsTranslatorForm _smsTranslatorForm;
         private AutoUpdater _autoUpdater;
         private Thread _autoUpdaterThread;
+        private ToolWindow _routeWizard;
 
         public MainForm()
         {
@@ -219,6 +220,7 @@ namespace ZalbeNex
             InitGis(config);
             InitReplication(config);
             InitCurrentData(config);
+            InitRouteWizard();
             InitAutoUpdater(config);
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
@@ -232,6 +234,61 @@ namespace ZalbeNex
             Logger.Info("{0} vehicles in {1} groups, {2} terminals", Vehicles.Count, Groups.Count, Terminals.Count);
             SplashManager.EndSplash();
             return true;
+        }
+
+        /// <summary>
+        /// The route wizard's button on the main tool strip; the wizard follows the vehicle chosen.
+        /// </summary>
+        private void InitRouteWizard()
+        {
+            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.route, TsbRouteWizardClick) { Name = "tsbRouteWizard" });
+            OnSelectedVehicleChanged += (sender, vehicle) =>
+            {
+                if (_routeWizard != null && !_routeWizard.IsDisposed)
+                {
+                    SetRouteWizardVehicle(vehicle);
+                }
+            };
+        }
+
+        /// <summary>
+        /// The route wizard (a WPF view in a window docked at the right), on the vehicle chosen; shown again when it
+        /// is open. Where WPF cannot run (Mono has none), it does not open.
+        /// </summary>
+        private void TsbRouteWizardClick(object sender, EventArgs e)
+        {
+            var button = (ToolStripItem)sender;
+            if (_routeWizard != null && !_routeWizard.IsDisposed)
+            {
+                _routeWizard.Focus();
+                return;
+            }
+            try
+            {
+                _routeWizard = CreateRouteWizard();
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, Resources.MainForm_RouteWizard_CannotBuildRoute);
+                return;
+            }
+            button.ToolTipText = Resources.MainForm_TsbRouteWizardClick_RouteWizardOpen;
+            _routeWizard.Disposed += (s, args) => button.ToolTipText = Resources.MainForm_RouteWizardClosed;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private ToolWindow CreateRouteWizard()
+        {
+            var form = new WpfRouteWizardForm { Name = "RouteWizardForm" };
+            form.SetSelectedVehicle(HierarchyAccessor.LastSelectedVehicle);
+            DockingManager.DockWindow(form, DockPosition.Right);
+            return form;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SetRouteWizardVehicle(Vehicle vehicle)
+        {
+            ((WpfRouteWizardForm)_routeWizard).SetSelectedVehicle(vehicle);
         }
 
         /// <summary>

@@ -72,9 +72,20 @@ namespace ZalbeNex.Core.Forms
                     GetxControl(mailTabPage, _viewFactory.CreateMailView())
                 }
             );
-            // The pages that this version has no view for (the vehicles' database editor, the
-            // users, the view settings) are left out.
-            foreach (RadPageViewPage page in new[] { dbEditorTabPage, usersTabPage, viewTabPage })
+            // The vehicles' database editor is a WPF view: where WPF cannot run (Mono has none), its
+            // page is left out.
+            try
+            {
+                _allPages.Add(GetxControl(dbEditorTabPage, _viewFactory.CreateMonitoringView(_replicator)));
+            }
+            catch (Exception ex)
+            {
+                NLog.LogManager.GetCurrentClassLogger().Warn("The vehicles' database editor cannot be shown: {0}", ex.Message);
+                optionsTabControl.Pages.Remove(dbEditorTabPage);
+            }
+            // The pages that this version has no view for (the users, the view settings) are left
+            // out.
+            foreach (RadPageViewPage page in new[] { usersTabPage, viewTabPage })
                 optionsTabControl.Pages.Remove(page);
             AllControlsLocalized();
         }
@@ -227,6 +238,17 @@ namespace ZalbeNex.Core.Forms
 
         private void UpdateMonitoringObjects()
         {
+            // The vehicles' database editor writes what it changed to the database; the main
+            // window then loads the database's objects again.
+            var monitoringOptions = _allPages.OfType<IMonitoringOptions>().FirstOrDefault();
+            if (monitoringOptions != null && monitoringOptions.IsChanged)
+            {
+                monitoringOptions.SaveChanges();
+                if (DatabaseState == DatabaseChangeState.Nothing)
+                    DatabaseState = DatabaseChangeState.Updated;
+                DialogResult = DialogResult.OK;
+            }
+
             // This checks the page that was shown when OK was pressed, not the objects page.
             // Snapshot option classes always report IsChanged as true.
             if (_currentPage.IsChanged)

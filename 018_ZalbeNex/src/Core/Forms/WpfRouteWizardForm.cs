@@ -1,8 +1,11 @@
 using System.Windows.Input;
 
+using Scout.Common.Libraries.MicrosoftUnity;
+using Unity;
 using ZalbeNex.Core.Tools;
 using ZalbeNex.Wpf.RouteWizard;
 using ZalbeNex.Core;
+using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Vehicles;
 
 using DialogResult = System.Windows.Forms.DialogResult;
@@ -44,8 +47,8 @@ namespace ZalbeNex.Core.Forms
         {
             InitializeComponent();
             // The synchronizer wraps this window, so view model callbacks can be marshalled onto
-            // its UI thread.
-            _vm = new RouteWizardViewModel(MainWindow.GetInstance(), new WpfSynchronizeInvoke(this));
+            // its UI thread. The program's main window is the plug-ins' host.
+            _vm = new RouteWizardViewModel(IoC.Container.Resolve<IPluginHost>(), new WpfSynchronizeInvoke(this));
             _vm.DoubleClickCommand = _vm.OpenReportProperties;
             _vm.RefreshSelectedRow += _vm.RefreshBonuses;
             _vm.ErrorRowHandling += _vm.ShowErroRow;

@@ -3,16 +3,15 @@ namespace ZalbeNex.Core.Views
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Linq;
     using System.Windows.Forms;
 
-    using ZalbeNex.Core.Forms.Helpers;
     using ZalbeNex.Data.Interfaces.Options;
     using common = Common;
     using ZalbeNex.Database.DAO;
-    using ZalbeNex.Database.DAO.Entities.Helpers;
     using ZalbeNex.Wpf.VehiclesDatabaseEditor;
     using ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels;
-    using ZalbeNex.Wpf.VehiclesDatabaseEditor.Wpf.Helpers;
+    using ZalbeNex.Wpf.VehiclesDatabaseEditor.Views;
 
     /// <summary>
     /// The monitoring options view.
@@ -31,6 +30,10 @@ namespace ZalbeNex.Core.Views
         /// code that builds one from the other has to convert the keys.
         /// </summary>
         private Dictionary<int, string> _groupNames;
+        /// <summary>
+        /// The program's replicator, whose writing stops when the objects are saved: the program makes a new one on them.
+        /// </summary>
+        private readonly ZalbeNex.Data.Interfaces.IReplicator _replicator;
 
         #endregion
 
@@ -46,6 +49,11 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MonitoringOptionsView(ZalbeNex.Data.Interfaces.IConfig config, ZalbeNex.Data.Interfaces.IReplicator replicator)
         {
+            InitializeComponent();
+            _replicator = replicator;
+            _editor = new EditorViewModel(config);
+            CreateGroupsDictionary();
+            Load += MonitoringOptionsViewLoad;
         }
         #region Methods
 
@@ -55,6 +63,12 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CreateEditorView()
         {
+            // Telerik's WPF controls take the windows' theme; its default is their own
+            var themeName = Telerik.WinControls.ThemeResolutionService.ApplicationThemeName ?? string.Empty;
+            if (themeName.Contains("Default"))
+                themeName = string.Empty;
+            elementHost.Child = new EditorView(themeName) { DataContext = _editor };
+            _editor.CurrentGroup = MonitoringObjectGroup.AllObjectsGroup;
         }
 
         /// <summary>
@@ -63,6 +77,7 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CreateGroupsDictionary()
         {
+            _groupNames = _editor.AllGroups.ToDictionary(g => g.Id, g => g.Name);
         }
         #endregion
 
@@ -80,6 +95,9 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MonitoringOptionsViewLoad(object sender, EventArgs e)
         {
+            // The WPF editor is made when the page is first shown
+            if (elementHost.Child == null)
+                CreateEditorView();
         }
         #endregion
 
@@ -90,11 +108,10 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public bool IsChanged
         {
-            // Always true, so a caller that checks this flag will always call SaveChanges for this
-            // page.
+            // True once the editor has changed a group or an object, so that SaveChanges is called for this page.
             get
             {
-                return true;
+                return _editor.IsDataChanged;
             }
         }
 
@@ -103,11 +120,9 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public List<MonitoringObjectDao> ChangedObjects
         {
-            // Returns null, not an empty list, so callers must check for null before they
-            // enumerate.
             get
             {
-                return null;
+                return _editor.ChangedObjects;
             }
         }
 
@@ -116,10 +131,9 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public List<MonitoringObjectDao> RemovedObjects
         {
-            // Returns null, not an empty list; check for null before you enumerate.
             get
             {
-                return null;
+                return _editor.RemovedObjects;
             }
         }
 
@@ -128,10 +142,9 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public List<ZalbeNex.Database.DAO.Entities.Group> AllGroups
         {
-            // Returns null; callers must handle the missing list.
             get
             {
-                return null;
+                return _editor.AllGroups;
             }
         }
 
@@ -140,10 +153,11 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         public Dictionary<string, string> GroupsNames
         {
-            // Returns null; callers must handle the missing dictionary.
+            // The groups renamed: each one's name when the page was made, with its name now.
             get
             {
-                return null;
+                return _editor.AllGroups.Where(g => _groupNames.ContainsKey(g.Id) && _groupNames[g.Id] != g.Name)
+                    .ToDictionary(g => _groupNames[g.Id], g => g.Name);
             }
         }
 
@@ -153,6 +167,8 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SaveChanges()
         {
+            _replicator.StopDatabaseWrite();
+            _editor.SaveChanges();
         }
         #endregion
 
@@ -167,6 +183,13 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                if (components != null)
+                    components.Dispose();
+                _editor.CloseWorkspaces();
+            }
+            base.Dispose(disposing);
         }
         #endregion
 
@@ -178,6 +201,23 @@ namespace ZalbeNex.Core.Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            elementHost = new System.Windows.Forms.Integration.ElementHost();
+            SuspendLayout();
+            // 
+            // elementHost
+            // 
+            elementHost.Dock = DockStyle.Fill;
+            elementHost.Location = new System.Drawing.Point(0, 0);
+            elementHost.Name = "elementHost";
+            elementHost.TabIndex = 0;
+            elementHost.Child = null;
+            // 
+            // MonitoringOptionsView
+            // 
+            Controls.Add(elementHost);
+            Name = "MonitoringOptionsView";
+            Size = new System.Drawing.Size(1013, 478);
+            ResumeLayout(false);
         }
         private System.ComponentModel.IContainer components;
         /// <summary>

@@ -81,5 +81,13 @@ namespace ZalbeNex.Core.Views
         {
             return new MailOptionsView(_config.MailSettings);
         }
+
+        /// <summary>
+        /// The vehicles' database editor (a WPF view) on the main database's groups and objects.
+        /// </summary>
+        public Control CreateMonitoringView(IReplicator replicator)
+        {
+            return new MonitoringOptionsView(_config, replicator);
+        }
     }
 }
