@@ -13,10 +13,10 @@ namespace ZalbeNex.Data.ClientMessages
     public class TaskViewInfo : INotifyPropertyChanged
     {
         /// <summary>
-        /// Where a task stands (the service's task statuses, in their order); a message that changes a task carries it
-        /// as its MessageAdditional.
+        /// Where a task stands (the service's task statuses, in their order and of their type, so that a status taken as
+        /// an object is the service's too); a message that changes a task carries it as its MessageAdditional.
         /// </summary>
-        public enum TaskStatus : byte
+        public enum TaskStatus
         {
             Opened,
             Assigned,
