@@ -14,69 +14,22 @@ using Telerik.Windows.Data;
 namespace Telerik.Windows.Controls
 {
     /// <summary>
-    /// The base of Telerik's data controls: their items, the item selected and its change.
+    /// The base of Telerik's data controls: the change of the item selected.
     /// </summary>
     public partial class DataControl : Control
     {
-        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(DataControl));
-
-        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(DataControl),
-            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((DataControl)d).OnSelectedItemChanged(e)));
-
-        private DataItemCollection _items;
-
-        public IEnumerable ItemsSource
-        {
-            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
-            set { SetValue(ItemsSourceProperty, value); }
-        }
-
-        /// <summary>
-        /// The items of ItemsSource that the view's filter lets through.
-        /// </summary>
-        public DataItemCollection Items
-        {
-            get { return _items ?? (_items = new DataItemCollection(this)); }
-        }
-
-        public object SelectedItem
-        {
-            get { return GetValue(SelectedItemProperty); }
-            set { SetValue(SelectedItemProperty, value); }
-        }
-
         public event EventHandler<SelectionChangeEventArgs> SelectionChanged;
 
-        private void OnSelectedItemChanged(DependencyPropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
+            base.OnPropertyChanged(e);
             var handler = SelectionChanged;
-            if (handler != null)
+            if (e.Property == SelectedItemProperty && handler != null)
             {
                 handler(this, new SelectionChangeEventArgs(
                     e.OldValue == null ? new object[0] : new[] { e.OldValue },
                     e.NewValue == null ? new object[0] : new[] { e.NewValue }));
             }
-        }
-    }
-
-    /// <summary>
-    /// The items that a data control shows: its source's items that pass the filter.
-    /// </summary>
-    public partial class DataItemCollection : IEnumerable
-    {
-        private readonly DataControl _owner;
-
-        public DataItemCollection(DataControl owner)
-        {
-            _owner = owner;
-        }
-
-        public Predicate<object> Filter { get; set; }
-
-        public IEnumerator GetEnumerator()
-        {
-            var source = _owner.ItemsSource ?? new object[0];
-            return source.Cast<object>().Where(item => Filter == null || Filter(item)).GetEnumerator();
         }
     }
 
@@ -143,17 +96,6 @@ namespace Telerik.Windows.Controls
 
     public partial class GridViewImageColumn : GridViewBoundColumnBase
     {
-    }
-
-    /// <summary>
-    /// A grid's columns, also found by their unique name.
-    /// </summary>
-    public partial class GridViewColumnCollection : ObservableCollection<GridViewColumn>
-    {
-        public GridViewColumn this[string uniqueName]
-        {
-            get { return this.FirstOrDefault(c => c.UniqueName == uniqueName); }
-        }
     }
 
     public enum SortingState
@@ -236,13 +178,7 @@ namespace Telerik.Windows.Controls.GridView
     /// </summary>
     public partial class GridViewDataControl : DataControl
     {
-        private readonly GridViewColumnCollection _columns = new GridViewColumnCollection();
         private readonly FilterDescriptorCollection _filterDescriptors = new FilterDescriptorCollection();
-
-        public GridViewColumnCollection Columns
-        {
-            get { return _columns; }
-        }
 
         public FilterDescriptorCollection FilterDescriptors
         {
@@ -268,6 +204,17 @@ namespace Telerik.Windows.Controls.GridView
     public partial class GridViewCell : Control
     {
         public GridViewRow ParentRow { get; set; }
+    }
+
+    /// <summary>
+    /// A grid's columns, also found by their unique name.
+    /// </summary>
+    public partial class GridViewColumnCollection
+    {
+        public GridViewColumn this[string uniqueName]
+        {
+            get { return this.FirstOrDefault(c => c.UniqueName == uniqueName); }
+        }
     }
 
     /// <summary>
@@ -337,6 +284,14 @@ namespace Telerik.Windows.Data
     {
     }
 
+    /// <summary>
+    /// The filter of the rows that a data control shows.
+    /// </summary>
+    public partial class DataItemCollection
+    {
+        public Predicate<object> Filter { get; set; }
+    }
+
     public enum FilterOperator
     {
         IsLessThan,
@@ -351,16 +306,5 @@ namespace Telerik.Windows.Data
         DoesNotContain,
         IsContainedIn,
         IsNotContainedIn
-    }
-}
-
-namespace Telerik.Windows.Controls.TreeListView
-{
-    /// <summary>
-    /// A row of the tree list; 038 uses nothing of this namespace, but the XAML namespace that its views name maps it,
-    /// so the generated code imports it.
-    /// </summary>
-    public partial class TreeListViewRow
-    {
     }
 }
