@@ -65,6 +65,7 @@ namespace Program.Tests
                 foreach (var copy in copies.Where(copy => !copy.HasExited))
                 {
                     copy.Kill();
+                    copy.WaitForExit();
                 }
             }
         }
