@@ -14,6 +14,7 @@ namespace ZalbeNex.Wpf.Controls
         public GraphicControl()
         {
             InitializeComponent();
+            stockChart.IndicatedTimeChanged += StockChartIndicatedTimeChanged;
         }
 
         public StockChart StockChart

@@ -26,6 +26,7 @@ namespace AlvaTro.Windows.Stock
         private readonly ObservableCollection<DataSet> _dataSets;
         private readonly ObservableCollection<Chart> _charts;
         private int _periodSelection;
+        private DateTime _indicatedTime;
 
         public StockChart()
         {
@@ -40,6 +41,11 @@ namespace AlvaTro.Windows.Stock
         /// Occurs when the chart is refreshed with new data.
         /// </summary>
         public event EventHandler DataUpdated;
+
+        /// <summary>
+        /// Occurs when the time that the chart's cursor indicates moves.
+        /// </summary>
+        public event EventHandler<IndicatedTimeChangeEventArgs> IndicatedTimeChanged;
 
         public ObservableCollection<DataSet> DataSets
         {
@@ -73,6 +79,26 @@ namespace AlvaTro.Windows.Stock
         public DataSet MainDataSet
         {
             get { return _dataSets.FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// The time that the chart's cursor indicates; the renderer moves it with the mouse.
+        /// </summary>
+        public DateTime IndicatedTime
+        {
+            get { return _indicatedTime; }
+            set
+            {
+                if (_indicatedTime == value)
+                {
+                    return;
+                }
+                _indicatedTime = value;
+                if (IndicatedTimeChanged != null)
+                {
+                    IndicatedTimeChanged(this, new IndicatedTimeChangeEventArgs(value));
+                }
+            }
         }
 
         public Scroller Scroller { get; private set; }
@@ -144,6 +170,15 @@ namespace AlvaTro.Windows.Stock
     /// </summary>
     public class IndicatedTimeChangeEventArgs : EventArgs
     {
+        public IndicatedTimeChangeEventArgs(DateTime time)
+        {
+            Time = time;
+        }
+
+        /// <summary>
+        /// The time indicated now.
+        /// </summary>
+        public DateTime Time { get; private set; }
     }
 
     /// <summary>

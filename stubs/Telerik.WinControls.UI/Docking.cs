@@ -30,6 +30,8 @@ namespace Telerik.WinControls.UI.Docking
         public RadDock DockManager { get; internal set; }
         public AllowedDockState AllowedDockState { get; set; } = AllowedDockState.All;
         public DockWindowCloseAction CloseAction { get; set; } = DockWindowCloseAction.CloseAndDispose;
+        /// <summary>The icon of the window's tab and caption.</summary>
+        public System.Drawing.Icon Icon { get; set; }
 
         public DockState DockState
         {

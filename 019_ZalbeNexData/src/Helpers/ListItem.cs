@@ -26,6 +26,11 @@ namespace ZalbeNex.Data.Helpers
         public bool IsChecked { get; set; }
 
         /// <summary>
+        /// Whether the item cannot be checked.
+        /// </summary>
+        public bool Disabled { get; set; }
+
+        /// <summary>
         /// New items start unchecked.
         /// </summary>
         public CheckedListItem(string setText, object setData)

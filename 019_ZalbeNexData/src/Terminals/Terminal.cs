@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using ZalbeNex.Data.DeviceProfiles;
@@ -226,6 +228,16 @@ namespace ZalbeNex.Data.Terminals
         }
 
         public ProtocolCode ProtocolCode { get; set; }
+
+        /// <summary>
+        /// The sensors of type TSensor among the profile's analog, digital and other sensors (TCollection names
+        /// the kind of collection they are kept in).
+        /// </summary>
+        public List<TSensor> GetSensorProfileObjects<TCollection, TSensor>() where TCollection : IEnumerable
+        {
+            var collections = new IEnumerable[] { Profile.AnalogSensors, Profile.DigitalSensors, Profile.Sensors };
+            return collections.Where(collection => collection != null).SelectMany(collection => collection.Cast<object>()).OfType<TSensor>().ToList();
+        }
 
         /// <summary>
         /// Copies the time, port values and raw data, but leaves the position, speed and course

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using ZalbeNex.Data.Routes;
+
 namespace ZalbeNex.Data.DeviceProfiles.Sensors
 {
 	/// <summary>
@@ -83,6 +86,11 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 			var state = (value >> DIN & 1) > 0;
 			if (Inverted) state = !state;
 			return state;
+		}
+
+		public override Dictionary<string, object> GetValue(RoutePoint point)
+		{
+			return new Dictionary<string, object> { { Name, DecodeState(point.DIG_IO) } };
 		}
 
 		public bool DecodeState(ushort value, int index)

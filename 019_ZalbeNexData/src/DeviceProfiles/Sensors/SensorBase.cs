@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using ZalbeNex.Data.Routes;
 
 namespace ZalbeNex.Data.DeviceProfiles.Sensors
 {
@@ -20,6 +22,36 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
         public int ID { get; set; }
 
         public string Description { get; set; }
+
+        /// <summary>
+        /// Whether the route player draws the sensor's values on its graphs.
+        /// </summary>
+        public bool DisplayOnGraphs { get; set; }
+
+        /// <summary>
+        /// Whether the sensor can be drawn on the graphs: when it is used.
+        /// </summary>
+        public bool DisplayOnGraphsEnabled
+        {
+            get { return Enabled; }
+        }
+
+        /// <summary>
+        /// The unit of the sensor's values; none for a sensor that only has states.
+        /// </summary>
+        public virtual string UnitName
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>
+        /// The sensor's values at a route point, by their names; none for a sensor that reads no value of
+        /// the point.
+        /// </summary>
+        public virtual Dictionary<string, object> GetValue(RoutePoint point)
+        {
+            return new Dictionary<string, object>();
+        }
 
         public object Clone()
         {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using ZalbeNex.Data.Routes;
 using System.Xml.Serialization;
 
 namespace ZalbeNex.Data.DeviceProfiles.Sensors.Analog
@@ -8,11 +10,9 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors.Analog
     /// points, which are read in list order by ascending input value.
     /// </summary>
     [Serializable]
-    public class AnalogSensor : IAnalogChannel
+    public class AnalogSensor : SensorBase, IAnalogChannel
     {
-        public string Name { get; set; }
         public string UnitText { get; set; }
-        public bool Enabled { get; set; }
         public int AIN { get; set; }
         public CalibrationPointCollection CalibrationPoints { get; set; }
         public int DI_Number { get; set; }
@@ -42,6 +42,24 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors.Analog
             Enabled = true;
             CalibrationPoints.Add(new CalibrationPoint(0, 0));
             CalibrationPoints.Add(new CalibrationPoint(maxValue, maxValue));
+        }
+
+        public override string UnitName
+        {
+            get { return UnitText; }
+        }
+
+        /// <summary>
+        /// The calibrated value of the sensor's channel among a point's ADC values.
+        /// </summary>
+        public double GetValue(int[] adcValues)
+        {
+            return GetValue(adcValues[AIN]);
+        }
+
+        public override Dictionary<string, object> GetValue(RoutePoint point)
+        {
+            return new Dictionary<string, object> { { Name, GetValue(point.Ain) } };
         }
 
         /// <summary>

@@ -60,6 +60,23 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors.Analog
             }
         }
 
+        /// <summary>
+        /// The lowest input value (ADC); 0 for an empty table.
+        /// </summary>
+        public double MinAdc
+        {
+            get
+            {
+                double res = Count == 0 ? 0 : this[0].InputValue;
+                for (int i = 1; i < Count; i++)
+                {
+                    if (this[i].InputValue < res)
+                        res = this[i].InputValue;
+                }
+                return res;
+            }
+        }
+
         public double MaxAdc
         {
             get
