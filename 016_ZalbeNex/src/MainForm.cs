@@ -26,6 +26,7 @@ using ZalbeNex.Core.Replication;
 using ZalbeNex.Core.Reports;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.UI;
+using ZalbeNex.Core.WpfRoutePlayer;
 using ZalbeNex.Data;
 using ZalbeNex.Data.Demo.Abstract;
 using ZalbeNex.Data.DeviceProfiles;
@@ -74,6 +75,7 @@ namespace ZalbeNex
         private SmsTranslatorForm _smsTranslatorForm;
         private AutoUpdater _autoUpdater;
         private Thread _autoUpdaterThread;
+        private WpfRoutePlayer _routePlayer;
 
         public MainForm()
         {
@@ -220,6 +222,7 @@ namespace ZalbeNex
             InitReplication(config);
             InitCurrentData(config);
             InitAutoUpdater(config);
+            InitRoutePlayer();
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
                 Register(plugin);
@@ -299,6 +302,10 @@ namespace ZalbeNex
                     VehiclesRenderer.Instance.DrawCurrentPosition(e.Graphics, vehicle, vehicle == HierarchyAccessor.LastSelectedVehicle);
                 }
             }
+            if (_routePlayer != null)
+            {
+                DrawRoutePlayer(e.Graphics);
+            }
             if (EventManager != null)
             {
                 lock (EventManager.Alarms)
@@ -330,6 +337,77 @@ namespace ZalbeNex
             else
             {
                 _addressLabel.Text = Resources.MainForm_MapControlMouseAction_NearestAddress + " " + _gisManager.GetPointAddress(lat, lon, true);
+                if (_routePlayer != null)
+                {
+                    ClickRoutePlayer(e.x, e.y);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The route player's button on the main tool strip, which opens the player on the route built last
+        /// and closes it.
+        /// </summary>
+        private void InitRoutePlayer()
+        {
+            MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_PlayRoute_Open, Resources.routeplayer24x24_2, RoutePlayerClick) { Name = "tsbPlayRoute" });
+        }
+
+        /// <summary>
+        /// Opens the route player (made at its first use) or closes it. Its window is a WPF view: where WPF does
+        /// not run, the player cannot be made, and the user is told why.
+        /// </summary>
+        private void RoutePlayerClick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (_routePlayer == null)
+                {
+                    CreateRoutePlayer();
+                }
+                ToggleRoutePlayer((ToolStripItem)sender);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, "The route player cannot be opened");
+                ShowExclamation(ex.Message);
+            }
+        }
+
+        private void CreateRoutePlayer()
+        {
+            _routePlayer = new WpfRoutePlayer(this, _gisManager, ReportManager);
+        }
+
+        private void ToggleRoutePlayer(ToolStripItem button)
+        {
+            var open = !_routePlayer.IsVisible;
+            _routePlayer.IsVisible = open;
+            button.Text = open ? Resources.MainForm_PlayRoute_Close : Resources.MainForm_PlayRoute_Open;
+            _gisManager.Refresh();
+        }
+
+        /// <summary>
+        /// The played route's track and the played vehicle where the player is, with its icons.
+        /// </summary>
+        private void DrawRoutePlayer(System.Drawing.Graphics graphics)
+        {
+            var route = _routePlayer.GetPlayedRoute();
+            var vehicle = route == null || route.Terminal == null ? null : route.Terminal.Vehicle;
+            if (_routePlayer.IsVisible && vehicle != null)
+            {
+                _routePlayer.Draw(graphics, route, vehicle.MoveImage, vehicle.StopImage, _routePlayer.MinStopSpeed, Config.Instance.VehicleIconsScale);
+            }
+        }
+
+        /// <summary>
+        /// A click on the map moves the route player to the track's point clicked.
+        /// </summary>
+        private void ClickRoutePlayer(int x, int y)
+        {
+            if (_routePlayer.IsVisible)
+            {
+                _routePlayer.ClickOnTrack(x, y);
             }
         }
 

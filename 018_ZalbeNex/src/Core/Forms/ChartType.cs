@@ -4,6 +4,7 @@ namespace ZalbeNex.Core.Forms
     {
         OriginalValues,
         CalibratedValues,
-        CalibrationCharacteristic
+        CalibrationCharacteristic,
+        None
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using ZalbeNex.Common;
 using ZalbeNex.Controls;
-using ZalbeNex.Core.Localization;
 using ZalbeNex.Core.Helpers;
 using ZalbeNex.Data;
 using ZalbeNex.Wpf.Controls;
@@ -73,22 +72,20 @@ namespace ZalbeNex.Core.Forms
             _asensor = setAsensor;
             _buildFuelGraph = setBuildFuelGraph;
             _config = config;
-            Text = string.Format("{0}: {1}, {2}", formName, setVehicle.License,
-                                 _asensor.AgroFuelingDeviceUnitName.ToLower());
+            Text = string.Format("{0}: {1}, {2}", formName, setVehicle.GosNumber,
+                                 _asensor.UnitText.ToLower());
 
             // The grid is filled straight from the sensor's calibrations. GetCalibrationData later
             // writes the grid back into that same collection.
-            SetCalibrationData(_asensor.Calibrations);
+            SetCalibrationData(_asensor.CalibrationPoints);
             InitGraph();
             titleBar1.AllowFloating = false;
             _graphicControl = new ZalbeNex.Wpf.Controls.GraphicControl();
             _elementHost.Child = _graphicControl;
-            _terminal = Database.SelectTerminalByMobitelId(setVehicle.Mobitel.Id);
-            selectChartComboBox.Items.Add("Интерполяционный тренд");
-            selectChartComboBox.Items.Add("Линейный тренд");
-            selectChartComboBox.Items.Add("Полином 2й степени");
-            selectChartComboBox.Items.Add("Полином 3й степени");
-            selectChartComboBox.Items.Add("Полином 4й степени");
+            _terminal = setVehicle.Terminal;
+            selectChartComboBox.Items.Add("Значения АЦП");
+            selectChartComboBox.Items.Add("Калиброванные значения");
+            selectChartComboBox.Items.Add("Калибровочная характеристика");
             selectChartComboBox.Items.Add("Без графика топлива");
             // Combo item order must match the ChartType values, because index and enum are cast
             // both ways. The last item must stay the None value.
@@ -134,7 +131,7 @@ namespace ZalbeNex.Core.Forms
             {
                 foreach (var cp in cd)
                 {
-                    grid.Rows.Add(cp.Adc, cp.Value);
+                    grid.Rows.Add(cp.InputValue, cp.OutputValue);
                 }
             }
 
@@ -146,12 +143,12 @@ namespace ZalbeNex.Core.Forms
         /// </summary>
         public void GetCalibrationData()
         {
-            _asensor.Calibrations.Clear();
+            _asensor.CalibrationPoints.Clear();
 
             for (int i = 0; i < grid.Rows.Count; i++)
             {
-                var cp = new CalibrationPoint(Convert.ToInt32(grid.Rows[i].Cells[0].Value), Convert.ToDecimal(grid.Rows[i].Cells[1].Value));
-                _asensor.Calibrations.Add(cp);
+                var cp = new CalibrationPoint(Convert.ToInt32(grid.Rows[i].Cells[0].Value), Convert.ToDouble(grid.Rows[i].Cells[1].Value));
+                _asensor.CalibrationPoints.Add(cp);
             }
 
         }
@@ -166,17 +163,17 @@ namespace ZalbeNex.Core.Forms
 
             foreach (Telerex.GridViewRowInfo row in grid.Rows)
             {
-                by.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDecimal(row.Cells[1].Value)));
+                by.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
             }
 
 
-            by = by.OrderBy(o => o.Adc).ToList();
+            by = by.OrderBy(o => o.InputValue).ToList();
 
             grid.Rows.Clear();
 
             foreach (var variable in by)
             {
-                grid.Rows.Add(variable.Adc, variable.Value);
+                grid.Rows.Add(variable.InputValue, variable.OutputValue);
             }
 
         }
@@ -220,7 +217,7 @@ namespace ZalbeNex.Core.Forms
             GuiHelpers.SetWaitCursor();
             _lineGraphicControl.SetFillColor(Color.FromArgb(255, 255, 255, 255));
 
-                _lineGraphicControl.Serie = new DataSerie(Resources.Channell1, DataSerie.LevelParametr, new ChannelParams(ChannelNames.Adc0));
+                _lineGraphicControl.Serie = new DataSerie(Properties.Resources.WpfCalibrationForm_btnBuild_Click_ADC, DataSerie.LevelParametr, new ChannelParams(ChannelNames.Adc0));
 
             _lineGraphicControl.AddPeriod(points: _points);
 
@@ -241,10 +238,10 @@ namespace ZalbeNex.Core.Forms
 
             // Reloads the points for the current interval on every build, so a changed interval is
             // applied.
-            _points = Database.SelectRpsByTerminalIdAndPeriodForTable
-                (intervalSelectControl.StartTime,
-                intervalSelectControl.EndTime,
-                _terminal.Id);
+            _points = DataLoader.LoadDataTrack
+                (_terminal,
+                intervalSelectControl.BeginDateTime,
+                intervalSelectControl.EndDateTime);
 
             if (_points == null || _points.Count == 0)
             {
@@ -305,7 +302,7 @@ namespace ZalbeNex.Core.Forms
         {
             GetCalibrationData();
 
-            return FuelControl.GetCalibratedValue(adc, _asensor.Calibrations);
+            return FuelControl.GetCalibratedValue(adc, _asensor.CalibrationPoints);
         }
 
         private void ShowAllButtonClick(object sender, EventArgs e)
@@ -507,12 +504,12 @@ namespace ZalbeNex.Core.Forms
             // 
             this.intervalSelectControl.AutoSize = true;
             this.intervalSelectControl.Dock = System.Windows.Forms.DockStyle.Right;
-            this.intervalSelectControl.EndDate = new System.DateTime(2011, 8, 12, 10, 49, 35, 959);
+            this.intervalSelectControl.EndDateTime = new System.DateTime(2011, 8, 12, 10, 49, 35, 959);
             this.intervalSelectControl.Location = new System.Drawing.Point(1008, 0);
             this.intervalSelectControl.MinimumSize = new System.Drawing.Size(300, 210);
             this.intervalSelectControl.Name = "intervalSelectControl";
             this.intervalSelectControl.Size = new System.Drawing.Size(300, 210);
-            this.intervalSelectControl.StartDate = new System.DateTime(2011, 8, 12, 10, 49, 35, 959);
+            this.intervalSelectControl.BeginDateTime = new System.DateTime(2011, 8, 12, 10, 49, 35, 959);
             this.intervalSelectControl.TabIndex = 4;
             // 
             // panel4

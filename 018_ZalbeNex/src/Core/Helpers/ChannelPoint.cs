@@ -52,10 +52,12 @@ namespace ZalbeNex.Core.Helpers
         }
 
         /// <summary>
-        /// Both arguments are ignored; the point keeps default values.
+        /// The point's time and the ADC reading of its input number value.
         /// </summary>
         public ChannelPoint(RoutePoint point, int value)
         {
+            _date = point.DateTime;
+            _inputValue = point.Ain[value];
         }
 
         /// <summary>

@@ -1993,6 +1993,13 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap normalize {
+            get {
+                object obj = ResourceManager.GetObject("normalize", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap notepad {
             get {
                 object obj = ResourceManager.GetObject("notepad", resourceCulture);
@@ -2133,9 +2140,23 @@ namespace ZalbeNex.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap off_stops {
+            get {
+                object obj = ResourceManager.GetObject("off_stops", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap OnLineRoutes {
             get {
                 object obj = ResourceManager.GetObject("OnLineRoutes", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap one_chart {
+            get {
+                object obj = ResourceManager.GetObject("one_chart", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -2452,6 +2473,13 @@ namespace ZalbeNex.Core.Properties {
             get {
                 object obj = ResourceManager.GetObject("play_stop", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon player {
+            get {
+                object obj = ResourceManager.GetObject("player", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
             }
         }
         

@@ -19,7 +19,6 @@ using ZalbeNex.Data.Helpers;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Data.Vehicles;
-using ZalbeNex.Core.Dialogs;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Services;
 using ZalbeNex.Wpf.Controls;
@@ -150,8 +149,8 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
         private void WpfRoutePlayerForm_Click(object sender, EventArgs e)
         {
-            // Clicking anywhere on the form raises the shared route data-changed notification.
-            RouteBase.DataChanged();            
+            // Clicking anywhere on the form redraws the map with the routes.
+            _player.GisManager.Refresh();            
         }
 
         protected override void OnClosed(DockWindowEventArgs e)
@@ -199,11 +198,9 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
             foreach (AnalogSensor sensor in analogSensors)
             {
-                _chartList.Add(new CheckedListItem
+                _chartList.Add(new CheckedListItem(sensor.Name, sensor)
                 {
-                    Item = sensor,
-                    Text = sensor.Name,
-                    Checked = sensor.DisplayOnGraphs,
+                    IsChecked = sensor.DisplayOnGraphs,
                     Disabled = !sensor.DisplayOnGraphsEnabled
                 });
             }
@@ -213,11 +210,9 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
             foreach (DigitalSensor sensor in digitalSensors)
             {
-                _chartList.Add(new CheckedListItem
+                _chartList.Add(new CheckedListItem(sensor.Name, sensor)
                 {
-                    Item = sensor,
-                    Text = sensor.Name,
-                    Checked = sensor.DisplayOnGraphs,
+                    IsChecked = sensor.DisplayOnGraphs,
                     Disabled = !sensor.DisplayOnGraphsEnabled
                 });
             }
@@ -226,11 +221,9 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             var sensorGroups = terminal.GetSensorProfileObjects<SensorGroupCollection, SensorGroup>();
             // Groups are added after all single sensors, so group entries always come last in the
             // menu order.
-            _chartList.AddRange(sensorGroups.Select(sensorGroup => new CheckedListItem
+            _chartList.AddRange(sensorGroups.Select(sensorGroup => new CheckedListItem(sensorGroup.Name, sensorGroup)
             {
-                Item = sensorGroup,
-                Text = sensorGroup.Name,
-                Checked = sensorGroup.DisplayOnGraphs,
+                IsChecked = sensorGroup.DisplayOnGraphs,
                 Disabled = !sensorGroup.DisplayOnGraphsEnabled
             }));
         }
@@ -256,16 +249,16 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // below.
             var analogSensors = _player.Device.Terminal.GetSensorProfileObjects<AnalogSensorCollection, AnalogSensor>().Where(sensor => sensor.DisplayOnGraphs);
 
-            var menuItems = ((IEnumerable<CheckedListItem>)_chartList).Where(menuItem => menuItem.Checked).ToArray();
+            var menuItems = ((IEnumerable<CheckedListItem>)_chartList).Where(menuItem => menuItem.IsChecked).ToArray();
             _chartsCount = menuItems.Length;
 
             if (_chartsCount > 0)
             {
-                // Every route point is cast to AnalogRoutePoint, and every checked item to
-                // AnalogSensor, for its value.
+                // Every checked item is cast to AnalogSensor for its value at each route point's ADC
+                // values.
                 _graphicControl.DataSource = _player.RoutePoints.Select(t => new GraphItem
                 {
-                    Values = menuItems.Select(menuItem => ((AnalogSensor)menuItem.Item).GetValue(((AnalogRoutePoint)t).AdcValues)).Cast<object>().ToArray(),
+                    Values = menuItems.Select(menuItem => ((AnalogSensor)menuItem.Data).GetValue(t.Ain)).Cast<object>().ToArray(),
                     Date = t.DateTime,
                     RoutePoint = t
                 });
@@ -276,7 +269,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                 {
                     // This scans the whole route once per graph to find the axis range. Max and
                     // Min throw if the route has no points.
-                    var yValues = _graphicControl.DataSource.Select(t => ((AnalogSensor)menuItem.Item).GetValue(((AnalogRoutePoint)t.RoutePoint).AdcValues)).ToArray();
+                    var yValues = _graphicControl.DataSource.Select(t => ((AnalogSensor)menuItem.Data).GetValue(t.RoutePoint.Ain)).ToArray();
 
                     double max = yValues.Max();
                     var min = yValues.Min();
@@ -289,10 +282,10 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                     return new CustomDataSetter
                     {
                         FieldIndex = i + 1,
-                        Title = menuItem.Text,
+                        Title = menuItem.ToString(),
                         LineColor = _graphColors[i],
-                        Get = t => ((AnalogSensor)menuItem.Item).GetValue(((AnalogRoutePoint)t.RoutePoint).AdcValues),
-                        GetValueSuffix = () => ((AnalogSensor)menuItem.Item).UnitName,
+                        Get = t => ((AnalogSensor)menuItem.Data).GetValue(t.RoutePoint.Ain),
+                        GetValueSuffix = () => ((AnalogSensor)menuItem.Data).UnitName,
                         ChartMax = max,
                         ChartMin = min,
                         YearDivisor = 5
@@ -306,9 +299,9 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                 // therefore decides the axis title, unit and division.
                 foreach (CheckedListItem menuItem in _chartList)
                 {                    
-                    if (menuItem.Item as SensorBase != null)
+                    if (menuItem.Data as SensorBase != null)
                     {
-                        var sensorBase = menuItem.Item as SensorBase;
+                        var sensorBase = menuItem.Data as SensorBase;
                         if (sensorBase is AnalogSensor && analogSensors.Where(sensor => sensor.Name == sensorBase.Name).SingleOrDefault() != null)
                         {
                             if (sensorBase.DisplayOnGraphs)
@@ -333,7 +326,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                     else
                     {
                         // Any item that is not a SensorBase is treated as a SensorGroup.
-                        var member = menuItem.Item as SensorGroup;
+                        var member = menuItem.Data as SensorGroup;
                         for (var i = 0; i < member.AnalogSensors.Count; i++)
                         {
                             var item = member.AnalogSensors[i];
@@ -458,7 +451,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
         /// <summary>
         /// Builds the dashboard strip from the route points where ignition is on. It needs a speed
-        /// sensor; without one the splitter is fixed at the minimum height instead.
+        /// sensor; without one the indicator strip gets no height.
         /// </summary>
         public void InitIndicatorBar(GraphicControl gc)
         {
@@ -468,7 +461,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             var terminal = _player.Device.Terminal;
 
             // Get list of sensors
-            var sensors = terminal.GetSensorProfileObjects<SensorCollectionBase<SensorBase>, SensorBase>();
+            var sensors = terminal.GetSensorProfileObjects<SensorCollection, SensorBase>();
 
             // get index of current speed sensor
             var currentSpeedSensor = sensors.Where(x => x.Name.Contains("Спидометр")).SingleOrDefault();
@@ -484,19 +477,19 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                 indicatorControl.OneChart = true;
 
                 // get source of switched-on ignition
-                var ignitionOnSource = _player.RoutePoints.OfType<DigitalRoutePoint>().Where(t => ((DigitalSensor)ignitionSensor).GetValue(t.InputStates));
+                var ignitionOnSource = _player.RoutePoints.Where(t => ((DigitalSensor)ignitionSensor).DecodeInputState(t.DIG_IO));
 
 
 
                 // get list of indicator parameters
-                var indicatorsParams = terminal.Device.IndicatorsParams.ToList();
+                var indicatorsParams = _player.Device.IndicatorsParams.ToList();
 
                 var indicatorNames = new List<string>();
                 var indicatorLimits = new Dictionary<string, string>();
                 var indicatorColors = new Dictionary<string, System.Drawing.Color>();
 
                 // get indicator names from list
-                for (var i = 0; i < Int32.Parse(terminal.ModelParameters[0].Value); i++)
+                for (var i = 0; i < Int32.Parse(_player.Device.ModelParameters[0].Value); i++)
                 {
                     var indicatorParams = indicatorsParams[i].ParameterValue.Split('|');
 
@@ -530,12 +523,12 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                     // get flags according to limits
                     var flags = new List<byte>();
                     // One flag byte per ADC value of the point.
-                    foreach (var param in point.AdcValues)
+                    foreach (var param in point.Ain)
                         flags.Add(0);
 
                     // define flags for each parameters
                     var j = 7;
-                    foreach (var limitParam in terminal.ModelParameters[3].Value.Split(','))
+                    foreach (var limitParam in _player.Device.ModelParameters[3].Value.Split(','))
                     {
                         if (limitParam[0] == '1')
                             flags[j/2] |= (byte)Enum.Parse(typeof(ParamFlags), (j%2).ToString(CultureInfo.InvariantCulture));
@@ -545,16 +538,16 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
                     // Characters 6 and 7 of ModelParameters[1] set the high and low flags of the
                     // first value.
-                    if (terminal.ModelParameters[1].Value[6] == '1')
+                    if (_player.Device.ModelParameters[1].Value[6] == '1')
                         flags[0] |= (byte)ParamFlags.HighFlag;
 
-                    if (terminal.ModelParameters[1].Value[7] == '1')
+                    if (_player.Device.ModelParameters[1].Value[7] == '1')
                         flags[0] |= (byte)ParamFlags.LowFlag;
 
                     // set indicator values
-                    item.Values = new object[Int32.Parse(terminal.ModelParameters[0].Value)];
+                    item.Values = new object[Int32.Parse(_player.Device.ModelParameters[0].Value)];
                     var k = 0;
-                    foreach (var value in point.AdcValues)
+                    foreach (var value in point.Ain)
                     {
                         object indicatorValue = value;
 
@@ -570,7 +563,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
                     // set indicator colors
                     var colors = new List<System.Drawing.Color>();
-                    for (var i = 0; i < Int32.Parse(terminal.ModelParameters[0].Value); i++)
+                    for (var i = 0; i < Int32.Parse(_player.Device.ModelParameters[0].Value); i++)
                     {
                         System.Drawing.Color color;
                         if (!indicatorColors.TryGetValue(indicatorNames[i], out color))
@@ -590,7 +583,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
                     // get limits
                     var limitValues = new List<string>();
-                    for (var i = 0; i < Int32.Parse(terminal.ModelParameters[0].Value); i ++)
+                    for (var i = 0; i < Int32.Parse(_player.Device.ModelParameters[0].Value); i ++)
                     {
                         string limitValue;
                         if (!indicatorLimits.TryGetValue(indicatorNames[i], out limitValue))
@@ -606,7 +599,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                     var chemLevel = "";
                     // Only the last ADC value decides the chemistry level, because each pass
                     // overwrites the previous result.
-                    foreach (var param in point.AdcValues)
+                    foreach (var param in point.Ain)
                     {
                         chemLevel = IndicatorValueConverter.GetChemistryLevel(param.ToString(CultureInfo.InvariantCulture));
                     }
@@ -719,12 +712,12 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
                     // Speed and ignition take the last entry of each sensor's value dictionary.
                     // "None" is used when there is no entry.
-                    foreach (var item1 in (Dictionary<string, object>)currentSpeedSensor.GetValue(point.InputStates))
+                    foreach (var item1 in (Dictionary<string, object>)currentSpeedSensor.GetValue(point))
                     {
                         item.Speed        = Double.Parse((item1.Value).ToString()).ToString(CultureInfo.InvariantCulture);
                     }
 
-                    foreach (var item1 in (Dictionary<string, object>)ignitionSensor.GetValue(point.InputStates))
+                    foreach (var item1 in (Dictionary<string, object>)ignitionSensor.GetValue(point))
                     {
                         item.IgnitionCaption = item1.Value.ToString();
                     }
@@ -760,34 +753,33 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                 indicatorControl.DataSource = barSource;
                 _ehIndicatorHost.Child = indicatorControl;
                 _graphicControl.IndicatorControl = indicatorControl;
-                _graphicControl.RouteGuid = terminal.Device.RouteGuid;
+                _graphicControl.RouteGuid = _player.Device.RouteGuid;
                 _graphicControl.CurrentSpeedSensorIndex = sensors.IndexOf(currentSpeedSensor);
                 _graphicControl.IgnitionSensorIndex = sensors.IndexOf(ignitionSensor);
                 _graphicControl.TachoIndex = sensors.IndexOf(currentSpeedSensor);       // !!!! RPM NOW SAME AS SPEED
-                // The indicator strip takes 75 units of the chart's splitter.
-                _graphicControl.splitContainer.SplitterDistance = 75;
+                // The indicator strip under the chart is 75 high.
+                panelIndicatroBar.Height = 75;
 
             }
             else
             {
-                _graphicControl.splitContainer.IsSplitterFixed = true;
-                _graphicControl.splitContainer.SplitterDistance = RouteTasksListBase.MinHeight;
+                panelIndicatroBar.Height = 0;
             }
 
 
         }
 
         /// <summary>
-        /// Maps the ADC value linearly from [MinAdc, MaxAdc] onto [MinLimit, first limit's alarm
-        /// level]. Example: MinAdc 0, MaxAdc 1000, adc 250, MinLimit 0, alarm "80" gives 20. It
-        /// divides by zero when MinAdc equals MaxAdc.
+        /// Maps the ADC value linearly from the calibration's lowest and highest ADC onto its lowest
+        /// and highest value. Example: ADC 0 to 1000, values 0 to 80, adc 250 gives 20. It divides by
+        /// zero when the lowest ADC equals the highest.
         /// </summary>
         public double GetCalibratedValue(double adc, AnalogSensor sensor)
         {
             double initialCoeff, endCoeff;
-            initialCoeff = (adc - sensor.MinAdc)/(sensor.MaxAdc - sensor.MinAdc);
+            initialCoeff = (adc - sensor.CalibrationPoints.MinAdc)/(sensor.CalibrationPoints.MaxAdc - sensor.CalibrationPoints.MinAdc);
             endCoeff = (initialCoeff - 0) / (1 - 0);
-            return (endCoeff * (Double.Parse(sensor.Limits[0].AlarmLevel, CultureInfo.InvariantCulture) - sensor.MinLimit)) + sensor.MinLimit;
+            return (endCoeff * (sensor.CalibrationPoints.Max - sensor.CalibrationPoints.Min)) + sensor.CalibrationPoints.Min;
         }
 
         private void GraphicControlMouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
@@ -806,7 +798,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
         /// </summary>
         public void SelectForm()
         {
-            _player.AvlMainForm.ShowForm(this);
+            _player.Host.DockingManager.ActivateWindow(this);
         }
 
         /// <summary>
@@ -821,14 +813,14 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // with an empty chart.
             _chartsCount = 1;
 
-            var menuItem1 = _chartList.SingleOrDefault(t => string.Equals("Спидометр", t.Text, StringComparison.OrdinalIgnoreCase));
+            var menuItem1 = _chartList.SingleOrDefault(t => string.Equals("Спидометр", t.ToString(), StringComparison.OrdinalIgnoreCase));
 
             if (menuItem1 == null)
                 return;
 
             _graphicControl.DataSource = _player.RoutePoints.Select(t => new GraphItem
             {
-                Values = new object[] { ((AnalogSensor)menuItem1.Item).GetValue(((AnalogRoutePoint)t).AdcValues) },
+                Values = new object[] { ((AnalogSensor)menuItem1.Data).GetValue(t.Ain) },
                 Date = t.DateTime,
                 RoutePoint = t
             });
@@ -839,10 +831,10 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                 new CustomDataSetter
                 {
                     FieldIndex = 1,
-                    Title = menuItem1.Text,
+                    Title = menuItem1.ToString(),
                     LineColor = _graphColors[0],
-                    Get = t => ((AnalogSensor)menuItem1.Item).GetValue(((AnalogRoutePoint)t.RoutePoint).AdcValues),
-                    GetValueSuffix = () => ((AnalogSensor)menuItem1.Item).UnitName
+                    Get = t => ((AnalogSensor)menuItem1.Data).GetValue(t.RoutePoint.Ain),
+                    GetValueSuffix = () => ((AnalogSensor)menuItem1.Data).UnitName
 
                 }
             };
@@ -881,17 +873,17 @@ namespace ZalbeNex.Core.WpfRoutePlayer
         /// </summary>
         public void ShowPlayButton()
         {
-            tsbPlay.Image = ToolbarIcons.Play;
-            tsbPlay.Text = Strings.Play;
+            tsbPlay.Image = Properties.Resources.bt_play;
+            tsbPlay.Text = Properties.Resources.WpfRoutePlayerForm_Play;
             tsbPlay.Click -= TsbStopClick;
             tsbPlay.Click -= TsbPlayClick;
             tsbPlay.Click += TsbPlayClick;
         }
 
-        private void ShowPauseButton()
+        public void ShowPauseButton()
         {
-            tsbPlay.Image = ToolbarIcons.StopSave;
-            tsbPlay.Text = Strings.Stop;
+            tsbPlay.Image = Properties.Resources.bt_pause;
+            tsbPlay.Text = Properties.Resources.WpfRoutePlayerForm_Stop;
             tsbPlay.Click -= TsbStopClick;
             tsbPlay.Click -= TsbPlayClick;
             tsbPlay.Click += TsbStopClick;
@@ -1017,7 +1009,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // tsbSkipBack
             // 
             this.tsbSkipBack.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbSkipBack.Image = global::ZalbeNex.Core.ToolbarIcons.Rewind;
+            this.tsbSkipBack.Image = global::ZalbeNex.Core.Properties.Resources.bt_rev;
             this.tsbSkipBack.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSkipBack.Name = "tsbSkipBack";
             this.tsbSkipBack.Size = new System.Drawing.Size(29, 28);
@@ -1027,7 +1019,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // tsbStop
             // 
             this.tsbStop.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbStop.Image = global::ZalbeNex.Core.ToolbarIcons.Stop;
+            this.tsbStop.Image = global::ZalbeNex.Core.Properties.Resources.bt_stop;
             this.tsbStop.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbStop.Name = "tsbStop";
             this.tsbStop.Size = new System.Drawing.Size(34, 28);
@@ -1037,7 +1029,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // tsbPlay
             // 
             this.tsbPlay.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbPlay.Image = global::ZalbeNex.Core.ToolbarIcons.Play;
+            this.tsbPlay.Image = global::ZalbeNex.Core.Properties.Resources.bt_play;
             this.tsbPlay.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbPlay.Name = "tsbPlay";
             this.tsbPlay.Size = new System.Drawing.Size(29, 28);
@@ -1047,7 +1039,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // tsbSkipForward
             // 
             this.tsbSkipForward.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbSkipForward.Image = global::ZalbeNex.Core.ToolbarIcons.Forward;
+            this.tsbSkipForward.Image = global::ZalbeNex.Core.Properties.Resources.bt_ff;
             this.tsbSkipForward.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSkipForward.Name = "tsbSkipForward";
             this.tsbSkipForward.Size = new System.Drawing.Size(29, 28);
@@ -1057,7 +1049,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // chartsToolStripButton
             // 
             this.chartsToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.chartsToolStripButton.Image = global::ZalbeNex.Core.ToolbarIcons.Chart;
+            this.chartsToolStripButton.Image = global::ZalbeNex.Core.Properties.Resources.chart;
             this.chartsToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.chartsToolStripButton.Name = "chartsToolStripButton";
             this.chartsToolStripButton.Size = new System.Drawing.Size(29, 28);
@@ -1082,13 +1074,14 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             this.tsbSpeed.Text = "100%";
             this.tsbSpeed.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.tsbSpeed.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.tsbSpeed.SelectedItemChanged += new System.EventHandler(this.TsbSpeedSelectedItemChanged);
             // 
             // _btnShowAll
             // 
             this._btnShowAll.CheckOnClick = true;
             this._btnShowAll.CheckState = System.Windows.Forms.CheckState.Indeterminate;
             this._btnShowAll.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this._btnShowAll.Image = global::ZalbeNex.Core.ToolbarIcons.OneChart;
+            this._btnShowAll.Image = global::ZalbeNex.Core.Properties.Resources.one_chart;
             this._btnShowAll.ImageTransparentColor = System.Drawing.Color.Magenta;
             this._btnShowAll.Name = "btnShowAll";
             this._btnShowAll.Size = new System.Drawing.Size(29, 28);
@@ -1099,7 +1092,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // 
             this.btnPlayStops.CheckOnClick = true;
             this.btnPlayStops.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnPlayStops.Image = global::ZalbeNex.Core.ToolbarIcons.OffStops;
+            this.btnPlayStops.Image = global::ZalbeNex.Core.Properties.Resources.off_stops;
             this.btnPlayStops.Name = "btnPlayStops";
             this.btnPlayStops.Size = new System.Drawing.Size(29, 28);
             this.btnPlayStops.Text = "Play With Stops";
@@ -1132,7 +1125,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // 
             this.btnNormalize.CheckOnClick = true;
             this.btnNormalize.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnNormalize.Image = global::ZalbeNex.Core.ToolbarIcons.Normalize;
+            this.btnNormalize.Image = global::ZalbeNex.Core.Properties.Resources.normalize;
             this.btnNormalize.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btnNormalize.Name = "btnNormalize";
             this.btnNormalize.Size = new System.Drawing.Size(29, 28);
@@ -1160,7 +1153,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             this.Controls.Add(this.panelCharts);
             this.Controls.Add(this.panelIndicatroBar);
             this.Controls.Add(this.playerToolStrip);
-            this.Icon = global::ZalbeNex.Core.ScoutIcons.Play;
+            this.Icon = global::ZalbeNex.Core.Properties.Resources.player;
             this.Name = "WpfRoutePlayerForm";
             this.Click += new System.EventHandler(this.WpfRoutePlayerForm_Click);
             
