@@ -16,7 +16,7 @@ namespace ZalbeNex.Mvvm.Core
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void OnPropertyChanged(string propertyName)
+        public void OnPropertyChanged(string propertyName)
         {
             var handler = PropertyChanged;
             if (handler != null)

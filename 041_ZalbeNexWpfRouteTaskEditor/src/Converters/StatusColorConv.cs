@@ -18,23 +18,23 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.Converters {
 			// null.
 			if (value is WayBillStatus) {
 				switch ((WayBillStatus) value) {
-					case WayBillStatus.NotFormed:
+					case WayBillStatus.Planned:
 						return new SolidColorBrush(Colors.Transparent);
-					case WayBillStatus.Formed:
+					case WayBillStatus.Actual:
 						return new SolidColorBrush(Color.FromRgb(183, 219, 142));
-					case WayBillStatus.Confirmed:
+					case WayBillStatus.Awaiting:
 						return new SolidColorBrush(Color.FromRgb(254, 241, 185));
-					case WayBillStatus.Completed:
+					case WayBillStatus.Closed:
 						return new SolidColorBrush(Color.FromRgb(222, 222, 221));
 				}
 			}
 			if (value is WayBillFactPointStatus) {
 				switch ((WayBillFactPointStatus) value) {
-					case WayBillFactPointStatus.IsVisited:
+					case WayBillFactPointStatus.VisitedOK:
 						return new SolidColorBrush(Color.FromRgb(183, 219, 142));
-					case WayBillFactPointStatus.FastParkingZone:
+					case WayBillFactPointStatus.NotVisited:
 						return new SolidColorBrush(Colors.Transparent);
-					// Every point status other than visited or fast-parking gets the 247,197,188
+					// Every point status other than visited in time or not visited gets the 247,197,188
 					// brush.
 					default:
 						return new SolidColorBrush(Color.FromRgb(247, 197, 188));

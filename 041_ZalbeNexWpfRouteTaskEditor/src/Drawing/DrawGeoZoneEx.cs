@@ -208,7 +208,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.Drawing {
                 foreach (var point in outerArray) {
                     polygonPointCollection.Add(new System.Windows.Point(point.X, point.Y));
                 }
-                var polygon = new Polygon
+                var polygon = new System.Windows.Shapes.Polygon
                 {
                     StrokeThickness = 1,
                     Stroke = brush,

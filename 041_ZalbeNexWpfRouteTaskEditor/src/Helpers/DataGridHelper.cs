@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Media;
-using Microsoft.Windows.Controls;
-using Microsoft.Windows.Controls.Primitives;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.Helpers {
 	/// <summary>

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.Helpers {
 	/// <summary>

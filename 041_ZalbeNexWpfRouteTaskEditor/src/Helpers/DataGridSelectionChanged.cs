@@ -1,16 +1,8 @@
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.Helpers {
-	/// <summary>
-	/// Holds the Command and CommandParameter set through DataGridSelectionChanged; one instance
-	/// per grid.
-	/// </summary>
-	public class DataGridSelectionChangedCommandBehaviour : CommandBehaviourBase<DataGrid> {
-		public DataGridSelectionChangedCommandBehaviour(DataGrid targetObject) : base(targetObject) {
-		}
-	}
 	/// <summary>
 	/// Attached Command and CommandParameter for the toolkit DataGrid; the first one set creates
 	/// the grid's behaviour and the other reuses it.

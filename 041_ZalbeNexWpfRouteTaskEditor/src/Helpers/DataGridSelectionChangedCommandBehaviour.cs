@@ -1,6 +1,5 @@
 using System.Windows.Controls;
-using Microsoft.Windows.Controls;
-using DataGrid = Microsoft.Windows.Controls.DataGrid;
+using DataGrid = System.Windows.Controls.DataGrid;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.Helpers
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using ZalbeNex.Database.DAO.Entities;
 using ZalbeNex.Mvvm.Core;
-using ZalbeNex.RouteMonitorService.MonitorData;
 using ZalbeNex.RouteMonitorService.RouteMonitorReference;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
@@ -727,6 +726,25 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             }
         }
         
+
+        #region Color
+
+        /// <summary>
+        /// The point's colour by when it was visited against its time windows, which the monitoring sets.
+        /// </summary>
+        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register(
+            "Color",
+            typeof(Brush),
+            typeof(ControlPointVm),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, IsColorChanged));
+
+        public Brush Color
+        {
+            get { return (Brush)GetValue(ColorProperty); }
+            set { SetValue(ColorProperty, value); }
+        }
+
+        #endregion
 
         #region GeoZone
 

@@ -18,6 +18,7 @@ using ZalbeNex.RouteMonitorService.RouteMonitorReference;
 using ZalbeNex.Wpf.RouteTaskEditor.Drawing;
 using ZalbeNex.Wpf.RouteTaskEditor.Models;
 using ZalbeNex.Wpf.RouteTaskEditor.Properties;
+using GeoPoint = ZalbeNex.GIS.GeoPoint;
 
 namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 {

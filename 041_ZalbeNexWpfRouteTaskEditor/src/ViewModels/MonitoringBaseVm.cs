@@ -18,7 +18,6 @@ using ZalbeNex.Wpf.RouteTaskEditor.Classes;
 using ZalbeNex.Wpf.RouteTaskEditor.Drawing;
 using ZalbeNex.Wpf.RouteTaskEditor.Models;
 using ZalbeNex.Wpf.RouteTaskEditor.Properties;
-using ZalbeNex.Wpf.RouteTaskEditor.Services;
 using Telerik.Windows.Controls;
 using Brushes = System.Windows.Media.Brushes;
 using Color = System.Windows.Media.Color;

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using ZalbeNex.RouteMonitorService;
 using ZalbeNex.RouteMonitorService.RouteMonitorReference;
-using ZalbeNex.RouteMonitorService.TerminalsReference;
 using ZalbeNex.Wpf.RouteTaskEditor.Classes;
 using ZalbeNex.Wpf.RouteTaskEditor.Converters;
 using ZalbeNex.Wpf.RouteTaskEditor.Models;
@@ -149,10 +148,10 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             }
 
             //Установка статуса закрытия маршрутного задания на завершён
-            SelectedRouteTask.RouteTask.STATUS = RouteTaskStatus.COMPLETE;
-            // The raw task and its view model both get COMPLETE before the upload starts, so the
+            SelectedRouteTask.RouteTask.STATUS = RouteTaskStatus.Closed;
+            // The raw task and its view model both get Closed before the upload starts, so the
             // list shows the new status right away.
-            SelectedRouteTask.STATUS = RouteTaskStatus.COMPLETE;
+            SelectedRouteTask.STATUS = RouteTaskStatus.Closed;
 
             var updateCallback = new DelegateUpdateStatusLabel(UpdateStatusLabel);
             var getSelectedRouteTask = new DelegateGetSelectedRouteTask(GetSelectedRouteTask);
@@ -520,8 +519,8 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 
         protected override void MapControlSelfDraw(object sender, SelfDrawEventArgs e)
         {
-            // In Edit mode the base monitoring overlay is not drawn.
-            if (Mode != EditorMode.Edit)
+            // In the route tasks editor's mode the base monitoring overlay is not drawn.
+            if (Mode != RouteTaskEditorMode.RouteTasksEditorMode)
             {
                 base.MapControlSelfDraw(sender, e);
             }
@@ -529,7 +528,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 
         protected override void MapControlSelfDrawWpf(object sender, SelfDrawWpfEventArgs selfDrawWpfEventArgs)
         {
-            if (Mode != EditorMode.Edit)
+            if (Mode != RouteTaskEditorMode.RouteTasksEditorMode)
             {
                 base.MapControlSelfDrawWpf(sender, selfDrawWpfEventArgs);
             }

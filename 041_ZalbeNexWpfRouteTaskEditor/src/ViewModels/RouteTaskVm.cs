@@ -172,7 +172,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 			typeof(RouteTaskStatus),
 			typeof(RouteTaskVm),
 			new FrameworkPropertyMetadata(
-				RouteTaskStatus.Undefined,
+				RouteTaskStatus.Planned,
 				FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
 				IsStatusChanged));
 
@@ -204,6 +204,18 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 			new FrameworkPropertyMetadata(
 				null,
 				FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+		/// <summary>
+		/// The task's colour by its control points' states, which the monitoring sets.
+		/// </summary>
+		public static readonly DependencyProperty ColorProperty = DependencyProperty.Register(
+			"Color",
+			typeof(Brush),
+			typeof(RouteTaskVm),
+			new FrameworkPropertyMetadata(
+				null,
+				FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+				IsColorChanged));
 
 		#endregion
 
@@ -287,6 +299,12 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 			{
 				routeTask.OnPropertyChanged("Color");
 			}
+		}
+
+		public Brush Color
+		{
+			get { return (Brush)GetValue(ColorProperty); }
+			set { SetValue(ColorProperty, value); }
 		}
 
 		public string ControlPointsVisited

@@ -394,10 +394,9 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 
         private void EditRouteTask()
         {
-            // Closed or approved waybills cannot be edited, and the command then does nothing.
+            // Closed waybills cannot be edited, and the command then does nothing.
             if (SelectedWayBill == null || 
-                SelectedWayBill.Status == WayBillStatus.Closed ||
-                SelectedWayBill.Status == WayBillStatus.Approved)
+                SelectedWayBill.Status == WayBillStatus.Closed)
             {
                 return;
             }
