@@ -74,6 +74,8 @@ namespace ZalbeNex
         private SmsTranslatorForm _smsTranslatorForm;
         private AutoUpdater _autoUpdater;
         private Thread _autoUpdaterThread;
+        private Core.WpfRouteTaskEditor.RouteTaskEditor _routeTaskEditor;
+        private Core.WpfRouteTasksMonitoring.RouteTasksMonitoring _routeTasksMonitoring;
 
         public MainForm()
         {
@@ -219,6 +221,7 @@ namespace ZalbeNex
             InitGis(config);
             InitReplication(config);
             InitCurrentData(config);
+            InitRouteTasks();
             InitAutoUpdater(config);
             foreach (var plugin in PluginManager.Load(Path.Combine(Application.StartupPath, "Plugins"), "IPlugin", this) ?? new List<IPlugin>())
             {
@@ -396,6 +399,35 @@ namespace ZalbeNex
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
+        }
+
+        /// <summary>
+        /// The route tasks' editor (routes and geo points) and their monitoring, part 041's WPF windows, with their
+        /// buttons on the main tool strip; each is made at its button's first click, which opens it, and then its
+        /// button opens and closes it.
+        /// </summary>
+        private void InitRouteTasks()
+        {
+            var editorButton = new ToolStripButton(null, Resources.routeEditor) { Name = "tsbRouteTaskEditor" };
+            editorButton.Click += RouteTaskEditorFirstClick;
+            var monitoringButton = new ToolStripButton(null, Resources.RouteTaskMonitor) { Name = "tsbRouteTasksMonitoring" };
+            monitoringButton.Click += RouteTasksMonitoringFirstClick;
+            MainToolStrip.Items.Add(editorButton);
+            MainToolStrip.Items.Add(monitoringButton);
+        }
+
+        private void RouteTaskEditorFirstClick(object sender, EventArgs e)
+        {
+            var button = (ToolStripButton)sender;
+            button.Click -= RouteTaskEditorFirstClick;
+            _routeTaskEditor = new Core.WpfRouteTaskEditor.RouteTaskEditor(button, this) { Enabled = true };
+        }
+
+        private void RouteTasksMonitoringFirstClick(object sender, EventArgs e)
+        {
+            var button = (ToolStripButton)sender;
+            button.Click -= RouteTasksMonitoringFirstClick;
+            _routeTasksMonitoring = new Core.WpfRouteTasksMonitoring.RouteTasksMonitoring(button, this) { Enabled = true };
         }
 
         /// <summary>
@@ -662,6 +694,10 @@ namespace ZalbeNex
                 }
             }
             _replicator.Stop();
+            if (_routeTasksMonitoring != null)
+            {
+                _routeTasksMonitoring.AbortThreads();
+            }
             _smsTranslator.Dispose();
             _systemTablesWorker.Dispose();
             _gisManager.SaveConfig();

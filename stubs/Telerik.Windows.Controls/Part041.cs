@@ -1,5 +1,6 @@
 // Stand-in for Telerik UI for WPF: the types and members that part 041 uses
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
@@ -20,16 +21,15 @@ namespace Telerik.Windows.Controls
 
     public partial class DataControl : System.Windows.Controls.Control
     {
-        public static readonly DependencyProperty ItemsSourceProperty =
-            DependencyProperty.Register("ItemsSource", typeof(object), typeof(DataControl));
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(DataControl));
 
         public static readonly DependencyProperty SelectedItemProperty =
             DependencyProperty.Register("SelectedItem", typeof(object), typeof(DataControl),
                 new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
-        public object ItemsSource
+        public IEnumerable ItemsSource
         {
-            get { return GetValue(ItemsSourceProperty); }
+            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
             set { SetValue(ItemsSourceProperty, value); }
         }
 
@@ -37,38 +37,6 @@ namespace Telerik.Windows.Controls
         {
             get { return GetValue(SelectedItemProperty); }
             set { SetValue(SelectedItemProperty, value); }
-        }
-    }
-
-    public partial class GridViewDataControl : DataControl
-    {
-        private readonly ObservableCollection<GridViewColumn> _columns = new ObservableCollection<GridViewColumn>();
-        private readonly SortDescriptorCollection _sortDescriptors = new SortDescriptorCollection();
-
-        public event EventHandler<SelectionChangeEventArgs> SelectionChanged;
-
-        public event EventHandler<GridViewSelectedCellsChangedEventArgs> SelectedCellsChanged;
-
-        public bool AutoGenerateColumns { get; set; }
-
-        public bool IsReadOnly { get; set; }
-
-        public ObservableCollection<GridViewColumn> Columns
-        {
-            get { return _columns; }
-        }
-
-        public SortDescriptorCollection SortDescriptors
-        {
-            get { return _sortDescriptors; }
-        }
-
-        /// <summary>
-        /// Puts the current cell into edit mode; the stand-in has no cells.
-        /// </summary>
-        public bool BeginEdit()
-        {
-            return false;
         }
     }
 
@@ -107,6 +75,38 @@ namespace Telerik.Windows.Controls
 
 namespace Telerik.Windows.Controls.GridView
 {
+    public partial class GridViewDataControl : DataControl
+    {
+        private readonly ObservableCollection<Telerik.Windows.Controls.GridViewColumn> _columns = new ObservableCollection<Telerik.Windows.Controls.GridViewColumn>();
+        private readonly SortDescriptorCollection _sortDescriptors = new SortDescriptorCollection();
+
+        public event EventHandler<Telerik.Windows.Controls.SelectionChangeEventArgs> SelectionChanged;
+
+        public event EventHandler<GridViewSelectedCellsChangedEventArgs> SelectedCellsChanged;
+
+        public bool AutoGenerateColumns { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public ObservableCollection<Telerik.Windows.Controls.GridViewColumn> Columns
+        {
+            get { return _columns; }
+        }
+
+        public SortDescriptorCollection SortDescriptors
+        {
+            get { return _sortDescriptors; }
+        }
+
+        /// <summary>
+        /// Puts the current cell into edit mode; the stand-in has no cells.
+        /// </summary>
+        public bool BeginEdit()
+        {
+            return false;
+        }
+    }
+
     public partial class GridViewSelectedCellsChangedEventArgs : EventArgs
     {
     }

@@ -44,6 +44,9 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         private RelayCommand _createRouteCommand;
         private RelayCommand _deleteRouteCommand;
         private RelayCommand _deleteGeoPointCommand;
+        private RelayCommand _addGeoZoneCommand;
+        private RelayCommand _setPointModeCommand;
+        private ObservableCollection<GeoZoneGroupVm> _geoZoneGroups;
 
         public static readonly DependencyProperty SelectedRouteProperty =
             DependencyProperty.Register("SelectedRoute", typeof(RouteVm), typeof(RoutesEditorVm),
@@ -105,6 +108,23 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             }
         }
 
+        /// <summary>
+        /// The firm's zone groups with their zones, of which a zone is taken as a route's point
+        /// </summary>
+        public ObservableCollection<GeoZoneGroupVm> GeoZoneGroups
+        {
+            get
+            {
+                return _geoZoneGroups ?? (_geoZoneGroups = new ObservableCollection<GeoZoneGroupVm>(
+                    GeoZoneGroupsDs.Model.Select(group => new GeoZoneGroupVm(group))));
+            }
+        }
+
+        /// <summary>
+        /// The zone tree's chosen item: a zone or a group
+        /// </summary>
+        public object SelectedGeoZone { get; set; }
+
         public bool IsBusy
         {
             get { return (bool)GetValue(IsBusyProperty); }
@@ -150,6 +170,19 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         public ICommand DeleteGeoPointCommand
         {
             get { return _deleteGeoPointCommand ?? (_deleteGeoPointCommand = new RelayCommand(o => DeleteGeoPoint())); }
+        }
+
+        /// <summary>
+        /// Chooses the point mode by its name
+        /// </summary>
+        public ICommand SetPointModeCommand
+        {
+            get { return _setPointModeCommand ?? (_setPointModeCommand = new RelayCommand(o => PointMode = (RoutesEditorMode)Enum.Parse(typeof(RoutesEditorMode), o.ToString()))); }
+        }
+
+        public ICommand AddGeoZoneCommand
+        {
+            get { return _addGeoZoneCommand ?? (_addGeoZoneCommand = new RelayCommand(o => AddGeoZone())); }
         }
 
         private void DownloadRoutes()
@@ -233,6 +266,19 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             if (SelectedRoute == null || SelectedRoute.SelectedPoint == null)
                 return;
             SelectedRoute.GeoPoints.Remove(SelectedRoute.SelectedPoint);
+            RouteChanged(SelectedRoute);
+        }
+
+        /// <summary>
+        /// Adds the zone chosen to the selected route as a point of the point mode, an intermediate one if none
+        /// </summary>
+        private void AddGeoZone()
+        {
+            var zone = SelectedGeoZone as GeoZoneVm;
+            if (SelectedRoute == null || zone == null)
+                return;
+            var point = new GeoPointVm(new GEO_POINT { DESCRIPTION = zone.Name, ID_GEO_ZONE = zone.Id, BRANCH_ID = 1 });
+            AddPoint(SelectedRoute, point, PointMode ?? RoutesEditorMode.SetIntermindMode);
             RouteChanged(SelectedRoute);
         }
 

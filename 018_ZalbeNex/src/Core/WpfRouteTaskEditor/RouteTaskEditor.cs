@@ -15,8 +15,7 @@ namespace ZalbeNex.Core.WpfRouteTaskEditor
         #region Members
         
         /// <summary>
-        /// Host that supplies the docking manager, the route player and the default program message
-        /// handler.
+        /// Host that supplies the docking manager.
         /// </summary>
         private readonly IPluginHost _host;
         private readonly Logger _logger;
@@ -74,11 +73,13 @@ namespace ZalbeNex.Core.WpfRouteTaskEditor
             _host = host;
             
             RouteTaskEditorToolStripButton = routeTaskEditorToolStripButton;
-            // Each click stops route playback and toggles Enabled. Start and Stop set the button's
+            // Each click toggles Enabled. Start and Stop set the button's
             // check state themselves.
             routeTaskEditorToolStripButton.Click += RouteTaskEditorToolStripButtonCheckStateChanged;
 
-            EditorsForm = new WpfRouteTasksEditors(host);
+            EditorsForm = new WpfRouteTasksEditors();
+            // Closing the editor's window leaves the editing mode.
+            host.DockingManager.DockWindowClosed += DockingManager_DockWindowClosed;
 
             _logger = LogManager.GetCurrentClassLogger();
         }
@@ -87,52 +88,43 @@ namespace ZalbeNex.Core.WpfRouteTaskEditor
         #region Private Members
         private void DockingManager_DockWindowClosed(object sender, DockWindowEventArgs e)
         {
-            Enabled = false;
+            if (e.DockWindow == EditorsForm)
+                Enabled = false;
         }
         #endregion
 
         #region Events handlers
         private void Start()
         {
-            // Editing mode turns POIs on, hides the other tool windows and routes program messages
-            // to the editor. Stop reverses each of these steps.
-            UserSettings.Default.ShowPOIs = true;
+            // Editing mode hides the other tool windows and shows the editor's. Stop reverses each
+            // of these steps.
             HideContent();
-            MessageService.Current.ProgramDelegate = EditorsForm.ShowCommand;
             RouteTaskEditorToolStripButton.CheckState = System.Windows.Forms.CheckState.Checked;
         }
 
         private void Stop()
         {
-            UserSettings.Default.ShowPOIs = false;
             ShowContent();
-            MessageService.Current.ProgramDelegate = _host.ShowProgramMessage;
             EditorsForm.Hide();
             RouteTaskEditorToolStripButton.CheckState = System.Windows.Forms.CheckState.Unchecked;
         }
 
         private void RouteTaskEditorToolStripButtonCheckStateChanged(object sender, EventArgs e)
         {
-            _host.StopRoutePlaying();
             Enabled = !Enabled;
         }
 
         private void HideContent()
         {
-            // Every docked tool window is hidden, and then only the editor's terminals, journal
-            // and call stack windows are shown.
+            // Every docked tool window is hidden (the route player's too), and then only the
+            // editor's window is shown, docked beside the map.
             foreach (ToolWindow window in _host.DockingManager.ToolWindows)
             {
                 window.Hide();
             }
 
-            if (_host.RoutePlayer.RoutePlayerForm != null)
-                _host.RoutePlayer.RoutePlayerForm.Hide();
-            _host.SelectEditorForm(EditorsForm);
-
-            EditorsForm.TerminalsListForm.Show();
-            EditorsForm.JournalForm.Show();
-            EditorsForm.CallStackForm.Show();
+            _host.DockingManager.DockWindow(EditorsForm, DockPosition.Left);
+            EditorsForm.Show();
         }
 
         private void ShowContent()
@@ -142,10 +134,7 @@ namespace ZalbeNex.Core.WpfRouteTaskEditor
                 window.Show();
             }
 
-            // Restoring shows every tool window again and activates the route player form, which
-            // may be null.
-            _host.DockingManager.ActiveWindow = _host.RoutePlayer.RoutePlayerForm;
-            EditorsForm.MessagesForm.Hide();
+            // Restoring shows every tool window again; Stop then hides the editor's.
         }
         #endregion
     }

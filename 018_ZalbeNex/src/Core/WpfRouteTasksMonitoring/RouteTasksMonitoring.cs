@@ -5,9 +5,7 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 	using ZalbeNex.Data.Interfaces;
 	using ZalbeNex.Data.Vehicles;
 	using ZalbeNex.GIS.Controls.Forms;
-	using ZalbeNex.Wpf.Controls.Events;
-	using Scout.Common.Localization;
-	using Scout.Common.MapLogic;
+	using ZalbeNex.Wpf.RouteTaskEditor.ViewModels;
 	using System;
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
@@ -36,10 +34,11 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 		{
 			get
 			{
-				return null;
+				return this._routeTasksMonitoringToolStripButton;
 			}
 			set
 			{
+				this._routeTasksMonitoringToolStripButton = value;
 			}
 		}
 
@@ -47,13 +46,17 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 		{
 			get
 			{
-				return null;
+				return this._routeTasksMonitoringForm;
 			}
 			set
 			{
+				this._routeTasksMonitoringForm = value;
 			}
 		}
 
+		/// <summary>
+		/// Start or Stop runs only on a real change.
+		/// </summary>
 		public bool Enabled
 		{
 			get
@@ -62,11 +65,30 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 			}
 			set
 			{
+				if (this._enabled == value)
+				{
+					return;
+				}
+				this._enabled = value;
+				if (this._enabled)
+				{
+					this.Start();
+				}
+				else
+				{
+					this.Stop();
+				}
 			}
 		}
 
 		public RouteTasksMonitoring(ToolStripButton routeTasksMonitoringToolStripButton, IPluginHost host)
 		{
+			this._host = host;
+			this._logger = LogManager.GetCurrentClassLogger();
+			this.RouteTasksMonitoringToolStripButton = routeTasksMonitoringToolStripButton;
+			routeTasksMonitoringToolStripButton.Click += this.RouteTaskEditorToolStripButtonCheckStateChanged;
+			this.RouteTasksMonitoringForm = new WpfRouteTasksMonitoring();
+			host.DockingManager.DockWindowClosed += this.DockingManagerDockWindowClosed;
 		}
 
 		/// <summary>
@@ -74,14 +96,29 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 		/// </summary>
 		private void DockingManagerDockWindowClosed(object sender, DockWindowEventArgs e)
 		{
+			if (e.DockWindow == this._routeTasksMonitoringForm)
+			{
+				this.Enabled = false;
+			}
 		}
 
+		/// <summary>
+		/// Shows the monitoring window and starts polling the route monitor service for the actual route tasks.
+		/// </summary>
 		private void Start()
 		{
+			this.ShowContent();
+			MonitoringVm.Instance.StartThreads();
+			this._routeTasksMonitoringToolStripButton.CheckState = CheckState.Checked;
+			this._logger.Info("Route tasks monitoring started");
 		}
 
 		private void Stop()
 		{
+			this.AbortThreads();
+			this.HideContent();
+			this._routeTasksMonitoringToolStripButton.CheckState = CheckState.Unchecked;
+			this._logger.Info("Route tasks monitoring stopped");
 		}
 
 		/// <summary>
@@ -89,14 +126,21 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 		/// </summary>
 		private void RouteTaskEditorToolStripButtonCheckStateChanged(object sender, EventArgs e)
 		{
+			this.Enabled = !this.Enabled;
 		}
 
 		private void HideContent()
 		{
+			this._routeTasksMonitoringForm.Hide();
 		}
 
+		/// <summary>
+		/// The monitoring window, docked under the map.
+		/// </summary>
 		private void ShowContent()
 		{
+			this._host.DockingManager.DockWindow(this._routeTasksMonitoringForm, DockPosition.Bottom);
+			this._routeTasksMonitoringForm.Show();
 		}
 
 		/// <summary>
@@ -104,6 +148,7 @@ namespace ZalbeNex.Core.WpfRouteTasksMonitoring
 		/// </summary>
 		public void AbortThreads()
 		{
+			MonitoringVm.Instance.AbortThreads();
 		}
 	}
 }
