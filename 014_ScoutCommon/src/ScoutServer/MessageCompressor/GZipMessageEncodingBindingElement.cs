@@ -2,12 +2,13 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.ServiceModel.Channels;
+using System.Xml;
 
 namespace ScoutServer.MessageCompressor
 {
     /// <summary>
-    /// The message encoding of the server's compressed services (route monitor, message service): the messages
-    /// of an inner encoding (text, SOAP 1.2 with WS-Addressing 1.0 unless given), each compressed with GZip
+    /// Кодировка сообщений служб сервера со сжатием GZip: сообщения внутренней кодировки (по умолчанию текстовой),
+    /// сжатые целиком.
     /// </summary>
     public class GZipMessageEncodingBindingElement : MessageEncodingBindingElement
     {
@@ -21,6 +22,7 @@ namespace ScoutServer.MessageCompressor
             InnerMessageEncodingBindingElement = innerBindingElement;
         }
 
+        /// <summary> Кодировка, сообщения которой сжимаются. </summary>
         public MessageEncodingBindingElement InnerMessageEncodingBindingElement { get; set; }
 
         public override MessageVersion MessageVersion
@@ -41,9 +43,9 @@ namespace ScoutServer.MessageCompressor
 
         public override T GetProperty<T>(BindingContext context)
         {
-            return typeof(T) == typeof(System.Xml.XmlDictionaryReaderQuotas)
-                       ? InnerMessageEncodingBindingElement.GetProperty<T>(context)
-                       : base.GetProperty<T>(context);
+            if (typeof(T) == typeof(XmlDictionaryReaderQuotas))
+                return InnerMessageEncodingBindingElement.GetProperty<T>(context);
+            return base.GetProperty<T>(context);
         }
 
         public override IChannelFactory<TChannel> BuildChannelFactory<TChannel>(BindingContext context)
@@ -84,9 +86,6 @@ namespace ScoutServer.MessageCompressor
             }
         }
 
-        /// <summary>
-        /// Compresses what the inner encoder writes and decompresses what it reads, under the gzip content type
-        /// </summary>
         private class GZipMessageEncoder : MessageEncoder
         {
             private const string GZipContentType = "application/x-gzip";
@@ -113,52 +112,55 @@ namespace ScoutServer.MessageCompressor
                 get { return _innerEncoder.MessageVersion; }
             }
 
-            public override bool IsContentTypeSupported(string contentType)
-            {
-                return contentType != null && contentType.StartsWith(GZipContentType, StringComparison.OrdinalIgnoreCase);
-            }
-
             public override Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
             {
                 byte[] data;
-                using (var input = new GZipStream(new MemoryStream(buffer.Array, buffer.Offset, buffer.Count), CompressionMode.Decompress))
-                using (var output = new MemoryStream())
+                using (var source = new GZipStream(new MemoryStream(buffer.Array, buffer.Offset, buffer.Count), CompressionMode.Decompress))
+                using (var target = new MemoryStream())
                 {
-                    input.CopyTo(output);
-                    data = output.ToArray();
+                    source.CopyTo(target);
+                    data = target.ToArray();
                 }
                 bufferManager.ReturnBuffer(buffer.Array);
-                var inner = bufferManager.TakeBuffer(data.Length);
-                Array.Copy(data, inner, data.Length);
-                return _innerEncoder.ReadMessage(new ArraySegment<byte>(inner, 0, data.Length), bufferManager, _innerEncoder.ContentType);
+
+                var decompressed = bufferManager.TakeBuffer(data.Length);
+                Array.Copy(data, decompressed, data.Length);
+                var message = _innerEncoder.ReadMessage(new ArraySegment<byte>(decompressed, 0, data.Length), bufferManager);
+                message.Properties.Encoder = this;
+                return message;
             }
 
             public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
             {
-                return _innerEncoder.ReadMessage(new GZipStream(stream, CompressionMode.Decompress), maxSizeOfHeaders, _innerEncoder.ContentType);
+                var message = _innerEncoder.ReadMessage(new GZipStream(stream, CompressionMode.Decompress, true), maxSizeOfHeaders);
+                message.Properties.Encoder = this;
+                return message;
             }
 
             public override ArraySegment<byte> WriteMessage(Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
             {
+                var plain = _innerEncoder.WriteMessage(message, maxMessageSize, bufferManager, 0);
                 byte[] data;
-                using (var output = new MemoryStream())
+                using (var target = new MemoryStream())
                 {
-                    using (var gzip = new GZipStream(output, CompressionMode.Compress, true))
+                    using (var zip = new GZipStream(target, CompressionMode.Compress, true))
                     {
-                        _innerEncoder.WriteMessage(message, gzip);
+                        zip.Write(plain.Array, plain.Offset, plain.Count);
                     }
-                    data = output.ToArray();
+                    data = target.ToArray();
                 }
-                var buffer = bufferManager.TakeBuffer(messageOffset + data.Length);
-                Array.Copy(data, 0, buffer, messageOffset, data.Length);
-                return new ArraySegment<byte>(buffer, messageOffset, data.Length);
+                bufferManager.ReturnBuffer(plain.Array);
+
+                var compressed = bufferManager.TakeBuffer(messageOffset + data.Length);
+                Array.Copy(data, 0, compressed, messageOffset, data.Length);
+                return new ArraySegment<byte>(compressed, messageOffset, data.Length);
             }
 
             public override void WriteMessage(Message message, Stream stream)
             {
-                using (var gzip = new GZipStream(stream, CompressionMode.Compress, true))
+                using (var zip = new GZipStream(stream, CompressionMode.Compress, true))
                 {
-                    _innerEncoder.WriteMessage(message, gzip);
+                    _innerEncoder.WriteMessage(message, zip);
                 }
                 stream.Flush();
             }
