@@ -155,46 +155,56 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         #region Dependency Properties
 
         /// <summary>
-        /// These DependencyProperties are instance fields, so Register runs once per instance with
-        /// the same name and owner type.
+        /// These DependencyProperties are instance fields, which each view model sets to its own
+        /// registration; the base's are registered once.
         /// </summary>
-        public DependencyProperty ClosureCondSumProperty = DependencyProperty.Register("ClosureCondSum", typeof(int),
-            typeof(MonitoringBaseVm), new PropertyMetadata(0));
+        public DependencyProperty ClosureCondSumProperty = RegisterOnce("ClosureCondSum", typeof(int),
+            new PropertyMetadata(0));
 
-        public DependencyProperty SelectedRouteTaskProperty = DependencyProperty.Register("SelectedRouteTask",
-            typeof(RouteTaskVm), typeof(MonitoringBaseVm), new PropertyMetadata(
+        public DependencyProperty SelectedRouteTaskProperty = RegisterOnce("SelectedRouteTask",
+            typeof(RouteTaskVm), new PropertyMetadata(
                 (d, e) =>
                 {
                     ((MonitoringBaseVm)d).SelectedRouteTaskChanged(d, e);
                 }));
 
-        public DependencyProperty SelectedRouteProperty = DependencyProperty.Register("SelectedRoute", typeof(RouteVm),
-            typeof(MonitoringBaseVm), new PropertyMetadata());
+        public DependencyProperty SelectedRouteProperty = RegisterOnce("SelectedRoute", typeof(RouteVm),
+            new PropertyMetadata());
 
-        public DependencyProperty SelectedTerminalProperty = DependencyProperty.Register("SelectedTerminal",
-            typeof(TerminalVm), typeof(MonitoringBaseVm), new PropertyMetadata());
+        public DependencyProperty SelectedTerminalProperty = RegisterOnce("SelectedTerminal",
+            typeof(TerminalVm), new PropertyMetadata());
 
 
 
-        public DependencyProperty IsBusyProperty = DependencyProperty.Register("IsBusy", typeof(bool),
-            typeof(MonitoringBaseVm), new PropertyMetadata());
+        public DependencyProperty IsBusyProperty = RegisterOnce("IsBusy", typeof(bool),
+            new PropertyMetadata());
 
-        public DependencyProperty BusyTextProperty = DependencyProperty.Register("BusyText", typeof(string),
-            typeof(MonitoringBaseVm), new PropertyMetadata());
+        public DependencyProperty BusyTextProperty = RegisterOnce("BusyText", typeof(string),
+            new PropertyMetadata());
 
-        public DependencyProperty StatusTextProperty = DependencyProperty.Register("StatusText", typeof(string),
-            typeof(MonitoringBaseVm), new PropertyMetadata());
+        public DependencyProperty StatusTextProperty = RegisterOnce("StatusText", typeof(string),
+            new PropertyMetadata());
 
 
         /// <summary>
         /// Defaults to 100; every change redraws the map so checkpoints take the new opacity.
         /// </summary>
-        public DependencyProperty PointsOpacityProperty = DependencyProperty.Register("PointsOpacity", typeof(int),
-            typeof(MonitoringBaseVm), new PropertyMetadata(100,
+        public DependencyProperty PointsOpacityProperty = RegisterOnce("PointsOpacity", typeof(int),
+            new PropertyMetadata(100,
                 (d, e) =>
                 {
                     ((MonitoringBaseVm)d).IsPointsOpacityChanged(d, e);
                 }));
+
+        /// <summary>
+        /// The base's registration of a property, made by the first instance and shared by the others: each view
+        /// model registers the property again on its own type, and a second registration on the base would throw.
+        /// </summary>
+        private static DependencyProperty RegisterOnce(string name, Type propertyType, PropertyMetadata metadata)
+        {
+            var registered = DependencyPropertyDescriptor.FromName(name, typeof(MonitoringBaseVm), typeof(MonitoringBaseVm));
+            return registered != null ? registered.DependencyProperty : DependencyProperty.Register(name, propertyType, typeof(MonitoringBaseVm), metadata);
+        }
 
         #endregion
 

@@ -352,7 +352,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                 double lat;
                 double lon;
                 MapControl.Dev2Geo(e.x, e.y, out lat, out lon);
-                var point = new GeoPointVm(new GEO_POINT { DESCRIPTION = Resources.RoutesEditor_Point0, LAT = lat, LON = lon, RADIUS = 125, BRANCH_ID = 1 });
+                var point = new GeoPointVm(new GEO_POINT { DESCRIPTION = string.Format(Resources.RoutesEditor_Point0, SelectedRoute.GeoPoints.Count + 1), LAT = lat, LON = lon, RADIUS = 125, BRANCH_ID = 1 });
                 AddPoint(SelectedRoute, point, PointMode.Value);
                 RouteChanged(SelectedRoute);
             }
