@@ -85,6 +85,8 @@ namespace ZalbeNex
         private RouteManager _routeManager;
         private ToolWindow _routeWizard;
         private WpfRoutePlayer _routePlayer;
+        private Core.WpfRouteTaskEditor.RouteTaskEditor _routeTaskEditor;
+        private Core.WpfRouteTasksMonitoring.RouteTasksMonitoring _routeTasksMonitoring;
 
         public MainForm()
         {
@@ -232,6 +234,7 @@ namespace ZalbeNex
             InitReplication(config);
             InitCurrentData(config);
             InitRouteWizard();
+            InitRouteTasks();
             InitSkywave(config);
             InitZoneMonitor(config);
             InitStageControl();
@@ -546,6 +549,35 @@ namespace ZalbeNex
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
+        }
+
+        /// <summary>
+        /// The route tasks' editor (routes and geo points) and their monitoring, part 041's WPF windows, with their
+        /// buttons on the main tool strip; each is made at its button's first click, which opens it, and then its
+        /// button opens and closes it.
+        /// </summary>
+        private void InitRouteTasks()
+        {
+            var editorButton = new ToolStripButton(null, Resources.routeEditor) { Name = "tsbRouteTaskEditor" };
+            editorButton.Click += RouteTaskEditorFirstClick;
+            var monitoringButton = new ToolStripButton(null, Resources.RouteTaskMonitor) { Name = "tsbRouteTasksMonitoring" };
+            monitoringButton.Click += RouteTasksMonitoringFirstClick;
+            MainToolStrip.Items.Add(editorButton);
+            MainToolStrip.Items.Add(monitoringButton);
+        }
+
+        private void RouteTaskEditorFirstClick(object sender, EventArgs e)
+        {
+            var button = (ToolStripButton)sender;
+            button.Click -= RouteTaskEditorFirstClick;
+            _routeTaskEditor = new Core.WpfRouteTaskEditor.RouteTaskEditor(button, this) { Enabled = true };
+        }
+
+        private void RouteTasksMonitoringFirstClick(object sender, EventArgs e)
+        {
+            var button = (ToolStripButton)sender;
+            button.Click -= RouteTasksMonitoringFirstClick;
+            _routeTasksMonitoring = new Core.WpfRouteTasksMonitoring.RouteTasksMonitoring(button, this) { Enabled = true };
         }
 
         /// <summary>
@@ -911,6 +943,10 @@ namespace ZalbeNex
             if (_routeManager != null)
             {
                 _routeManager.Dispose();
+            }
+            if (_routeTasksMonitoring != null)
+            {
+                _routeTasksMonitoring.AbortThreads();
             }
             _smsTranslator.Dispose();
             _systemTablesWorker.Dispose();
