@@ -26,6 +26,11 @@ namespace RouteControl.Tests
 
         public TestRoute(DateTime day, params TimeSpan[] plan)
         {
+            // what the process of a test that crashed left goes first
+            if (Directory.Exists(Folder))
+            {
+                Dispose();
+            }
             Track = new RouteTrack(Path.Combine(Folder, "East.rtz"));
             for (int km = 0; km <= 25; km++)
             {

@@ -1102,10 +1102,10 @@ namespace ZalbeNex.Core.RouteControl
         {
             if (RouteOnlineButton.Checked)
             {
-                EnableOnline();
+                // docked (and given its handle) and filled before the control thread updates the window
                 Host.DockingManager.DockWindow(_routeOnlineForm, DockPosition.Bottom);
                 _routeOnlineForm.InitOnlineListView();
-                
+                EnableOnline();
             }
             else
             {

@@ -513,7 +513,12 @@ namespace ZalbeNex.Core.RouteControl
         public void UpdateEvents(IEnumerable<RouteControlJournalEvent> messages)
         {
             // The messages argument is ignored; the journal is always rebuilt from the manager's
-            // Events, on the window's thread once it shows, where they have changed.
+            // Events, on the window's thread once it has its handle, where they have changed; before
+            // that, InitOnlineListView fills it as the window is docked.
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             if (InvokeRequired)
             {
                 if (lvwEvents.Items.Count != _manager.Events.Count)
