@@ -1224,6 +1224,17 @@ namespace ZalbeNex
         }
 
         /// <summary>
+        /// The route player, if it has been made, stops playing.
+        /// </summary>
+        public void StopRoutePlaying()
+        {
+            if (_routePlayer != null && _routePlayer.IsVisible)
+            {
+                _routePlayer.Stop();
+            }
+        }
+
+        /// <summary>
         /// The reports' window: which reports the Reports drop-down lists, and how the reports show motor
         /// hours; the drop-down follows what it applies.
         /// </summary>

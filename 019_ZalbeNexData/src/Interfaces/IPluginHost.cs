@@ -195,6 +195,11 @@ namespace ZalbeNex.Data.Interfaces
 		void ShowReportWizard();
 
 		/// <summary>
+		/// Stops the route player's playing, if it plays.
+		/// </summary>
+		void StopRoutePlaying();
+
+		/// <summary>
 		/// Refreshes current position data for vehicles.
 		/// </summary>
 		void UpdateCurrentPositionData();

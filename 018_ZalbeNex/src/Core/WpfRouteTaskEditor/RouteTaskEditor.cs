@@ -73,7 +73,7 @@ namespace ZalbeNex.Core.WpfRouteTaskEditor
             _host = host;
             
             RouteTaskEditorToolStripButton = routeTaskEditorToolStripButton;
-            // Each click toggles Enabled. Start and Stop set the button's
+            // Each click stops route playback and toggles Enabled. Start and Stop set the button's
             // check state themselves.
             routeTaskEditorToolStripButton.Click += RouteTaskEditorToolStripButtonCheckStateChanged;
 
@@ -111,6 +111,7 @@ namespace ZalbeNex.Core.WpfRouteTaskEditor
 
         private void RouteTaskEditorToolStripButtonCheckStateChanged(object sender, EventArgs e)
         {
+            _host.StopRoutePlaying();
             Enabled = !Enabled;
         }
 
