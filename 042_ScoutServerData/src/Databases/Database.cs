@@ -122,9 +122,9 @@ namespace ScoutServer.Data.Databases
                 c.Open();
                 FbBatchExecution fbe = new FbBatchExecution(c);
 
-                foreach (string statement in script.Results)
+                foreach (FbStatement statement in script.Results)
                 {
-                    fbe.SqlStatements.Add(statement);
+                    fbe.Statements.Add(statement);
                 }
                 fbe.Execute(false);
                 c.Close();
@@ -342,16 +342,15 @@ namespace ScoutServer.Data.Databases
         }
 
         /// <summary>
-        /// The script is parsed before the reader is closed, because FbScript reads from the reader
-        /// during Parse.
+        /// The script's text is read whole from the resource (020's embedded scripts), then parsed.
         /// </summary>
         public static FbScript LoadScriptFromResource(string resourceName)
         {
-            Stream s = ScoutServer.Common.ResourceLoader.GetFileStream(resourceName, false);
+            Stream s = ZalbeNex.Database.ResourceLoader.GetFileStream(resourceName, false);
 
             TextReader tr = new StreamReader(s);
 
-            FbScript hardcodedScript = new FbScript(tr);
+            FbScript hardcodedScript = new FbScript(tr.ReadToEnd());
             hardcodedScript.Parse();
 
             tr.Close();

@@ -105,16 +105,16 @@ namespace ScoutServer.Data.Helpers
       {
          string connectionString = GetConnectionString("127.0.0.1", databasePath);
 
-         FbScript script = new FbScript(scriptPath);
+         FbScript script = FbScript.LoadFromFile(scriptPath);
          script.Parse();
 
          FbConnection myConnection = new FbConnection(connectionString);
          myConnection.Open();
 
          FbBatchExecution fbe = new FbBatchExecution(myConnection);
-         foreach (string sql in script.Results)
+         foreach (FbStatement sql in script.Results)
          {
-            fbe.SqlStatements.Add(sql);
+            fbe.Statements.Add(sql);
          }
 
          fbe.Execute(true);
