@@ -153,6 +153,9 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         /// </summary>
         private static void SelectedPointChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            // The point chosen hands its values on to its entity (a new one where it has none).
+            if (e.NewValue != null)
+                SetGeoPoint((GeoPointVm)e.NewValue);
         }
 
         private static void SetGeoPoint(GeoPointVm value)
