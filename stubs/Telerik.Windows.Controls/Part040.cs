@@ -149,6 +149,13 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
+    /// An item of a RadContextMenu: its header, its command and, where it is checkable, its check.
+    /// </summary>
+    public partial class RadMenuItem : MenuItem
+    {
+    }
+
+    /// <summary>
     /// A command that runs its action, when its predicate allows it.
     /// </summary>
     public partial class DelegateCommand : ICommand
@@ -193,6 +200,11 @@ namespace Telerik.Windows.Controls.GridView
         {
             get { return _columns; }
         }
+
+        /// <summary>
+        /// The style of the rows (the stand-in draws no rows).
+        /// </summary>
+        public Style RowStyle { get; set; }
     }
 
     public partial class GridViewColumnCollection : ObservableCollection<GridViewColumn>
@@ -210,10 +222,22 @@ namespace Telerik.Windows.Controls.TreeListView
         public static readonly DependencyProperty IsSelectedProperty =
             DependencyProperty.Register("IsSelected", typeof(bool), typeof(TreeListViewRow), new PropertyMetadata(false));
 
+        public static readonly DependencyProperty IsExpandedProperty =
+            DependencyProperty.Register("IsExpanded", typeof(bool), typeof(TreeListViewRow), new PropertyMetadata(false));
+
         public bool IsSelected
         {
             get { return (bool)GetValue(IsSelectedProperty); }
             set { SetValue(IsSelectedProperty, value); }
+        }
+
+        /// <summary>
+        /// Whether the row's children are shown.
+        /// </summary>
+        public bool IsExpanded
+        {
+            get { return (bool)GetValue(IsExpandedProperty); }
+            set { SetValue(IsExpandedProperty, value); }
         }
     }
 

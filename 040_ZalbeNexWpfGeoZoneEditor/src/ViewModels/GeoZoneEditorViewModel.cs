@@ -1995,9 +1995,18 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 SelectedPoint = SelectedPolygonePoints[0];
         }
 
+        /// <summary>
+        /// Fills the vertex list again from the zone; with setOldListIndex the vertex at the index chosen before is
+        /// chosen again (after an insert, the new vertex), else the first.
+        /// </summary>
         private void UpdatePointListBox(GeoZone mapZone, bool setOldListIndex)
         {
-         
+            var index = SelectedPolygonePoints.IndexOf(SelectedPoint);
+            UpdateSelectedPoints(mapZone);
+            if (setOldListIndex && index >= 0 && index < SelectedPolygonePoints.Count)
+            {
+                SelectedPoint = SelectedPolygonePoints[index];
+            }
         }
 
         public ICommand ImportGeoZonesCommand
@@ -2175,8 +2184,14 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             }
         }
 
+        /// <summary>
+        /// Turns on the drawing of a rectangle zone in the chosen group, as pressing the rectangle mode does: the
+        /// map's selection window then gives the new zone's bounds.
+        /// </summary>
         public void OnSelectRectagleZone()
         {
+            SelectRectangleMode = true;
+            OnSelectRectangleZone(SelectedGeoZoneGroup);
         }
 
         public ICommand AddGeoPointCommand
@@ -2236,7 +2251,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 }
 
                 // обновление списка точек
-                UpdateSelectedPoints(_editedZone);
+                UpdatePointListBox(_editedZone, true);
 
                 _mapControl.Refresh();
             } 
@@ -2310,8 +2325,20 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             }
         }
 
+        /// <summary>
+        /// Shows or hides the chosen zone, or every zone of the chosen group; their IsVisible handlers keep the
+        /// change in the system tables and redraw the map.
+        /// </summary>
         public void OnSetVisible()
         {
+            if (SelectedGeoZone != null)
+            {
+                SelectedGeoZone.IsVisible = !SelectedGeoZone.IsVisible;
+            }
+            else if (SelectedGeoZoneGroup != null)
+            {
+                SelectedGeoZoneGroup.IsVisible = SelectedGeoZoneGroup.IsVisible != true;
+            }
         }
 
         public ICommand DownLoadGeoZonesCommand
@@ -2323,8 +2350,31 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             }
         }
 
+        /// <summary>
+        /// Takes the server's zone groups, off the UI thread; UpdateZonesList puts them into the system tables and the
+        /// tree.
+        /// </summary>
         public void OnDownLoadGeoZones()
         {
+            DelegateUpdateZonesList updateZonesList = UpdateZonesList;
+            DelegateUpdateStatusLabel updateStatusLabel = UpdateStatusLabel;
+
+            IsBusy = true;
+            StatusText = Resources.GeoZoneEditorView_DownloadGeoZones;
+
+            Task.Factory.StartNew(() =>
+            {
+                try
+                {
+                    var list = GeoZoneDataSource.DownloadGeoZoneGroups();
+                    Dispatcher.Invoke(updateZonesList, list);
+                }
+                catch (Exception e)
+                {
+                    _logger.Error(string.Format("Ошибка при загрузке геозон с сервера: {0}", e.Message));
+                    Dispatcher.Invoke(updateStatusLabel, "Геозоны не загружены с сервера");
+                }
+            });
         }
 
         private static void ShowErrorMessage()
@@ -2333,8 +2383,76 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                 System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
         }
 
+        /// <summary>
+        /// Each of the server's groups, with its zones and their vertices, becomes a group of the system tables, written
+        /// through the system tables' worker as an imported file's group is, and a group of the tree.
+        /// </summary>
         void UpdateZonesList(List<ZalbeNex.RouteMonitorService.RouteMonitorReference.GEO_ZONE_GROUP> groups)
         {
+            if (groups == null || groups.Count == 0)
+            {
+                UpdateStatusLabel("Геозоны на сервере не найдены");
+                return;
+            }
+
+            var sws = IoC.Container.Resolve<ISystemTablesWorker>();
+            var groupVms = new List<GeoZoneGroupViewModel>();
+            foreach (var group in groups)
+            {
+                var geoZoneGroup = new GeoZoneGroup
+                {
+                    Name = group.NAME ?? string.Empty,
+                    ZoomLevel = group.ZOOM_LEVEL ?? 0,
+                    IsVisible = (short)(group.IS_VISIBLE ?? 1),
+                    AddressSearch = (short)(group.ADDRESS_SEARCH ?? 0),
+                    ArgbColor = group.ARGB_COLOR ?? 0,
+                    GroupId = group.GROUP_ID ?? 0
+                };
+
+                var zones = new List<GeoZone>();
+                foreach (var zone in group.GEO_ZONES ?? new ZalbeNex.RouteMonitorService.RouteMonitorReference.GEO_ZONE[0])
+                {
+                    var geoZone = new GeoZone
+                    {
+                        Name = zone.NAME ?? string.Empty,
+                        Comments = zone.DESCRIPTION ?? string.Empty,
+                        ShapeType = (byte)(zone.SHAPE_TYPE ?? 0),
+                        SouthLat = zone.SOUTH_LAT ?? 0,
+                        WestLon = zone.WEST_LON ?? 0,
+                        NorthLat = zone.NORTH_LAT ?? 0,
+                        EastLon = zone.EAST_LON ?? 0,
+                        ZoomLevel = zone.ZOOM_LEVEL ?? 0,
+                        SignatureZoomLevel = zone.SIGNATURE_ZOOM_LEVEL ?? 0,
+                        IsVisible = (short)(zone.IS_VISIBLE ?? 1),
+                        AddressSearch = (short)(zone.ADDRESS_SEARCH ?? 0),
+                        ArgbColor = zone.ARGB_COLOR ?? 0,
+                        GroupId = zone.GROUP_ID ?? 0,
+                        GeoZoneGroup = geoZoneGroup
+                    };
+                    foreach (var point in zone.GEO_ZONE_POINTS ?? new ZalbeNex.RouteMonitorService.RouteMonitorReference.GEO_ZONE_POINT[0])
+                    {
+                        geoZone.GeoPoints.Add(new GeoPoint { Lat = point.LAT ?? 0, Lon = point.LON ?? 0, IdOnServer = point.ID_ON_SERVER ?? 0, GeoZone = geoZone });
+                    }
+                    zones.Add(geoZone);
+                }
+
+                if (sws != null)
+                {
+                    sws.AddNewBuissnessObjectChangesSync(new List<BusinessObject> { geoZoneGroup }, false);
+                }
+                SaveGeoZones(zones, true);
+
+                geoZoneGroup.GeoZones = zones;
+                var groupVm = new GeoZoneGroupViewModel(geoZoneGroup);
+                groupVms.Add(groupVm);
+                ZoneGroups.Add(groupVm);
+            }
+
+            // As after an import, the handlers are attached to the new groups and their zones, and the groups sorted.
+            ZoneGroups_OnChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, groupVms));
+            ZoneGroups.SortEx();
+            _mapControl.Refresh();
+            UpdateStatusLabel(string.Format("Загружено групп геозон: {0}", groups.Count));
         }
 
         #region UploadGeoZonesCommand
@@ -2348,8 +2466,40 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             }
         }
 
+        /// <summary>
+        /// Sends every group of the tree, with its zones and their vertices, to the server through the system tables'
+        /// worker, off the UI thread.
+        /// </summary>
         public void OnUploadGeoZones()
         {
+            DelegateGetGeoZoneGroups getGeoZoneGroups = GetGeoZoneGroups;
+            DelegateUpdateStatusLabel updateStatusLabel = UpdateStatusLabel;
+
+            IsBusy = true;
+            StatusText = Resources.GeoZoneEditorView_UploadGeoZones;
+
+            Task.Factory.StartNew(() =>
+            {
+                try
+                {
+                    var groups = ((IEnumerable<GeoZoneGroup>)Dispatcher.Invoke(getGeoZoneGroups)).ToList();
+                    var sws = IoC.Container.Resolve<ISystemTablesWorker>();
+                    if (sws != null)
+                    {
+                        foreach (var group in groups)
+                        {
+                            sws.AddNewBuissnessObjectChangesSync(new List<BusinessObject> { group }, false);
+                            SaveGeoZones(group.GeoZones.ToList(), true);
+                        }
+                    }
+                    Dispatcher.Invoke(updateStatusLabel, string.Format("Выгружено групп геозон: {0}", groups.Count));
+                }
+                catch (Exception e)
+                {
+                    _logger.Error(string.Format("Ошибка при выгрузке геозон на сервер: {0}", e.Message));
+                    Dispatcher.Invoke(updateStatusLabel, "Геозоны не выгружены на сервер");
+                }
+            });
         }
 
         #endregion

@@ -40,14 +40,32 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Views
             }
         }
 
-        #region unused Code
+        #region Unload
 
         private void GeoZoneControl_Unloaded(object sender, RoutedEventArgs e)
         {
             _vm.ViewClose = true;
         }
 
-        #endregion unused Code
+        #endregion Unload
+
+        /// <summary>
+        /// Leaving a name or description box ends its row's edit mode, which keeps the name and description.
+        /// </summary>
+        private void EditBoxLostFocus(object sender, RoutedEventArgs e)
+        {
+            var zone = ((FrameworkElement) sender).DataContext as GeoZoneViewModel;
+            if (zone != null)
+            {
+                zone.IsInEditMode = false;
+                zone.IsDescriptionInEditMode = false;
+            }
+            var group = ((FrameworkElement) sender).DataContext as GeoZoneGroupViewModel;
+            if (group != null)
+            {
+                group.IsInEditMode = false;
+            }
+        }
 
         /// <summary>
         /// Dropping a group is cancelled outright; only a zone drag is turned into a move and save.
