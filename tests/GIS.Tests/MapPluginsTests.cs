@@ -162,6 +162,16 @@ namespace GIS.Tests
         }
 
         [Fact]
+        public void WithNoMapInTheSettingsTheMapWindowShowsFirstAMapWhosePluginShowsNoErrorOfItsOwn()
+        {
+            IoC.Container.RegisterFactory<ISystemTablesWorker>(container => null);
+            // Resident's map listed first: its component is not registered here, and its plug-in shows its message.
+            var gis = new GisManager(new List<IMapControl> { new ResidentMapControl() }, new MapSettings(), null, new GisManagerSettings(), false);
+            Assert.NotEqual(MapType.Resident, gis.CurrentMapControl.MapType);
+            Assert.Same(gis.CurrentMapControl, gis.GisForm.MapControl);
+        }
+
+        [Fact]
         public void AMapWhoseEngineCannotOpenHereLeavesItsPluginOutOrShowsItsErrorAndTheManagerShowsTheMapItCannotLoad()
         {
             var gis = Manager();

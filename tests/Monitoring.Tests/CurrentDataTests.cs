@@ -1,10 +1,12 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using Program.Tests;
 using Replication.Tests;
 using XPTable.Models;
 using Xunit;
 using ZalbeNex.Core.CurrentData;
+using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Vehicles;
 
 namespace Monitoring.Tests
@@ -52,6 +54,42 @@ namespace Monitoring.Tests
                 var middle = form.MapControl.ClientRectangle;
                 Assert.InRange(x, middle.Width / 2 - 2, middle.Width / 2 + 2);
                 Assert.InRange(y, middle.Height / 2 - 2, middle.Height / 2 + 2);
+            }
+        }
+
+        [Fact]
+        public void TheMapDrawsAVehicleOfTheTabShownAtItsPositionWithItsIconAtTheSettingsScale()
+        {
+            if (OwnProcess.Ran(this, nameof(TheMapDrawsAVehicleOfTheTabShownAtItsPositionWithItsIconAtTheSettingsScale)))
+            {
+                return;
+            }
+            using (var world = new TestWorld())
+            {
+                var form = world.Run();
+                var currentData = TestWorld.CurrentData(form);
+                currentData.tab.SelectedTab = currentData.tab.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Controls.Contains(currentData.grid));
+                var map = TestWorld.WebMap(form);
+                // A123BC stopped at its last position, with an icon of its own, 32 pixels square (the program's own
+                // icons are blank placeholders here).
+                var vehicle = form.Vehicles.GetByGosNo("A123BC");
+                vehicle.StopImage = new Bitmap(32, 32);
+                using (var g = Graphics.FromImage(vehicle.StopImage))
+                {
+                    g.Clear(Color.Blue);
+                }
+                vehicle.Terminal.LastPoint = new RoutePoint { DateTime = TestWorld.Start, Lat = 55.5, Lon = 37.5, STAT1 = 0xC8 };
+                form.MapControl.CurScale = 4000;
+                form.MapControl.SetGeoCenter(55.5, 37.5);
+
+                // At the settings' scale, 1.5, the icon covers 48 pixels square about the position.
+                int x, y;
+                form.MapControl.Geo2Dev(55.5, 37.5, out x, out y);
+                using (var bitmap = map.GetBitmap())
+                {
+                    Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(x + 22, y - 22).ToArgb());
+                    Assert.NotEqual(Color.Blue.ToArgb(), bitmap.GetPixel(x + 26, y - 26).ToArgb());
+                }
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
+using GMap.NET.WindowsForms;
 using Replication.Tests;
 using Xunit;
 using ZalbeNex;
@@ -14,6 +15,7 @@ using ZalbeNex.Data.Configuration;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO;
 using ZalbeNex.Database.DAO.Entities;
+using ZalbeNex.GIS.Controls;
 using CoreSettings = ZalbeNex.Core.Properties.Settings;
 using ServerType = ZalbeNex.Database.ServerType;
 
@@ -85,6 +87,16 @@ namespace Monitoring.Tests
         public static CurrentDataForm CurrentData(MainForm form)
         {
             return form.DockingManager.ToolWindows.OfType<CurrentDataForm>().Single();
+        }
+
+        /// <summary>
+        /// The main window shows the web map, chosen in the map window's list: what it draws, as a picture.
+        /// </summary>
+        public static GMapControl WebMap(MainForm form)
+        {
+            var maps = ((GisManager)form.GisManager).GisForm.MapsComboBox;
+            maps.SelectedItem = maps.Items.OfType<ZalbeNex.GIS.Maps.MapInfo>().Single(m => m.MapType == ZalbeNex.GIS.MapType.GoogleMaps);
+            return (GMapControl)form.MapControl.Control;
         }
 
         /// <summary>

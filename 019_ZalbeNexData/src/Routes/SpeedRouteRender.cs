@@ -103,7 +103,7 @@ namespace ZalbeNex.Data.Routes
             // periods repaints them N times.
             for (int i = 0; i < route.Periods.Count; i++)
             {
-                DrawCurve(route.Periods[i].Points, graphics, mapControl);
+                DrawCurve(route.Periods[i].Points, graphics, mapControl, routePen);
                 DrawMovePoints(route, graphics, mapControl);
                 RouteRenderer.DrawSignature(route, graphics, mapControl, routeNumberFont, numberStringBrush, signaturePen, signatureFillBrush);
             }
@@ -292,11 +292,12 @@ namespace ZalbeNex.Data.Routes
 
         /// <summary>
         /// Map variant: only the medium/high switch splits segments. Normal points keep the pen of
-        /// the last medium/high point, or draw nothing while the pen is still null.
+        /// the last medium/high point, or the route pen in a segment without one.
         /// </summary>
         private static void DrawCurve(List<RoutePoint> points,
                                      Graphics graphics,
-                                     IMapControl mapControl
+                                     IMapControl mapControl,
+                                     Pen routePen
                                      )
         {
             if (points.Count <= 1)
@@ -314,9 +315,9 @@ namespace ZalbeNex.Data.Routes
 
             PointSpeed lastPointSpeed = GetPointSpeed(points[0]);
 
-            Pen colorPen = null;
+            Pen colorPen = routePen;
 
-            Pen colorBorderPen = null;
+            Pen colorBorderPen = routePen;
 
             Pen top1Pen = new Pen(_top1Color, 4);
 
@@ -393,8 +394,7 @@ namespace ZalbeNex.Data.Routes
         /// </summary>
         private static void DrawColorCurve(List<PointF> curve, System.Drawing.Graphics g, System.Drawing.Pen pen, System.Drawing.Pen borderPen)
         {
-            // A null pen means no zone colour has been chosen yet, and the segment is silently
-            // dropped.
+            // Without both pens nothing is drawn.
             if (pen == null ||
                 borderPen == null)
                 return;

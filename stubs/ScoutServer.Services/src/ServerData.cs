@@ -2,7 +2,8 @@
 // folder. Read on each request, so that what is written into the folder meanwhile is answered:
 //   users.csv       login;password
 //   terminals.csv   serial;state number;group;SIM number;protocol code
-//   <serial>.csv    a terminal's track points: time (yyyy-MM-dd HH:mm:ss, local);latitude;longitude;speed;course
+//   <serial>.csv    a terminal's track points: time (yyyy-MM-dd HH:mm:ss, local);latitude;longitude;speed;course;status
+//                   (STAT1: the fix in bits 6-7, the satellites in bits 0-4; 200, a valid fix of 8 satellites, when none)
 // Written by the server: notes.xml and profiles.xml (what clients saved), systemtables.id (the id of its system
 // tables, which stand beside the program as Scout.SystemTables keeps them).
 using System;
@@ -66,7 +67,8 @@ namespace ScoutServer.Services
                 Lat = double.Parse(row[1], CultureInfo.InvariantCulture),
                 Lon = double.Parse(row[2], CultureInfo.InvariantCulture),
                 Speed = double.Parse(Column(row, 3) ?? "0", CultureInfo.InvariantCulture),
-                Course = short.Parse(Column(row, 4) ?? "0", CultureInfo.InvariantCulture)
+                Course = short.Parse(Column(row, 4) ?? "0", CultureInfo.InvariantCulture),
+                STAT1 = ushort.Parse(Column(row, 5) ?? "200", CultureInfo.InvariantCulture)
             }).OrderBy(p => p.DateTime).ToList();
         }
 

@@ -58,11 +58,11 @@ namespace ZalbeNex.Core.Helpers
 
         /// <summary>
         /// The vehicle at its terminal's last point on the GIS manager's current map, moving or
-        /// stopped, at the map's vehicle scale.
+        /// stopped, at the settings' scale of the vehicles' icons.
         /// </summary>
         public void DrawCurrentPosition( Graphics g, Data.Vehicles.Vehicle vehicle, bool isCurrent )
         {
-            CurrentPositionDrawSettings.DrawCurrentPosition(_gisManager.CurrentMapControl, g, vehicle, isCurrent, CurrentPositionDrawSettings.Scale);
+            CurrentPositionDrawSettings.DrawCurrentPosition(_gisManager.CurrentMapControl, g, vehicle, isCurrent, Config.Instance.VehicleIconsScale);
         }
 
         #endregion

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Telerik.WinControls.UI.Docking;
 using ZalbeNex.Controls.GIS.Tools;
@@ -102,13 +104,14 @@ namespace ZalbeNex.GIS.Controls.Forms
 
 		/// <summary>
 		/// Fills the list with the maps and atlases of each map control, or the control itself where it has
-		/// none (a web map), and loads the settings' current map, else the first.
+		/// none (a web map), and loads the settings' current map, else the first; the maps of a control that
+		/// shows an error of its own come after the others.
 		/// </summary>
 		public void InitMaps()
 		{
 			mapsComboBox.Items.Clear();
 			MapInfoBase current = null;
-			foreach (var mapControl in _gisManager.MapControls)
+			foreach (var mapControl in _gisManager.MapControls.OrderBy(ShowsOwnError))
 			{
 				var config = mapControl.MapControlConfig;
 				var maps = new MapInfoBaseCollection();
@@ -131,6 +134,16 @@ namespace ZalbeNex.GIS.Controls.Forms
 				}
 			}
 			mapsComboBox.SelectedItem = current;
+		}
+
+		/// <summary>
+		/// The control's plug-in shows an error of its own in the map's place (Resident's keeps it in its
+		/// _errorMessage, as when its component is not registered).
+		/// </summary>
+		private static bool ShowsOwnError(IMapControl mapControl)
+		{
+			var field = mapControl.GetType().GetField("_errorMessage", BindingFlags.NonPublic | BindingFlags.Instance);
+			return field != null && !string.IsNullOrEmpty(field.GetValue(mapControl) as string);
 		}
 
 		private void MapsComboBoxSelectedIndexChanged(object sender, EventArgs e)
