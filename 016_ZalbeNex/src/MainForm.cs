@@ -493,8 +493,7 @@ namespace ZalbeNex
         private void InitReplication(Config config)
         {
             SplashManager.SetMessage(Resources.MainForm_Init_ForceStartReplication);
-            _replicator = new Replicator(config, Terminals, DatabaseManager, DatabaseManagerControl);
-            _replicator.StateChanged += ReplicatorStateChanged;
+            _replicator = CreateReplicator(config);
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_Replicator_Start, Resources.start_replication, ReplicationClick) { Name = "tsbReplication" });
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_Replicator_ForceStart, Resources.start_forward, BtnForceReplicationClick) { Name = "tsbForceReplication" });
             if (config.CurrentNetworkProfile.AutoStart)
@@ -537,14 +536,10 @@ namespace ZalbeNex
             var groups = new CarsGroupCollection(CoreSettings.Default.All);
             groups.CheckContants(Vehicles, DatabaseManager);
             _currentData.Init(groups, Vehicles, null, CurrentDataGridDoubleClick, (tab, page) => _gisManager.Refresh());
+            _currentData.tab.SelectedTab = (Crownwood.DotNetMagic.Controls.TabPage)_currentData.grid.Parent;
             _currentData.SelectedRowChanged += CurrentDataSelectedRowChanged;
             DockingManager.DockWindow(_currentData, DockPosition.Bottom);
             CanDrawCurrentStates = true;
-            _replicator.CurrentDataUpdated += (sender, e) =>
-                {
-                    ((List<ReplicatorDataEvent>)e.UserState).ForEach(dataEvent => EventManager.Process(dataEvent));
-                    UpdateCurrentPositionData();
-                };
 
             MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
             MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
@@ -710,7 +705,6 @@ namespace ZalbeNex
             _zoneMonitor.MonitorForm.CloseAction = DockWindowCloseAction.Hide;
             DockingManager.AddDocument(_zoneMonitor.MonitorForm);
             _zoneMonitor.MonitorForm.DockState = DockState.Hidden;
-            _replicator.CurrentDataUpdated += (sender, e) => _zoneMonitor.DataProcessor.Push((List<ReplicatorDataEvent>)e.UserState);
         }
 
         /// <summary>
@@ -752,6 +746,30 @@ namespace ZalbeNex
             {
                 action(_smsTranslatorForm);
             }
+        }
+
+        /// <summary>
+        /// A replicator on the settings' network profile, the first one and each that the settings make: its state shows
+        /// on the main tool strip, and what it brings goes to the current data window, the alarms and the zone monitor.
+        /// </summary>
+        private Replicator CreateReplicator(Config config)
+        {
+            var replicator = new Replicator(config, Terminals, DatabaseManager, DatabaseManagerControl);
+            replicator.StateChanged += ReplicatorStateChanged;
+            replicator.CurrentDataUpdated += ReplicatorCurrentDataUpdated;
+            return replicator;
+        }
+
+        /// <summary>
+        /// What replication brings is checked against the event rules, refreshes the current data and the map, and
+        /// goes to the zone monitor.
+        /// </summary>
+        private void ReplicatorCurrentDataUpdated(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+        {
+            var events = (List<ReplicatorDataEvent>)e.UserState;
+            events.ForEach(dataEvent => EventManager.Process(dataEvent));
+            UpdateCurrentPositionData();
+            _zoneMonitor.DataProcessor.Push(events);
         }
 
         private void ReplicationClick(object sender, EventArgs e)
@@ -894,8 +912,7 @@ namespace ZalbeNex
             var running = _replicator.IsRunning;
             _replicator.Stop();
             _replicator.StateChanged -= ReplicatorStateChanged;
-            _replicator = new Replicator(config, Terminals, DatabaseManager, DatabaseManagerControl);
-            _replicator.StateChanged += ReplicatorStateChanged;
+            _replicator = CreateReplicator(config);
             if (running)
             {
                 _replicator.Start();

@@ -259,6 +259,18 @@ namespace ZalbeNex.Database
                     }
                 }
             }
+            // Each group holds its zones, each zone its points in the order of their ids (a polygon's corners)
+            var points = LoadGeoPoints();
+            foreach (var zone in LoadGeoZones())
+            {
+                zone.Group = geoZones.FirstOrDefault(group => group.Id == zone.GroupId);
+                if (zone.Group == null)
+                    continue;
+                zone.Group.GeoZones.Add(zone);
+                zone.GeoPoints = points.Where(point => point.ZoneId == zone.Id).OrderBy(point => point.Id).ToList();
+                foreach (var point in zone.GeoPoints)
+                    point.GeoZone = zone;
+            }
             sw.Stop();
             return geoZones;
         }

@@ -2,10 +2,14 @@ using System;
 using System.Linq;
 using Program.Tests;
 using Replication.Tests;
+using Telerik.WinControls.UI;
 using XPTable.Models;
 using Xunit;
 using ZalbeNex.Core.CurrentData;
+using ZalbeNex.Core.Forms;
 using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Database.DAO.Entities;
+using Vehicle = ZalbeNex.Data.Vehicles.Vehicle;
 
 namespace Monitoring.Tests
 {
@@ -33,6 +37,8 @@ namespace Monitoring.Tests
                 Assert.Equal(new[] { "A123BC", "B456CD" }, tabs["Все"]);
                 Assert.Equal(new[] { "A123BC" }, tabs["East"]);
                 Assert.Equal(new[] { "B456CD" }, tabs["West"]);
+                // The window opens on the tab of all the vehicles, which the map draws.
+                Assert.Equal("Все", currentData.tab.SelectedTab.Text);
 
                 // The current position that replication brings, through the CurrentDataUpdater, is in its row.
                 form.MainToolStrip.Items["tsbReplication"].PerformClick();
@@ -52,6 +58,70 @@ namespace Monitoring.Tests
                 var middle = form.MapControl.ClientRectangle;
                 Assert.InRange(x, middle.Width / 2 - 2, middle.Width / 2 + 2);
                 Assert.InRange(y, middle.Height / 2 - 2, middle.Height / 2 + 2);
+            }
+        }
+
+        /// <summary>
+        /// At a start over a main database with the last data that replication kept, each terminal has its vehicle's last
+        /// position, shown in its row, before any replication.
+        /// </summary>
+        [Fact]
+        public void AtTheStartTheTerminalsLastPointsAreTheLastDataOfTheMainDatabase()
+        {
+            if (OwnProcess.Ran(this, nameof(AtTheStartTheTerminalsLastPointsAreTheLastDataOfTheMainDatabase)))
+            {
+                return;
+            }
+            using (var world = new TestWorld())
+            {
+                world.Database.LastData.Add(new TrackPoint { VehicleId = world.First.Vehicle.Id, Terminal = world.First.Terminal, DateTime = TestWorld.Start,
+                                                             Lat = 55.75f, Lon = 37.25f, Speed = 40, Course = 90, Data = string.Empty });
+                world.Database.UpdateLastData();
+                var form = world.Run();
+
+                var last = form.Terminals.GetBySerialNumber("1001").LastPoint;
+                Assert.Equal(new object[] { TestWorld.Start, 55.75, 37.25, 40.0 }, new object[] { last.DateTime, last.Lat, last.Lon, last.Speed });
+                Assert.False(form.Terminals.GetBySerialNumber("1002").LastPoint.IsValidCoordinate);
+                var row = TestWorld.CurrentData(form).grid.TableModel.Rows.First(r => r.Tag.ToString() == "A123BC");
+                Assert.Equal("55.750000, 37.250000", row.Cells[TableSettings.DefaultColumns.FindIndex(c => c.Name == "gps")].Text);
+            }
+        }
+
+        /// <summary>
+        /// The settings' OK makes a new replicator, which feeds the current data window as the first one did.
+        /// </summary>
+        [Fact]
+        public void AfterTheSettingsOkAReplicationStillUpdatesTheCurrentDataWindow()
+        {
+            if (OwnProcess.Ran(this, nameof(AfterTheSettingsOkAReplicationStillUpdatesTheCurrentDataWindow)))
+            {
+                return;
+            }
+            using (var server = new StandInServer())
+            using (var world = new TestWorld())
+            {
+                server.AddPoints("1001", "2024-05-10 08:00:00;55.5;37.5;40;90");
+                world.UseServer(server);
+                var form = world.Run();
+                using (new Dialogs(window =>
+                    {
+                        if (window is OptionsForm)
+                        {
+                            ((RadButton)window.Controls.Find("okButton", true).Single()).PerformClick();
+                        }
+                        else
+                        {
+                            window.Close();
+                        }
+                    }))
+                {
+                    form.MainToolStrip.Items["tsbSettings"].PerformClick();
+                }
+
+                form.MainToolStrip.Items["tsbReplication"].PerformClick();
+                var row = TestWorld.CurrentData(form).grid.TableModel.Rows.First(r => r.Tag.ToString() == "A123BC");
+                var time = TableSettings.DefaultColumns.FindIndex(c => c.Name == "time");
+                TestWorld.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 08:00:00", "the replicated position is not in the row");
             }
         }
     }

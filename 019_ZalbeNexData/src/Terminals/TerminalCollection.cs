@@ -1,10 +1,13 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.Data.Interfaces;
+using ZalbeNex.Data.Routes;
 using ZalbeNex.Database.DAO;
+using Scout.Common.Data;
 using Scout.Common.Protocols;
 using Scout.Common.Protocols.Enums;
 
@@ -197,6 +200,18 @@ namespace ZalbeNex.Data.Terminals
                                            LastDateTime = dbTerminal.LastDateTime,
                                            ProtocolCode = (ProtocolCode)dbTerminal.ProtocolCode
                                        };
+                // Its last point, from its vehicle's last data that replication keeps
+                var dbVehicle = databaseManager.Vehicles.FirstOrDefault(v => v.TerminalId == newTerminal.Id);
+                var last = dbVehicle == null ? null : databaseManager.LastData.FirstOrDefault(p => p.VehicleId == dbVehicle.Id);
+                if (last != null)
+                {
+                    newTerminal.LastPoint = RoutePointHelper.FromDatabasePack(new DatabasePack
+                        {
+                            DateTime = last.DateTime, Lat = last.Lat, Lon = last.Lon, Speed = last.Speed, Altitude = last.Altitude, Course = last.Course,
+                            DIO = unchecked((ushort)last.DigIo), ADC0 = unchecked((ushort)last.Adc0), ADC1 = unchecked((ushort)last.Adc1),
+                            STAT0 = unchecked((ushort)last.Stat0), STAT1 = unchecked((ushort)last.Stat1), Data = last.Data ?? string.Empty
+                        }, newTerminal.ProtocolCode);
+                }
 
                 Add(newTerminal);
             }
