@@ -16,11 +16,10 @@ namespace Reporting.Tests
     public class FuelReportTests
     {
         /// <summary>
-        /// The refuellings and drains that the fuel report finds while the vehicle stands five hours with its
-        /// engine on (no ignition input), its level sensor on the first analog input (10 a litre) reading the
-        /// levels given a minute.
+        /// What the fuel report finds while the vehicle stands five hours with its engine on (no ignition input),
+        /// its level sensor on the first analog input (10 a litre) reading the levels given a minute.
         /// </summary>
-        private static List<FuelFillingFormular> FuelEvents(Func<int, double> litres)
+        private static FuelReportResults FuelReport(Func<int, double> litres)
         {
             using (var track = new TestTrack())
             {
@@ -42,7 +41,7 @@ namespace Reporting.Tests
                         ExtraSettings = sensor.Options, Graphs = new FuelReportGraphParams()
                     });
                 Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
-                return ((FuelReportObject)report.ReportObject).Results.FuelFillings;
+                return ((FuelReportObject)report.ReportObject).Results;
             }
         }
 
@@ -54,7 +53,7 @@ namespace Reporting.Tests
                 return;
             }
             // 50 l spent at 3 l an hour, 40 l filled at 1 h, 30 l drained at 3 h
-            var events = FuelEvents(m => 50 - m * 0.05 + (m >= 60 ? Math.Min(m - 60, 5) * 8 : 0) - (m >= 180 ? Math.Min(m - 180, 5) * 6 : 0));
+            var events = FuelReport(m => 50 - m * 0.05 + (m >= 60 ? Math.Min(m - 60, 5) * 8 : 0) - (m >= 180 ? Math.Min(m - 180, 5) * 6 : 0)).FuelFillings;
             Assert.Equal(2, events.Count);
             var refuelling = events.Single(e => e.Volume > 0);
             var drain = events.Single(e => e.Volume < 0);
@@ -71,7 +70,20 @@ namespace Reporting.Tests
             {
                 return;
             }
-            Assert.Empty(FuelEvents(m => 50));
+            Assert.Empty(FuelReport(m => 50).FuelFillings);
+        }
+
+        [Fact]
+        public void AFuelReportGivesTheFuelAtTheStartAndAtTheEndOfThePeriod()
+        {
+            if (OwnProcess.Ran(this, nameof(AFuelReportGivesTheFuelAtTheStartAndAtTheEndOfThePeriod)))
+            {
+                return;
+            }
+            // 60 l spent at 3 l an hour
+            var fuel = FuelReport(m => 60 - m * 0.05);
+            Assert.InRange(fuel.BeginVolume, 59, 61);
+            Assert.InRange(fuel.EndVolume, 44, 46);
         }
     }
 }

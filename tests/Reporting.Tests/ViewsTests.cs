@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
@@ -7,6 +8,9 @@ using Program.Tests;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.Reports.Views;
+using ZalbeNex.Core.Views;
+using ZalbeNex.Data.DeviceProfiles;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Database.DAO.Entities;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Builders;
@@ -111,6 +115,113 @@ namespace Reporting.Tests
                     Assert.Equal(70, scores.RequirementSatisfactorily);
                     Assert.Equal(100, scores.Results.Last().TotalMark, 3);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The fuel control module's report, as the report manager lists it once the module is licensed, in its
+        /// parameters window with the vehicle chosen in the window's tree.
+        /// </summary>
+        private static ReportWizardForm FuelReportWindow(TestTrack track)
+        {
+            var wizard = new ReportWizardForm(track.Form.ReportManager, ReportBuilderFactory.GetBuilder("FuelReportBuilder"));
+            wizard.Show();
+            wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(5));
+            var tree = Assert.IsType<FuelReportSettingsView>(wizard.View).treeViewVehicles;
+            tree.SelectedNode = tree.Nodes.SelectMany(group => group.Nodes).Single(node => node.Value == track.Vehicle);
+            return wizard;
+        }
+
+        [Fact]
+        public void TheFuelViewBuildsTheFuelReportOnTheChosenVehiclesFuelSensor()
+        {
+            if (OwnProcess.Ran(this, nameof(TheFuelViewBuildsTheFuelReportOnTheChosenVehiclesFuelSensor)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // five hours at a stop, the level sensor on the first analog input reading 60 l down to 45 l
+                var sensor = new FuelSensor();
+                sensor.Options.AinCollection[0].Ain = true;
+                track.Vehicle.Terminal.Profile.Sensors.Add(sensor);
+                track.Write(Enumerable.Range(0, 301).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(60 - minute * 0.05))).ToList());
+                using (new Dialogs(null, typeof(ReportWizardForm)))
+                using (var wizard = FuelReportWindow(track))
+                {
+                    var report = track.Form.ReportManager.BuildReport(wizard.View);
+                    Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheFuelTanksReportIsBuiltFromItsParameters()
+        {
+            if (OwnProcess.Ran(this, nameof(TheFuelTanksReportIsBuiltFromItsParameters)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // a tank's level on the first analog input: 500 l, of which 200 l are taken from the first hour on
+                var tank = new TankFuelSensor();
+                tank.Options.AinCollection[0].Ain = true;
+                track.Vehicle.Terminal.Profile.Sensors.Add(tank);
+                track.Write(Enumerable.Range(0, 301).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(500 - Math.Min(Math.Max(minute - 60, 0), 10) * 20))).ToList());
+                var manager = track.Form.ReportManager;
+                // the fuel control module's report, as the manager lists it once the module is licensed
+                using (new Dialogs(null, typeof(ReportWizardForm)))
+                using (var wizard = new ReportWizardForm(manager, ReportBuilderFactory.GetBuilder("FuelTanksReportBuilder")))
+                {
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(5));
+                    var report = manager.BuildReport(wizard.View);
+                    Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                    var drain = ((FuelTanksReportObject)report.ReportObject).Objects.Single().TankReport.Single().FuelFillingsDrainings.Single();
+                    Assert.InRange(drain.Volume, -210, -190);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheFuelViewsSensorSettingsShowTheChosenFuelSensorsSettingsAndSaveThem()
+        {
+            if (OwnProcess.Ran(this, nameof(TheFuelViewsSensorSettingsShowTheChosenFuelSensorsSettingsAndSaveThem)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                var sensor = new FuelSensor();
+                track.Vehicle.Terminal.Profile.Sensors.Add(sensor);
+                Action<Form> useTheFirstInput = form =>
+                    {
+                        if (!(form is SensorSettingsForm))
+                        {
+                            form.Close();
+                            return;
+                        }
+                        var tabs = (Telerik.WinControls.UI.RadPageView)form.Controls.Find("tcVehicleSensors", true).Single();
+                        tabs.SelectedPage = (Telerik.WinControls.UI.RadPageViewPage)tabs.Controls.Find("tpExtraSensors", false).Single();
+                        var sensors = ((ToolStrip)form.Controls.Find("tsExtraSensors", true).Single()).Items["extraSensorsToolStripComboBox"];
+                        ((ToolStripComboBox)sensors).SelectedItem = sensor;
+                        var settings = Assert.IsType<FuelSensorSettingsView>(form.Controls.Find("FuelSensorSettingsView", true).Single());
+                        ((ComboBox)settings.Controls.Find("tankSource1", true).Single()).SelectedIndex = 0;
+                        ((CheckBox)settings.Controls.Find("chbAin1", true).Single()).Checked = true;
+                        // the calibration window is WPF, which does not run here: a message says why
+                        ((Button)settings.Controls.Find("btnCalibrationAin1", true).Single()).PerformClick();
+                        ((Button)form.Controls.Find("okButton", true).Single()).PerformClick();
+                    };
+                using (var dialogs = new Dialogs(useTheFirstInput, typeof(ReportWizardForm)))
+                using (var wizard = FuelReportWindow(track))
+                {
+                    ((Button)((Control)wizard.View).Controls.Find("SensorSettingsButton", true).Single()).PerformClick();
+                    Assert.Equal(new[] { "SensorSettingsForm", "MessageBoxForm" }, dialogs.Seen);
+                }
+                var profiles = track.Form.Profiles.Path;
+                var saved = DeviceProfileCollection.Load(profiles, track.Form.Terminals).FindProfile(track.Vehicle.Terminal.SerialNo);
+                File.Delete(profiles);
+                Assert.True(saved.Sensors.GetSensor<FuelSensor>().Options.AinCollection[0].Ain);
             }
         }
     }

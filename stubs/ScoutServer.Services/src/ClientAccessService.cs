@@ -11,12 +11,14 @@ using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.ServiceModel;
 using Scout.Common.Data;
+using Scout.Common.Libraries.Converting;
 using Scout.SystemTables;
 using Scout.SystemTables.BusinessObjects;
 using Scout.SystemTables.Repository;
 using Scout.SystemTables.Synchronization;
 using ZalbeNex.ClientAccessService.ClientServiceReference;
 using ZalbeNex.ClientAccessService.HttpClientServiceReference;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 
 namespace ScoutServer.Services
 {
@@ -163,6 +165,27 @@ namespace ScoutServer.Services
         public List<DeviceProfile> LoadDeviceProfiles(List<string> terminalSerials, string identity)
         {
             return LoadAllDeviceProfiles(identity).Where(p => terminalSerials.Contains(p.TerminalSerial)).ToList();
+        }
+
+        /// <summary>
+        /// The calibration table of a terminal's analog input, from the device profile kept for it: each calibration
+        /// point's ADC value with its value; empty without a kept profile or such an input.
+        /// </summary>
+        public Dictionary<int, int> LoadDeviceCalibrationTable(string terminalSerial, int portNumer, string identity)
+        {
+            var table = new Dictionary<int, int>();
+            var saved = LoadDeviceProfile(terminalSerial, identity);
+            if (saved == null)
+                return table;
+            // the profile's XML as the client wrote it (under Mono, a byte order mark before it)
+            var xml = GZip.Decompress(saved.DeviceProfileCompressed).TrimStart('\uFEFF');
+            var input = ZalbeNex.ClientAccessService.Extensions.ToDeviceProfile(xml).AnalogSensors.FirstOrDefault(a => a.AIN == portNumer);
+            if (input != null)
+            {
+                foreach (CalibrationPoint point in input.CalibrationPoints)
+                    table[point.InputValue] = (int)Math.Round(point.OutputValue);
+            }
+            return table;
         }
 
         #endregion
@@ -355,11 +378,6 @@ namespace ScoutServer.Services
         }
 
         ReplicatorServiceResponse IHttpClientAccessService.ContinueLoadTrack(string identity)
-        {
-            throw new NotSupportedException();
-        }
-
-        public Dictionary<int, int> LoadDeviceCalibrationTable(string terminalSerial, int portNumer, string identity)
         {
             throw new NotSupportedException();
         }

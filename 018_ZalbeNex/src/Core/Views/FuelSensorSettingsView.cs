@@ -21,7 +21,6 @@ namespace ZalbeNex.Core.Views
     using sd = ZalbeNex.Data;
     using ZalbeNex.Core.Forms;
     using ZalbeNex.Core.Properties;
-    using ZedGraph;
 
     /// <summary>
     /// Fuel sensor settings view.
@@ -90,6 +89,8 @@ namespace ZalbeNex.Core.Views
         #endregion
 
         #region Fields
+
+        private static readonly NLog.Logger Logger = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// The _config.
@@ -343,7 +344,8 @@ namespace ZalbeNex.Core.Views
         }
 
         /// <summary>
-        /// The ain calibration click.
+        /// The calibration window of the row's analog input; where WPF cannot run, the user is told why and
+        /// the log has the error.
         /// </summary>
         /// <param name="sender">
         /// The sender.
@@ -356,13 +358,20 @@ namespace ZalbeNex.Core.Views
             var row = AinRows[(int)((Control)sender).Tag];
             if (row.TankSource.SelectedIndex < 0)
                 return;
-            var analogSensor = _profile.AnalogSensors[row.TankSource.SelectedIndex];
-            var chart = new ZalbeNex.Forms.ChartForm { Text = Resources.FuelSensorSettingsView_Ain1CalibrationButtonClick_CalibrationChart };
-            chart.Show(this);
-            var points = new PointPairList();
-            foreach (CalibrationPoint point in analogSensor.CalibrationPoints)
-                points.Add(point.InputValue, point.OutputValue);
-            chart.AddPixels(points);
+            try
+            {
+                ShowCalibration(_profile.AnalogSensors[row.TankSource.SelectedIndex]);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, "The calibration window cannot be opened");
+                MessageBox.Show(ex.Message, Resources.FuelSensorSettingsView_Ain1CalibrationButtonClick_CalibrationChart);
+            }
+        }
+
+        private void ShowCalibration(AnalogSensor analogSensor)
+        {
+            new WpfCalibrationForm(Resources.FuelSensorSettingsView_Ain1CalibrationButtonClick_CalibrationChart, _terminal.Vehicle, analogSensor, true, _config).Show(this);
         }
 
         /// <summary>

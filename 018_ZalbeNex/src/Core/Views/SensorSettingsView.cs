@@ -13,6 +13,7 @@ namespace ZalbeNex.Core.Views
 		private SensorSettingsBase _sensorSettings;
 		private DigitalSensorSettings _digitalSensorSettings;
 		private DeviceProfile _profile;
+		private Terminal _terminal;
 
 		public Config Config { get; set; }
 
@@ -26,10 +27,26 @@ namespace ZalbeNex.Core.Views
 			FillExtraSensorSettings(extraSensorsToolStripComboBox.SelectedItem as SensorBase);
 		}
 
+		/// <summary>
+		/// Shows the settings of the chosen sensor (a fuel sensor's in FuelSensorSettingsView) beside the list.
+		/// </summary>
 		private void FillExtraSensorSettings(SensorBase sb)
 		{
 			// Remove is enabled only while an extra sensor is selected.
 			tsbRemoveSensor.Enabled = sb != null;
+			if (_sensorSettings != null)
+			{
+				extraSensorsPanel.Controls.Remove(_sensorSettings);
+				_sensorSettings.Dispose();
+				_sensorSettings = null;
+			}
+			var fuelSensor = sb as FuelSensor;
+			if (fuelSensor == null)
+				return;
+			_sensorSettings = new FuelSensorSettingsView(fuelSensor, _terminal, Config) { Dock = DockStyle.Fill };
+			_sensorSettings.VehicleChanged += SettingsVehicleChanged;
+			extraSensorsPanel.Padding = new Padding(tsExtraSensors.Right, 0, 0, 0);
+			extraSensorsPanel.Controls.Add(_sensorSettings);
 		}
 
 		private void SettingsVehicleChanged(object sender, VehicleChangedEventArgs e)
@@ -38,7 +55,8 @@ namespace ZalbeNex.Core.Views
 		}
 
 		/// <summary>
-		/// Adds copies of the sensors chosen among all the program's sensors to the profile shown.
+		/// Adds new sensors of the kinds chosen among all the program's sensors to the profile shown, each with
+		/// settings of its own (a shallow copy of the listed sensor would share them).
 		/// </summary>
 		private void AddSensorToolStripButtonClick(object sender, EventArgs e)
 		{
@@ -50,7 +68,7 @@ namespace ZalbeNex.Core.Views
 					return;
 				foreach (var sensor in form.SelectedSensors)
 				{
-					var added = (SensorBase)sensor.Clone();
+					var added = (SensorBase)Activator.CreateInstance(sensor.GetType());
 					_profile.Sensors.Add(added);
 					extraSensorsToolStripComboBox.Items.Add(added);
 					extraSensorsToolStripComboBox.SelectedItem = added;
@@ -79,7 +97,7 @@ namespace ZalbeNex.Core.Views
 			ainRadGridView.DataSource = null;
 			dinRadGridView.DataSource = null;
 			extraSensorsToolStripComboBox.Items.Clear();
-			_sensorSettings = null;
+			FillExtraSensorSettings(null);
 			_digitalSensorSettings = null;
 		}
 
@@ -100,6 +118,7 @@ namespace ZalbeNex.Core.Views
 		public void FillTerminalSensorSettings(Terminal terminal)
 		{
 			Clear();
+			_terminal = terminal;
 			_profile = terminal.Profile;
 			foreach (var sensor in _profile.Sensors)
 				extraSensorsToolStripComboBox.Items.Add(sensor);

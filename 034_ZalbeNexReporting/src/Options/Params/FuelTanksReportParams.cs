@@ -5,10 +5,18 @@ using ZalbeNex.Data.Vehicles;
 namespace ZalbeNex.Reporting.Options.Params
 {
     /// <summary>
-    /// Nothing here is initialised, so Vehicles and Graphs stay null until a caller sets them.
+    /// Vehicles stay null until a caller sets them.
     /// </summary>
     public class FuelTanksReportParams
     {
+        /// <summary>
+        /// Defaults: the tanks' fuel drawn over time.
+        /// </summary>
+        public static FuelTanksReportParams Default
+        {
+            get { return new FuelTanksReportParams { Graphs = new FuelReportGraphParams { DrawTime = true } }; }
+        }
+
         public List<Vehicle> Vehicles { get; set; }
 
         public DateTime BeginDateTime { get; set; }

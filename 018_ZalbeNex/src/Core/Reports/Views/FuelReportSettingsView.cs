@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
+using ZalbeNex.Core.Forms;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
@@ -43,15 +45,24 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		public override void FillParams()
 		{
-			// Options must already be set when this runs. Only the three graph flags are copied
-			// from the checkboxes.
-			ReportOptions.DrawSpeed = checkSpeed.Checked;
-			ReportOptions.DrawTime = checkTime.Checked;
-			ReportOptions.DrawStage = checkStage.Checked;
+			// Options must already be set when this runs: the three graph flags are copied from the
+			// checkboxes, and the chosen vehicle's fuel sensor gives its settings.
+			if (Options.Graphs == null)
+				Options.Graphs = new FuelReportGraphParams();
+			Options.Graphs.DrawSpeed = checkSpeed.Checked;
+			Options.Graphs.DrawTime = checkTime.Checked;
+			Options.Graphs.DrawStage = checkStage.Checked;
+			var sensor = GetSelectedVehicle() == null ? null : FuelSensor.GetFuelSensor(GetSelectedVehicle());
+			Options.ExtraSettings = sensor == null ? null : sensor.Options;
 		}
 
 		/// <summary>
-		/// The fuel report's graph flags, which FillParams writes.
+		/// The fuel report's parameters, which FillParams writes.
+		/// </summary>
+		public FuelReportParams Options { get; set; }
+
+		/// <summary>
+		/// This property is neither read nor written anywhere in this class.
 		/// </summary>
 		public FuelReportGraphParams ReportOptions { get; set; }
 
@@ -61,19 +72,32 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <returns>Результат проверки.</returns>
 		public override ValidationResult ValidateOptions()
 		{
-			// This always reports success. No field or selection is checked.
+			// The report needs a vehicle with a fuel sensor that reads at least one analog input.
 			ValidationResult result = new ValidationResult();
-			result.IsSuccess = true;
+			if (Options.ExtraSettings == null)
+				result = new ValidationResult(false, fuelSensorNotSet);
+			else if (!Options.ExtraSettings.AinCollection.Any(a => a.Ain))
+				result = new ValidationResult(false, noAnalogInputSet);
 			return result;
 		}
 
+		/// <summary>
+		/// The sensor settings of the chosen vehicle's terminal.
+		/// </summary>
 		void SensorSettingsButtonClick(object sender, EventArgs e)
 		{
+			var vehicle = GetSelectedVehicle();
+			if (vehicle == null)
+				return;
+			using (var form = new SensorSettingsForm(vehicle.Terminal))
+			{
+				form.ShowDialog();
+			}
 		}
 
 		private ZalbeNex.Data.Vehicles.Vehicle GetSelectedVehicle()
 		{
-			return null;
+			return SelectedVehicle;
 		}
 
 		/// <summary>
@@ -103,9 +127,18 @@ namespace ZalbeNex.Core.Reports.Views
 			this.checkSpeed = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
 			// 
-			// SensorSettingsButton
+			// SensorSettingsButton, checkTime, checkStage, checkSpeed: under the vehicles
 			// 
+			this.SensorSettingsButton.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.SensorSettingsButton.Name = "SensorSettingsButton";
+			this.SensorSettingsButton.Text = "Датчики...";
 			this.SensorSettingsButton.Click += new System.EventHandler(this.SensorSettingsButtonClick);
+			this.checkTime.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.checkTime.Text = "График по времени";
+			this.checkStage.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.checkStage.Text = "График по пробегу";
+			this.checkSpeed.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.checkSpeed.Text = "График скорости";
 			// 
 			// FuelReportSettingsView
 			// 
