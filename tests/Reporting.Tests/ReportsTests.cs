@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -7,11 +8,13 @@ using Program.Tests;
 using Scout.Common.Data;
 using Stimulsoft.Report;
 using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Core.Reports.Views;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Objects;
+using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
 using Xunit;
 
@@ -165,6 +168,137 @@ namespace Reporting.Tests
                     Assert.Equal(new[] { "MessageBoxForm" }, dialogs.Seen);
                     Assert.Empty(builder.ReportForms);
                 }
+            }
+        }
+
+        [Fact]
+        public void TheAnalogSensorsReportsGraphButtonInTheViewerOpensItsGraphsWindow()
+        {
+            if (OwnProcess.Ran(this, nameof(TheAnalogSensorsReportsGraphButtonInTheViewerOpensItsGraphsWindow)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (var dialogs = new Dialogs(null, typeof(ReportWizardForm), typeof(ReportViewForm), typeof(ReportFuelGraphForm)))
+            {
+                track.Write(Enumerable.Range(0, 61).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(minute * 10))).ToList());
+                var manager = track.Form.ReportManager;
+                var builder = manager.Reports.OfType<AnalogSensorsReportBuilder>().Single();
+                using (var wizard = new ReportWizardForm(manager, builder))
+                {
+                    var view = Assert.IsType<AnalogSensorReportView>(wizard.View);
+                    wizard.Show();
+                    // the vehicle chosen lists its inputs, of which two are chosen
+                    view.treeViewVehicles.SelectedNode = view.treeViewVehicles.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())
+                        .Cast<Telerik.WinControls.UI.RadTreeNode>().Single(n => n.Value == track.Vehicle);
+                    view.analogSensorListView.Items[0].Checked = true;
+                    view.analogSensorListView.Items[1].Checked = true;
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+                    Assert.NotNull(manager.BuildReport(view));
+                }
+                var viewer = (ReportViewForm)builder.ReportForms.Single();
+                viewer.Controls.OfType<ToolStrip>().Single().Items.OfType<ToolStripButton>().Single().PerformClick();
+                // a graph of each input chosen
+                var graphs = Application.OpenForms.OfType<ReportFuelGraphForm>().Single();
+                Assert.Equal(2, graphs.GraphControl.MasterPane.PaneList.Count);
+                Assert.Empty(dialogs.Seen);
+            }
+        }
+
+        [Fact]
+        public void TheReportsSettingsSavedAfterAMileageAndASpeedReportAreReadBackWhole()
+        {
+            if (OwnProcess.Ran(this, nameof(TheReportsSettingsSavedAfterAMileageAndASpeedReportAreReadBackWhole)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(StopMoveStop());
+                var manager = track.Form.ReportManager;
+                using (new Dialogs(null, typeof(ReportWizardForm)))
+                {
+                    using (var wizard = new ReportWizardForm(manager, manager.Reports.OfType<DistanceReportBuilder>().Single()))
+                    {
+                        wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+                        Assert.NotNull(manager.BuildReport(wizard.View));
+                    }
+                    using (var wizard = new ReportWizardForm(manager, manager.Reports.OfType<SpeedReportBuilder>().Single()))
+                    {
+                        var view = (SpeedReportView)wizard.View;
+                        view.nudTopSpeed1.Value = 50;
+                        view.nudTopSpeed2.Value = 80;
+                        wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+                        Assert.NotNull(manager.BuildReport(view));
+                    }
+                }
+                // the reports' settings window's OK saves them
+                using (var dialogs = new Dialogs(window =>
+                    {
+                        var ok = window.Controls.Find("okButton", false);
+                        if (ok.Length > 0)
+                        {
+                            ((Button)ok[0]).PerformClick();
+                        }
+                        else
+                        {
+                            window.Close();
+                        }
+                    }))
+                {
+                    track.Form.ShowReportWizard();
+                    Assert.Contains("ReportSettingsForm", dialogs.Seen);
+                    Assert.DoesNotContain("MessageBoxForm", dialogs.Seen);
+                }
+                var file = manager.ReportsFile.FileName;
+                var saved = ReportSettingsFile.Load(file);
+                File.Delete(file);
+                Assert.Equal(manager.ReportSettingsCollection.Select(r => r.ReportName), saved.ReportSettingsCollection.Select(r => r.ReportName));
+                Assert.Equal(new[] { typeof(DistanceReportParams), typeof(SpeedReportParams) }, saved.ReportParameterCollection.Select(p => p.GetType()));
+                var speed = saved.ReportParameterCollection.OfType<SpeedReportParams>().Single();
+                Assert.Equal(new[] { 50.0, 80.0 }, new[] { speed.TopSpeed1, speed.TopSpeed2 });
+            }
+        }
+
+        [Fact]
+        public void EveryReportsParametersAreSavedAndReadBackWithoutTheirVehicles()
+        {
+            if (OwnProcess.Ran(this, nameof(EveryReportsParametersAreSavedAndReadBackWithoutTheirVehicles)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (var dialogs = new Dialogs())
+            {
+                var manager = track.Form.ReportManager;
+                // the vehicle's icons, as the program reads them from its icons' folder
+                track.Vehicle.MoveImage = new Bitmap(16, 16);
+                track.Vehicle.StopImage = new Bitmap(16, 16);
+                // the parameters of every report, the add-on modules' too, given the vehicle as a report is
+                foreach (var builder in manager.Reports.Concat(new[] { "FuelReportBuilder", "FuelGroupReportBuilder", "MovesWithFuelReportBuilder", "FuelTanksReportBuilder" }
+                    .Select(ReportBuilderFactory.GetBuilder)))
+                {
+                    var options = manager.GetParams(builder);
+                    var vehicles = options.GetType().GetProperty("Vehicles");
+                    var vehicle = options.GetType().GetProperty("Vehicle");
+                    if (vehicles != null && vehicles.PropertyType == typeof(List<ZalbeNex.Data.Vehicles.Vehicle>))
+                    {
+                        vehicles.SetValue(options, new List<ZalbeNex.Data.Vehicles.Vehicle> { track.Vehicle }, null);
+                    }
+                    if (vehicle != null)
+                    {
+                        vehicle.SetValue(options, track.Vehicle, null);
+                    }
+                }
+                manager.SaveReportsFile();
+                var file = manager.ReportsFile.FileName;
+                var saved = ReportSettingsFile.Load(file);
+                var text = File.ReadAllText(file);
+                File.Delete(file);
+                Assert.Empty(dialogs.Seen);
+                Assert.Equal(manager.ReportParameterCollection.Select(p => p.GetType()), saved.ReportParameterCollection.Select(p => p.GetType()));
+                Assert.Contains(saved.ReportParameterCollection, p => p is FuelReportParams);
+                Assert.DoesNotContain("A123BC", text);
             }
         }
 

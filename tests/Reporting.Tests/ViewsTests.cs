@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using Program.Tests;
+using Scout.Common.Data;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.Reports.Views;
 using ZalbeNex.Database.DAO.Entities;
+using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Objects;
@@ -33,6 +36,98 @@ namespace Reporting.Tests
                     Id = id, GroupId = 1, Name = name, ShapeType = 0, SouthLat = 54.99, NorthLat = 55.01,
                     WestLon = 37.0 + fromKm * KmOfLongitude, EastLon = 37.0 + toKm * KmOfLongitude, Visible = 1
                 };
+        }
+
+        /// <summary>
+        /// 20 minutes at a stop, 20 km at 60 km/h eastwards, then 20 minutes at the stop it arrives at.
+        /// </summary>
+        private static List<DatabasePack> StopMoveStop()
+        {
+            return Enumerable.Range(0, 61)
+                .Select(minute => TestTrack.Point(minute, 55.0, 37.0 + Math.Min(Math.Max(minute - 20, 0), 20) * KmOfLongitude, minute >= 20 && minute < 40 ? 60 : 0))
+                .ToList();
+        }
+
+        [Fact]
+        public void AMovesAndStopsReportFromItsWindowsDefaultsListsTheVehiclesStops()
+        {
+            if (OwnProcess.Ran(this, nameof(AMovesAndStopsReportFromItsWindowsDefaultsListsTheVehiclesStops)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(StopMoveStop());
+                var manager = track.Form.ReportManager;
+                using (var dialogs = new Dialogs(null, typeof(ReportWizardForm)))
+                using (var wizard = new ReportWizardForm(manager, manager.Reports.OfType<MoviesAndStopsReportBuilder>().Single()))
+                {
+                    var view = Assert.IsType<MoviesAndStopsReportView>(wizard.View);
+                    // the stops are what it is asked to list; their minimum stays as the window opens
+                    ((CheckBox)typeof(MoviesAndStopsReportView).GetField("checkShowStops", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Checked = true;
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+
+                    var report = manager.BuildReport(view);
+                    Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                    var periods = ((MoviesAndStopsReportObject)report.ReportObject).VehicleReportObjects.Single().GetRoutePeriods().Cast<RoutePeriodBase>();
+                    Assert.Equal(2, periods.OfType<RouteStopPeriod>().Count());
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSpeedViewsLimitsOf50And80CountAMoveAt60KmHAboveTheFirst()
+        {
+            if (OwnProcess.Ran(this, nameof(TheSpeedViewsLimitsOf50And80CountAMoveAt60KmHAboveTheFirst)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(StopMoveStop());
+                var manager = track.Form.ReportManager;
+                using (var dialogs = new Dialogs(null, typeof(ReportWizardForm)))
+                using (var wizard = new ReportWizardForm(manager, manager.Reports.OfType<SpeedReportBuilder>().Single()))
+                {
+                    var view = Assert.IsType<SpeedReportView>(wizard.View);
+                    view.nudTopSpeed1.Value = 50;
+                    view.nudTopSpeed2.Value = 80;
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+
+                    var report = manager.BuildReport(view);
+                    Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                    var speeding = ((SpeedReportObject)report.ReportObject).SpeedRoutes.Single().Routes.Single();
+                    Assert.Equal(60, speeding.MaxSpeed);
+                    Assert.InRange(speeding.BeginDateTime, TestTrack.Start.AddMinutes(20), TestTrack.Start.AddMinutes(22));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSpeedViewRefusesNoLimitsAndASecondLimitNotAboveTheFirst()
+        {
+            if (OwnProcess.Ran(this, nameof(TheSpeedViewRefusesNoLimitsAndASecondLimitNotAboveTheFirst)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (var dialogs = new Dialogs(null, typeof(ReportWizardForm)))
+            {
+                var manager = track.Form.ReportManager;
+                var builder = manager.Reports.OfType<SpeedReportBuilder>().Single();
+                using (var wizard = new ReportWizardForm(manager, builder))
+                {
+                    var view = (SpeedReportView)wizard.View;
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+                    // as the window opens, with no limits saved
+                    Assert.Null(manager.BuildReport(view));
+                    view.nudTopSpeed1.Value = 80;
+                    view.nudTopSpeed2.Value = 50;
+                    Assert.Null(manager.BuildReport(view));
+                    Assert.Equal(new[] { "MessageBoxForm", "MessageBoxForm" }, dialogs.Seen);
+                    Assert.Empty(builder.ReportForms);
+                }
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -12,6 +13,7 @@ namespace ZalbeNex.Reporting.Options.Params
     {
         public DateTime BeginDateTime { get; set; }
         public DateTime EndDateTime { get; set; }
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
         public TimeSpan FilterTime { get; set; }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.Data.Vehicles;
 
@@ -11,6 +12,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class AnalogSensorsReportParams
     {
+        [XmlIgnore]
         public Vehicle Vehicle { get; set; }
 
         public DateTime BeginDateTime { get; set; }

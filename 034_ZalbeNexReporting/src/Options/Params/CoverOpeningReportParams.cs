@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Options.Columns;
 
@@ -10,6 +11,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class CoverOpeningReportParams
     {
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
         public DateTime BeginDateTime { get; set; }
         public DateTime EndDateTime { get; set; }

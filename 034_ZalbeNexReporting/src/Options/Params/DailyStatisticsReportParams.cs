@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Options.Columns;
 
@@ -14,6 +15,7 @@ namespace ZalbeNex.Reporting.Options.Params
         public DateTime BeginDateTime { get; set; }
         public DateTime EndDateTime { get; set; }
         public DateTime CurrentDate { get; set; }
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
         public DailyStatisticsReportColumns ReportColumns { get; set; }
         public bool IsExportInFile { get; set; }

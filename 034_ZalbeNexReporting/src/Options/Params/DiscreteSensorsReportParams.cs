@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
 using ZalbeNex.Data.Vehicles;
 
@@ -9,6 +10,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class DiscreteSensorsReportParams
     {
+        [XmlIgnore]
         public Vehicle Vehicle { get; set; }
 
         public DateTime BeginDateTime { get; set; }

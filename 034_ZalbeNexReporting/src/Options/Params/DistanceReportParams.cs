@@ -8,10 +8,11 @@ using ZalbeNex.Reporting.Objects;
 namespace ZalbeNex.Reporting.Options.Params
 {
     /// <summary>
-    /// ReportColumns is the only XmlIgnore member here.
+    /// Vehicles and ReportColumns are the XmlIgnore members here.
     /// </summary>
     public class DistanceReportParams
     {
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
 
         public DateTime BeginDateTime { get; set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -11,6 +12,7 @@ namespace ZalbeNex.Reporting.Options.Params
     {
         public DateTime BeginDateTime { get; set; }
         public DateTime EndDateTime { get; set; }
+        [XmlIgnore]
         public Vehicle Vehicle { get; set; }
         public double AllowedSpeed { get; set; }
         public double CriticalSpeed { get; set; }

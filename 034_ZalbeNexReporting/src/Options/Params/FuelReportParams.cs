@@ -11,6 +11,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class FuelReportParams
     {
+        [XmlIgnore]
         public Vehicle Vehicle { get; set; }
 
         public DateTime BeginDateTime { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -9,6 +10,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class FuelTanksReportParams
     {
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
 
         public DateTime BeginDateTime { get; set; }

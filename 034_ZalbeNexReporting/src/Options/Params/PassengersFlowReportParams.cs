@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Vehicles;
 
@@ -10,6 +11,7 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class PassengersFlowReportParams
     {
+        [XmlIgnore]
         public Vehicle Vehicle { get; set; }
 
         public DateTime BeginDateTime { get; set; }

@@ -16,6 +16,7 @@ namespace ZalbeNex.Reporting.Options.Params
             
         public DateTime End { get; set; }
 
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
 
         public bool IsOnlyWrongs { get; set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -10,6 +11,7 @@ namespace ZalbeNex.Reporting.Options.Params
     {
         public TimeSpan FilterTime { get; set; }
 
+        [XmlIgnore]
         public Vehicle Vehicle { get; set; }
 
         public DateTime BeginDateTime { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Vehicles;
 
@@ -7,6 +8,7 @@ namespace ZalbeNex.Reporting.Options.Params
 {
     public class UnloadingTruckReportParams
     {
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
 
         public DateTime BeginDateTime { get; set; }

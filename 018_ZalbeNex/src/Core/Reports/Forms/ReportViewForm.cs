@@ -177,7 +177,8 @@ namespace ZalbeNex.Core.Reports.Forms
                 toolStrip.Items.Add(new ToolStripSeparator());
             }
             button.Result = _reportResult;
-            var item = new ToolStripButton(button.Text, button.Image) { CheckOnClick = button.AutoCheckOnClick };
+            // the builders' handlers take the window from the sender's Tag
+            var item = new ToolStripButton(button.Text, button.Image) { CheckOnClick = button.AutoCheckOnClick, Tag = this };
             item.Click += button.OnClick;
             toolStrip.Items.Add(item);
         }

@@ -38,7 +38,19 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <summary>
 		/// The report's parameters, which FillParams writes.
 		/// </summary>
-		public MoviesAndStopsReportParams Options { get; set; }
+		public MoviesAndStopsReportParams Options
+		{
+			get { return _options; }
+			set
+			{
+				_options = value;
+				// The pickers show the saved minimums as times of day (none saved: zero).
+				minMoveTime.Value = DateTime.Today + value.MinMoveTime.TimeOfDay;
+				minStopTime.Value = DateTime.Today + value.MinStopTime.TimeOfDay;
+			}
+		}
+
+		private MoviesAndStopsReportParams _options;
 
 		public MoviesAndStopsReportView()
 		{

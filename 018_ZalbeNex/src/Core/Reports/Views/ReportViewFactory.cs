@@ -37,6 +37,7 @@ namespace ZalbeNex.Core.Reports.Views
 				case "FuelGroup": return new FuelGroupReportSettingsView();
 				case "FuelSpent": return new FuelSpentReportView();
 				case "Zones": return new ZonesReportView();
+				case "Speed": return new SpeedReportView();
 				case "RouteTrips": return new RouteControl.RouteControlReportView();
 				default: return new BaseReportView2();
 			}
