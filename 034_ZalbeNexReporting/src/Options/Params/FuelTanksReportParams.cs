@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -17,6 +18,7 @@ namespace ZalbeNex.Reporting.Options.Params
             get { return new FuelTanksReportParams { Graphs = new FuelReportGraphParams { DrawTime = true } }; }
         }
 
+        [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
 
         public DateTime BeginDateTime { get; set; }
