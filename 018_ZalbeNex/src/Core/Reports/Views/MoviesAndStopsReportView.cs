@@ -139,21 +139,44 @@ namespace ZalbeNex.Core.Reports.Views
 			// 
 			// checkShowMoves
 			// 
+			this.checkShowMoves.Location = new System.Drawing.Point(6, 20);
+			this.checkShowMoves.Size = new System.Drawing.Size(276, 20);
+			this.checkShowMoves.Text = "Переезды";
 			this.checkShowMoves.CheckedChanged += new System.EventHandler(this.CheckShowMovesCheckedChanged);
 			// 
 			// checkShowStops
 			// 
+			this.checkShowStops.Location = new System.Drawing.Point(6, 68);
+			this.checkShowStops.Size = new System.Drawing.Size(276, 20);
+			this.checkShowStops.Text = "Стоянки";
 			this.checkShowStops.CheckedChanged += new System.EventHandler(this.CheckShowStopsCheckedChanged);
+			// 
+			// label1, minMoveTimeLabel, minStopTimeLabel, checkShowNoGps
+			// 
+			this.label1.AutoSize = true;
+			this.minMoveTimeLabel.Location = new System.Drawing.Point(22, 44);
+			this.minMoveTimeLabel.Size = new System.Drawing.Size(184, 20);
+			this.minMoveTimeLabel.Text = "Не короче, ч:мин:с";
+			this.minStopTimeLabel.Location = new System.Drawing.Point(22, 92);
+			this.minStopTimeLabel.Size = new System.Drawing.Size(184, 20);
+			this.minStopTimeLabel.Text = "Не короче, ч:мин:с";
+			this.checkShowNoGps.Location = new System.Drawing.Point(6, 116);
+			this.checkShowNoGps.Size = new System.Drawing.Size(276, 20);
+			this.checkShowNoGps.Text = "Без GPS";
 			// 
 			// minMoveTime
 			// 
 			this.minMoveTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
 			this.minMoveTime.ShowUpDown = true;
+			this.minMoveTime.Location = new System.Drawing.Point(212, 42);
+			this.minMoveTime.Size = new System.Drawing.Size(80, 20);
 			// 
 			// minStopTime
 			// 
 			this.minStopTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
 			this.minStopTime.ShowUpDown = true;
+			this.minStopTime.Location = new System.Drawing.Point(212, 90);
+			this.minStopTime.Size = new System.Drawing.Size(80, 20);
 			// 
 			// groupBox1
 			// 
@@ -166,6 +189,7 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.Controls.Add(this.minStopTime);
 			this.groupBox1.Controls.Add(this.checkShowNoGps);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox1.Size = new System.Drawing.Size(300, 142);
 			// 
 			// MoviesAndStopsReportView
 			// 
