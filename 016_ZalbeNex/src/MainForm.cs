@@ -72,6 +72,7 @@ namespace ZalbeNex
         private SystemTablesWorker _systemTablesWorker;
         private Replicator _replicator;
         private ReportWizardForm _reportWizard;
+        private Tuple<Vehicle, DateTime, DateTime> _reportParams;
         private GisManager _gisManager;
         private ToolStripStatusLabel _latLonLabel;
         private ToolStripStatusLabel _addressLabel;
@@ -1213,10 +1214,11 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// The vehicle and period of the report window that is open.
+        /// The vehicle and period of the report window that is open, and of the one that ShowReportWizard opens.
         /// </summary>
         public void SetReportParams(Vehicle vehicle, DateTime begin, DateTime end)
         {
+            _reportParams = Tuple.Create(vehicle, begin, end);
             if (_reportWizard != null && !_reportWizard.IsDisposed)
             {
                 _reportWizard.SetParams(vehicle, begin, end);
@@ -1235,24 +1237,20 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// The reports' window: which reports the Reports drop-down lists, and how the reports show motor
-        /// hours; the drop-down follows what it applies.
+        /// The report window: the one open, which SetReportParams has set, else the moves and stops report's, on
+        /// the vehicle and period that SetReportParams gave.
         /// </summary>
         public void ShowReportWizard()
         {
-            using (var form = new ZalbeNex.Reports.Forms.ReportSettingsForm(ReportManager.ReportItems, ReportManager))
+            if (_reportWizard == null || _reportWizard.IsDisposed)
             {
-                form.ApplyButtonClick += (sender, e) =>
-                    {
-                        var reports = (ToolStripDropDownButton)MainToolStrip.Items["tsbReports"];
-                        reports.DropDownItems.Clear();
-                        foreach (var report in ReportManager.ListedReports)
-                        {
-                            reports.DropDownItems.Add(new ToolStripMenuItem(report.Name, null, ReportClick) { Tag = report });
-                        }
-                    };
-                form.ShowDialog(this);
+                ShowReportWizard(ReportManager.GetReportBuilder<ZalbeNex.Reporting.Builders.MoviesAndStopsReportBuilder>());
+                if (_reportParams != null)
+                {
+                    _reportWizard.SetParams(_reportParams.Item1, _reportParams.Item2, _reportParams.Item3);
+                }
             }
+            _reportWizard.Activate();
         }
 
         /// <summary>

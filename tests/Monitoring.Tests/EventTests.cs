@@ -92,5 +92,78 @@ namespace Monitoring.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AZoneRuleAddedInTheNotificationsWindowIsInTheMainDatabaseAfterOkAndADeletedOneIsGone()
+        {
+            if (OwnProcess.Ran(this, nameof(AZoneRuleAddedInTheNotificationsWindowIsInTheMainDatabaseAfterOkAndADeletedOneIsGone)))
+            {
+                return;
+            }
+            using (var world = new TestWorld())
+            {
+                try
+                {
+                    var zone = new GeoZone { Name = "Depot", Shape = Scout.SystemTables.Enums.GeoZoneShapeType.Rectangle, SouthLat = 55, WestLon = 37, NorthLat = 56, EastLon = 38, Visible = true };
+                    using (var factory = new RepositoryFactory(Guid.Empty))
+                    {
+                        var group = new GeoZoneGroup { Name = "Depots" };
+                        zone.GeoZoneGroupId = group.UniqueId;
+                        factory.GetGeoZoneGroupRepository().WriteObject(group, 7);
+                        factory.GetGeoZoneRepository().WriteObject(zone, 7);
+                    }
+                    var form = world.Run();
+                    Func<Form, TreeControl> rules = window => (TreeControl)window.Controls.Find("rulesListBox", true)[0];
+                    Func<Form, string, ToolStripItem> button = (window, name) => ((ToolStrip)window.Controls.Find("toolStrip1", true)[0]).Items[name];
+                    // A rule added, given a zone and a vehicle of the program's (on entry), and OK'd.
+                    using (new Dialogs(window =>
+                        {
+                            button(window, "addEventRuleToolStripButton").PerformClick();
+                            var rule = (GeoZoneEventRule)rules(window).Nodes.Cast<Node>().Last().Tag;
+                            rule.EventRuleParams[0].IsInputParam = true;
+                            rule.EventRuleVehicles.Add(new EventRuleVehicle { EventRule = rule, Vehicle = form.DatabaseManager.Vehicles.Single(v => v.GosNumber == "A123BC") });
+                            rule.EventRuleZones.Add(new EventRuleNewZone { EventRule = rule, GeoZone = zone, GeoZoneGuid = zone.UniqueId.ToString() });
+                            ((Button)window.Controls.Find("okButton", true)[0]).PerformClick();
+                        }))
+                    {
+                        form.MainToolStrip.Items["tsbNotifications"].PerformClick();
+                    }
+                    var saved = world.Database.LoadGeoZoneEventRules().Single();
+                    Assert.Equal("A123BC", saved.EventRuleVehicles.Single().Vehicle.GosNumber);
+                    Assert.Equal(zone.UniqueId.ToString(), saved.EventRuleZones.Single().GeoZoneGuid);
+                    Assert.True(saved.EventRuleParams.Single().IsInputParam);
+                    // The event manager works from it.
+                    var terminal = form.Terminals.GetBySerialNumber("1001");
+                    var alarm = form.EventManager.Process(new ReplicatorDataEvent(terminal, new ReplicatorDataQuery
+                        {
+                            TerminalId = "1001",
+                            DataList = new[] { 54.5, 55.5 }.Select((lat, i) => new DatabasePack { DateTime = TestWorld.Start.AddMinutes(i), Lat = lat, Lon = 37.5, STAT1 = 0xC8, Data = string.Empty }).ToList()
+                        })).Single();
+                    Assert.Equal(VehicleEventType.Entered, alarm.EventType);
+
+                    // Deleted (yes to the question) and OK'd: gone.
+                    using (new Dialogs(window =>
+                        {
+                            if (window.GetType().Name == "MessageBoxForm")
+                            {
+                                window.DialogResult = DialogResult.Yes;
+                                return;
+                            }
+                            rules(window).SelectedNode = rules(window).Nodes.Cast<Node>().Single();
+                            button(window, "deleteEventRuleToolStripButton").PerformClick();
+                            ((Button)window.Controls.Find("okButton", true)[0]).PerformClick();
+                        }))
+                    {
+                        form.MainToolStrip.Items["tsbNotifications"].PerformClick();
+                    }
+                    Assert.Empty(world.Database.LoadGeoZoneEventRules());
+                    Assert.Empty(form.DatabaseManager.GeoZoneEventRules);
+                }
+                finally
+                {
+                    File.Delete(RepositoryFactory.GetDbNameByFirmGuid(Guid.Empty));
+                }
+            }
+        }
     }
 }

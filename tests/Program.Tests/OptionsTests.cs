@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -183,6 +184,108 @@ namespace Program.Tests
                 Assert.NotNull(added);
                 var saved = DeviceProfileCollection.Load(form.Profiles.Path, form.Terminals).FindProfile(terminal.SerialNo);
                 Assert.Contains(added, saved.Sensors.Cast<SensorBase>().Select(s => s.Name));
+            });
+        }
+
+        [Fact]
+        public void ADatabaseSwitchedOnTheDatabasePageThenOkLeavesTheNewDatabasesVehiclesAsTheyWere()
+        {
+            if (OwnProcess.Ran(this, nameof(ADatabaseSwitchedOnTheDatabasePageThenOkLeavesTheNewDatabasesVehiclesAsTheyWere)))
+            {
+                return;
+            }
+            var path = Path.Combine(Path.GetTempPath(), "ZalbeNex.Program.Tests", Guid.NewGuid().ToString("N") + ".fdb");
+            var connection = KnownDatabases.GetConnectionString(ServerType.Remote, "localhost", path);
+            try
+            {
+                WithMainWindow(form =>
+                {
+                    // Another database, whose vehicles have the ids of the first one's.
+                    DatabaseChangeState state;
+                    string error;
+                    Assert.Equal(CreateDbResult.Ok, KnownDatabases.CreateDb(null, ServerType.Remote, "localhost", path, false, false, out state, out error));
+                    var other = new DatabaseManager(connection.ToString());
+                    var group = other.Save(new Group { Name = "North" });
+                    other.Save(new MonitoringObjectDao { Terminal = new Terminal { Serial = "2001" }, Vehicle = new Vehicle { GosNumber = "X777XX", GroupId = group.Id } });
+                    other.Save(new MonitoringObjectDao { Terminal = new Terminal { Serial = "2002" }, Vehicle = new Vehicle { GosNumber = "Y888YY", GroupId = group.Id } });
+                    var first = new DatabaseManager(KnownDatabases.GetConnectionString(ServerType.Remote, "localhost", Config.Instance.DatabasePath).ToString());
+                    Action<string, string> switchTo = (file, button) =>
+                        {
+                            using (new Dialogs(window =>
+                                {
+                                    var options = window as OptionsForm;
+                                    if (options == null)
+                                    {
+                                        window.Close();
+                                        return;
+                                    }
+                                    Select<RadTextBox>(options, "databaseTabPage", "txtDatabaseFile").Text = file;
+                                    if (button != null)
+                                    {
+                                        Find<RadButton>(options, button).PerformClick();
+                                    }
+                                    Find<RadButton>(options, "okButton").PerformClick();
+                                }))
+                            {
+                                form.MainToolStrip.Items["tsbSettings"].PerformClick();
+                            }
+                        };
+
+                    // The file named on the page, then OK.
+                    var firstPath = Config.Instance.DatabasePath;
+                    switchTo(path, null);
+                    Assert.Equal(new[] { "X777XX", "Y888YY" }, other.LoadVehicles().OrderBy(v => v.Id).Select(v => v.GosNumber));
+                    Assert.Equal(new[] { "X777XX", "Y888YY" }, form.Vehicles.Cast<ZalbeNex.Data.Vehicles.Vehicle>().Select(v => v.GosNumber).OrderBy(n => n));
+                    // Back, by the page's connect button, which switches at once, then OK.
+                    switchTo(firstPath, "testConnectionButton");
+                    Assert.Equal(new[] { "A123BC", "B456CD" }, first.LoadVehicles().OrderBy(v => v.Id).Select(v => v.GosNumber));
+                    Assert.Equal(new[] { "X777XX", "Y888YY" }, other.LoadVehicles().OrderBy(v => v.Id).Select(v => v.GosNumber));
+                });
+            }
+            finally
+            {
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(connection.ToString());
+            }
+        }
+
+        [Fact]
+        public void TheSensorsPagePaintsTheInputsOfAVehiclesProfileWithoutAnError()
+        {
+            if (OwnProcess.Ran(this, nameof(TheSensorsPagePaintsTheInputsOfAVehiclesProfileWithoutAnError)))
+            {
+                return;
+            }
+            // A fault while a window paints goes to the program's fatal-error box.
+            Application.ThreadException += new ThreadExceptionHandler().ApplicationThreadException;
+            WithMainWindow(form =>
+            {
+                var rows = new List<int>();
+                using (var dialogs = new Dialogs(window =>
+                    {
+                        var options = window as OptionsForm;
+                        if (options == null)
+                        {
+                            window.Close();
+                            return;
+                        }
+                        Select<ComboBox>(options, "sensorsTabPage", "vehiclesComboBox").SelectedIndex = 0;
+                        var inputs = Find<RadPageView>(options, "tcVehicleSensors");
+                        foreach (var grid in new[] { "ainRadGridView", "dinRadGridView" }.Select(name => Find<RadGridView>(options, name)))
+                        {
+                            inputs.SelectedPage = (RadPageViewPage)grid.Parent;
+                            grid.Refresh();
+                            Application.DoEvents();
+                            rows.Add(grid.Rows.Count);
+                        }
+                        Find<RadButton>(options, "cancelButton").PerformClick();
+                    }))
+                {
+                    form.MainToolStrip.Items["tsbSettings"].PerformClick();
+                    Assert.Equal(new[] { "OptionsForm" }, dialogs.Seen);
+                }
+                Assert.Equal(2, rows.Count);
+                Assert.All(rows, count => Assert.True(count > 0));
             });
         }
 

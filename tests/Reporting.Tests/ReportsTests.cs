@@ -7,6 +7,7 @@ using Program.Tests;
 using Scout.Common.Data;
 using Stimulsoft.Report;
 using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;
@@ -165,6 +166,32 @@ namespace Reporting.Tests
                     Assert.Equal(new[] { "MessageBoxForm" }, dialogs.Seen);
                     Assert.Empty(builder.ReportForms);
                 }
+            }
+        }
+
+        [Fact]
+        public void TheHostsReportParamsThenShowReportWizardOpenTheReportWindowOnThatVehicleAndPeriod()
+        {
+            if (OwnProcess.Ran(this, nameof(TheHostsReportParamsThenShowReportWizardOpenTheReportWindowOnThatVehicleAndPeriod)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (new Dialogs(null, typeof(ReportWizardForm)))
+            {
+                // As the route wizard calls them on a place double-clicked.
+                IPluginHost host = track.Form;
+                host.SetReportParams(track.Vehicle, TestTrack.Start.AddMinutes(20), TestTrack.Start.AddMinutes(40));
+                host.ShowReportWizard();
+                var wizard = Application.OpenForms.OfType<ReportWizardForm>().Single();
+                Assert.Equal(new[] { track.Vehicle }, wizard.View.SelectedVehicles);
+                Assert.Equal(new[] { TestTrack.Start.AddMinutes(20), TestTrack.Start.AddMinutes(40) }, new[] { wizard.View.BeginDateTime, wizard.View.EndDateTime });
+                // The window open takes the next place's period.
+                host.SetReportParams(track.Vehicle, TestTrack.Start.AddMinutes(40), TestTrack.Start.AddMinutes(60));
+                host.ShowReportWizard();
+                Assert.Same(wizard, Application.OpenForms.OfType<ReportWizardForm>().Single());
+                Assert.Equal(new[] { TestTrack.Start.AddMinutes(40), TestTrack.Start.AddMinutes(60) }, new[] { wizard.View.BeginDateTime, wizard.View.EndDateTime });
+                wizard.Close();
             }
         }
 

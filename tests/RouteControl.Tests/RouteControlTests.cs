@@ -230,30 +230,5 @@ namespace RouteControl.Tests
                 manager.Dispose();
             }
         }
-
-        [Fact]
-        public void TheReportsWindowTakesAReportOffTheReportsList()
-        {
-            if (OwnProcess.Ran(this, nameof(TheReportsWindowTakesAReportOffTheReportsList)))
-            {
-                return;
-            }
-            using (var track = new TestTrack())
-            using (new Dialogs(window =>
-                {
-                    ((CheckedListBox)window.Controls.Find("reportsCheckedListBox", false)[0]).SetItemChecked(0, false);
-                    ((Button)window.Controls.Find("okButton", false)[0]).PerformClick();
-                }))
-            {
-                var first = track.Form.ReportManager.Reports[0];
-                track.Form.ShowReportWizard();
-
-                var menu = (ToolStripDropDownButton)track.Form.MainToolStrip.Items["tsbReports"];
-                Assert.DoesNotContain(first.Name, menu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
-                Assert.Equal(track.Form.ReportManager.Reports.Count - 1, menu.DropDownItems.Count);
-                Assert.False(track.Form.ReportManager.ReportSettingsCollection.Single(s => s.ReportName == first.GetType().Name).ShowInList);
-                System.IO.File.Delete(track.Form.ReportManager.ReportsFile.FileName);
-            }
-        }
     }
 }

@@ -42,6 +42,7 @@ namespace ZalbeNex.Core.Events
 
         private readonly IDatabaseManager _databaseManager;
         private readonly List<Vehicle> _objects;
+        private readonly List<GeoZoneEventRule> _deletedRules = new List<GeoZoneEventRule>();
         private bool _dbManagerIsBusy;
 
         private IContainer components;
@@ -198,13 +199,16 @@ namespace ZalbeNex.Core.Events
 
         private void AddEventRuleToolStripButtonClick(object sender, EventArgs e)
         {
-            AddRuleToListBox(new GeoZoneEventRule
-                                 {
-                                     Name = Resources.NotificationsForm_NewControlRule,
-                                     EventRuleParams = new List<GeoZoneEventRuleParam> { new GeoZoneEventRuleParam { BeginDate = DateTime.Today, EndDate = DateTime.Today } },
-                                     EventRuleVehicles = new List<EventRuleVehicle>(),
-                                     EventRuleZones = new List<EventRuleNewZone>()
-                                 });
+            var rule = new GeoZoneEventRule
+                           {
+                               Name = Resources.NotificationsForm_NewControlRule,
+                               EventRuleParams = new List<GeoZoneEventRuleParam> { new GeoZoneEventRuleParam { BeginDate = DateTime.Today, EndDate = DateTime.Today } },
+                               EventRuleVehicles = new List<EventRuleVehicle>(),
+                               EventRuleZones = new List<EventRuleNewZone>()
+                           };
+            // The parameters' row is stored under its rule.
+            rule.EventRuleParams[0].GeoZoneEventRule = rule;
+            AddRuleToListBox(rule);
         }
 
         private Node AddRuleToListBox(GeoZoneEventRule rule)
@@ -578,7 +582,8 @@ namespace ZalbeNex.Core.Events
                     MessageBoxAdv.Show("Вы хотите удалить выбранное условие?", "Внимание", MessageBoxButtons.YesNo) ==
                     DialogResult.Yes)
                 {
-                    // Only the tree node is removed here; no database call is made.
+                    // The rule leaves the tree here, and the database on OK.
+                    _deletedRules.Add((GeoZoneEventRule)rulesListBox.SelectedNode.Tag);
                     rulesListBox.Nodes.Remove(rulesListBox.SelectedNode);
                 }
             }
@@ -638,6 +643,21 @@ namespace ZalbeNex.Core.Events
                 DialogResult = DialogResult.None;
                 return; 
             }
+
+            // The rules go to the main database, whose rules the event manager works from: those added,
+            // those kept with their settings, vehicles and zones, and those deleted.
+            foreach (GeoZoneEventRule rule in rulesListBox.Nodes.Cast<Node>().Select(n => n.Tag).OfType<GeoZoneEventRule>())
+            {
+                if (rule.Id == 0)
+                    _databaseManager.AddGeoZoneEventRule(rule);
+                else
+                    _databaseManager.Update(rule);
+                foreach (object item in rule.EventRuleParams.Cast<object>().Concat(rule.EventRuleVehicles).Concat(rule.EventRuleZones))
+                    _databaseManager.Save(item);
+            }
+            foreach (GeoZoneEventRule rule in _deletedRules.Where(r => r.Id != 0))
+                _databaseManager.Delete(rule);
+            _deletedRules.Clear();
         }
 
         private void AddEventButtonClick(object sender, EventArgs e)

@@ -178,14 +178,19 @@ namespace ZalbeNex.Core.Forms
             // below read current values.
             ProcessPreviousPageChanges();
 
-            // UpdateDatabase treats a state of Nothing as "no change recorded yet".
-            UpdateDatabase();
-
-            UpdateMonitoringObjects();
-
-            UpdateSensors();
+            // The pages that write to the database (the objects' editor, the fuel norms) write to the one
+            // they were made on, before UpdateDatabase may switch to another.
+            var objectsSaved = UpdateMonitoringObjects();
 
             UpdateFuel();
+
+            // UpdateDatabase treats a state of Nothing as "no change recorded yet", so the objects'
+            // change is recorded after it.
+            UpdateDatabase();
+            if (objectsSaved && DatabaseState == DatabaseChangeState.Nothing)
+                DatabaseState = DatabaseChangeState.Updated;
+
+            UpdateSensors();
         }
 
         private void UpdateDatabase()
@@ -236,16 +241,15 @@ namespace ZalbeNex.Core.Forms
             DialogResult = DialogResult.OK;
         }
 
-        private void UpdateMonitoringObjects()
+        private bool UpdateMonitoringObjects()
         {
             // The vehicles' database editor writes what it changed to the database; the main
             // window then loads the database's objects again.
             var monitoringOptions = _allPages.OfType<IMonitoringOptions>().FirstOrDefault();
-            if (monitoringOptions != null && monitoringOptions.IsChanged)
+            var saved = monitoringOptions != null && monitoringOptions.IsChanged;
+            if (saved)
             {
                 monitoringOptions.SaveChanges();
-                if (DatabaseState == DatabaseChangeState.Nothing)
-                    DatabaseState = DatabaseChangeState.Updated;
                 DialogResult = DialogResult.OK;
             }
 
@@ -304,6 +308,7 @@ namespace ZalbeNex.Core.Forms
                         _config.ExcludedTrackers.Add(vehicle.TerminalId);
                 }
             }
+            return saved;
         }
 
         /// <summary>

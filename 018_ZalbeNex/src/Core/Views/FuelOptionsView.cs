@@ -240,7 +240,9 @@ namespace ZalbeNex.Core.Views
         public void ApplyChanges()
         {
             _isSummer = Seasone == SeasoneTime.Summer;
-            _databaseManager.Update(_vehicles);
+            // Only while the database they came from is still the manager's: one that the database page
+            // connected meanwhile keeps its own vehicles.
+            _databaseManager.Update(_vehicles.Where(v => _databaseManager.Vehicles.Contains(v)).ToList());
         }
 
         #endregion
