@@ -9,6 +9,7 @@ using Scout.Common.Data;
 using Stimulsoft.Report;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.Reports.Views;
+using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.MapZones;
 using ZalbeNex.Data.Routes;
 using ZalbeNex.Reporting.Base;
@@ -232,24 +233,8 @@ namespace Reporting.Tests
                         Assert.NotNull(manager.BuildReport(view));
                     }
                 }
-                // the reports' settings window's OK saves them
-                using (var dialogs = new Dialogs(window =>
-                    {
-                        var ok = window.Controls.Find("okButton", false);
-                        if (ok.Length > 0)
-                        {
-                            ((Button)ok[0]).PerformClick();
-                        }
-                        else
-                        {
-                            window.Close();
-                        }
-                    }))
-                {
-                    track.Form.ShowReportWizard();
-                    Assert.Contains("ReportSettingsForm", dialogs.Seen);
-                    Assert.DoesNotContain("MessageBoxForm", dialogs.Seen);
-                }
+                // saved as the program saves them when it closes
+                manager.SaveReportsFile();
                 var file = manager.ReportsFile.FileName;
                 var saved = ReportSettingsFile.Load(file);
                 File.Delete(file);
@@ -299,6 +284,32 @@ namespace Reporting.Tests
                 Assert.Equal(manager.ReportParameterCollection.Select(p => p.GetType()), saved.ReportParameterCollection.Select(p => p.GetType()));
                 Assert.Contains(saved.ReportParameterCollection, p => p is FuelReportParams);
                 Assert.DoesNotContain("A123BC", text);
+            }
+        }
+
+        [Fact]
+        public void TheHostsReportParamsThenShowReportWizardOpenTheReportWindowOnThatVehicleAndPeriod()
+        {
+            if (OwnProcess.Ran(this, nameof(TheHostsReportParamsThenShowReportWizardOpenTheReportWindowOnThatVehicleAndPeriod)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (new Dialogs(null, typeof(ReportWizardForm)))
+            {
+                // As the route wizard calls them on a place double-clicked.
+                IPluginHost host = track.Form;
+                host.SetReportParams(track.Vehicle, TestTrack.Start.AddMinutes(20), TestTrack.Start.AddMinutes(40));
+                host.ShowReportWizard();
+                var wizard = Application.OpenForms.OfType<ReportWizardForm>().Single();
+                Assert.Equal(new[] { track.Vehicle }, wizard.View.SelectedVehicles);
+                Assert.Equal(new[] { TestTrack.Start.AddMinutes(20), TestTrack.Start.AddMinutes(40) }, new[] { wizard.View.BeginDateTime, wizard.View.EndDateTime });
+                // The window open takes the next place's period.
+                host.SetReportParams(track.Vehicle, TestTrack.Start.AddMinutes(40), TestTrack.Start.AddMinutes(60));
+                host.ShowReportWizard();
+                Assert.Same(wizard, Application.OpenForms.OfType<ReportWizardForm>().Single());
+                Assert.Equal(new[] { TestTrack.Start.AddMinutes(40), TestTrack.Start.AddMinutes(60) }, new[] { wizard.View.BeginDateTime, wizard.View.EndDateTime });
+                wizard.Close();
             }
         }
 
