@@ -115,14 +115,18 @@ namespace Monitoring.Tests
                     var form = world.Run();
                     Func<Form, TreeControl> rules = window => (TreeControl)window.Controls.Find("rulesListBox", true)[0];
                     Func<Form, string, ToolStripItem> button = (window, name) => ((ToolStrip)window.Controls.Find("toolStrip1", true)[0]).Items[name];
-                    // A rule added, given a zone and a vehicle of the program's (on entry), and OK'd.
+                    // On the rules' page, a rule added with the button, its zone and vehicle ticked in the window's trees and its
+                    // entry box (shown and enabled once a zone is ticked), and OK'd.
                     using (new Dialogs(window =>
                         {
+                            ((System.Windows.Forms.TabControl)window.Controls.Find("tabControl", true)[0]).SelectedIndex = 1;
                             button(window, "addEventRuleToolStripButton").PerformClick();
-                            var rule = (GeoZoneEventRule)rules(window).Nodes.Cast<Node>().Last().Tag;
-                            rule.EventRuleParams[0].IsInputParam = true;
-                            rule.EventRuleVehicles.Add(new EventRuleVehicle { EventRule = rule, Vehicle = form.DatabaseManager.Vehicles.Single(v => v.GosNumber == "A123BC") });
-                            rule.EventRuleZones.Add(new EventRuleNewZone { EventRule = rule, GeoZone = zone, GeoZoneGuid = zone.UniqueId.ToString() });
+                            Func<string, string, Node> leaf = (tree, text) => ((TreeControl)window.Controls.Find(tree, true)[0]).Nodes.Cast<Node>().SelectMany(g => g.Nodes.Cast<Node>()).Single(n => n.Text == text);
+                            leaf("zonesTreeControl", "Depot").Checked = true;
+                            leaf("vehiclesTreeControl", "A123BC").Checked = true;
+                            Func<Control, IEnumerable<Control>> controls = null;
+                            controls = parent => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(controls(c)));
+                            ((CheckBox)controls(window).Single(c => c.Text == "Вход в зону" && c.Visible && c.Enabled)).Checked = true;
                             ((Button)window.Controls.Find("okButton", true)[0]).PerformClick();
                         }))
                     {

@@ -257,6 +257,8 @@ namespace ZalbeNex.Core.Events
             this.rulesListBox.AfterLabelEdit += new Crownwood.DotNetMagic.Controls.LabelEditEventHandler(this.RulesListBoxAfterLabelEdit);
             this.splitContainer2.Dock = DockStyle.Fill;
             this.splitContainer2.Name = "splitContainer2";
+            // its size on the page before its splitter, which it keeps in proportion when it is docked
+            this.splitContainer2.Size = new Size(790, 510);
             this.splitContainer2.SplitterDistance = 180;
             this.splitContainer2.Panel1.Controls.Add(this.rulesListBox);
             this.splitContainer2.Panel2.Controls.Add(this.splitContainer3);
@@ -305,7 +307,6 @@ namespace ZalbeNex.Core.Events
             this.isOutputControlKryptonCheckBox.Values.Text = "Выход из зоны";
             this.flowLayoutPanel3.Name = "flowLayoutPanel3";
             this.flowLayoutPanel3.AutoSize = true;
-            this.flowLayoutPanel3.Controls.AddRange(new Control[] { this.isInputControlKryptonCheckBox, this.isOutputControlKryptonCheckBox });
             this.isStopInGeoZonesKryptonCheckBox.Values.Text = "Стоянка в зоне дольше";
             this.isStopInGeoZonesKryptonCheckBox.CheckedChanged += new System.EventHandler(this.IsStopInGeoZonesKryptonCheckBoxCheckedChanged);
             SetTimePicker(this.stopTimeInGeoZonesDateTimePicker, "stopTimeInGeoZonesDateTimePicker");
@@ -322,7 +323,9 @@ namespace ZalbeNex.Core.Events
             this.flowLayoutPanel4.Name = "flowLayoutPanel4";
             this.flowLayoutPanel4.FlowDirection = FlowDirection.TopDown;
             this.flowLayoutPanel4.AutoSize = true;
-            this.flowLayoutPanel4.Controls.AddRange(new Control[] { this.stopTimeFlowLayoutPanel, this.infringementMinTimeflowLayoutPanel });
+            // entry and exit with the stops, which a zone rule shows (AddRuleToListBox shows flowLayoutPanel3
+            // for a sensor rule only)
+            this.flowLayoutPanel4.Controls.AddRange(new Control[] { this.isInputControlKryptonCheckBox, this.isOutputControlKryptonCheckBox, this.stopTimeFlowLayoutPanel, this.infringementMinTimeflowLayoutPanel });
             this.kryptonLabel9.Values.Text = "Контроль";
             this.geoZoneRuleFlowLayoutPanel.Name = "geoZoneRuleFlowLayoutPanel";
             this.geoZoneRuleFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;
@@ -466,6 +469,7 @@ namespace ZalbeNex.Core.Events
             zonesAndVehicles.Panel2.Controls.Add(this.kryptonLabel7);
             this.splitContainer3.Dock = DockStyle.Fill;
             this.splitContainer3.Name = "splitContainer3";
+            this.splitContainer3.Size = new Size(606, 510);
             this.splitContainer3.SplitterDistance = 300;
             this.splitContainer3.Panel1.Controls.Add(this.ruleFlowLayoutPanel);
             this.splitContainer3.Panel2.Controls.Add(zonesAndVehicles);

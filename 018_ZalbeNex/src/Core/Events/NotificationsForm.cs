@@ -19,6 +19,7 @@ using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO.Entities;
+using ZalbeNex.GIS.Interface;
 using ZalbeNex.UI;
 using ZalbeNex.UI.Forms;
 using ZalbeNex.UI.Utils;
@@ -43,6 +44,8 @@ namespace ZalbeNex.Core.Events
         private readonly IDatabaseManager _databaseManager;
         private readonly List<Vehicle> _objects;
         private readonly List<GeoZoneEventRule> _deletedRules = new List<GeoZoneEventRule>();
+        private readonly List<object> _removedRows = new List<object>();
+        private GeoZoneEventRule _shownRule;
         private bool _dbManagerIsBusy;
 
         private IContainer components;
@@ -226,6 +229,10 @@ namespace ZalbeNex.Core.Events
 
             rulesListBox.TopNode = node;
 
+            // The edits go back into the rule the editors showed before this one takes them.
+            UpdateShownRule();
+            _shownRule = rule;
+
             FillObjects(rule);
             FillGeoZonesTreeView(rule);
 
@@ -296,13 +303,13 @@ namespace ZalbeNex.Core.Events
             isShowAlarmMessageKryptonCheckBox.Checked = param.IsShowAlarmMessageParam;
             isRepeatNonificationCheckBox.Checked = param.IsRepeatNotificationParam;
 
-            // NotificationRepeatTime is taken as a tick count, so it becomes a DateTime whose time
+            // NotificationRepeatTime is taken as a tick count after the picker's MinDate, so its time
             // of day shows the interval; for example 36000000000 ticks reads as 01:00:00.
             var repeatNotificationStepTime =
-                    new DateTime(param.NotificationRepeatTime);
+                    notificationRepeatTimeDateTimePicker.MinDate.AddTicks(param.NotificationRepeatTime);
 
-            // A step below the picker range (including zero ticks) shows as MinDate, and
-            // OkButtonClick rejects MinDate while repeat is enabled.
+            // Zero ticks (no interval) show as MinDate, and OkButtonClick rejects MinDate while
+            // repeat is enabled.
             notificationRepeatTimeDateTimePicker.Value =
                 repeatNotificationStepTime < notificationRepeatTimeDateTimePicker.MinDate ||
                 repeatNotificationStepTime > notificationRepeatTimeDateTimePicker.MaxDate
@@ -314,6 +321,100 @@ namespace ZalbeNex.Core.Events
             fuelControlView1.BindModel(param);
 
             return node;
+        }
+
+        /// <summary>
+        /// AddRuleToListBox's reverse, for the rule the editors show: its vehicles and zones are those
+        /// checked (a row unchecked leaves the rule, and the main database on OK), and the parameter
+        /// controls go into its parameters' row.
+        /// </summary>
+        private void UpdateShownRule()
+        {
+            GeoZoneEventRule rule = _shownRule;
+            if (rule == null)
+            {
+                return;
+            }
+
+            foreach (Node node in vehiclesTreeControl.Nodes.Cast<Node>().SelectMany(groupNode => groupNode.Nodes.Cast<Node>()))
+            {
+                EventRuleVehicle row = rule.EventRuleVehicles.FirstOrDefault(o => o.Vehicle != null && o.Vehicle.Id == (int) node.Tag);
+                if (node.Checked && row == null)
+                {
+                    rule.EventRuleVehicles.Add(new EventRuleVehicle { EventRule = rule, Vehicle = _databaseManager.Vehicles.First(o => o.Id == (int) node.Tag) });
+                }
+                else if (!node.Checked && row != null && rule.EventRuleVehicles.Remove(row) && row.Id != 0)
+                {
+                    _removedRows.Add(row);
+                }
+            }
+
+            foreach (Node node in zonesTreeControl.Nodes.Cast<Node>().SelectMany(groupNode => groupNode.Nodes.Cast<Node>()))
+            {
+                var row = (EventRuleNewZone) node.Tag;
+                if (node.Checked && !rule.EventRuleZones.Contains(row))
+                {
+                    rule.EventRuleZones.Add(row);
+                }
+                else if (!node.Checked && rule.EventRuleZones.Remove(row) && row.Id != 0)
+                {
+                    _removedRows.Add(row);
+                }
+            }
+
+            var param = rule.EventRuleParams[0];
+
+            param.EventRuleTypeParam = (EventRuleTypeCode) eventRuleTypeComboBox.SelectedItem;
+
+            param.IsInputParam = isInputControlKryptonCheckBox.Checked;
+            param.IsOutputParam = isOutputControlKryptonCheckBox.Checked;
+
+            double value;
+            param.IsSensorMinControlParam = sensorMinValueControlCheckBox.Checked;
+            if (double.TryParse(sensorMinValueTextBox.Text, out value))
+            {
+                param.SensorMinValue = value;
+            }
+            param.IsSensorMaxControlParam = sensorMaxValueControlCheckBox.Checked;
+            if (double.TryParse(sensorMaxValueTextBox.Text, out value))
+            {
+                param.SensorMaxValue = value;
+            }
+
+            // The fuel control view edits the sensor name of a fuel rule.
+            if (param.EventRuleTypeParam == EventRuleTypeCode.Sensor)
+            {
+                param.SensorTypeName = sensorNameComboBox.Text;
+            }
+
+            param.IsStopInGeoZonesParam = isStopInGeoZonesKryptonCheckBox.Checked;
+            param.StopTimeInGeoZonesParam = stopTimeInGeoZonesDateTimePicker.Value;
+            param.IsStopOutGeoZonesParam = infringementMinTimeKryptonCheckBox.Checked;
+            param.StopTimeOutOfGeoZonesParam = infringementMinTimeDateTimePicker.Value;
+
+            param.IsDateControlParam = isDateControlDateCheckBox.Checked;
+            param.BeginDate = beginDateDateTimePicker.Value.Date;
+            param.EndDate = endDateDateTimePicker.Value.Date;
+
+            param.IsTimeControlParam = isTimeControlTimeCheckBox.Checked;
+            param.BeginTime = beginTimeDateTimePicker.Value.TimeOfDay.Ticks;
+            param.EndTime = endTimeDateTimePicker.Value.TimeOfDay.Ticks;
+
+            param.IsDaysOfWeekControlParam = isWeekDaysControlCheckBox.Checked;
+            param.IsMonday = mondayCheckBox.Checked;
+            param.IsTuesday = tuesdayCheckBox.Checked;
+            param.IsWednesday = wednesdayCheckBox.Checked;
+            param.IsThursday = thursdayCheckBox.Checked;
+            param.IsFriday = fridayCheckBox.Checked;
+            param.IsSaturday = saturdayCheckBox.Checked;
+            param.IsSunday = sundayCheckBox.Checked;
+
+            param.IsShowAlarmMessageParam = isShowAlarmMessageKryptonCheckBox.Checked;
+            param.IsRepeatNotificationParam = isRepeatNonificationCheckBox.Checked;
+            param.NotificationRepeatTimeParam = notificationRepeatTimeDateTimePicker.Value;
+
+            int interval;
+            param.AnalyzeInterval = int.TryParse(analyzeIntervalTextBox.Text, out interval) ? interval : (int?) null;
         }
 
         private void FillObjects(GeoZoneEventRule rule)
@@ -383,15 +484,13 @@ namespace ZalbeNex.Core.Events
 
         private void FillGeoZonesTreeView(GeoZoneEventRule rule)
         {
-            // Only groups that hold a zone of this rule get a node, plus one trailing node for
-            // ungrouped zones.
-            IEnumerable<GeoZoneGroup> groups = rule.EventRuleZones.Where(o => o.GeoZone != null && o.GeoZone.GeoZoneGroup != null)
-                                                 .Select(o => o.GeoZone.GeoZoneGroup)
-                                                 .Distinct();
+            zonesTreeControl.Nodes.Clear();
 
-            // The appended null yields the "Без группы" node for zones with no group; it is always
-            // added, even when empty.
-            foreach (GeoZoneGroup geoZoneGroup in groups.Concat(new GeoZoneGroup[] { null }))
+            // The firm's zone groups, as the map has them (among whose zones the rules' zones are
+            // found by their Guid), each with all its zones to choose from.
+            IEnumerable<GeoZoneGroup> groups = IoC.Container.Resolve<IGisManager>().GeoZoneGroupCollection ?? new List<GeoZoneGroup>();
+
+            foreach (GeoZoneGroup geoZoneGroup in groups)
             {
                 AddGeoZoneGroupToTreeView(geoZoneGroup, rule);
             }
@@ -409,21 +508,21 @@ namespace ZalbeNex.Core.Events
                 SelectedImageIndex = groupImageIndex
             };
 
-            // A null group matches zones with no group; otherwise zones are matched by group Id,
-            // not by reference.
-            foreach (EventRuleNewZone zone in rule.EventRuleZones.Where(o => o.GeoZone != null && (geoZoneGroup == null
-                                                                     ? o.GeoZone.GeoZoneGroup == null
-                                                                     : o.GeoZone.GeoZoneGroup != null &&
-                                                                       o.GeoZone.GeoZoneGroup.Id == geoZoneGroup.Id)))
+            foreach (Scout.SystemTables.BusinessObjects.GeoZone geoZone in geoZoneGroup.GeoZones)
             {
                 // The image list's zone image.
                 int circleImageIndex = 0;
 
-                var node = new Node(zone.GeoZone.Name)
+                // A zone of the rule shows its row, checked; another zone a new row, which joins the
+                // rule when the zone is checked.
+                EventRuleNewZone zone = rule.EventRuleZones.FirstOrDefault(o => o.GeoZoneGuid == geoZone.UniqueId.ToString());
+
+                var node = new Node(geoZone.Name)
                 {
-                    Tag = zone,
+                    Tag = zone ?? new EventRuleNewZone { EventRule = rule, GeoZone = geoZone, GeoZoneGuid = geoZone.UniqueId.ToString() },
                     ImageIndex = circleImageIndex,
                     SelectedImageIndex = circleImageIndex,
+                    Checked = zone != null,
                 };
 
                 groupNode.Nodes.Add(node);
@@ -560,9 +659,8 @@ namespace ZalbeNex.Core.Events
                 }
             }
 
-            // Nodes[2] works as the region flag and needs at least three group nodes; with fewer
-            // this throws. Geozone options are enabled only while some zone is checked.
-            geoZoneRuleFlowLayoutPanel.Enabled = zonesTreeControl.Nodes[2].Checked = selectedZones != 0;
+            // Geozone options are enabled only while some zone is checked.
+            geoZoneRuleFlowLayoutPanel.Enabled = selectedZones != 0;
 
             // With no zone selected, stay and sensor trigger options are cleared so a rule without
             // zones keeps no zone-dependent settings.
@@ -644,8 +742,12 @@ namespace ZalbeNex.Core.Events
                 return; 
             }
 
-            // The rules go to the main database, whose rules the event manager works from: those added,
-            // those kept with their settings, vehicles and zones, and those deleted.
+            // The editors' edits go into the rule they show. The rules go to the main database, whose
+            // rules the event manager works from: the vehicles and zones unchecked in a kept rule, the
+            // rules added, those kept with their settings, vehicles and zones, and those deleted.
+            UpdateShownRule();
+            _removedRows.ForEach(row => _databaseManager.Delete(row));
+            _removedRows.Clear();
             foreach (GeoZoneEventRule rule in rulesListBox.Nodes.Cast<Node>().Select(n => n.Tag).OfType<GeoZoneEventRule>())
             {
                 if (rule.Id == 0)
