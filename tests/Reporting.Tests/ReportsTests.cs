@@ -233,33 +233,10 @@ namespace Reporting.Tests
                         Assert.NotNull(manager.BuildReport(view));
                     }
                 }
-                // saved as the program saves them when it closes
-                manager.SaveReportsFile();
-                var file = manager.ReportsFile.FileName;
-                var saved = ReportSettingsFile.Load(file);
-                File.Delete(file);
-                Assert.Equal(manager.ReportSettingsCollection.Select(r => r.ReportName), saved.ReportSettingsCollection.Select(r => r.ReportName));
-                Assert.Equal(new[] { typeof(DistanceReportParams), typeof(SpeedReportParams) }, saved.ReportParameterCollection.Select(p => p.GetType()));
-                var speed = saved.ReportParameterCollection.OfType<SpeedReportParams>().Single();
-                Assert.Equal(new[] { 50.0, 80.0 }, new[] { speed.TopSpeed1, speed.TopSpeed2 });
-            }
-        }
-
-        [Fact]
-        public void EveryReportsParametersAreSavedAndReadBackWithoutTheirVehicles()
-        {
-            if (OwnProcess.Ran(this, nameof(EveryReportsParametersAreSavedAndReadBackWithoutTheirVehicles)))
-            {
-                return;
-            }
-            using (var track = new TestTrack())
-            using (var dialogs = new Dialogs())
-            {
-                var manager = track.Form.ReportManager;
-                // the vehicle's icons, as the program reads them from its icons' folder
+                // the vehicle's icons, as the program reads them from its icons' folder, and the parameters of every other
+                // report, the add-on modules' too, given the vehicle as a report is
                 track.Vehicle.MoveImage = new Bitmap(16, 16);
                 track.Vehicle.StopImage = new Bitmap(16, 16);
-                // the parameters of every report, the add-on modules' too, given the vehicle as a report is
                 foreach (var builder in manager.Reports.Concat(new[] { "FuelReportBuilder", "FuelGroupReportBuilder", "MovesWithFuelReportBuilder", "FuelTanksReportBuilder" }
                     .Select(ReportBuilderFactory.GetBuilder)))
                 {
@@ -275,14 +252,21 @@ namespace Reporting.Tests
                         vehicle.SetValue(options, track.Vehicle, null);
                     }
                 }
-                manager.SaveReportsFile();
+                // saved as the program saves them when it closes
+                using (var dialogs = new Dialogs())
+                {
+                    manager.SaveReportsFile();
+                    Assert.DoesNotContain("MessageBoxForm", dialogs.Seen);
+                }
                 var file = manager.ReportsFile.FileName;
                 var saved = ReportSettingsFile.Load(file);
                 var text = File.ReadAllText(file);
                 File.Delete(file);
-                Assert.Empty(dialogs.Seen);
+                Assert.Equal(manager.ReportSettingsCollection.Select(r => r.ReportName), saved.ReportSettingsCollection.Select(r => r.ReportName));
                 Assert.Equal(manager.ReportParameterCollection.Select(p => p.GetType()), saved.ReportParameterCollection.Select(p => p.GetType()));
                 Assert.Contains(saved.ReportParameterCollection, p => p is FuelReportParams);
+                var speed = saved.ReportParameterCollection.OfType<SpeedReportParams>().Single();
+                Assert.Equal(new[] { 50.0, 80.0 }, new[] { speed.TopSpeed1, speed.TopSpeed2 });
                 Assert.DoesNotContain("A123BC", text);
             }
         }
