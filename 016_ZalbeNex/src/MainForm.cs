@@ -347,6 +347,7 @@ namespace ZalbeNex
             SplashManager.SetMessage(Resources.MainForm_InitGis);
             _gisManager = new GisManager(new List<IMapControl>(), config.MapSettings, DatabaseManager, config.GisManagerSettings, config.IsDemo);
             IoC.Container.RegisterInstance<IGisManager>(_gisManager);
+            ReportManager.GisManager = _gisManager;
             _gisManager.MouseAction += MainForm_MapControlMouseAction;
             _gisManager.SelfDraw += MainForm_MapControlSelfDraw;
             DockingManager.AddDocument(_gisManager.GisForm);

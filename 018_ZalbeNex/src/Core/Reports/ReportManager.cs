@@ -265,7 +265,8 @@ namespace ZalbeNex.Core.Reports
         /// <summary>
         /// Builds the report that the view's parameters describe, into the report's saved parameters: the view
         /// fills them, then its validation and the period (it must begin before it ends) must pass, else the
-        /// report is refused with the reason and null comes back.
+        /// report is refused with the reason and null comes back. The parameters take the period, the state's
+        /// date (the period's end), the chosen vehicles and the same vehicles by their groups.
         /// </summary>
         public ReportBuilderResult BuildReport(IReportParamsView view)
         {
@@ -292,6 +293,15 @@ namespace ZalbeNex.Core.Reports
             Set(options, "EndDateTime", view.EndDateTime);
             Set(options, "Vehicles", view.SelectedVehicles);
             Set(options, "Vehicle", view.SelectedVehicle);
+            Set(options, "CurrentDate", view.EndDateTime);
+            var groups = VehicleGroupCollection.FromList(view.SelectedVehicles).ToList();
+            Set(options, "VehiclesGroups", groups);
+            Set(options, "VehicleGroups", groups);
+            Set(options, "ObjectGroups", groups);
+            if (options is VehicleParkStateReportParams)
+            {
+                ((VehicleParkStateReportParams)options).SetVehicles(view.SelectedVehicles);
+            }
             return Build((ReportBaseBuilder)view.ReportBuilder, options);
         }
 

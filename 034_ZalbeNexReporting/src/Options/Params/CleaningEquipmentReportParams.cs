@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -10,10 +11,19 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class CleaningEquipmentReportParams
     {
+        /// <summary>
+        /// Both reports shown.
+        /// </summary>
+        public static CleaningEquipmentReportParams Default
+        {
+            get { return new CleaningEquipmentReportParams { BuildResultReport = true, BuildDetailReport = true }; }
+        }
+
         public DateTime BeginDateTime { get; set; }
 
         public DateTime EndDateTime { get; set; }
 
+        [XmlIgnore]
         public List<VehicleGroup> VehicleGroups { get; set; }
 
         public bool BuildResultReport { get; set; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
 namespace ZalbeNex.Reporting.Options.Params
@@ -24,6 +25,7 @@ namespace ZalbeNex.Reporting.Options.Params
             }
         }
 
+        [XmlIgnore]
         public List<VehicleGroup> VehiclesGroups { get; set; }
 
         public DateTime BeginDateTime { get; set; }

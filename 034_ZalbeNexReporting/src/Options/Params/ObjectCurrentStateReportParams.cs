@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Options.Columns;
 
@@ -17,6 +18,7 @@ namespace ZalbeNex.Reporting.Options.Params
 
         public DateTime CurrentDate { get; set; }
 
+        [XmlIgnore]
         public List<VehicleGroup> ObjectGroups { get; set; }
 
         public ObjectCurrentStateReportColumns ReportColumns { get; set; }
