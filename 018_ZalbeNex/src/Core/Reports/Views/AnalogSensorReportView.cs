@@ -139,18 +139,36 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.Controls.Add(this.analogSensorListView);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
 			// 
+			// standAloneGraphsCheckBox
+			// 
+			this.standAloneGraphsCheckBox.Location = new System.Drawing.Point(6, 20);
+			this.standAloneGraphsCheckBox.Name = "standAloneGraphsCheckBox";
+			this.standAloneGraphsCheckBox.Size = new System.Drawing.Size(276, 20);
+			this.standAloneGraphsCheckBox.Text = "Отдельные графики";
+			// 
+			// sumCheckBox
+			// 
+			this.sumCheckBox.Location = new System.Drawing.Point(6, 42);
+			this.sumCheckBox.Name = "sumCheckBox";
+			this.sumCheckBox.Size = new System.Drawing.Size(276, 20);
+			this.sumCheckBox.Text = "Суммарный график";
+			// 
 			// groupBox2
 			// 
 			this.groupBox2.Controls.Add(this.standAloneGraphsCheckBox);
 			this.groupBox2.Controls.Add(this.sumCheckBox);
 			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox2.Name = "groupBox2";
+			this.groupBox2.Size = new System.Drawing.Size(300, 68);
 			// 
 			// panel1
 			// 
 			this.panel1.Controls.Add(this.groupBox1);
 			this.panel1.Controls.Add(this.groupBox2);
 			this.panel1.Controls.Add(this.label8);
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(300, 190);
 			// 
 			// AnalogSensorReportView
 			// 

@@ -145,7 +145,31 @@ namespace ZalbeNex.Core.Reports.Views
 			// 
 			// sensorSettingsButton
 			// 
+			this.sensorSettingsButton.Location = new System.Drawing.Point(6, 20);
+			this.sensorSettingsButton.Name = "sensorSettingsButton";
+			this.sensorSettingsButton.Size = new System.Drawing.Size(100, 23);
+			this.sensorSettingsButton.Text = "Датчики...";
 			this.sensorSettingsButton.Click += new System.EventHandler(this.SensorSettingsButtonClick);
+			// 
+			// txtIntervals
+			// 
+			this.txtIntervals.Location = new System.Drawing.Point(6, 20);
+			this.txtIntervals.Name = "txtIntervals";
+			this.txtIntervals.Size = new System.Drawing.Size(276, 20);
+			// 
+			// chbBuildGraph
+			// 
+			this.chbBuildGraph.Location = new System.Drawing.Point(6, 44);
+			this.chbBuildGraph.Name = "chbBuildGraph";
+			this.chbBuildGraph.Size = new System.Drawing.Size(276, 20);
+			this.chbBuildGraph.Text = "График оборотов";
+			// 
+			// chbBuildBars
+			// 
+			this.chbBuildBars.Location = new System.Drawing.Point(6, 66);
+			this.chbBuildBars.Name = "chbBuildBars";
+			this.chbBuildBars.Size = new System.Drawing.Size(276, 20);
+			this.chbBuildBars.Text = "Диаграмма по интервалам";
 			// 
 			// groupBox1
 			// 
@@ -153,11 +177,16 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.Controls.Add(this.chbBuildGraph);
 			this.groupBox1.Controls.Add(this.chbBuildBars);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.Size = new System.Drawing.Size(300, 92);
+			this.groupBox1.Text = "Интервалы оборотов, об/мин, через \";\"";
 			// 
 			// groupBox5
 			// 
 			this.groupBox5.Controls.Add(this.sensorSettingsButton);
 			this.groupBox5.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox5.Name = "groupBox5";
+			this.groupBox5.Size = new System.Drawing.Size(300, 50);
 			// 
 			// EngineWorkReportView
 			// 

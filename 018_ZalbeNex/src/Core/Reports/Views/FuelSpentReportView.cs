@@ -88,6 +88,33 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 
+			// label1
+			// 
+			this.label1.Location = new System.Drawing.Point(6, 20);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(200, 20);
+			this.label1.Text = "Фильтр сглаживания";
+			// 
+			// nudFilter
+			// 
+			this.nudFilter.Location = new System.Drawing.Point(212, 18);
+			this.nudFilter.Name = "nudFilter";
+			this.nudFilter.Size = new System.Drawing.Size(70, 20);
+			// 
+			// chkBuildGraph
+			// 
+			this.chkBuildGraph.Location = new System.Drawing.Point(6, 44);
+			this.chkBuildGraph.Name = "chkBuildGraph";
+			this.chkBuildGraph.Size = new System.Drawing.Size(276, 20);
+			this.chkBuildGraph.Text = "Графики расхода топлива";
+			// 
+			// chkUseInternalEngineFlag
+			// 
+			this.chkUseInternalEngineFlag.Location = new System.Drawing.Point(6, 66);
+			this.chkUseInternalEngineFlag.Name = "chkUseInternalEngineFlag";
+			this.chkUseInternalEngineFlag.Size = new System.Drawing.Size(276, 20);
+			this.chkUseInternalEngineFlag.Text = "Внутренний флаг работы двигателя";
+			// 
 			// groupBox1
 			// 
 			this.groupBox1.Controls.Add(this.label1);
@@ -95,6 +122,8 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.Controls.Add(this.chkBuildGraph);
 			this.groupBox1.Controls.Add(this.chkUseInternalEngineFlag);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.Size = new System.Drawing.Size(300, 92);
 			// 
 			// FuelSpentReportView
 			// 

@@ -94,15 +94,53 @@ namespace ZalbeNex.Core.Reports.Views
 			// 
 			// showAllMessages
 			// 
+			this.showAllMessages.Location = new System.Drawing.Point(6, 6);
+			this.showAllMessages.Name = "showAllMessages";
+			this.showAllMessages.Size = new System.Drawing.Size(276, 20);
+			this.showAllMessages.Text = "Все сообщения";
 			this.showAllMessages.CheckedChanged += new System.EventHandler(this.ShowAllMessagesCheckedChanged);
+			// 
+			// messagesWithReservePower
+			// 
+			this.messagesWithReservePower.Location = new System.Drawing.Point(6, 28);
+			this.messagesWithReservePower.Name = "messagesWithReservePower";
+			this.messagesWithReservePower.Size = new System.Drawing.Size(276, 20);
+			this.messagesWithReservePower.Text = "Сообщения на резервном питании";
+			// 
+			// onlyWithoutSatellites
+			// 
+			this.onlyWithoutSatellites.Location = new System.Drawing.Point(6, 50);
+			this.onlyWithoutSatellites.Name = "onlyWithoutSatellites";
+			this.onlyWithoutSatellites.Size = new System.Drawing.Size(200, 20);
+			this.onlyWithoutSatellites.Text = "Спутников меньше, чем";
+			// 
+			// satellitesCount
+			// 
+			this.satellitesCount.Location = new System.Drawing.Point(212, 50);
+			this.satellitesCount.Name = "satellitesCount";
+			this.satellitesCount.Size = new System.Drawing.Size(70, 20);
+			// 
+			// showBreaks
+			// 
+			this.showBreaks.Location = new System.Drawing.Point(6, 72);
+			this.showBreaks.Name = "showBreaks";
+			this.showBreaks.Size = new System.Drawing.Size(200, 20);
+			this.showBreaks.Text = "Разрывы дольше, ч:мин:с";
 			// 
 			// breakTime
 			// 
 			this.breakTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
 			this.breakTime.ShowUpDown = true;
+			this.breakTime.Location = new System.Drawing.Point(212, 72);
+			this.breakTime.Name = "breakTime";
+			this.breakTime.Size = new System.Drawing.Size(80, 20);
 			// 
 			// btnReportColumns
 			// 
+			this.btnReportColumns.Location = new System.Drawing.Point(6, 96);
+			this.btnReportColumns.Name = "btnReportColumns";
+			this.btnReportColumns.Size = new System.Drawing.Size(100, 23);
+			this.btnReportColumns.Text = "Колонки...";
 			this.btnReportColumns.Click += new System.EventHandler(this.BtnReportColumnsClick);
 			// 
 			// ObjectReportView
@@ -114,6 +152,7 @@ namespace ZalbeNex.Core.Reports.Views
 			this.Controls.Add(this.showBreaks);
 			this.Controls.Add(this.breakTime);
 			this.Controls.Add(this.btnReportColumns);
+			this.Padding = new System.Windows.Forms.Padding(0, 126, 0, 0);
 			((System.ComponentModel.ISupportInitialize)(this.satellitesCount)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.btnReportColumns)).EndInit();
 			this.ResumeLayout(false);

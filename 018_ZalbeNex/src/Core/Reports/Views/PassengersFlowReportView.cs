@@ -98,8 +98,8 @@ namespace ZalbeNex.Core.Reports.Views
 		}
 
 		/// <summary>
-		/// groupBox2 is added before the top-docked groupBox1, so the sensor list fills the space
-		/// below the options group.
+		/// groupBox2 is added before the top-docked groupBox1, so the sensor list docks below
+		/// the options group (the vehicles' panel fills the rest).
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -123,10 +123,38 @@ namespace ZalbeNex.Core.Reports.Views
 			// groupBox2
 			// 
 			this.groupBox2.Controls.Add(this.sensorsListView);
-			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox2.Name = "groupBox2";
+			this.groupBox2.Size = new System.Drawing.Size(300, 120);
+			this.groupBox2.Text = "Датчики пассажиропотока";
+			// 
+			// summCheckBox
+			// 
+			this.summCheckBox.Location = new System.Drawing.Point(6, 20);
+			this.summCheckBox.Name = "summCheckBox";
+			this.summCheckBox.Size = new System.Drawing.Size(276, 20);
+			this.summCheckBox.Text = "Суммировать датчики";
+			// 
+			// buildGraphCheckBox
+			// 
+			this.buildGraphCheckBox.Location = new System.Drawing.Point(6, 42);
+			this.buildGraphCheckBox.Name = "buildGraphCheckBox";
+			this.buildGraphCheckBox.Size = new System.Drawing.Size(276, 20);
+			this.buildGraphCheckBox.Text = "Диаграмма по датчикам";
+			// 
+			// buildSummGraphCheckBox
+			// 
+			this.buildSummGraphCheckBox.Location = new System.Drawing.Point(6, 64);
+			this.buildSummGraphCheckBox.Name = "buildSummGraphCheckBox";
+			this.buildSummGraphCheckBox.Size = new System.Drawing.Size(276, 20);
+			this.buildSummGraphCheckBox.Text = "Суммарная диаграмма";
 			// 
 			// sensorSettingsButton
 			// 
+			this.sensorSettingsButton.Location = new System.Drawing.Point(6, 88);
+			this.sensorSettingsButton.Name = "sensorSettingsButton";
+			this.sensorSettingsButton.Size = new System.Drawing.Size(100, 23);
+			this.sensorSettingsButton.Text = "Датчики...";
 			this.sensorSettingsButton.Click += new System.EventHandler(this.SensorSettingsButtonClick);
 			// 
 			// groupBox1
@@ -136,6 +164,8 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.Controls.Add(this.buildGraphCheckBox);
 			this.groupBox1.Controls.Add(this.sensorSettingsButton);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.Size = new System.Drawing.Size(300, 118);
 			// 
 			// PassengersFlowReportView
 			// 
