@@ -23,6 +23,7 @@ using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.UI;
 using License = Manco.Licensing.License;
 using Vehicle = ZalbeNex.Data.Vehicles.Vehicle;
@@ -288,6 +289,7 @@ namespace ZalbeNex.Core.Reports
                 MessageBoxAdv.Show(validation.Text, Resources.ReportManager_CannotBuildReport, MessageBoxButtons.OK);
                 return null;
             }
+            GiveZones(options);
             Set(options, "BeginDateTime", view.BeginDateTime);
             Set(options, "EndDateTime", view.EndDateTime);
             Set(options, "Vehicles", view.SelectedVehicles);
@@ -331,6 +333,32 @@ namespace ZalbeNex.Core.Reports
             if (!property.CanRead || property.GetValue(view, null) != given)
             {
                 property.SetValue(view, given, null);
+            }
+        }
+
+        /// <summary>
+        /// The reports on zones that no view of theirs picks take the program's zones that their saved zone settings
+        /// name (and those around the vehicles named there): the tech objects' work and the field square their zones,
+        /// the dumpers' load its loading and unloading zones and its garage.
+        /// </summary>
+        private void GiveZones(object options)
+        {
+            var groups = MapZoneFileCollection.FromGeoZones(GeoZoneGroups)[0].Groups;
+            var techObjects = options as TechObjectsWorkReportParams;
+            if (techObjects != null)
+            {
+                techObjects.ReportZones = (techObjects.ReportZonesSettings ?? new List<ZonesReportParamsZone>()).GetZones(groups, Vehicles);
+            }
+            var fields = options as FieldSquareReportParams;
+            if (fields != null)
+            {
+                fields.ReportZones = (fields.ReportZonesSettings ?? new List<ZonesReportParamsZone>()).GetStaticZones(groups).Cast<MapZone>().ToList();
+            }
+            var dumpers = options as DumpersReportParams;
+            if (dumpers != null)
+            {
+                dumpers.Zones = dumpers.ZoneSettings.GetZones(groups, Vehicles).Cast<ZalbeNex.Reporting.Objects.Zone>().ToList();
+                dumpers.Garage = new[] { dumpers.GarageSetings }.GetStaticZones(groups).FirstOrDefault();
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ZalbeNex.Core.Properties;
 using ZalbeNex.Core.Reports.Views;
@@ -30,7 +31,8 @@ namespace ZalbeNex.Core.Reports.Forms
             var control = (Control)View;
             control.Dock = DockStyle.Fill;
             BaseRadPanel.Controls.Add(control);
-            ClientSize = new System.Drawing.Size(420, 560);
+            // a view's own controls, docked beside the period and the vehicles, widen the window by theirs
+            ClientSize = new System.Drawing.Size(420 + control.Controls.Cast<Control>().Where(c => c.Dock == DockStyle.Right).Sum(c => c.Width), 560);
         }
 
         /// <summary>

@@ -594,7 +594,7 @@ namespace ZalbeNex.Core.Reports.Views
             // 
             this.radPageView1.Controls.Add(this.generalOptionsPage);
             this.radPageView1.Controls.Add(this.drivingProfilesPage);
-            this.radPageView1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.radPageView1.Dock = System.Windows.Forms.DockStyle.Right;
             this.radPageView1.Location = new System.Drawing.Point(0, 0);
             this.radPageView1.Name = "radPageView1";
             this.radPageView1.SelectedPage = this.drivingProfilesPage;
@@ -953,12 +953,9 @@ namespace ZalbeNex.Core.Reports.Views
             this.radToolStripItem4.Name = "radToolStripItem4";
             this.radToolStripItem4.Text = "";
             // 
-            // radPanel1
-            // 
-            this.radPanel1.Controls.Add(this.radPageView1);
-            // 
             // DrivingStyleReportView
             // 
+            this.Controls.Add(this.radPageView1);
             this.Size = new System.Drawing.Size(200, 623);
             ((System.ComponentModel.ISupportInitialize)(this.profilesGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radCommandBar1)).EndInit();

@@ -75,6 +75,7 @@ namespace ZalbeNex.Core.Reports.Views
     public RadButton clearListButton;
     public RadButton removeZoneButton;
     public RadButton addZoneButton;
+    private Panel paramsPanel;
 
     #endregion
 
@@ -598,6 +599,7 @@ namespace ZalbeNex.Core.Reports.Views
       this.clearListButton = new RadButton();
       this.removeZoneButton = new RadButton();
       this.addZoneButton = new RadButton();
+      this.paramsPanel = new Panel();
       this.settingsProfilesGroupBox.SuspendLayout();
       this.reportTypeGroupBox.SuspendLayout();
       this.zonesPagesView.SuspendLayout();
@@ -771,14 +773,21 @@ namespace ZalbeNex.Core.Reports.Views
       this.clearListButton.Size = new System.Drawing.Size(97, 24);
       this.clearListButton.TabIndex = 5;
       // 
+      // paramsPanel
+      // 
+      this.paramsPanel.Controls.Add(this.settingsProfilesGroupBox);
+      this.paramsPanel.Controls.Add(this.reportTypeGroupBox);
+      this.paramsPanel.Controls.Add(this.zonesPagesView);
+      this.paramsPanel.Controls.Add(this.addZoneButton);
+      this.paramsPanel.Controls.Add(this.removeZoneButton);
+      this.paramsPanel.Controls.Add(this.clearListButton);
+      this.paramsPanel.AutoScroll = true;
+      this.paramsPanel.Dock = DockStyle.Right;
+      this.paramsPanel.Size = new System.Drawing.Size(420, 510);
+      // 
       // DumpersVoyagesReportView
       // 
-      this.Controls.Add(this.settingsProfilesGroupBox);
-      this.Controls.Add(this.reportTypeGroupBox);
-      this.Controls.Add(this.zonesPagesView);
-      this.Controls.Add(this.addZoneButton);
-      this.Controls.Add(this.removeZoneButton);
-      this.Controls.Add(this.clearListButton);
+      this.Controls.Add(this.paramsPanel);
       this.Name = "DumpersVoyagesReportView";
       this.settingsProfilesGroupBox.ResumeLayout(false);
       this.settingsProfilesGroupBox.PerformLayout();

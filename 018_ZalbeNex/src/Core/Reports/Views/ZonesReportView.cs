@@ -47,6 +47,7 @@ namespace ZalbeNex.Core.Reports.Views
 		public Telerik.WinControls.UI.RadButton clearListButton;
 		public Telerik.WinControls.UI.RadButton removeZoneButton;
 		public Telerik.WinControls.UI.RadButton addZoneButton;
+		private System.Windows.Forms.Panel paramsPanel;
 		
 		public ZonesReportView()
 		{
@@ -312,6 +313,7 @@ namespace ZalbeNex.Core.Reports.Views
 			this.clearListButton = new Telerik.WinControls.UI.RadButton();
 			this.removeZoneButton = new Telerik.WinControls.UI.RadButton();
 			this.addZoneButton = new Telerik.WinControls.UI.RadButton();
+			this.paramsPanel = new System.Windows.Forms.Panel();
 			((System.ComponentModel.ISupportInitialize)(this.groupBox2)).BeginInit();
 			this.groupBox2.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.onlyResultsCheckBox)).BeginInit();
@@ -471,7 +473,7 @@ namespace ZalbeNex.Core.Reports.Views
 			// zonesGrid
 			// 
 			this.zonesGrid.EnableAlternatingRowColor = true;
-			this.zonesGrid.Location = new System.Drawing.Point(6, 50);
+			this.zonesGrid.Location = new System.Drawing.Point(6, 305);
 			// 
 			// 
 			// 
@@ -528,7 +530,7 @@ namespace ZalbeNex.Core.Reports.Views
 			// 
 			// clearListButton
 			// 
-			this.clearListButton.Location = new System.Drawing.Point(153, 21);
+			this.clearListButton.Location = new System.Drawing.Point(153, 276);
 			this.clearListButton.Name = "clearListButton";
 			// 
 			// 
@@ -543,7 +545,7 @@ namespace ZalbeNex.Core.Reports.Views
 			// 
 			// removeZoneButton
 			// 
-			this.removeZoneButton.Location = new System.Drawing.Point(85, 21);
+			this.removeZoneButton.Location = new System.Drawing.Point(85, 276);
 			this.removeZoneButton.Name = "removeZoneButton";
 			// 
 			// 
@@ -558,7 +560,7 @@ namespace ZalbeNex.Core.Reports.Views
 			// 
 			// addZoneButton
 			// 
-			this.addZoneButton.Location = new System.Drawing.Point(5, 21);
+			this.addZoneButton.Location = new System.Drawing.Point(5, 276);
 			this.addZoneButton.Name = "addZoneButton";
 			// 
 			// 
@@ -571,14 +573,20 @@ namespace ZalbeNex.Core.Reports.Views
 			this.addZoneButton.Text = "Add...";
 			this.addZoneButton.Click += new System.EventHandler(this.AddZoneButtonClick);
 			// 
+			// paramsPanel
+			// 
+			this.paramsPanel.Controls.Add(this.addZoneButton);
+			this.paramsPanel.Controls.Add(this.removeZoneButton);
+			this.paramsPanel.Controls.Add(this.clearListButton);
+			this.paramsPanel.Controls.Add(this.zonesGrid);
+			this.paramsPanel.Controls.Add(this.groupBox1);
+			this.paramsPanel.Controls.Add(this.groupBox2);
+			this.paramsPanel.Dock = System.Windows.Forms.DockStyle.Right;
+			this.paramsPanel.Size = new System.Drawing.Size(310, 400);
+			// 
 			// ZonesReportView
 			// 
-			this.Controls.Add(this.addZoneButton);
-			this.Controls.Add(this.removeZoneButton);
-			this.Controls.Add(this.clearListButton);
-			this.Controls.Add(this.zonesGrid);
-			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.groupBox2);
+			this.Controls.Add(this.paramsPanel);
 			this.Name = "ZonesReportView";
 			this.Size = new System.Drawing.Size(304, 260);
 			((System.ComponentModel.ISupportInitialize)(this.groupBox2)).EndInit();
