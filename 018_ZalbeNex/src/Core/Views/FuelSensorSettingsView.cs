@@ -23,7 +23,7 @@ namespace ZalbeNex.Core.Views
     using ZalbeNex.Core.Properties;
 
     /// <summary>
-    /// Fuel sensor settings view.
+    /// Fuel sensor settings view: a fuel level sensor's, or a tank sensor's.
     /// </summary>
     public class FuelSensorSettingsView : SensorSettingsBase
     {
@@ -108,6 +108,11 @@ namespace ZalbeNex.Core.Views
         private readonly ZalbeNex.Data.DeviceProfiles.Sensors.FuelSensor _sensor;
 
         /// <summary>
+        /// The tank sensor shown in place of a fuel sensor, or null.
+        /// </summary>
+        private readonly TankFuelSensor _tankSensor;
+
+        /// <summary>
         /// The _object name.
         /// </summary>
         private readonly string _objectName;
@@ -147,7 +152,33 @@ namespace ZalbeNex.Core.Views
             groupAdditionalFuelConsumer.Visible = sensor.IsAdditional;
             FillParams(sensor);
         }
+
+        /// <summary>
+        /// A tank sensor's settings: the inputs its level is read from, the ignition and power sensors and the
+        /// extra settings, which are its own; a fuel sensor's file and the fuel report's options are not a tank's.
+        /// </summary>
+        public FuelSensorSettingsView(TankFuelSensor sensor, sd::Terminals.Terminal terminal, Config config)
+        {
+            InitializeComponent();
+            _tankSensor = sensor;
+            _terminal = terminal;
+            _config = config;
+            _profile = terminal.Profile;
+            _objectName = terminal.SerialNo;
+            groupAdditionalFuelConsumer.Visible = false;
+            btnLoadExtraSettings.Visible = btnSaveExtraSettings.Visible = btnReportOptions.Visible = false;
+            FillParams(null);
+        }
         #endregion
+
+        /// <summary>
+        /// The options edited: the fuel sensor's, or the tank sensor's.
+        /// </summary>
+        private ReportFuelOptions Options
+        {
+            get { return _tankSensor != null ? (ReportFuelOptions)_tankSensor.Options : _sensor.Options; }
+        }
+
         /// <summary>
         /// Окошко для ввода дополнительных настроек
         /// </summary>
@@ -175,7 +206,7 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void ShowExtraSettingsButtonClick(object sender, EventArgs e)
         {
-            ExtraSettingsForm = new FuelReportExtraSettingsForm(_sensor.Options);
+            ExtraSettingsForm = new FuelReportExtraSettingsForm(Options);
             if (ExtraSettingsForm.ShowDialog(this) == DialogResult.OK)
             {
                 SetExtaSettingsToVehicle(_sensor);
@@ -190,7 +221,10 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void SetExtaSettingsToVehicle(ZalbeNex.Data.DeviceProfiles.Sensors.FuelSensor sensor)
         {
-            sensor.Options = (ReportFuelSensorOptions)ExtraSettingsForm.Options;
+            if (_tankSensor != null)
+                _tankSensor.Options = (ReportTankFuelOptions)ExtraSettingsForm.Options;
+            else
+                sensor.Options = (ReportFuelSensorOptions)ExtraSettingsForm.Options;
             OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
@@ -288,7 +322,7 @@ namespace ZalbeNex.Core.Views
         /// </param>
         private void FillParams(ZalbeNex.Data.DeviceProfiles.Sensors.FuelSensor sensor)
         {
-            var options = sensor.Options;
+            var options = Options;
             var analogInputs = _profile.AnalogSensors.Cast<AnalogSensor>().Select(a => (object)a.Name).ToArray();
             for (int i = 0; i < AinRows.Length; i++)
             {
@@ -306,6 +340,8 @@ namespace ZalbeNex.Core.Views
             cbxDigitalSensor.Items.AddRange(_profile.DigitalSensors.Cast<object>().ToArray());
             cbxDigitalSensor.SelectedIndex = options.UseFuelDigitalSensor && options.FuelDigitalSensorIndex + 1 < cbxDigitalSensor.Items.Count ? options.FuelDigitalSensorIndex + 1 : 0;
             checkUsePowerSensor.Checked = options.UsePowerStateSignal;
+            if (sensor == null)
+                return;
             additionalConsumerName.Text = sensor.AdditionalConsumerName;
             additionalConsumerWorkSensor.Items.Clear();
             additionalConsumerWorkSensor.Items.AddRange(_profile.DigitalSensors.Cast<object>().ToArray());
@@ -324,9 +360,9 @@ namespace ZalbeNex.Core.Views
         private void CbxDigitalSensorSelectedIndexChanged(object sender, EventArgs e)
         {
             // The first item is "do not use"; the others are the profile's digital sensors in order.
-            _sensor.Options.DoNotUseDigitalSensor = cbxDigitalSensor.SelectedIndex <= 0;
-            _sensor.Options.UseFuelDigitalSensor = cbxDigitalSensor.SelectedIndex > 0;
-            _sensor.Options.FuelDigitalSensorIndex = Math.Max(0, cbxDigitalSensor.SelectedIndex - 1);
+            Options.DoNotUseDigitalSensor = cbxDigitalSensor.SelectedIndex <= 0;
+            Options.UseFuelDigitalSensor = cbxDigitalSensor.SelectedIndex > 0;
+            Options.FuelDigitalSensorIndex = Math.Max(0, cbxDigitalSensor.SelectedIndex - 1);
             OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
@@ -338,7 +374,7 @@ namespace ZalbeNex.Core.Views
         private void ChbAinCheckedChanged(object sender, EventArgs e)
         {
             var row = AinRows[(int)((Control)sender).Tag];
-            _sensor.Options.AinCollection[(int)row.Use.Tag].Ain = row.Use.Checked;
+            Options.AinCollection[(int)row.Use.Tag].Ain = row.Use.Checked;
             row.TankSource.Enabled = row.Calibration.Enabled = row.Use.Checked;
             OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
@@ -387,7 +423,7 @@ namespace ZalbeNex.Core.Views
         {
             var tankSource = (ComboBox)sender;
             if (tankSource.SelectedIndex >= 0)
-                _sensor.Options.AinCollection[(int)tankSource.Tag].AinChannel = tankSource.SelectedIndex;
+                Options.AinCollection[(int)tankSource.Tag].AinChannel = tankSource.SelectedIndex;
         }
 
         /// <summary>
@@ -440,7 +476,7 @@ namespace ZalbeNex.Core.Views
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void CheckUsePowerSensorCheckedChanged(object sender, EventArgs e)
         {
-            _sensor.Options.UsePowerStateSignal = checkUsePowerSensor.Checked;
+            Options.UsePowerStateSignal = checkUsePowerSensor.Checked;
             OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
         }
 
@@ -467,7 +503,7 @@ namespace ZalbeNex.Core.Views
         private void ChbAinCheckStateChanged(object sender, EventArgs e)
         {
             // The sum of the inputs is drawn when more than one input is used.
-            _sensor.Options.AinSumm = _sensor.Options.AinCollection.Count(a => a.Ain) > 1;
+            Options.AinSumm = Options.AinCollection.Count(a => a.Ain) > 1;
         }
 
         /// <summary>

@@ -28,7 +28,8 @@ namespace ZalbeNex.Core.Views
 		}
 
 		/// <summary>
-		/// Shows the settings of the chosen sensor (a fuel sensor's in FuelSensorSettingsView) beside the list.
+		/// Shows the settings of the chosen sensor beside the list: a fuel level sensor's and a tank sensor's inputs in
+		/// FuelSensorSettingsView, a fuel flow sensor's input and coefficient in FuelCountingSensorSettings.
 		/// </summary>
 		private void FillExtraSensorSettings(SensorBase sb)
 		{
@@ -40,10 +41,15 @@ namespace ZalbeNex.Core.Views
 				_sensorSettings.Dispose();
 				_sensorSettings = null;
 			}
-			var fuelSensor = sb as FuelSensor;
-			if (fuelSensor == null)
+			if (sb is FuelSensor)
+				_sensorSettings = new FuelSensorSettingsView((FuelSensor)sb, _terminal, Config);
+			else if (sb is TankFuelSensor)
+				_sensorSettings = new FuelSensorSettingsView((TankFuelSensor)sb, _terminal, Config);
+			else if (sb is FuelCountingSensor)
+				_sensorSettings = new FuelCountingSensorSettings(_terminal, (FuelCountingSensor)sb, _profile.AnalogSensors);
+			else
 				return;
-			_sensorSettings = new FuelSensorSettingsView(fuelSensor, _terminal, Config) { Dock = DockStyle.Fill };
+			_sensorSettings.Dock = DockStyle.Fill;
 			_sensorSettings.VehicleChanged += SettingsVehicleChanged;
 			extraSensorsPanel.Padding = new Padding(tsExtraSensors.Right, 0, 0, 0);
 			extraSensorsPanel.Controls.Add(_sensorSettings);

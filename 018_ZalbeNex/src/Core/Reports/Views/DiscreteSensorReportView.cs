@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options;
+using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Core.Properties;
 
@@ -25,15 +26,37 @@ namespace ZalbeNex.Core.Reports.Views
 		public System.Windows.Forms.ListView discreteSensorListView;
 
 		/// <summary>
+		/// The report's parameters, which FillParams writes.
+		/// </summary>
+		public DiscreteSensorsReportParams Options { get; set; }
+
+		/// <summary>
 		/// Создает экземпляр DiscreteSensorReportControl.
 		/// </summary>
 		public DiscreteSensorReportView()
 		{
 			InitializeComponent();
+			treeViewVehicles.SelectedNodeChanged += SelectedNodeChanged;
 		}
 
+		/// <summary>
+		/// The list shows the digital sensors of the vehicle just selected.
+		/// </summary>
 		void SelectedNodeChanged(object sender, Telerik.WinControls.UI.RadTreeViewEventArgs e)
 		{
+			if (SelectedVehicle != null)
+				FillDiscreteSensorsList(SelectedVehicle.Terminal.Profile.DigitalSensors);
+		}
+
+		/// <summary>
+		/// The report takes the sensors checked in the list and the power state box.
+		/// </summary>
+		public override void FillParams()
+		{
+			Options.DigitalSensors = new DigitalSensorCollection();
+			foreach (ListViewItem item in discreteSensorListView.CheckedItems)
+				Options.DigitalSensors.Add((DigitalSensor)item.Tag);
+			Options.PowerPin = powerStateCheckBox.Checked;
 		}
 
 		private void FillDiscreteSensorsList( DigitalSensorCollection digitalSensorCollection )
@@ -41,6 +64,8 @@ namespace ZalbeNex.Core.Reports.Views
 			// Old items are cleared so that switching vehicles leaves no sensors from the previous
 			// one in the list.
 			discreteSensorListView.Items.Clear();
+			foreach (DigitalSensor sensor in digitalSensorCollection)
+				discreteSensorListView.Items.Add(new ListViewItem(sensor.Name) { Tag = sensor });
 		}
 
 		/// <summary>
@@ -49,7 +74,9 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <returns>Результат проверки.</returns>
 		public override ValidationResult ValidateOptions()
 		{
-			return null;
+			if (SelectedVehicle == null)
+				return new ValidationResult(false, Resources.BaseReportView_NoVehicleSelected);
+			return discreteSensorListView.CheckedItems.Count == 0 ? new ValidationResult(false, Resources.BaseReportView_NoSensorSelected) : new ValidationResult(true, "");
 		}
 
 		/// <summary>
@@ -73,7 +100,8 @@ namespace ZalbeNex.Core.Reports.Views
 
 		/// <summary>
 		/// groupBox2 is added before groupBox1. WinForms docks children in reverse order of adding,
-		/// so the top-docked groupBox1 is laid out first and the list fills the rest.
+		/// so the top-docked groupBox1 is laid out first, the list takes the bottom and the base
+		/// view's period and vehicles fill the rest (filling too, the list would lie under them).
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -99,7 +127,7 @@ namespace ZalbeNex.Core.Reports.Views
 			// groupBox2
 			// 
 			this.groupBox2.Controls.Add(this.discreteSensorListView);
-			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Bottom;
 			// 
 			// DiscreteSensorReportView
 			// 

@@ -62,11 +62,6 @@ namespace ZalbeNex.Core.Reports.Views
 		public FuelReportParams Options { get; set; }
 
 		/// <summary>
-		/// This property is neither read nor written anywhere in this class.
-		/// </summary>
-		public FuelReportGraphParams ReportOptions { get; set; }
-
-		/// <summary>
 		/// Проверяет параметры перед построением графиков.
 		/// </summary>
 		/// <returns>Результат проверки.</returns>

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
+using ZalbeNex.Core.Forms;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
@@ -32,15 +34,31 @@ namespace ZalbeNex.Core.Reports.Views
 		private System.Windows.Forms.Button sensorSettingsButton;
 
 		/// <summary>
+		/// The report's parameters, which FillParams writes.
+		/// </summary>
+		public PassengersFlowReportParams Options { get; set; }
+
+		/// <summary>
 		/// Создает экземпляр PassengersFlowReportView
 		/// </summary>
 		public PassengersFlowReportView()
 		{
 			InitializeComponent();
+			// The list takes the bottom: docked to fill, it would lie under the base view's period and vehicles.
+			groupBox2.Dock = DockStyle.Bottom;
+			treeViewVehicles.SelectedNodeChanged += TreeViewVehiclesSelectedNodeChanged;
 		}
 
+		/// <summary>
+		/// The list shows the passenger sensors of the vehicle just selected.
+		/// </summary>
 		private void TreeViewVehiclesSelectedNodeChanged( object sender, Telerik.WinControls.UI.RadTreeViewEventArgs e )
 		{
+			sensorsListView.Items.Clear();
+			if (SelectedVehicle == null)
+				return;
+			foreach (var sensor in SelectedVehicle.Terminal.Profile.Sensors.GetSensors<PassengerSensor>())
+				sensorsListView.Items.Add(new ListViewItem(sensor.Name) { Tag = sensor });
 		}
 
 		private void CbxVehiclesSelectedIndexChanged( object sender, EventArgs e )
@@ -54,10 +72,21 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <param name="vehicle">Текущее транспортное средство.</param>
 		public override void SetParams(Vehicle vehicle, DateTime begin, DateTime end)
 		{
+			base.SetParams(vehicle, begin, end);
 		}
 
+		/// <summary>
+		/// The sensor settings of the chosen vehicle's terminal; the list then shows its passenger sensors anew.
+		/// </summary>
 		private void SensorSettingsButtonClick(object sender, EventArgs e)
 		{
+			if (SelectedVehicle == null)
+				return;
+			using (var form = new SensorSettingsForm(SelectedVehicle.Terminal))
+			{
+				form.ShowDialog();
+			}
+			TreeViewVehiclesSelectedNodeChanged(sender, null);
 		}
 
 		/// <summary>
@@ -65,6 +94,10 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		public override void FillParams()
 		{
+			Options.Sensors = sensorsListView.CheckedItems.Cast<ListViewItem>().Select(item => (PassengerSensor)item.Tag).ToList();
+			Options.SummSensors = summCheckBox.Checked;
+			Options.BuildGraph = buildGraphCheckBox.Checked;
+			Options.BuildSummGraph = buildSummGraphCheckBox.Checked;
 		}
 
 		/// <summary>
@@ -74,8 +107,9 @@ namespace ZalbeNex.Core.Reports.Views
 		/// <returns>Результат проверки.</returns>
 		public override ValidationResult ValidateOptions()
 		{
-			// This always reports success. No sensor or checkbox is examined.
-			return new ValidationResult{IsSuccess = true };
+			if (SelectedVehicle == null)
+				return new ValidationResult(false, Resources.BaseReportView_NoVehicleSelected);
+			return sensorsListView.CheckedItems.Count == 0 ? new ValidationResult(false, Resources.BaseReportView_NoSensorSelected) : new ValidationResult(true, "");
 		}
 
 		/// <summary>

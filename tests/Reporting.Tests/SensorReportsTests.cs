@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Program.Tests;
+using Scout.Common.Data;
+using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.Reports.Forms;
+using ZalbeNex.Core.Reports.Views;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
+using ZalbeNex.Data.Vehicles;
+using ZalbeNex.Reporting.Base;
+using ZalbeNex.Reporting.Builders;
+using ZalbeNex.Reporting.Objects;
+using ZalbeNex.Reporting.Options.Params;
+using Xunit;
+
+namespace Reporting.Tests
+{
+    /// <summary>
+    /// The reports on a vehicle's sensors, from their windows as the report window builds them.
+    /// </summary>
+    public class SensorReportsTests
+    {
+        /// <summary>
+        /// An hour at a stop, the fourth digital input (DIN 3) on in the minutes given.
+        /// </summary>
+        private static List<DatabasePack> InputOn(Func<int, bool> on)
+        {
+            return Enumerable.Range(0, 61).Select(minute =>
+                {
+                    var point = TestTrack.Point(minute, 55.0, 37.0, 0);
+                    point.DIO = (ushort)(on(minute) ? 1 << 3 : 0);
+                    return point;
+                }).ToList();
+        }
+
+        /// <summary>
+        /// Builds the report from its window with the track's vehicle chosen in it, after the test has set up the
+        /// view; no message box may be shown.
+        /// </summary>
+        private static ReportBaseObject FromItsWindow<TView>(TestTrack track, IReportBuilder builder, Action<TView> setUp)
+        {
+            using (var dialogs = new Dialogs(null, typeof(ReportWizardForm), typeof(ReportViewForm)))
+            using (var wizard = new ReportWizardForm(track.Form.ReportManager, builder))
+            {
+                var view = Assert.IsType<TView>(wizard.View);
+                wizard.Show();
+                wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+                var tree = ((BaseReportView)wizard.View).treeViewVehicles;
+                tree.SelectedNode = tree.Nodes.SelectMany(group => group.Nodes).Single(node => node.Value == track.Vehicle);
+                setUp(view);
+                var report = track.Form.ReportManager.BuildReport(wizard.View);
+                Assert.Empty(dialogs.Seen);
+                Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                return report.ReportObject;
+            }
+        }
+
+        [Fact]
+        public void TheDiscreteSensorsViewGivesTheReportTheChosenVehiclesInputCheckedInItsList()
+        {
+            if (OwnProcess.Ran(this, nameof(TheDiscreteSensorsViewGivesTheReportTheChosenVehiclesInputCheckedInItsList)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(InputOn(minute => minute >= 10 && minute < 20));
+                var builder = track.Form.ReportManager.Reports.OfType<DiscreteSensorsReportBuilder>().Single();
+                var report = (DiscreteSensorsReportObject)FromItsWindow<DiscreteSensorReportView>(track, builder,
+                    view => view.discreteSensorListView.Items.Cast<ListViewItem>().Single(item => ((DigitalSensor)item.Tag).DIN == 3).Checked = true);
+                Assert.Equal(new[] { TestTrack.Start.AddMinutes(10), TestTrack.Start.AddMinutes(20) }, report.EventsAtWork.Select(e => e.DateTime));
+            }
+        }
+
+        [Fact]
+        public void ThePassengersViewGivesTheReportThePassengerSensorCheckedInItsList()
+        {
+            if (OwnProcess.Ran(this, nameof(ThePassengersViewGivesTheReportThePassengerSensorCheckedInItsList)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // three passengers in, a pulse each on the fourth digital input
+                track.Vehicle.Terminal.Profile.Sensors.Add(new PassengerSensor { SensorType = PassengerSensorType.Digital, Din = 3, CountSettings = PassengerSensorCountSettings.In });
+                track.Write(InputOn(minute => minute == 10 || minute == 20 || minute == 30));
+                var builder = track.Form.ReportManager.Reports.OfType<PassengersFlowReportBuilder>().Single();
+                var report = (PassengersFlowReportObject)FromItsWindow<PassengersFlowReportView>(track, builder, view => view.sensorsListView.Items[0].Checked = true);
+                Assert.Equal(3, report.PassengerSensorFormulars.Single().TotalPassengers);
+            }
+        }
+
+        [Fact]
+        public void AFuelFlowSensorsCoefficientSetInTheSensorsWindowLetsTheFuelTankerReportBeBuilt()
+        {
+            if (OwnProcess.Ran(this, nameof(AFuelFlowSensorsCoefficientSetInTheSensorsWindowLetsTheFuelTankerReportBeBuilt)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // a new flow sensor's coefficient is 0, which the fuel tanker report refuses
+                var sensor = new FuelCountingSensor();
+                track.Vehicle.Terminal.Profile.Sensors.Add(sensor);
+                track.Write(Enumerable.Range(0, 61).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, 100)).ToList());
+                Action<Form> setTheCoefficient = form =>
+                    {
+                        try
+                        {
+                            var sensors = ((ToolStrip)form.Controls.Find("tsExtraSensors", true).Single()).Items["extraSensorsToolStripComboBox"];
+                            ((ToolStripComboBox)sensors).SelectedItem = sensor;
+                            ((NumericUpDown)form.Controls.Find("nudK", true).Single()).Value = 10;
+                        }
+                        finally
+                        {
+                            form.Close();
+                        }
+                    };
+                using (new Dialogs(setTheCoefficient))
+                using (var window = new SensorSettingsForm(track.Vehicle.Terminal))
+                {
+                    window.ShowDialog();
+                }
+                var group = new VehicleGroup();
+                group.Vehicles.Add(track.Vehicle);
+                var report = ReportBuilderFactory.GetBuilder("FuelTankerReportBuilder").Build(new FuelTankerReportParams
+                    {
+                        VehiclesGroups = new List<VehicleGroup> { group }, BeginDateTime = TestTrack.Start, EndDateTime = TestTrack.Start.AddHours(1)
+                    });
+                Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+                Assert.True(((FuelTankerReportObject)report.ReportObject).ReportData.Single().IsFuelCalculateSensorPresent);
+            }
+        }
+    }
+}
