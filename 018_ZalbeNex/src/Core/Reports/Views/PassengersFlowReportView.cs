@@ -44,8 +44,6 @@ namespace ZalbeNex.Core.Reports.Views
 		public PassengersFlowReportView()
 		{
 			InitializeComponent();
-			// The list takes the bottom: docked to fill, it would lie under the base view's period and vehicles.
-			groupBox2.Dock = DockStyle.Bottom;
 			treeViewVehicles.SelectedNodeChanged += TreeViewVehiclesSelectedNodeChanged;
 		}
 
