@@ -514,25 +514,42 @@ namespace ZalbeNex
         private void InitCurrentData(Config config)
         {
             SplashManager.SetMessage(Resources.MainForm_Init_LoadCurrentData);
-            var icons = new UserIconsRepository();
-            IoC.Container.RegisterInstance<IUserIconsRepository>(icons);
+            IoC.Container.RegisterInstance<IUserIconsRepository>(new UserIconsRepository());
             IoC.Container.RegisterType<ICarsIconSelector, CarsIconForm>();
-            foreach (var vehicle in Vehicles)
-            {
-                vehicle.MoveImage = icons.GetIcon(icons.GetVehicleMoveIconName(vehicle.Id));
-                vehicle.StopImage = icons.GetIcon(icons.GetVehicleStopIconName(vehicle.Id));
-            }
-
             _smsTranslator = new SmsTranslator(config.SmsTranslatorSettings, this);
             _smsTranslator.Load(CoreSettings.Default.SmsTranslatorFile, Vehicles);
             _smsTranslator.TranslationAdded += translation => WithSmsTranslatorForm(form => form.AddSmsTranslation(translation));
             _smsTranslator.TranslationRemoved += translation => WithSmsTranslatorForm(form => form.RemoveSmsTranslationRow(translation));
             _smsTranslator.MessageStatusChanged += message => WithSmsTranslatorForm(form => form.UpdateTranslation(message));
+            LoadCurrentData(config);
+
+            MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
+            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
+            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
+        }
+
+        /// <summary>
+        /// The vehicles' icons, the event manager on the vehicles and the current data window of them, which the map
+        /// draws: at the start, and after a database switch in place of the window of the vehicles before.
+        /// </summary>
+        private void LoadCurrentData(Config config)
+        {
+            var icons = (UserIconsRepository)IoC.Container.Resolve<IUserIconsRepository>();
+            foreach (var vehicle in Vehicles)
+            {
+                vehicle.MoveImage = icons.GetIcon(icons.GetVehicleMoveIconName(vehicle.Id));
+                vehicle.StopImage = icons.GetIcon(icons.GetVehicleStopIconName(vehicle.Id));
+            }
             EventManager = new EventManager(DatabaseManager, Vehicles, new SQLiteAlarmMessagesStorage(Path.Combine(Path.GetDirectoryName(Config.FileName), "alarms.db3")),
                                             _smsTranslator, config.MailSettings);
             EventManager.SetZones(_gisManager.GeoZoneGroupCollection ?? new List<Scout.SystemTables.BusinessObjects.GeoZoneGroup>());
 
             SplashManager.SetMessage(Resources.MainForm_Init_UpdateCurrentData);
+            if (_currentData != null)
+            {
+                _currentData.CloseAction = DockWindowCloseAction.CloseAndDispose;
+                _currentData.Close();
+            }
             _currentData = new CurrentDataForm(BuildRoute, _smsTranslator, _gisManager) { Name = "CurrentDataForm", Text = Resources.MainForm_CurrentData, CloseAction = DockWindowCloseAction.Hide };
             var groups = new CarsGroupCollection(CoreSettings.Default.All);
             groups.CheckContants(Vehicles, DatabaseManager);
@@ -541,10 +558,6 @@ namespace ZalbeNex
             _currentData.SelectedRowChanged += CurrentDataSelectedRowChanged;
             DockingManager.DockWindow(_currentData, DockPosition.Bottom);
             CanDrawCurrentStates = true;
-
-            MainToolStrip.Items.Add(new ToolStripButton(Resources.MainForm_CurrentData, Resources.currentDataForm1, CurrentDataClick) { Name = "tsbCurrentData" });
-            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.ZoneNotification_24, NotificationsClick) { Name = "tsbNotifications" });
-            MainToolStrip.Items.Add(new ToolStripButton(null, Resources.SMS_Message_24x24, SmsTranslatorClick) { Name = "tsbSmsTranslator" });
         }
 
         /// <summary>
@@ -1329,6 +1342,7 @@ namespace ZalbeNex
             DatabaseManager.TerminalDbPath = Path.GetDirectoryName(options.DbPath);
             DatabaseManager.GeoZoneGroups = DatabaseManager.LoadGeoZoneGroups();
             ReportManager.VehiclesFile.CheckContants(Vehicles);
+            LoadCurrentData(Config.Instance);
             if (OnVehicleUpdated != null)
             {
                 OnVehicleUpdated(this);

@@ -116,7 +116,7 @@ namespace Monitoring.Tests
                     Func<Form, TreeControl> rules = window => (TreeControl)window.Controls.Find("rulesListBox", true)[0];
                     Func<Form, string, ToolStripItem> button = (window, name) => ((ToolStrip)window.Controls.Find("toolStrip1", true)[0]).Items[name];
                     // On the rules' page, a rule added with the button, its zone and vehicle ticked in the window's trees and its
-                    // entry box (shown and enabled once a zone is ticked), and OK'd.
+                    // entry and stop in a zone boxes (shown and enabled once a zone is ticked), and OK'd.
                     using (new Dialogs(window =>
                         {
                             ((System.Windows.Forms.TabControl)window.Controls.Find("tabControl", true)[0]).SelectedIndex = 1;
@@ -127,6 +127,7 @@ namespace Monitoring.Tests
                             Func<Control, IEnumerable<Control>> controls = null;
                             controls = parent => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(controls(c)));
                             ((CheckBox)controls(window).Single(c => c.Text == "Вход в зону" && c.Visible && c.Enabled)).Checked = true;
+                            ((CheckBox)controls(window).Single(c => c.Text == "Стоянка в зоне дольше" && c.Visible && c.Enabled)).Checked = true;
                             ((Button)window.Controls.Find("okButton", true)[0]).PerformClick();
                         }))
                     {
@@ -136,6 +137,7 @@ namespace Monitoring.Tests
                     Assert.Equal("A123BC", saved.EventRuleVehicles.Single().Vehicle.GosNumber);
                     Assert.Equal(zone.UniqueId.ToString(), saved.EventRuleZones.Single().GeoZoneGuid);
                     Assert.True(saved.EventRuleParams.Single().IsInputParam);
+                    Assert.True(saved.EventRuleParams.Single().IsStopInGeoZonesParam);
                     // The event manager works from it.
                     var terminal = form.Terminals.GetBySerialNumber("1001");
                     var alarm = form.EventManager.Process(new ReplicatorDataEvent(terminal, new ReplicatorDataQuery

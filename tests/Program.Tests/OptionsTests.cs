@@ -236,6 +236,9 @@ namespace Program.Tests
                     switchTo(path, null);
                     Assert.Equal(new[] { "X777XX", "Y888YY" }, other.LoadVehicles().OrderBy(v => v.Id).Select(v => v.GosNumber));
                     Assert.Equal(new[] { "X777XX", "Y888YY" }, form.Vehicles.Cast<ZalbeNex.Data.Vehicles.Vehicle>().Select(v => v.GosNumber).OrderBy(n => n));
+                    // The current data window lists them.
+                    var currentData = form.DockingManager.ToolWindows.OfType<ZalbeNex.Core.CurrentData.CurrentDataForm>().Single();
+                    Assert.Equal(new[] { "X777XX", "Y888YY" }, currentData.grid.TableModel.Rows.Select(r => r.Tag.ToString()).OrderBy(n => n));
                     // Back, by the page's connect button, which switches at once, then OK.
                     switchTo(firstPath, "testConnectionButton");
                     Assert.Equal(new[] { "A123BC", "B456CD" }, first.LoadVehicles().OrderBy(v => v.Id).Select(v => v.GosNumber));

@@ -63,7 +63,11 @@ namespace Crownwood.DotNetMagic.Controls
 
         public void Remove(Node node)
         {
+            var tree = node.TreeView as TreeControl;
+            var selected = tree != null && tree.SelectedNode == node;
             _nodes.Remove(node);
+            if (selected)
+                tree.OnDeselect(node);
         }
 
         public void Clear()
@@ -113,15 +117,18 @@ namespace Crownwood.DotNetMagic.Controls
             get { return _selected != null && _selected.TreeView == this ? _selected : null; }
             set
             {
+                var deselected = SelectedNode;
                 _selected = value;
                 base.SelectedNode = value;
+                OnDeselect(deselected);
             }
         }
 
         public new event NodeEventHandler AfterSelect;
 
         /// <summary>
-        /// Raised for the node that was selected before, when another one is selected.
+        /// Raised for a node that loses the selection when no node is selected after it (it is removed, or the
+        /// selection cleared); when another node is selected, AfterSelect alone.
         /// </summary>
         public event NodeEventHandler AfterDeselect;
 
@@ -129,14 +136,17 @@ namespace Crownwood.DotNetMagic.Controls
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
-            var deselected = _selected;
             if (e.Node is Node)
                 _selected = (Node)e.Node;
             base.OnAfterSelect(e);
-            if (deselected != null && deselected != _selected && AfterDeselect != null)
-                AfterDeselect(this, new NodeEventArgs(deselected));
             if (_selected != null && AfterSelect != null)
                 AfterSelect(this, new NodeEventArgs(_selected));
+        }
+
+        internal void OnDeselect(Node deselected)
+        {
+            if (deselected != null && SelectedNode == null && AfterDeselect != null)
+                AfterDeselect(this, new NodeEventArgs(deselected));
         }
 
         protected override void OnAfterLabelEdit(NodeLabelEditEventArgs e)

@@ -274,6 +274,7 @@ namespace ZalbeNex.Core.Events
             this.ruleActionRegionComboBox.Name = "ruleActionRegionComboBox";
             this.ruleActionRegionComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.ruleActionRegionComboBox.Items.AddRange(new object[] { Resources.NotificationsForm_Everewhere, Resources.NotificationsForm_OnlyInZones, Resources.NotificationsForm_EweryWhereExcludeZones });
+            this.ruleActionRegionComboBox.SelectedValueChanged += new System.EventHandler(this.ShowRegionInZonesTree);
             this.ruleActionRegionComboBox.SelectedValueChanged += new System.EventHandler(this.RuleActionRegionComboBoxSelectedValueChanged);
             this.ruleRegionFlowLayoutPanel.Name = "ruleRegionFlowLayoutPanel";
             this.ruleRegionFlowLayoutPanel.AutoSize = true;
@@ -313,7 +314,10 @@ namespace ZalbeNex.Core.Events
             this.stopTimeFlowLayoutPanel.Name = "stopTimeFlowLayoutPanel";
             this.stopTimeFlowLayoutPanel.AutoSize = true;
             this.stopTimeFlowLayoutPanel.Enabled = false;
-            this.stopTimeFlowLayoutPanel.Controls.AddRange(new Control[] { this.isStopInGeoZonesKryptonCheckBox, this.stopTimeInGeoZonesDateTimePicker });
+            // the box beside the panel that it enables
+            this.stopTimeFlowLayoutPanel.Controls.Add(this.stopTimeInGeoZonesDateTimePicker);
+            var stopInZones = new FlowLayoutPanel { AutoSize = true };
+            stopInZones.Controls.AddRange(new Control[] { this.isStopInGeoZonesKryptonCheckBox, this.stopTimeFlowLayoutPanel });
             this.infringementMinTimeKryptonCheckBox.Values.Text = "Стоянка вне зон дольше";
             SetTimePicker(this.infringementMinTimeDateTimePicker, "infringementMinTimeDateTimePicker");
             this.infringementMinTimeDateTimePicker.ValueChanged += new System.EventHandler(this.InfringementMinTimeDateTimePicker_ValueChanged);
@@ -325,7 +329,7 @@ namespace ZalbeNex.Core.Events
             this.flowLayoutPanel4.AutoSize = true;
             // entry and exit with the stops, which a zone rule shows (AddRuleToListBox shows flowLayoutPanel3
             // for a sensor rule only)
-            this.flowLayoutPanel4.Controls.AddRange(new Control[] { this.isInputControlKryptonCheckBox, this.isOutputControlKryptonCheckBox, this.stopTimeFlowLayoutPanel, this.infringementMinTimeflowLayoutPanel });
+            this.flowLayoutPanel4.Controls.AddRange(new Control[] { this.isInputControlKryptonCheckBox, this.isOutputControlKryptonCheckBox, stopInZones, this.infringementMinTimeflowLayoutPanel });
             this.kryptonLabel9.Values.Text = "Контроль";
             this.geoZoneRuleFlowLayoutPanel.Name = "geoZoneRuleFlowLayoutPanel";
             this.geoZoneRuleFlowLayoutPanel.FlowDirection = FlowDirection.TopDown;

@@ -170,6 +170,14 @@ namespace ZalbeNex.Core.Events
             _databaseManager = IoC.Container.Resolve<IDatabaseManager>();
 
             eventRuleTypeComboBox.DataSource = Enum.GetValues(typeof (EventRuleTypeCode));
+
+            // The region combo's three regions, in ZoneActionRegionCode's order, are the zones tree's first three
+            // nodes, the one chosen checked (RuleActionRegionComboBoxSelectedValueChanged reads the third), before
+            // the firm's zone groups.
+            foreach (string region in ruleActionRegionComboBox.Items)
+            {
+                zonesTreeControl.Nodes.Add(new Node(region) { Tag = new GeoZoneGroup { Id = -1, Name = region }, CheckBox = false });
+            }
         }
 
         private void FillClients(IEnumerable<NotificationClient> clients)
@@ -229,6 +237,16 @@ namespace ZalbeNex.Core.Events
 
             rulesListBox.TopNode = node;
 
+            ShowRule(rule);
+
+            return node;
+        }
+
+        /// <summary>
+        /// The rule in the editors: its vehicles, zones and parameters.
+        /// </summary>
+        private void ShowRule(GeoZoneEventRule rule)
+        {
             // The edits go back into the rule the editors showed before this one takes them.
             UpdateShownRule();
             _shownRule = rule;
@@ -285,7 +303,7 @@ namespace ZalbeNex.Core.Events
             saturdayCheckBox.Checked = param.IsSaturday;
             sundayCheckBox.Checked = param.IsSunday;
 
-            ruleActionRegionComboBox.SelectedItem = param.ZoneActionRegionParam;
+            ruleActionRegionComboBox.SelectedIndex = (int) param.ZoneActionRegionParam;
 
             eventRuleTypeComboBox.SelectedItem = param.EventRuleTypeParam;
 
@@ -320,7 +338,10 @@ namespace ZalbeNex.Core.Events
 
             fuelControlView1.BindModel(param);
 
-            return node;
+            // The rule shown is open to edits: its vehicles, zone conditions and period, which a rule deselected
+            // with none after disables.
+            vehiclesTreeControl.Enabled = !allObjectsCheckBox.Checked;
+            geoZoneRuleFlowLayoutPanel.Enabled = timeRuleFlowLayoutPanel.Enabled = true;
         }
 
         /// <summary>
@@ -365,6 +386,7 @@ namespace ZalbeNex.Core.Events
             var param = rule.EventRuleParams[0];
 
             param.EventRuleTypeParam = (EventRuleTypeCode) eventRuleTypeComboBox.SelectedItem;
+            param.ZoneActionRegionParam = (ZoneActionRegionCode) ruleActionRegionComboBox.SelectedIndex;
 
             param.IsInputParam = isInputControlKryptonCheckBox.Checked;
             param.IsOutputParam = isOutputControlKryptonCheckBox.Checked;
@@ -484,7 +506,11 @@ namespace ZalbeNex.Core.Events
 
         private void FillGeoZonesTreeView(GeoZoneEventRule rule)
         {
-            zonesTreeControl.Nodes.Clear();
+            // The regions stay.
+            while (zonesTreeControl.Nodes.Count > 3)
+            {
+                zonesTreeControl.Nodes.Remove(zonesTreeControl.Nodes[3]);
+            }
 
             // The firm's zone groups, as the map has them (among whose zones the rules' zones are
             // found by their Guid), each with all its zones to choose from.
@@ -694,6 +720,21 @@ namespace ZalbeNex.Core.Events
         private void RulesListBoxAfterSelect(TreeControl tc, NodeEventArgs e)
         {
             deleteEventRuleToolStripButton.Enabled = rulesListBox.SelectedNode != null;
+
+            // The rule selected in the editors.
+            ShowRule((GeoZoneEventRule) e.Node.Tag);
+        }
+
+        /// <summary>
+        /// The region chosen is the one checked among the zones tree's first three nodes, before
+        /// RuleActionRegionComboBoxSelectedValueChanged reads them.
+        /// </summary>
+        private void ShowRegionInZonesTree(object sender, EventArgs e)
+        {
+            foreach (Node node in zonesTreeControl.Nodes.Cast<Node>().Take(3))
+            {
+                node.Checked = node.Index == ruleActionRegionComboBox.SelectedIndex;
+            }
         }
 
         private void RulesListBoxAfterLabelEdit(TreeControl tc, LabelEditEventArgs e)
