@@ -238,6 +238,8 @@ namespace ZalbeNex
             InitRouteTasks();
             InitSkywave(config);
             InitZoneMonitor(config);
+            LoadZoneGroups();
+            _systemTablesWorker.DatabaseUpdated += SystemTablesWorkerDatabaseUpdated;
             InitStageControl();
             InitAutoUpdater(config);
             InitRouteControl();
@@ -706,6 +708,36 @@ namespace ZalbeNex
             _zoneMonitor.MonitorForm.CloseAction = DockWindowCloseAction.Hide;
             DockingManager.AddDocument(_zoneMonitor.MonitorForm);
             _zoneMonitor.MonitorForm.DockState = DockState.Hidden;
+        }
+
+        /// <summary>
+        /// The zones of the zone monitor, the reports and route control: the firm's zones of the system tables (the
+        /// map's), then the main database's own groups; the zone monitor and the reports are given them each time.
+        /// </summary>
+        private void LoadZoneGroups()
+        {
+            var groups = GeoZoneConvertHelper.ConvertGeoZones(_gisManager.GeoZoneGroupCollection ?? new List<Scout.SystemTables.BusinessObjects.GeoZoneGroup>());
+            groups.AddRange(DatabaseManager.GeoZoneGroups);
+            _zoneMonitor.MapZoneFiles = groups;
+            ReportManager.GeoZoneGroups = groups;
+        }
+
+        /// <summary>
+        /// A change of the firm's zones, which the map has taken (it may come from the worker's thread), reaches the
+        /// zone monitor and the reports on the window's thread.
+        /// </summary>
+        private void SystemTablesWorkerDatabaseUpdated(object sender, Scout.SystemTables.Synchronization.DatabaseUpdatedEventArgs e)
+        {
+            if (!IsHandleCreated || !(sender is Scout.SystemTables.BusinessObjects.GeoZone || sender is Scout.SystemTables.BusinessObjects.GeoZoneGroup || sender is Scout.SystemTables.BusinessObjects.GeoPoint))
+            {
+                return;
+            }
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(LoadZoneGroups));
+                return;
+            }
+            LoadZoneGroups();
         }
 
         /// <summary>
@@ -1328,6 +1360,7 @@ namespace ZalbeNex
             }
             DatabaseManager.TerminalDbPath = Path.GetDirectoryName(options.DbPath);
             DatabaseManager.GeoZoneGroups = DatabaseManager.LoadGeoZoneGroups();
+            LoadZoneGroups();
             ReportManager.VehiclesFile.CheckContants(Vehicles);
             if (OnVehicleUpdated != null)
             {

@@ -2385,7 +2385,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
         /// <summary>
         /// Each of the server's groups, with its zones and their vertices, becomes a group of the system tables, written
-        /// through the system tables' worker as an imported file's group is, and a group of the tree.
+        /// through the system tables' worker as an imported file's group is, and a group of the tree; one that an earlier
+        /// download gave them is written over.
         /// </summary>
         void UpdateZonesList(List<ZalbeNex.RouteMonitorService.RouteMonitorReference.GEO_ZONE_GROUP> groups)
         {
@@ -2406,7 +2407,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                     IsVisible = (short)(group.IS_VISIBLE ?? 1),
                     AddressSearch = (short)(group.ADDRESS_SEARCH ?? 0),
                     ArgbColor = group.ARGB_COLOR ?? 0,
-                    GroupId = group.GROUP_ID ?? 0
+                    GroupId = group.GROUP_ID ?? 0,
+                    UniqueId = ServerUniqueId(group.ID_ON_SERVER, 1)
                 };
 
                 var zones = new List<GeoZone>();
@@ -2427,7 +2429,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                         AddressSearch = (short)(zone.ADDRESS_SEARCH ?? 0),
                         ArgbColor = zone.ARGB_COLOR ?? 0,
                         GroupId = zone.GROUP_ID ?? 0,
-                        GeoZoneGroup = geoZoneGroup
+                        GeoZoneGroup = geoZoneGroup,
+                        UniqueId = ServerUniqueId(zone.ID_ON_SERVER, 2)
                     };
                     foreach (var point in zone.GEO_ZONE_POINTS ?? new ZalbeNex.RouteMonitorService.RouteMonitorReference.GEO_ZONE_POINT[0])
                     {
@@ -2436,13 +2439,37 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                     zones.Add(geoZone);
                 }
 
+                // A group that the firm already holds, the same group on the server, is written over, its zones too
+                // (their vertices replaced); its zones that the server does not list stay, and its row gives way.
+                var held = ZoneGroups.FirstOrDefault(zg => zg.GeoZoneGroup.UniqueId == geoZoneGroup.UniqueId);
+                var replaced = new List<BusinessObject>();
+                var kept = new List<GeoZone>();
+                if (held != null)
+                {
+                    geoZoneGroup.Id = held.GeoZoneGroup.Id;
+                    foreach (var heldZone in held.GeoZoneGroup.GeoZones)
+                    {
+                        if (zones.All(z => z.UniqueId != heldZone.UniqueId))
+                        {
+                            kept.Add(heldZone);
+                            continue;
+                        }
+                        foreach (var point in heldZone.GeoPoints)
+                        {
+                            point.IsDeleted = true;
+                            replaced.Add(point);
+                        }
+                    }
+                    ZoneGroups.Remove(held);
+                }
+
                 if (sws != null)
                 {
-                    sws.AddNewBuissnessObjectChangesSync(new List<BusinessObject> { geoZoneGroup }, false);
+                    sws.AddNewBuissnessObjectChangesSync(new List<BusinessObject> { geoZoneGroup }.Concat(replaced).ToList(), false);
                 }
                 SaveGeoZones(zones, true);
 
-                geoZoneGroup.GeoZones = zones;
+                geoZoneGroup.GeoZones = zones.Concat(kept).ToList();
                 var groupVm = new GeoZoneGroupViewModel(geoZoneGroup);
                 groupVms.Add(groupVm);
                 ZoneGroups.Add(groupVm);
@@ -2453,6 +2480,15 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             ZoneGroups.SortEx();
             _mapControl.Refresh();
             UpdateStatusLabel(string.Format("Загружено групп геозон: {0}", groups.Count));
+        }
+
+        /// <summary>
+        /// The UniqueId of a group (kind 1) or zone (kind 2) of the server's by its id there, the same at each download,
+        /// so that the system tables write over what they already hold; without an id, a new one.
+        /// </summary>
+        private static Guid ServerUniqueId(int? idOnServer, short kind)
+        {
+            return idOnServer.HasValue ? new Guid(idOnServer.Value, kind, 0, new byte[8]) : Guid.NewGuid();
         }
 
         #region UploadGeoZonesCommand

@@ -59,6 +59,7 @@ namespace ZalbeNex.Core.Reports
 
         private readonly List<IReportBuilder> _reports;
         private bool _cancellationPending;
+        private List<GeoZoneGroup> _geoZoneGroups;
 
         public event DatabaseUpdatedDelegate GeoZoneGroupChanged;
         public event MapZoneEventHandler ZoneAdded;
@@ -461,7 +462,22 @@ namespace ZalbeNex.Core.Reports
 
         public RouteRendererVehicleStateCollection VehiclesToDraw { get; set; }
 
-        public List<GeoZoneGroup> GeoZoneGroups { get; set; }
+        /// <summary>
+        /// The program's zone groups (the firm's, then the main database's); the reports are told when they are given
+        /// anew.
+        /// </summary>
+        public List<GeoZoneGroup> GeoZoneGroups
+        {
+            get { return _geoZoneGroups; }
+            set
+            {
+                _geoZoneGroups = value;
+                if (GeoZoneGroupChanged != null)
+                {
+                    GeoZoneGroupChanged(this, new DatabaseUpdatedEventArgs());
+                }
+            }
+        }
 
         /// <summary>
         /// The address of the place through the map, the zones first; empty until a map is loaded.
@@ -490,10 +506,6 @@ namespace ZalbeNex.Core.Reports
         public void UpdateGeoZoneGroup()
         {
             GeoZoneGroups = Host.DatabaseManager.LoadGeoZoneGroups();
-            if (GeoZoneGroupChanged != null)
-            {
-                GeoZoneGroupChanged(this, new DatabaseUpdatedEventArgs());
-            }
         }
 
         #endregion

@@ -46,6 +46,10 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
         private List<ListViewGroup> _listViewGroups;
 
+        /// <summary>
+        /// The zone groups watched. Groups given anew, once the window is made, are listed there in place of the
+        /// last ones; a zone still among them keeps its visits.
+        /// </summary>
         public IList<GeoZoneGroup> MapZoneFiles
         {
             get
@@ -55,6 +59,12 @@ namespace ZalbeNex.Core.ZoneMonitoring
             set
             {
                 _mapZoneFiles = value;
+
+                if (_monitorForm != null)
+                {
+                    _zones = KeepVisits(CreateZoneFormulars(value));
+                    _monitorForm.FillZoneTables();
+                }
             }
         }
 
@@ -243,6 +253,36 @@ namespace ZalbeNex.Core.ZoneMonitoring
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The formulars of the zones still listed (by their Id) stay in the new ones, with their visits and rows, their
+        /// zone and group taken anew; the rows of the zones no longer listed leave the window.
+        /// </summary>
+        private ZoneFormularCollection KeepVisits(ZoneFormularCollection zones)
+        {
+            foreach (ZoneFormular formular in _zones)
+            {
+                if (!zones.Containts(formular))
+                {
+                    _monitorForm.RemoveZoneRows(formular);
+                }
+            }
+
+            for (int i = 0; i < zones.Count; i++)
+            {
+                ZoneFormular kept = _zones.Cast<ZoneFormular>().FirstOrDefault(z => z.MapZone.Id == zones[i].MapZone.Id);
+
+                if (kept != null)
+                {
+                    kept.MapZone = zones[i].MapZone;
+                    kept.ZoneFile = zones[i].ZoneFile;
+                    kept.ZoneListViewItem1.Text = kept.ZoneListViewItem2.Text = kept.MapZone.Name;
+                    zones[i] = kept;
+                }
+            }
+
+            return zones;
         }
 
         /// <summary>

@@ -116,6 +116,22 @@ namespace ZalbeNex.Core.ZoneMonitoring
         }
 
         /// <summary>
+        /// Takes the rows of a zone no longer watched out of the lists.
+        /// </summary>
+        public void RemoveZoneRows(ZoneFormular formular)
+        {
+            if (formular.ZoneListViewItem1 != null)
+            {
+                formular.ZoneListViewItem1.Remove();
+            }
+
+            if (formular.ZoneListViewItem2 != null)
+            {
+                formular.ZoneListViewItem2.Remove();
+            }
+        }
+
+        /// <summary>
         /// Creates each row only if it is missing, so calling FillZoneTables again adds no
         /// duplicate rows.
         /// </summary>
