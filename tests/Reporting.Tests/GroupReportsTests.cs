@@ -6,6 +6,7 @@ using Scout.Common.Data;
 using Scout.SystemTables.BusinessObjects;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.GIS.Controls;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Objects;
@@ -86,10 +87,14 @@ namespace Reporting.Tests
             }
             using (var track = new TestTrack())
             {
-                track.Write(StopMoveStop());
-                // none of the sensors that another test may have saved in the profile: the current state's text of a
-                // fuel sensor's level (its format of six values given one) fails
-                track.Vehicle.Terminal.Profile.Sensors = new SensorCollection();
+                // a fuel level sensor alone on the first analog input (10 a litre), reading 890 l
+                var input = track.Vehicle.Terminal.Profile.AnalogSensors[0];
+                input.Enabled = true;
+                input.CalibrationPoints = new CalibrationPointCollection { new CalibrationPoint(0, 0), new CalibrationPoint(1000, 100) };
+                var sensor = new FuelSensor();
+                sensor.Options.AinCollection[0].Ain = true;
+                track.Vehicle.Terminal.Profile.Sensors = new SensorCollection { sensor };
+                track.Write(StopMoveStop().Select(point => { point.ADC0 = 8900; return point; }).ToList());
                 var end = TestTrack.Start.AddHours(1);
 
                 // its report object is internal to the reports, its groups' rows are not
@@ -98,6 +103,7 @@ namespace Reporting.Tests
                 var group = ((List<ObjectGroupFormular>)state.GetType().GetProperty("ObjectGroups").GetValue(state, null)).Single();
                 Assert.Equal("East", group.GroupName);
                 Assert.Equal("A123BC", group.ReportData.Single().Name);
+                Assert.Equal("890", group.ReportData.Single().FirstTankFuelLevel);
 
                 var cleaning = (CleaningEquipmentReportObject)Build(track, "CleaningEquipmentReportBuilder");
                 var cleaningGroup = cleaning.VehicleGroups.Single();

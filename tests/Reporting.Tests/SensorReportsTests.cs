@@ -19,7 +19,7 @@ using Xunit;
 namespace Reporting.Tests
 {
     /// <summary>
-    /// The reports on a vehicle's sensors, from their windows as the report window builds them.
+    /// The reports on a vehicle's sensors and messages, from their windows as the report window builds them.
     /// </summary>
     public class SensorReportsTests
     {
@@ -72,6 +72,22 @@ namespace Reporting.Tests
                 var report = (DiscreteSensorsReportObject)FromItsWindow<DiscreteSensorReportView>(track, builder,
                     view => view.discreteSensorListView.Items.Cast<ListViewItem>().Single(item => ((DigitalSensor)item.Tag).DIN == 3).Checked = true);
                 Assert.Equal(new[] { TestTrack.Start.AddMinutes(10), TestTrack.Start.AddMinutes(20) }, report.EventsAtWork.Select(e => e.DateTime));
+            }
+        }
+
+        [Fact]
+        public void TheObjectReportWithAllMessagesTickedListsTheTracksMessages()
+        {
+            if (OwnProcess.Ran(this, nameof(TheObjectReportWithAllMessagesTickedListsTheTracksMessages)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(InputOn(minute => false));
+                var builder = track.Form.ReportManager.Reports.OfType<ObjectReportBuilder>().Single();
+                var report = (MessagesReportObject)FromItsWindow<ObjectReportView>(track, builder, view => ((CheckBox)view.Controls["showAllMessages"]).Checked = true);
+                Assert.Equal(61, report.Messages.Count);
             }
         }
 

@@ -957,7 +957,7 @@ namespace ZalbeNex.Reporting.Properties {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Жидкость: {0}{1} Процент заполнения: {2}% Температура: {3}, Объем: {4} {5}.
+        ///   Ищет локализованную строку, похожую на {0:0}.
         /// </summary>
         internal static string ObjectCurrentStateReportBuilder_TankFuelLevel_Format {
             get {

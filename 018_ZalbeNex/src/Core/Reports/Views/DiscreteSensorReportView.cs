@@ -118,6 +118,12 @@ namespace ZalbeNex.Core.Reports.Views
 			this.groupBox1.Controls.Add(this.powerStateCheckBox);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
 			// 
+			// powerStateCheckBox
+			// 
+			this.powerStateCheckBox.Location = new System.Drawing.Point(6, 20);
+			this.powerStateCheckBox.Size = new System.Drawing.Size(276, 20);
+			this.powerStateCheckBox.Text = "Состояние питания";
+			// 
 			// discreteSensorListView
 			// 
 			this.discreteSensorListView.CheckBoxes = true;

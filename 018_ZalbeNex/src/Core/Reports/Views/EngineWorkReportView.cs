@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using ZalbeNex.Core.Forms;
 using ZalbeNex.Data.Reports;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options;
@@ -94,6 +95,13 @@ namespace ZalbeNex.Core.Reports.Views
 		/// </summary>
 		private void SensorSettingsButtonClick( object sender, EventArgs e )
 		{
+			var vehicle = GetSelectedVehicle();
+			if (vehicle == null)
+				return;
+			using (var form = new SensorSettingsForm(vehicle.Terminal))
+			{
+				form.ShowDialog();
+			}
 		}
 
 		/// <summary>

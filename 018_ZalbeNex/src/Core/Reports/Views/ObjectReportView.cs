@@ -5,6 +5,7 @@ using ZalbeNex.Data.Vehicles;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Columns;
+using ZalbeNex.Reporting.Options.Params;
 using ZalbeNex.Core.Properties;
 
 namespace ZalbeNex.Core.Reports.Views
@@ -23,6 +24,7 @@ namespace ZalbeNex.Core.Reports.Views
 		private System.Windows.Forms.CheckBox showBreaks;
 		private System.Windows.Forms.DateTimePicker breakTime;
 		private Telerik.WinControls.UI.RadButton btnReportColumns;
+		private ObjectReportParams _options;
 	
 		/// <summary>
 		/// Создает новый экземпляр ObjectReportView.
@@ -30,6 +32,37 @@ namespace ZalbeNex.Core.Reports.Views
 		public ObjectReportView()
 		{
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// The report's parameters: the boxes show them, and FillParams writes them.
+		/// </summary>
+		public ObjectReportParams Options
+		{
+			get { return _options; }
+			set
+			{
+				_options = value;
+				showAllMessages.Checked = _options.ShowAllMessages;
+				messagesWithReservePower.Checked = _options.ShowMessagesWithReserve;
+				onlyWithoutSatellites.Checked = _options.ShowMessagesWithSatellites;
+				satellitesCount.Value = _options.SatellitesCount;
+				showBreaks.Checked = _options.ShowBreaks;
+				breakTime.Value = DateTime.Today + _options.BreakTime;
+			}
+		}
+
+		/// <summary>
+		/// Обновляет параметры отчета "Объекты за период".
+		/// </summary>
+		public override void FillParams()
+		{
+			Options.ShowAllMessages = showAllMessages.Checked;
+			Options.ShowMessagesWithReserve = messagesWithReservePower.Checked;
+			Options.ShowMessagesWithSatellites = onlyWithoutSatellites.Checked;
+			Options.SatellitesCount = (int)satellitesCount.Value;
+			Options.ShowBreaks = showBreaks.Checked;
+			Options.BreakTime = breakTime.Value.TimeOfDay;
 		}
 
 		/// <summary>
