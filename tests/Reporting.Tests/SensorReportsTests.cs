@@ -134,5 +134,42 @@ namespace Reporting.Tests
                 Assert.True(((FuelTankerReportObject)report.ReportObject).ReportData.Single().IsFuelCalculateSensorPresent);
             }
         }
+
+        [Fact]
+        public void TheSensorsWindowOpenedAgainShowsASensorChosenAndAMotorSensorsSettings()
+        {
+            if (OwnProcess.Ran(this, nameof(TheSensorsWindowOpenedAgainShowsASensorChosenAndAMotorSensorsSettings)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // a motor sensor that an earlier opening of the window added
+                var sensor = new MotorSensor();
+                track.Vehicle.Terminal.Profile.Sensors.Add(sensor);
+                object chosen = null;
+                Action<Form> chooseTheFourthInput = form =>
+                    {
+                        try
+                        {
+                            chosen = ((ToolStripComboBox)((ToolStrip)form.Controls.Find("tsExtraSensors", true).Single()).Items["extraSensorsToolStripComboBox"]).SelectedItem;
+                            // the digital inputs are listed after the motor sensor's own ways of telling its work
+                            ((ComboBox)form.Controls.Find("determineWork", true).Single()).SelectedIndex = MotorSensor.WorkTypeNames.Length + 3;
+                        }
+                        finally
+                        {
+                            form.Close();
+                        }
+                    };
+                using (new Dialogs(chooseTheFourthInput))
+                using (var window = new SensorSettingsForm(track.Vehicle.Terminal))
+                {
+                    window.ShowDialog();
+                }
+                Assert.Same(sensor, chosen);
+                Assert.Equal(MotorSensorWorkMode.DigitalSensor, sensor.WorkMode);
+                Assert.Equal(3, sensor.DIN0);
+            }
+        }
     }
 }

@@ -191,26 +191,25 @@ namespace ZalbeNex.Core.Views
             // 
             // tsExtraSensors
             // 
-            this.tsExtraSensors.Dock = System.Windows.Forms.DockStyle.None;
+            this.tsExtraSensors.Dock = System.Windows.Forms.DockStyle.Top;
             this.tsExtraSensors.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.extraSensorsToolStripComboBox,
             this.tsbAddSensor,
             this.tsbRemoveSensor});
             this.tsExtraSensors.Location = new System.Drawing.Point(0, 100);
             this.tsExtraSensors.Name = "tsExtraSensors";
-            this.tsExtraSensors.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
-            this.tsExtraSensors.Size = new System.Drawing.Size(36, 322);
+            this.tsExtraSensors.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            this.tsExtraSensors.Size = new System.Drawing.Size(383, 25);
             this.tsExtraSensors.Stretch = true;
             this.tsExtraSensors.TabIndex = 4;
             // 
             // extraSensorsToolStripComboBox
             // 
-            this.extraSensorsToolStripComboBox.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.extraSensorsToolStripComboBox.AutoSize = false;
             this.extraSensorsToolStripComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.extraSensorsToolStripComboBox.Name = "extraSensorsToolStripComboBox";
             this.extraSensorsToolStripComboBox.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.extraSensorsToolStripComboBox.Size = new System.Drawing.Size(30, 240);
+            this.extraSensorsToolStripComboBox.Size = new System.Drawing.Size(240, 23);
             this.extraSensorsToolStripComboBox.Sorted = true;
             this.extraSensorsToolStripComboBox.SelectedIndexChanged += new System.EventHandler(this.ExtraSensorsToolStripComboBoxSelectedIndexChanged);
             // 

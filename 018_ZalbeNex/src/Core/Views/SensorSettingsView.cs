@@ -28,8 +28,8 @@ namespace ZalbeNex.Core.Views
 		}
 
 		/// <summary>
-		/// Shows the settings of the chosen sensor beside the list: a fuel level sensor's and a tank sensor's inputs in
-		/// FuelSensorSettingsView, a fuel flow sensor's input and coefficient in FuelCountingSensorSettings.
+		/// Shows the settings of the chosen sensor below the list: a fuel level sensor's and a tank sensor's inputs in
+		/// FuelSensorSettingsView, any other kind's in its own view of ZalbeNex.Data (a kind without one shows nothing).
 		/// </summary>
 		private void FillExtraSensorSettings(SensorBase sb)
 		{
@@ -47,12 +47,37 @@ namespace ZalbeNex.Core.Views
 				_sensorSettings = new FuelSensorSettingsView((TankFuelSensor)sb, _terminal, Config);
 			else if (sb is FuelCountingSensor)
 				_sensorSettings = new FuelCountingSensorSettings(_terminal, (FuelCountingSensor)sb, _profile.AnalogSensors);
+			else if (sb is FuelCalculationSesnor)
+				_sensorSettings = new FuelCalculationSensorSettings(_terminal, (FuelCalculationSesnor)sb, _profile.AnalogSensors);
+			else if (sb is AdditionalFuelSensor)
+				_sensorSettings = new AdditionalFuelSensorSettings((AdditionalFuelSensor)sb, _profile.DigitalSensors);
+			else if (sb is MotorSensor)
+				_sensorSettings = new MotorSensorSettings(_terminal, (MotorSensor)sb, _profile.DigitalSensors);
+			else if (sb is RevolutionSensor)
+				_sensorSettings = new RevolutionSensorSettings((RevolutionSensor)sb);
+			else if (sb is AgricultureSensor)
+				_sensorSettings = new AgricultureSensorSettings((AgricultureSensor)sb, _profile.DigitalSensors, _profile.AnalogSensors);
+			else if (sb is WorkDeviceSensor)
+				_sensorSettings = new WorkDeviceSensorSettings((WorkDeviceSensor)sb, _profile.DigitalSensors);
+			else if (sb is CleaningEquipmentSensor)
+				_sensorSettings = new CleaningEquipmentSensorSettings((CleaningEquipmentSensor)sb, _profile.DigitalSensors);
+			else if (sb is TruckSensor)
+				_sensorSettings = new TruckSensorSettings((TruckSensor)sb, _profile.DigitalSensors);
+			else if (sb is StatusSensor)
+				_sensorSettings = new StatusSensorSettings((StatusSensor)sb, _profile.AnalogSensors);
+			else if (sb is AlertButtonSensor)
+				_sensorSettings = new AlertButtonSensorSettings((AlertButtonSensor)sb, _profile.DigitalSensors);
+			else if (sb is OpenCoverSensor)
+				_sensorSettings = new OpenCoverSensorSettings((OpenCoverSensor)sb, _profile.DigitalSensors);
+			else if (sb is DigitalSensorBase)
+				_sensorSettings = new DigitalSensorSettings((DigitalSensorBase)sb, _terminal.Vehicle);
 			else
 				return;
 			_sensorSettings.Dock = DockStyle.Fill;
 			_sensorSettings.VehicleChanged += SettingsVehicleChanged;
-			extraSensorsPanel.Padding = new Padding(tsExtraSensors.Right, 0, 0, 0);
 			extraSensorsPanel.Controls.Add(_sensorSettings);
+			// docked last, so that it fills what the list's strip at the top leaves
+			_sensorSettings.BringToFront();
 		}
 
 		private void SettingsVehicleChanged(object sender, VehicleChangedEventArgs e)
@@ -119,7 +144,7 @@ namespace ZalbeNex.Core.Views
 		}
 
 		/// <summary>
-		/// Shows the sensors of the terminal's device profile, which the view then edits.
+		/// Shows the sensors of the terminal's device profile, which the view then edits, the first listed chosen.
 		/// </summary>
 		public void FillTerminalSensorSettings(Terminal terminal)
 		{
@@ -128,6 +153,8 @@ namespace ZalbeNex.Core.Views
 			_profile = terminal.Profile;
 			foreach (var sensor in _profile.Sensors)
 				extraSensorsToolStripComboBox.Items.Add(sensor);
+			if (extraSensorsToolStripComboBox.Items.Count > 0)
+				extraSensorsToolStripComboBox.SelectedIndex = 0;
 			UpdateView();
 		}
 
