@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using Program.Tests;
+using Scout.SystemTables.Repository;
 using Xunit;
 using ZalbeNex.Database.DAO.Entities;
+using GeoZone = Scout.SystemTables.BusinessObjects.GeoZone;
+using GeoZoneGroup = Scout.SystemTables.BusinessObjects.GeoZoneGroup;
 
 namespace Monitoring.Tests
 {
@@ -26,6 +30,25 @@ namespace Monitoring.Tests
                 world.Database.AddGeoZoneEventRule(rule);
                 world.Database.Save(new EventRuleVehicle { EventRule = rule, Vehicle = world.Database.LoadVehicles().Single(v => v.GosNumber == (name == "Alpha" ? "A123BC" : "B456CD")) });
             }
+        }
+
+        /// <summary>
+        /// The firm's zone group Ports (Harbour, Pier, Quay), in the system tables of no firm, which the test deletes.
+        /// </summary>
+        private static GeoZone[] AddPorts()
+        {
+            var group = new GeoZoneGroup { Name = "Ports" };
+            var zones = new[] { "Harbour", "Pier", "Quay" }.Select((name, i) => new GeoZone { Name = name, Shape = Scout.SystemTables.Enums.GeoZoneShapeType.Rectangle,
+                                                                                                SouthLat = 55 + i, WestLon = 37, NorthLat = 55.5 + i, EastLon = 38, Visible = true, GeoZoneGroupId = group.UniqueId }).ToArray();
+            using (var factory = new RepositoryFactory(Guid.Empty))
+            {
+                factory.GetGeoZoneGroupRepository().WriteObject(group, 7);
+                foreach (var zone in zones)
+                {
+                    factory.GetGeoZoneRepository().WriteObject(zone, 7);
+                }
+            }
+            return zones;
         }
 
         /// <summary>
@@ -107,6 +130,72 @@ namespace Monitoring.Tests
                         window.Close();
                     });
                 Assert.Equal(chosen, shown);
+            }
+        }
+
+        [Fact]
+        public void OneZoneOfAGroupOfThreeTickedOnARuleWithNoneIsSavedAlone()
+        {
+            if (OwnProcess.Ran(this, nameof(OneZoneOfAGroupOfThreeTickedOnARuleWithNoneIsSavedAlone)))
+            {
+                return;
+            }
+            using (var world = new TestWorld())
+            {
+                try
+                {
+                    AddRules(world);
+                    var pier = AddPorts()[1];
+                    var form = world.Run();
+                    // Beta, shown last, has no zone: Pier ticked, its group's other zones not.
+                    OnRulesPage(form, window =>
+                        {
+                            Find<TreeControl>(window, "zonesTreeControl").Nodes.Cast<Node>().SelectMany(g => g.Nodes.Cast<Node>()).Single(n => n.Text == "Pier").Checked = true;
+                            Find<Button>(window, "okButton").PerformClick();
+                        });
+                    Assert.Equal(new[] { pier.UniqueId.ToString() }, world.Database.LoadGeoZoneEventRules().Single(r => r.Name == "Beta").EventRuleZones.Select(z => z.GeoZoneGuid));
+                }
+                finally
+                {
+                    File.Delete(RepositoryFactory.GetDbNameByFirmGuid(Guid.Empty));
+                }
+            }
+        }
+
+        [Fact]
+        public void ARegionChosenOnARuleWithAZoneLeavesItsExitBoxUsableAndSaved()
+        {
+            if (OwnProcess.Ran(this, nameof(ARegionChosenOnARuleWithAZoneLeavesItsExitBoxUsableAndSaved)))
+            {
+                return;
+            }
+            using (var world = new TestWorld())
+            {
+                try
+                {
+                    AddRules(world);
+                    world.Database.Save(new EventRuleNewZone { EventRule = world.Database.LoadGeoZoneEventRules().Single(r => r.Name == "Beta"), GeoZoneGuid = AddPorts()[0].UniqueId.ToString() });
+                    var form = world.Run();
+                    var usable = false;
+                    // Beta, shown last, watches Harbour: "only in the listed zones" chosen, its exit box ticked.
+                    OnRulesPage(form, window =>
+                        {
+                            Find<ComboBox>(window, "ruleActionRegionComboBox").SelectedIndex = 1;
+                            Func<Control, IEnumerable<Control>> controls = null;
+                            controls = parent => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(controls(c)));
+                            var exit = (CheckBox)controls(window).Single(c => c.Text == "Выход из зоны");
+                            usable = exit.Visible && exit.Enabled;
+                            exit.Checked = true;
+                            Find<Button>(window, "okButton").PerformClick();
+                        });
+                    Assert.True(usable);
+                    var saved = world.Database.LoadGeoZoneEventRules().Single(r => r.Name == "Beta").EventRuleParams.Single();
+                    Assert.Equal(new object[] { ZoneActionRegionCode.OnlyInZones, true }, new object[] { saved.ZoneActionRegionParam, saved.IsOutputParam });
+                }
+                finally
+                {
+                    File.Delete(RepositoryFactory.GetDbNameByFirmGuid(Guid.Empty));
+                }
             }
         }
     }

@@ -177,16 +177,28 @@ namespace Crownwood.DotNetMagic.Controls
             base.OnBeforeCheck(e);
         }
 
+        private bool _reportingCheck;
+
         /// <summary>
-        /// Reports checks only of nodes that show their check box.
+        /// Reports checks only of nodes that show their check box, and not the checks that a handler of AfterCheck
+        /// makes itself (a group's children, the group's own tick): they are its own, not the user's.
         /// </summary>
         protected override void OnAfterCheck(TreeViewEventArgs e)
         {
             base.OnAfterCheck(e);
             var node = e.Node as Node;
             var handler = AfterCheck;
-            if (handler != null && node != null && node.CheckBox)
+            if (handler == null || node == null || !node.CheckBox || _reportingCheck)
+                return;
+            _reportingCheck = true;
+            try
+            {
                 handler(this, new NodeEventArgs(node));
+            }
+            finally
+            {
+                _reportingCheck = false;
+            }
         }
     }
 

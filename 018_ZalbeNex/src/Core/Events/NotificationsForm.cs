@@ -172,8 +172,8 @@ namespace ZalbeNex.Core.Events
             eventRuleTypeComboBox.DataSource = Enum.GetValues(typeof (EventRuleTypeCode));
 
             // The region combo's three regions, in ZoneActionRegionCode's order, are the zones tree's first three
-            // nodes, the one chosen checked (RuleActionRegionComboBoxSelectedValueChanged reads the third), before
-            // the firm's zone groups.
+            // nodes, the one chosen in bold (the third's check is the flag "a zone is ticked" that
+            // RuleActionRegionComboBoxSelectedValueChanged reads), before the firm's zone groups.
             foreach (string region in ruleActionRegionComboBox.Items)
             {
                 zonesTreeControl.Nodes.Add(new Node(region) { Tag = new GeoZoneGroup { Id = -1, Name = region }, CheckBox = false });
@@ -726,15 +726,16 @@ namespace ZalbeNex.Core.Events
         }
 
         /// <summary>
-        /// The region chosen is the one checked among the zones tree's first three nodes, before
-        /// RuleActionRegionComboBoxSelectedValueChanged reads them.
+        /// The region chosen is the one in bold among the zones tree's first three nodes; the third one's check
+        /// stays the flag "a zone is ticked" that RuleActionRegionComboBoxSelectedValueChanged reads next.
         /// </summary>
         private void ShowRegionInZonesTree(object sender, EventArgs e)
         {
             foreach (Node node in zonesTreeControl.Nodes.Cast<Node>().Take(3))
             {
-                node.Checked = node.Index == ruleActionRegionComboBox.SelectedIndex;
+                node.NodeFont = node.Index == ruleActionRegionComboBox.SelectedIndex ? new Font(zonesTreeControl.Font, FontStyle.Bold) : null;
             }
+            zonesTreeControl.Nodes[2].Checked = zonesTreeControl.Nodes.Cast<Node>().Any(group => group.Nodes.Cast<Node>().Any(zone => zone.Checked));
         }
 
         private void RulesListBoxAfterLabelEdit(TreeControl tc, LabelEditEventArgs e)
