@@ -685,8 +685,9 @@ namespace ZalbeNex.Core.Events
                 }
             }
 
-            // Geozone options are enabled only while some zone is checked.
-            geoZoneRuleFlowLayoutPanel.Enabled = selectedZones != 0;
+            // Geozone options are enabled only while some zone is checked; the third node's check keeps that flag for
+            // the region combo.
+            geoZoneRuleFlowLayoutPanel.Enabled = zonesTreeControl.Nodes[2].Checked = selectedZones != 0;
 
             // With no zone selected, stay and sensor trigger options are cleared so a rule without
             // zones keeps no zone-dependent settings.
