@@ -726,7 +726,8 @@ namespace ZalbeNex
 
         /// <summary>
         /// The zones of the zone monitor, the reports and route control: the firm's zones of the system tables (the
-        /// map's), then the main database's own groups; the zone monitor and the reports are given them each time.
+        /// map's), then the main database's own groups; the zone monitor and the reports (and, through their event, route
+        /// control) are given them each time.
         /// </summary>
         private void LoadZoneGroups()
         {
@@ -952,13 +953,15 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// A replicator on the new settings' network profile, replicating when the old one was.
+        /// A replicator on the new settings' network profile, replicating when the old one was; what the old one still
+        /// brings (of the old database, after a switch) reaches the program no more.
         /// </summary>
         private void UpdateReplicatorOptions(Config config)
         {
             var running = _replicator.IsRunning;
             _replicator.Stop();
             _replicator.StateChanged -= ReplicatorStateChanged;
+            _replicator.CurrentDataUpdated -= ReplicatorCurrentDataUpdated;
             _replicator = CreateReplicator(config);
             if (running)
             {
@@ -1374,6 +1377,9 @@ namespace ZalbeNex
             }
             DatabaseManager.TerminalDbPath = Path.GetDirectoryName(options.DbPath);
             DatabaseManager.GeoZoneGroups = DatabaseManager.LoadGeoZoneGroups();
+            // the zone monitor on the new vehicles, the old database's zones and their visits gone before the new zones come
+            _zoneMonitor.Vehicles = Vehicles;
+            _zoneMonitor.MapZoneFiles = new List<Database.DAO.Entities.GeoZoneGroup>();
             LoadZoneGroups();
             ReportManager.VehiclesFile.CheckContants(Vehicles);
             LoadCurrentData(Config.Instance);

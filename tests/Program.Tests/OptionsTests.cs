@@ -3,14 +3,18 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
+using Scout.Common.Data;
 using Scout.Common.Helpers;
 using Telerik.WinControls.UI;
 using Xunit;
 using ZalbeNex;
 using ZalbeNex.Core;
 using ZalbeNex.Core.Forms;
+using ZalbeNex.Core.Replication;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.Vehicles;
@@ -187,10 +191,14 @@ namespace Program.Tests
             });
         }
 
+        /// <summary>
+        /// Also the zone monitor: A123BC's visit of Dock, the first database's zone, is gone after the switch, and
+        /// X777XX, of the same id, enters the other database's Gate, of the same id and place.
+        /// </summary>
         [Fact]
-        public void ADatabaseSwitchedOnTheDatabasePageThenOkLeavesTheNewDatabasesVehiclesAsTheyWere()
+        public void ADatabaseSwitchedOnTheDatabasePageThenOkLeavesTheNewDatabasesVehiclesAsTheyWereAndTheZoneMonitorOnThem()
         {
-            if (OwnProcess.Ran(this, nameof(ADatabaseSwitchedOnTheDatabasePageThenOkLeavesTheNewDatabasesVehiclesAsTheyWere)))
+            if (OwnProcess.Ran(this, nameof(ADatabaseSwitchedOnTheDatabasePageThenOkLeavesTheNewDatabasesVehiclesAsTheyWereAndTheZoneMonitorOnThem)))
             {
                 return;
             }
@@ -208,6 +216,7 @@ namespace Program.Tests
                     var group = other.Save(new Group { Name = "North" });
                     other.Save(new MonitoringObjectDao { Terminal = new Terminal { Serial = "2001" }, Vehicle = new Vehicle { GosNumber = "X777XX", GroupId = group.Id } });
                     other.Save(new MonitoringObjectDao { Terminal = new Terminal { Serial = "2002" }, Vehicle = new Vehicle { GosNumber = "Y888YY", GroupId = group.Id } });
+                    SaveZone(other, "Gate");
                     var first = new DatabaseManager(KnownDatabases.GetConnectionString(ServerType.Remote, "localhost", Config.Instance.DatabasePath).ToString());
                     Action<string, string> switchTo = (file, button) =>
                         {
@@ -231,6 +240,26 @@ namespace Program.Tests
                             }
                         };
 
+                    // The zone monitor on, its lists made as the shown main window makes them (showing it would check the
+                    // licence); a replication brings the vehicle of the terminal into the square of the zones.
+                    Config.Instance.ZoneMonitorSettings.Enabled = true;
+                    ((ToolStripButton)form.MainToolStrip.Items["tsbZoneMonitor"]).Checked = true;
+                    var monitor = form.DockingManager.DockWindows.OfType<ZalbeNex.Core.ZoneMonitoring.ZoneMonitorForm>().Single();
+                    var zoneList = (ListView)monitor.Controls.Find("lvZonesByGroups", true).Single();
+                    var visits = (ListView)monitor.Controls.Find("lvTransport", true).Single();
+                    Assert.True(monitor.Handle != IntPtr.Zero && zoneList.Handle != IntPtr.Zero && visits.Handle != IntPtr.Zero);
+                    Func<string[]> listed = () => zoneList.Items.Cast<ListViewItem>().Select(item => item.Text + ":" + item.SubItems[1].Text).ToArray();
+                    Action<string> replicate = serial => typeof(MainForm).GetMethod("ReplicatorCurrentDataUpdated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[]
+                        {
+                            null, new System.ComponentModel.ProgressChangedEventArgs(0, new List<ReplicatorDataEvent> { new ReplicatorDataEvent(form.Terminals.GetBySerialNumber(serial), new ReplicatorDataQuery
+                                { TerminalId = serial, DataList = new List<DatabasePack> { new DatabasePack { DateTime = DateTime.Now, Lat = 54.05, Lon = 37.05, STAT1 = 0xC8, Data = string.Empty } } }) })
+                        });
+                    replicate("1001");
+                    WaitFor(() => listed().SequenceEqual(new[] { "Dock:1" }), "A123BC's visit of Dock is not listed");
+                    // Dock chosen: the vehicles' list shows its visit
+                    zoneList.Items[0].Selected = true;
+                    Assert.Equal("A123BC", visits.Items.Cast<ListViewItem>().Single().Text);
+
                     // The file named on the page, then OK.
                     var firstPath = Config.Instance.DatabasePath;
                     switchTo(path, null);
@@ -239,6 +268,13 @@ namespace Program.Tests
                     // The current data window lists them.
                     var currentData = form.DockingManager.ToolWindows.OfType<ZalbeNex.Core.CurrentData.CurrentDataForm>().Single();
                     Assert.Equal(new[] { "X777XX", "Y888YY" }, currentData.grid.TableModel.Rows.Select(r => r.Tag.ToString()).OrderBy(n => n));
+                    // The zone monitor lists Gate alone, no visit, then X777XX's visit of it alone.
+                    Assert.Equal(new[] { "Gate:0" }, listed());
+                    Assert.Empty(visits.Items);
+                    replicate("2001");
+                    WaitFor(() => listed().SequenceEqual(new[] { "Gate:1" }), "X777XX's visit of Gate is not listed");
+                    zoneList.Items[0].Selected = true;
+                    Assert.Equal("X777XX", visits.Items.Cast<ListViewItem>().Single().Text);
                     // Back, by the page's connect button, which switches at once, then OK.
                     switchTo(firstPath, "testConnectionButton");
                     Assert.Equal(new[] { "A123BC", "B456CD" }, first.LoadVehicles().OrderBy(v => v.Id).Select(v => v.GosNumber));
@@ -293,8 +329,8 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// A main window past its initialization on a new database of two vehicles; the settings' file and
-        /// the device profiles are this process's own.
+        /// A main window past its initialization on a new database of two vehicles and the zone Dock; the settings'
+        /// file and the device profiles are this process's own.
         /// </summary>
         private static void WithMainWindow(Action<MainForm> test)
         {
@@ -315,6 +351,7 @@ namespace Program.Tests
                 var group = db.Save(new Group { Name = "East" });
                 db.Save(new MonitoringObjectDao { Terminal = new Terminal { Serial = "1001" }, Vehicle = new Vehicle { GosNumber = "A123BC", GroupId = group.Id } });
                 db.Save(new MonitoringObjectDao { Terminal = new Terminal { Serial = "1002" }, Vehicle = new Vehicle { GosNumber = "B456CD", GroupId = group.Id } });
+                SaveZone(db, "Dock");
 
                 var config = Config.Instance;
                 config.DatabaseServerType = ServerType.TcpIp;
@@ -332,6 +369,34 @@ namespace Program.Tests
             {
                 FbConnection.ClearAllPools();
                 FbConnection.DropDatabase(connection.ToString());
+            }
+        }
+
+        /// <summary>
+        /// A polygon zone, in a group of its own, in the database: the square 54.0-54.1° N, 37.0-37.1° E.
+        /// </summary>
+        private static void SaveZone(DatabaseManager db, string name)
+        {
+            var zone = new GeoZone { Name = name, Shape = GeoZoneShapeType.Polygon, Group = db.Save(new GeoZoneGroup { Name = name + "s" }) };
+            var corners = new[] { 54.0, 37.0, 54.1, 37.0, 54.1, 37.1, 54.0, 37.1 };
+            for (int i = 0; i < corners.Length; i += 2)
+            {
+                zone.GeoPoints.Add(new GeoPoint { Lat = corners[i], Lon = corners[i + 1], GeoZone = zone });
+            }
+            db.Save(zone);
+        }
+
+        /// <summary>
+        /// Lets the windows work until the condition holds, or fails after a minute.
+        /// </summary>
+        private static void WaitFor(Func<bool> condition, string what)
+        {
+            var end = DateTime.Now.AddMinutes(1);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, what);
+                Application.DoEvents();
+                Thread.Sleep(50);
             }
         }
 

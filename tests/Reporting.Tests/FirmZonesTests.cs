@@ -19,10 +19,12 @@ using ZalbeNex.Core;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.Reports.Views;
+using ZalbeNex.Core.RouteControl;
 using ZalbeNex.Core.ZoneMonitoring;
 using ZalbeNex.Data.Configuration;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO;
+using ZalbeNex.GIS.Controls;
 using ZalbeNex.Reporting.Builders;
 using Dao = ZalbeNex.Database.DAO.Entities;
 using ServerType = ZalbeNex.Database.ServerType;
@@ -34,12 +36,13 @@ namespace Reporting.Tests
         /// <summary>
         /// The firm's zone Harbour, drawn by another dispatcher, reaches the program through the system tables while it
         /// runs: the zone monitor lists it beside the main database's own zone Dock, with a vehicle's entry and exit
-        /// from the points that replication brings one by one, and the zones report's picker offers both.
+        /// from the points that replication brings one by one, and the zones report's picker and the open route editor
+        /// offer both.
         /// </summary>
         [Fact]
-        public void AZoneOfTheFirmsSystemTablesIsWatchedByTheZoneMonitorAndOfferedByTheZonesReportBesideTheMainDatabasesOwn()
+        public void AZoneOfTheFirmsSystemTablesIsWatchedByTheZoneMonitorAndOfferedByTheZonesReportAndTheRouteEditorBesideTheMainDatabasesOwn()
         {
-            if (OwnProcess.Ran(this, nameof(AZoneOfTheFirmsSystemTablesIsWatchedByTheZoneMonitorAndOfferedByTheZonesReportBesideTheMainDatabasesOwn)))
+            if (OwnProcess.Ran(this, nameof(AZoneOfTheFirmsSystemTablesIsWatchedByTheZoneMonitorAndOfferedByTheZonesReportAndTheRouteEditorBesideTheMainDatabasesOwn)))
             {
                 return;
             }
@@ -84,6 +87,12 @@ namespace Reporting.Tests
                 Assert.NotEqual(IntPtr.Zero, form.Handle);
                 Assert.NotEqual(IntPtr.Zero, monitor.Handle);
                 var zoneList = (ListView)monitor.Controls.Find("lvZonesByGroups", true).Single();
+                // route control, as the main window makes it with its module's licence, its routes' window open
+                new RouteManager(form, form.ReportManager, (GisManager)form.GisManager);
+                var editorButton = form.MainToolStrip.Items.Cast<ToolStripItem>().Last(i => "RouteControlPlugin".Equals(i.Tag));
+                editorButton.Visible = true;
+                editorButton.PerformClick();
+                var editor = form.DockingManager.ToolWindows.OfType<RouteEditorForm>().Single();
 
                 // Another dispatcher's zone Harbour, in the firm's group Port: Dock's square a degree further north
                 var port = new GeoZoneGroup { Name = "Port" };
@@ -102,6 +111,7 @@ namespace Reporting.Tests
                 }
                 Func<string[]> listed = () => zoneList.Items.Cast<ListViewItem>().Select(item => item.Text + ":" + item.SubItems[1].Text).OrderBy(text => text).ToArray();
                 WaitFor(() => listed().SequenceEqual(new[] { "Dock:0", "Harbour:0" }), "Harbour is not listed beside Dock");
+                Assert.Equal(new[] { "Dock", "Harbour" }, editor.cbxZones.Items.Cast<object>().Select(zone => zone.ToString()).OrderBy(name => name));
 
                 // A123BC outside Harbour, in it, and out again: a replication each.
                 var vehicle = form.Vehicles.Single();

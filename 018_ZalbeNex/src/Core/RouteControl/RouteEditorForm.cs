@@ -49,13 +49,7 @@ namespace ZalbeNex.Core.RouteControl
             InitializeComponent();
             Text = Resources.RouteEditorForm_Route;
             CloseAction = DockWindowCloseAction.Hide;
-            foreach (MapZoneFile file in manager.MapZoneFiles)
-            {
-                foreach (MapZoneGroup group in file.Groups)
-                {
-                    cbxZones.Items.AddRange(group.Zones.Cast<object>().ToArray());
-                }
-            }
+            FillZones();
             foreach (Control control in new Control[] { btnAddZone, btnRemoveZone, btnAddIssue, btnAddTimeTable })
             {
                 control.Enabled = editable;
@@ -86,6 +80,21 @@ namespace ZalbeNex.Core.RouteControl
             {
                 DockManager.DockWindow(this, DockPosition.Bottom);
                 DockManager.ActivateWindow(this);
+            }
+        }
+
+        /// <summary>
+        /// The zones offered for the routes: the route control's, taken again each time the program's zones change.
+        /// </summary>
+        public void FillZones()
+        {
+            cbxZones.Items.Clear();
+            foreach (MapZoneFile file in _manager.MapZoneFiles)
+            {
+                foreach (MapZoneGroup group in file.Groups)
+                {
+                    cbxZones.Items.AddRange(group.Zones.Cast<object>().ToArray());
+                }
             }
         }
 

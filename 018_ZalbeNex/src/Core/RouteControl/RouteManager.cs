@@ -218,6 +218,7 @@ namespace ZalbeNex.Core.RouteControl
             GisManager = gm;
             Register(setHost);
             _mapZoneFiles = MapZoneFileCollection.FromGeoZones(ReportManager.GeoZoneGroups);
+            ReportManager.GeoZoneGroupChanged += ReportManagerGeoZoneGroupChanged;
             MapControl = GisManager.MapControl;
             ControlTracks = new RouteTrackCollection();
 
@@ -1076,6 +1077,19 @@ namespace ZalbeNex.Core.RouteControl
         public void Reinit()
         {
             InitControlFormulars();
+        }
+
+        /// <summary>
+        /// The program's zones given anew (a change of the firm's zones, another main database): the routes' zones
+        /// are chosen from them, in the open editor too.
+        /// </summary>
+        private void ReportManagerGeoZoneGroupChanged(object sender, Scout.SystemTables.Synchronization.DatabaseUpdatedEventArgs e)
+        {
+            _mapZoneFiles = MapZoneFileCollection.FromGeoZones(ReportManager.GeoZoneGroups);
+            if (_routeEditorForm != null)
+            {
+                _routeEditorForm.FillZones();
+            }
         }
        
         private void RouteControlButtonCheckedChanged(object sender, EventArgs e)

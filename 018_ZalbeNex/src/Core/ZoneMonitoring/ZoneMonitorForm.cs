@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 using ZalbeNex.Controls;
@@ -116,10 +117,16 @@ namespace ZalbeNex.Core.ZoneMonitoring
         }
 
         /// <summary>
-        /// Takes the rows of a zone no longer watched out of the lists.
+        /// Takes the rows of a zone no longer watched out of the lists, and its visits out of the vehicles' list when
+        /// they are shown there.
         /// </summary>
         public void RemoveZoneRows(ZoneFormular formular)
         {
+            if (lvTransport.Items.Count > 0 && formular.VisitedVehicles.Cast<object>().Contains(lvTransport.Items[0].Tag))
+            {
+                lvTransport.Items.Clear();
+            }
+
             if (formular.ZoneListViewItem1 != null)
             {
                 formular.ZoneListViewItem1.Remove();
