@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace Program.Tests
 {
@@ -30,6 +31,20 @@ namespace Program.Tests
         public string[] Seen
         {
             get { lock (_seen) return _seen.ToArray(); }
+        }
+
+        /// <summary>
+        /// Lets the windows work until the condition holds, or fails after a minute.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition, string what)
+        {
+            var end = DateTime.Now.AddMinutes(1);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, what);
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
         }
 
         /// <summary>

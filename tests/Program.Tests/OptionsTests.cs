@@ -255,7 +255,7 @@ namespace Program.Tests
                                 { TerminalId = serial, DataList = new List<DatabasePack> { new DatabasePack { DateTime = DateTime.Now, Lat = 54.05, Lon = 37.05, STAT1 = 0xC8, Data = string.Empty } } }) })
                         });
                     replicate("1001");
-                    WaitFor(() => listed().SequenceEqual(new[] { "Dock:1" }), "A123BC's visit of Dock is not listed");
+                    Dialogs.WaitFor(() => listed().SequenceEqual(new[] { "Dock:1" }), "A123BC's visit of Dock is not listed");
                     // Dock chosen: the vehicles' list shows its visit
                     zoneList.Items[0].Selected = true;
                     Assert.Equal("A123BC", visits.Items.Cast<ListViewItem>().Single().Text);
@@ -272,7 +272,7 @@ namespace Program.Tests
                     Assert.Equal(new[] { "Gate:0" }, listed());
                     Assert.Empty(visits.Items);
                     replicate("2001");
-                    WaitFor(() => listed().SequenceEqual(new[] { "Gate:1" }), "X777XX's visit of Gate is not listed");
+                    Dialogs.WaitFor(() => listed().SequenceEqual(new[] { "Gate:1" }), "X777XX's visit of Gate is not listed");
                     zoneList.Items[0].Selected = true;
                     Assert.Equal("X777XX", visits.Items.Cast<ListViewItem>().Single().Text);
                     // Back, by the page's connect button, which switches at once, then OK.
@@ -384,20 +384,6 @@ namespace Program.Tests
                 zone.GeoPoints.Add(new GeoPoint { Lat = corners[i], Lon = corners[i + 1], GeoZone = zone });
             }
             db.Save(zone);
-        }
-
-        /// <summary>
-        /// Lets the windows work until the condition holds, or fails after a minute.
-        /// </summary>
-        private static void WaitFor(Func<bool> condition, string what)
-        {
-            var end = DateTime.Now.AddMinutes(1);
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
         }
 
         /// <summary>

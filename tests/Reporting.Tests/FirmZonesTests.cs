@@ -110,7 +110,7 @@ namespace Reporting.Tests
                     Assert.True(other.AddChangesToSystemTable(changes));
                 }
                 Func<string[]> listed = () => zoneList.Items.Cast<ListViewItem>().Select(item => item.Text + ":" + item.SubItems[1].Text).OrderBy(text => text).ToArray();
-                WaitFor(() => listed().SequenceEqual(new[] { "Dock:0", "Harbour:0" }), "Harbour is not listed beside Dock");
+                Dialogs.WaitFor(() => listed().SequenceEqual(new[] { "Dock:0", "Harbour:0" }), "Harbour is not listed beside Dock");
                 Assert.Equal(new[] { "Dock", "Harbour" }, editor.cbxZones.Items.Cast<object>().Select(zone => zone.ToString()).OrderBy(name => name));
 
                 // A123BC outside Harbour, in it, and out again: a replication each.
@@ -120,14 +120,14 @@ namespace Reporting.Tests
                     server.AddPoints("1001", "2024-05-10 " + point + ";40;90");
                     form.MainToolStrip.Items["tsbForceReplication"].PerformClick();
                     var time = DateTime.Parse("2024-05-10 " + point.Substring(0, 8));
-                    WaitFor(() => vehicle.ZoneMonitorVehicleParams != null && ((VehicleParams)vehicle.ZoneMonitorVehicleParams).TrackEndDateTime == time,
+                    Dialogs.WaitFor(() => vehicle.ZoneMonitorVehicleParams != null && ((VehicleParams)vehicle.ZoneMonitorVehicleParams).TrackEndDateTime == time,
                             "the zone monitor did not take the point " + point);
                 }
                 var enter = new DateTime(2024, 5, 10, 8, 10, 0);
                 var visits = ((VehicleFormularCollection)zoneList.Items.Cast<ListViewItem>().Single(item => item.Text == "Harbour").Tag).Cast<VehicleFormular>()
                     .Select(visit => visit.ListViewItem().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(item => item.Text));
                 Assert.Equal(new[] { "A123BC", enter.ToString(), enter.AddMinutes(30).ToString(), "00:30:00" }, visits.Single());
-                WaitFor(() => listed().SequenceEqual(new[] { "Dock:0", "Harbour:1" }), "the visit of Harbour is not counted");
+                Dialogs.WaitFor(() => listed().SequenceEqual(new[] { "Dock:0", "Harbour:1" }), "the visit of Harbour is not counted");
 
                 // The zones report's picker
                 string[] offered = null;
@@ -154,20 +154,6 @@ namespace Reporting.Tests
                     FbConnection.DropDatabase(KnownDatabases.GetConnectionString(ServerType.Remote, "localhost", file).ToString());
                 }
                 Directory.Delete(folder, true);
-            }
-        }
-
-        /// <summary>
-        /// Lets the windows work until the condition holds, or fails after a minute.
-        /// </summary>
-        private static void WaitFor(Func<bool> condition, string what)
-        {
-            var end = DateTime.Now.AddMinutes(1);
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(50);
             }
         }
     }
