@@ -19,13 +19,15 @@ namespace Scout.Common.Libraries.Utils
         {
             get
             {
-                // A stable hash of the title, in the dynamic port range 49152..65535.
+                // A stable hash of the title, in 20000..32767: below the ports the system hands out to
+                // outgoing connections (Linux from 32768, Windows from 49152), so no connection of
+                // another program holds it and makes a lone copy think it runs twice.
                 var hash = 0;
                 foreach (var c in ProgramInfo.AssemblyTitle + Environment.UserName)
                 {
                     hash = unchecked(hash * 31 + c);
                 }
-                return 49152 + (int)((uint)hash % 16384);
+                return 20000 + (int)((uint)hash % 12768);
             }
         }
 
