@@ -38,11 +38,11 @@ namespace Reporting.Tests
 
         /// <summary>
         /// Builds the report from its window with the track's vehicle chosen in it, after the test has set up the
-        /// view; no message box may be shown.
+        /// view; no message box may be shown, but the windows that the test's own answer takes.
         /// </summary>
-        private static ReportBaseObject FromItsWindow<TView>(TestTrack track, IReportBuilder builder, Action<TView> setUp)
+        private static ReportBaseObject FromItsWindow<TView>(TestTrack track, IReportBuilder builder, Action<TView> setUp, Action<Form> answer = null)
         {
-            using (var dialogs = new Dialogs(null, typeof(ReportWizardForm), typeof(ReportViewForm)))
+            using (var dialogs = new Dialogs(answer, typeof(ReportWizardForm), typeof(ReportViewForm)))
             using (var wizard = new ReportWizardForm(track.Form.ReportManager, builder))
             {
                 var view = Assert.IsType<TView>(wizard.View);
@@ -52,7 +52,7 @@ namespace Reporting.Tests
                 tree.SelectedNode = tree.Nodes.SelectMany(group => group.Nodes).Single(node => node.Value == track.Vehicle);
                 setUp(view);
                 var report = track.Form.ReportManager.BuildReport(wizard.View);
-                Assert.Empty(dialogs.Seen);
+                Assert.True(answer != null || dialogs.Seen.Length == 0, string.Join(", ", dialogs.Seen));
                 Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
                 return report.ReportObject;
             }
@@ -88,6 +88,28 @@ namespace Reporting.Tests
                 var builder = track.Form.ReportManager.Reports.OfType<ObjectReportBuilder>().Single();
                 var report = (MessagesReportObject)FromItsWindow<ObjectReportView>(track, builder, view => ((CheckBox)view.Controls["showAllMessages"]).Checked = true);
                 Assert.Equal(61, report.Messages.Count);
+            }
+        }
+
+        [Fact]
+        public void TheObjectReportsColumnsChosenInItsWindowReachTheReport()
+        {
+            if (OwnProcess.Ran(this, nameof(TheObjectReportsColumnsChosenInItsWindowReachTheReport)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                track.Write(InputOn(minute => false));
+                var builder = track.Form.ReportManager.Reports.OfType<ObjectReportBuilder>().Single();
+                Action<Form> hideTheLatitude = form =>
+                    {
+                        ((ReportColumnsSelectionForm)form).columnsTreeControl.Nodes.Cast<TreeNode>().Single(node => node.Text == "Latitude").Checked = false;
+                        form.Close();
+                    };
+                var report = (MessagesReportObject)FromItsWindow<ObjectReportView>(track, builder, view => ((Button)view.Controls["btnReportColumns"]).PerformClick(), hideTheLatitude);
+                Assert.False(report.ReportColumns.IsColumnVisible("Latitude"));
+                Assert.True(report.ReportColumns.IsColumnVisible("Longitude"));
             }
         }
 

@@ -6,6 +6,7 @@ using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Columns;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Properties;
 
 namespace ZalbeNex.Core.Reports.Views
@@ -32,6 +33,7 @@ namespace ZalbeNex.Core.Reports.Views
 		public ObjectReportView()
 		{
 			InitializeComponent();
+			_reportColumns = new ObjectReportColumns();
 		}
 
 		/// <summary>
@@ -63,6 +65,7 @@ namespace ZalbeNex.Core.Reports.Views
 			Options.SatellitesCount = (int)satellitesCount.Value;
 			Options.ShowBreaks = showBreaks.Checked;
 			Options.BreakTime = breakTime.Value.TimeOfDay;
+			Options.ReportColumns = _reportColumns;
 		}
 
 		/// <summary>
@@ -87,6 +90,7 @@ namespace ZalbeNex.Core.Reports.Views
 
 		private void BtnReportColumnsClick( object sender, EventArgs e )
 		{
+			ReportColumnsSelectionForm.SelectColumns(_reportColumns);
 		}
 
 		/// <summary>
