@@ -857,6 +857,11 @@ namespace AlvaTro.Windows.Stock.Data
                             }
                         }
 
+                        if (currentItemGroup.Count > 0)
+                        {
+                            itemGroups.Add(currentItemGroup);
+                        }
+
                         // Tmp is the same list object as _orderedItems, so Clear and the Adds
                         // below change _orderedItems too.
                         tmp.Clear();
@@ -872,7 +877,7 @@ namespace AlvaTro.Windows.Stock.Data
                                 tmp.Add(itemGroups[i].First());
 
                                 itemGroups[i].RemoveAt(0);
-                                itemGroups[i].RemoveAt(itemGroups[i].Count - 2);
+                                itemGroups[i].RemoveAt(itemGroups[i].Count - 1);
 
                                 // Records are ordered by Value converted to double.
                                 var sorted = itemGroups[i].OrderBy(item => Convert.ToDouble(item.Value)).ToList();
