@@ -265,7 +265,8 @@ namespace AlvaTro.Windows.Stock.Primitives
         /// Centres the window on the clicked date and keeps its length. If centring would run past
         /// either edge of the data, the window is pinned to that edge instead. Example: data spans
         /// days 0 to 100 and the window is 20 days long. A click at day 50 gives 40 to 60, a click
-        /// at day 5 gives 0 to 20, and a click at day 95 gives 80 to 100.
+        /// at day 5 gives 0 to 20, and a click at day 95 gives 80 to 100. A window longer than the
+        /// data, such as the default full range, is cut to the data's span.
         /// </summary>
         private void BGChart_MouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -274,6 +275,10 @@ namespace AlvaTro.Windows.Stock.Primitives
             // Half the length is taken in ticks with integer division, so an odd tick count makes
             // the window one tick shorter.
             TimeSpan length = SelectedEndDate - SelectedStartDate;
+            if (length > BGChart.EndDate - BGChart.StartDate)
+            {
+                length = BGChart.EndDate - BGChart.StartDate;
+            }
 
             if (value.AddTicks(length.Ticks / 2) <= BGChart.EndDate && value.AddTicks(-length.Ticks / 2) >= BGChart.StartDate)
             {
