@@ -214,6 +214,11 @@ namespace AlvaTro.Windows.Stock.Primitives
                         SelectedEndDate = Scroller.Chart.EndDate;
                         SelectedStartDate = SelectedEndDate.Subtract(timeInterval);
                     }
+                    else if (currentSelectedStartDate > SelectedStartDate)
+                    {
+                        SelectedEndDate = currentSelectedEndDate;
+                        SelectedStartDate = currentSelectedStartDate;
+                    }
                     else
                     {
                         SelectedStartDate = currentSelectedStartDate;
@@ -278,6 +283,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                         if (SelectedEndDate < Scroller.Chart.StartDate)
                         {
                             SelectedEndDate = Scroller.Chart.EndDate;
+                            ArrangeStartDate(SelectedStartDate);
                         }
                         else
                         {
