@@ -43,7 +43,7 @@ namespace AlvaTroStock.Tests
 
         [Theory]
         [InlineData(DataGroupingInterval.Raw, "2013-08-14")]
-        [InlineData(DataGroupingInterval.Second, "2013-08-14 10:29:45.5")]
+        [InlineData(DataGroupingInterval.Second, "2013-08-14 10:29:45")]
         [InlineData(DataGroupingInterval.Minute, "2013-08-14 10:29")]
         [InlineData(DataGroupingInterval.Hour, "2013-08-14 10:00")]
         [InlineData(DataGroupingInterval.Day, "2013-08-14")]

@@ -81,8 +81,8 @@ namespace AlvaTro.Windows.Stock.Util
                 case DataGroupingInterval.Minute:
                     return new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0);
                 case DataGroupingInterval.Second:
-                    // Keeps milliseconds, so a Second grouping is not truncated to whole seconds.
-                    return new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
+                    // Drops milliseconds, so a Second grouping is truncated to whole seconds.
+                    return new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second);
             }
         }
 
