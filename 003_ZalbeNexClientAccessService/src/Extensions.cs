@@ -49,7 +49,7 @@ namespace ZalbeNex.ClientAccessService
         {
             return new Note
             {
-                DateTimeUTC = note.DateTime,
+                DateTimeUTC = note.DateTime.ToUniversalTime(),
                 DispatcherName = note.DispatcherName,
                 LongNote = note.LongNote,
                 ShortNote = note.ShortNote,
