@@ -35,7 +35,7 @@ namespace ZalbeNex.ClientAccessService
             get { return _identity; }
         }
 
-        private byte[] _buffer;
+        private byte[] _buffer = new byte[BufferSize];
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
         internal Scout3AccessService(Data.Interfaces.IReplicatorOptionsProfile profile, ServiceSettings serviceSettings)
