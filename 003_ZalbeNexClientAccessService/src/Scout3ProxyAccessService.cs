@@ -66,6 +66,12 @@ namespace ZalbeNex.ClientAccessService
             basicHttpBinding.UseDefaultWebProxy = false;
             basicHttpBinding.BypassProxyOnLocal = false;
             basicHttpBinding.ProxyAddress = new Uri(proxyAddress);
+            // The proxy's login, when given, is sent to the proxy; WCF refuses an empty user name.
+            if (!string.IsNullOrEmpty(proxySettings.ProxyLogin))
+            {
+                basicHttpBinding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
+                basicHttpBinding.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.Basic;
+            }
             _service = new HttpClientAccessServiceClient( basicHttpBinding, endpointAddress);
             _service.ClientCredentials.UserName.UserName = proxySettings.ProxyLogin;
             _service.ClientCredentials.UserName.Password = proxySettings.ProxyPassword;
