@@ -295,7 +295,11 @@ namespace ZalbeNex.ClientAccessService
             request.Headers["Authorization"] = _authToken;
 
             var response = _profilesClient.Send(request);
+            if ((int)response.StatusCode < 200 || (int)response.StatusCode >= 300)
+                return null;
             var profile = JsonHelper.Deserialize<UnitProfile>(response.Content.ReadAsString());
+            if (profile == null)
+                return null;
 
             var deviceProfile = profile.ToDeviceProfile();
             deviceProfile.Id = profile.ProfileId;
@@ -327,7 +331,7 @@ namespace ZalbeNex.ClientAccessService
             request.Headers["Authorization"] = _authToken;
             request.Content = terminalUnits.CreateJsonDataContract();
 
-            _profilesClient.Send(request);
+            _profilesClient.Send(request).EnsureStatusIsSuccessful();
 
             return 0;
         }

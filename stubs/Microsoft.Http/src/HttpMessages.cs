@@ -35,6 +35,11 @@ namespace Microsoft.Http
 
         public HttpContent Content { get; private set; }
 
+        public System.Net.HttpStatusCode StatusCode
+        {
+            get { return _response.StatusCode; }
+        }
+
         /// <summary>
         /// Throws unless the status is a success (2xx); else returns this response.
         /// </summary>
