@@ -375,11 +375,13 @@ namespace ZalbeNex.RouteMonitorService
          catch (FaultException exc)
          {
             _logger.Error("Не удалось сохранить группы гео зон FaultException {0}", exc.Reason);
+            throw;
          }
 
          catch (Exception exc)
          {
             _logger.Error("Не удалось сохранить группы гео зон Exception {0}", exc.Message);
+            throw;
          }
          return returnList;
       }
