@@ -134,9 +134,9 @@ namespace MapDataDescription.DescriptionTables
                 penName = paramName;
                 pen.StrokeColor = ColorDescTable.GetColorDesc(paramColor);
                 pen.DashType = Dashes.GetDashType(paramDashType);
-                // double.Parse uses the current culture, so "1.5" may fail where the decimal
-                // separator is a comma.
-                pen.StrokeThikness = double.Parse(paramThikness);
+                // Thickness is parsed with the invariant culture, so "1.5" reads the same
+                // whatever the decimal separator of the current culture.
+                pen.StrokeThikness = double.Parse(paramThikness, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
