@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Data;
 using MapData.Objects;
@@ -104,7 +105,7 @@ namespace MapIO.PolishFormat.Parser
 
 		/// <summary>
 		/// Any malformed pair becomes the node (0,0) instead of failing. double.Parse uses the
-		/// current culture.
+		/// invariant culture.
 		/// </summary>
 		private static Node toNode(string line)
 		{
@@ -112,7 +113,7 @@ namespace MapIO.PolishFormat.Parser
 			{
 				string LatLon = line.Substring(1, line.Length - 2);
 				string[] nodes = LatLon.Split(new char[] { ',' });
-				return new Node((Lat)double.Parse(nodes[0]), (Lon)double.Parse(nodes[1]));
+				return new Node((Lat)double.Parse(nodes[0], CultureInfo.InvariantCulture), (Lon)double.Parse(nodes[1], CultureInfo.InvariantCulture));
 			}
 			catch (Exception)
 			{
