@@ -21,9 +21,9 @@ namespace MapIO.PolishFormat.Parser
 				header.LevelCount = Convert.ToInt32(str);
 			}
 			else
-				if (GetParamValue(line, "Copyright", out str))
+				if (GetParamValue(line, "CopyrightDate", out str))
 				{
-					header.Copyright = str;
+					header.CopyrightDate = str;
 				}
 				else
 					if (GetParamValue(line, "Name", out str))
@@ -31,9 +31,9 @@ namespace MapIO.PolishFormat.Parser
 						header.Name = str;
 					}
 					else
-						if (GetParamValue(line, "CopytightDate", out str))
+						if (GetParamValue(line, "Copyright", out str))
 						{
-							header.CopyrightDate = str;
+							header.Copyright = str;
 						}
 						else
 						{
