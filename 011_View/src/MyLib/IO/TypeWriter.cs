@@ -34,9 +34,9 @@ namespace MyLib.IO
     //--- Write ---
     public void Write(byte[] buffer)
     {
-      // The length prefix is cast unchecked to UInt16, so a length above 65535 keeps only its low
-      // 16 bits.
-      Write((UInt16)buffer.Length);
+      // The length prefix is cast checked to UInt16, so a length above 65535 throws an
+      // OverflowException before anything is written.
+      Write(checked((UInt16)buffer.Length));
       _writer.Write(buffer);
     }
     
