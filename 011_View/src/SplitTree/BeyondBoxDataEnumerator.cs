@@ -22,6 +22,10 @@ namespace SplitTree
 
             while (true)
             {
+                if (_queue.Count <= 0)
+                {
+                    return false;
+                }
                 _current = _queue.Dequeue();
 
                 foreach (DataSplitter<DataT> iChild in _current.Children)
@@ -32,9 +36,9 @@ namespace SplitTree
                     }
                 }
 
-                // The loop stops at the first node with an empty data list, so nodes holding data
+                // The loop stops at the first node with a non-empty data list, so empty nodes
                 // are dequeued and passed over without being yielded.
-                if (_current.DataList.Count == 0)
+                if (_current.DataList.Count != 0)
                 {
                     break;
                 }
