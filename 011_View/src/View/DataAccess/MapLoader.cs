@@ -24,7 +24,16 @@ namespace View.DataAccess
     /// </summary>
     private void DownloadData()
     {
-      IStreamReceiver dataReceiver = DataAccessSettings.CreateDefaultReceiver();
+      IStreamReceiver dataReceiver;
+      try
+      {
+        dataReceiver = DataAccessSettings.CreateDefaultReceiver();
+      }
+      catch (Exception e)
+      {
+        this.OnFailed(this, e, "Ошибка доступа к настройкам.");
+        return;
+      }
 
       try
       {
