@@ -113,10 +113,16 @@ namespace View.DataManagement
                     {
                         l = dataPois.Key;
                         // With do-while the start level is always added, even when EndLevel is
-                        // below it. A level index at or above LevelCount throws
-                        // KeyNotFoundException.
+                        // below it. A level index at or above LevelCount is logged and the
+                        // remaining levels are skipped.
                         do
-                            _levels[l++].AddData(aData);
+                            if (_levels.Count > l)
+                                _levels[l++].AddData(aData);
+                            else
+                            {
+                                _logger.AddMessage("wrong map format: levels count is less then used level(" + (l + 1) + ")");
+                                break;
+                            }
                         while (l <= poi.EndLevel);
                     }
 
@@ -163,7 +169,13 @@ namespace View.DataManagement
                     {
                         j = dataPolylines.Key;
                         do
-                            _levels[j++].AddData(aData);
+                            if (_levels.Count > j)
+                                _levels[j++].AddData(aData);
+                            else
+                            {
+                                _logger.AddMessage("wrong map format: levels count is less then used level(" + (j + 1) + ")");
+                                break;
+                            }
                         while (j <= polyline.EndLevel);
                     }
 
