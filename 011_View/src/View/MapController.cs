@@ -174,8 +174,7 @@ namespace View
 		/// <summary>
 		/// Lowers the current zoom by the screen width over twice the span of the two nodes in
 		/// pixels, never below 1. For width 800, span 100 and zoom 10: 10 - 4 = 6. Equal X values
-		/// divide by zero; double division gives infinity, not an exception, and the int cast of it
-		/// is undefined.
+		/// give an infinite quotient, so the result is 1.
 		/// </summary>
 		public int GetMaxZoomToFitRect(Node startNode, Node endNode)
 		{
@@ -184,7 +183,7 @@ namespace View
 			var l = _plane.MapNodeToScreenPx(endNode);
 			var d = _planeController.GetScreenSize();
 
-			result = Math.Max(1, _planeController.CurrentZoomPoint - (int)(d.Width / ((l.X - u.X) * 2)));
+			result = (int)Math.Max(1.0, _planeController.CurrentZoomPoint - Math.Floor(d.Width / (Math.Abs(l.X - u.X) * 2)));
 			return result;
 		}
 
