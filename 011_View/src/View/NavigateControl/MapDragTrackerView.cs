@@ -83,9 +83,9 @@ namespace View.NavigateControl
 
         private void onLeftBtnUp(Point p)
         {
-            // A release during a busy period skips ShiftingEnd and leaves capture and mouse state
-            // as they were.
-            if (_stopDragging) return;
+            // A release during a busy period with no recorded press is ignored; a press recorded
+            // before the busy period is still completed so capture and mouse state are cleared.
+            if (_stopDragging && !_leftBtnDown) return;
             if (_mouseCaptured)
             {
                 _mouseCaptured = false;
