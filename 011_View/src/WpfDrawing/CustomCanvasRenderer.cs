@@ -603,7 +603,7 @@ namespace WpfDrawing
                         text += "sat: " + point.SatelliteCount + "\n";
 
                     if (Settings.ViewTemperature)
-                        text += point.AnalogValues[0].ToString("0.0") + "°C";
+                        text += (sensorId == 0 ? point.AnalogValues[0] : point.AnalogValues[1]).ToString("0.0") + "°C";
 
                     //Рисуем подпись
                     if (text.Length > 0)
@@ -1379,9 +1379,9 @@ namespace WpfDrawing
                     currentSpeed = CurrentSpeed;
                 }
                 //координаты
-                if (((lastPoint.STAT0 & 16) > 0))
+                if (CurrentLat == 0 && ((lastPoint.STAT0 & 16) > 0))
                     currentLon = -lastPoint.Lon;
-                if ((lastPoint.STAT0 & 8) > 0)
+                if (CurrentLat == 0 && (lastPoint.STAT0 & 8) > 0)
                     currentLat = -lastPoint.Lat;
                 mapControl.Geo2Dev(currentLat, currentLon, out var x0, out var y0);
                 //если объект не на экране, то ничего не рисуем

@@ -664,9 +664,9 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
 
                     if (Settings.ViewTemperature)
                     {
-                        // Point labels always show analog channel 0 and ignore sensorId, unlike
-                        // the stop captions.
-                        str += point.AnalogValues[0].ToString("0.0") + "°C";
+                        // Point labels show the channel that sensorId picks, as the stop
+                        // captions do.
+                        str += (sensorId == 0 ? point.AnalogValues[0] : point.AnalogValues[1]).ToString("0.0") + "°C";
                     }
 
                     // When every option is off the string is empty, so no empty box is drawn.
