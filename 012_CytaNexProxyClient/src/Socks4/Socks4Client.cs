@@ -132,10 +132,19 @@ namespace CytaNex.ProxyClient.Socks4
 			try
 			{
 				// Create a buffer to hold the expected response.
-				byte[] byteData = new byte[maximumResponseLength];
+				byte[] byteData = new byte[8];
 
 				// Read the reply from the SOCKS 4 server.
-				int bytesReceived = tcpClient.GetStream().Read(byteData, 0, byteData.Length);
+				int bytesReceived = 0;
+				while (bytesReceived < byteData.Length)
+				{
+					int count = tcpClient.GetStream().Read(byteData, bytesReceived, byteData.Length - bytesReceived);
+					if (count <= 0)
+					{
+						break;
+					}
+					bytesReceived += count;
+				}
 
 				// Check that a responsed was actually returned from the server.
 				if (bytesReceived <= 0)

@@ -144,6 +144,26 @@ namespace CytaNex.ProxyClient.Socks5
 		// Private methods.
 
 		/// <summary>
+		/// Reads from the proxy until count bytes have come or the stream ends, as a reply may
+		/// arrive split across reads.
+		/// </summary>
+		/// <returns>The number of bytes read.</returns>
+		private static int ReadBytes(TcpClient tcpClient, byte[] byteData, int index, int count)
+		{
+			int bytesReceived = 0;
+			while (bytesReceived < count)
+			{
+				int read = tcpClient.GetStream().Read(byteData, index + bytesReceived, count - bytesReceived);
+				if (read <= 0)
+				{
+					break;
+				}
+				bytesReceived += read;
+			}
+			return bytesReceived;
+		}
+
+		/// <summary>
 		/// Receives the SOCKS 5 method command reply from the remote proxy.
 		/// </summary>
 		/// <param name="tcpClient">The TCP client used to communicate with the SOCKS 5 proxy server.</param>
@@ -156,8 +176,8 @@ namespace CytaNex.ProxyClient.Socks5
 				// Create a buffer to hold the expected response.
 				byte[] byteData = new byte[maximumAddressLength];
 
-				// Read the reply from the SOCKS 5 server.
-				int bytesReceived = tcpClient.GetStream().Read(byteData, 0, byteData.Length);
+				// Read the reply from the SOCKS 5 server: its version and method.
+				int bytesReceived = ReadBytes(tcpClient, byteData, 0, 2);
 
 				// Check that a responsed was actually returned from the server.
 				if (bytesReceived <= 0)
@@ -225,10 +245,17 @@ namespace CytaNex.ProxyClient.Socks5
 			try
 			{
 				// Create a buffer to hold the expected response.
-				byte[] byteData = new byte[maximumAddressLength];
+				byte[] byteData = new byte[maximumAddressLength + 7];
 
-				// Read the reply from the SOCKS 5 server.
-				int bytesReceived = tcpClient.GetStream().Read(byteData, 0, byteData.Length);
+				// Read the reply from the SOCKS 5 server: its first five bytes, then the rest of the
+				// bound address by its type and the port, so no byte of the tunnel is taken.
+				int bytesReceived = ReadBytes(tcpClient, byteData, 0, 5);
+				if (bytesReceived == 5)
+				{
+					int remaining = byteData[3] == (byte)AddressType.DomainName ? byteData[4] + 2
+						: byteData[3] == (byte)AddressType.IPv6 ? 17 : 5;
+					bytesReceived += ReadBytes(tcpClient, byteData, 5, remaining);
+				}
 
 				// Check that a responsed was actually returned from the server.
 				if (bytesReceived <= 0)
@@ -279,8 +306,8 @@ namespace CytaNex.ProxyClient.Socks5
 				// Create a buffer to hold the expected response.
 				byte[] byteData = new byte[maximumAddressLength];
 
-				// Read the reply from the SOCKS 5 server.
-				int bytesReceived = tcpClient.GetStream().Read(byteData, 0, byteData.Length);
+				// Read the reply from the SOCKS 5 server: its version and status.
+				int bytesReceived = ReadBytes(tcpClient, byteData, 0, 2);
 
 				// Check that a responsed was actually returned from the server.
 				if (bytesReceived <= 0)
