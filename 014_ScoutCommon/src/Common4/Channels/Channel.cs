@@ -23,7 +23,7 @@ namespace Scout.Common.Common4.Channels
             if (typeof (T) == typeof (double))
                 return BitConverter.GetBytes(Convert.ToDouble(Value));
             if (typeof(T) == typeof(byte))
-                return BitConverter.GetBytes(Convert.ToInt16(Convert.ToByte(Value)));
+                return new[] { Convert.ToByte(Value) };
             if (typeof(T) == typeof (bool))
                 return BitConverter.GetBytes(Convert.ToBoolean(Value));
             if (typeof (T) == typeof (UInt16))
