@@ -34,7 +34,7 @@ namespace Scout.Common.Converting.Bits
             // 16, 32.
             if (_position + length > _bitArray.Length)
             {
-                int newLength = _bitArray.Length;
+                int newLength = Math.Max(_bitArray.Length, 1);
                 while (_position + length > newLength)
                 {
                     newLength *= 2;
