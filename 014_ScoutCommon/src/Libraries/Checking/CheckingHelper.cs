@@ -36,24 +36,25 @@ namespace Scout.Common.Libraries.Checking
             List<KeyValuePair<object, object>> referencesStack)
         {
             var col1 = collection1 as ICollection<T>;
-            // Both variables come from collection1, so the count check never fails here. A length
-            // difference is caught by the final MoveNext comparison instead.
-            var col2 = collection1 as ICollection<T>;
+            // When both sides are collections their counts are compared first. Otherwise a length
+            // difference is caught by comparing the MoveNext results.
+            var col2 = collection2 as ICollection<T>;
             if (col1 != null && col2 != null && col1.Count != col2.Count)
                 return false;
 
             using (var enumerator1 = collection1.GetEnumerator())
             using (var enumerator2 = collection2.GetEnumerator())
             {
-                // Because && short-circuits, the second enumerator does not advance when the first
-                // one ends. The check after the loop relies on this.
-                while (enumerator1.MoveNext() && enumerator2.MoveNext())
+                // Both enumerators advance on every step, so the check after the loop sees
+                // whether only one of them ended.
+                bool has1, has2;
+                while ((has1 = enumerator1.MoveNext()) & (has2 = enumerator2.MoveNext()))
                 {
                     if (!AreEqual(enumerator1.Current, enumerator2.Current, referencesStack))
                         return false;
                 }
 
-                if (enumerator1.MoveNext() != enumerator2.MoveNext())
+                if (has1 != has2)
                     return false;
             }
 
@@ -67,7 +68,7 @@ namespace Scout.Common.Libraries.Checking
         }
 
         /// <summary>
-        /// Compares objects structurally: primitives, enums, strings and DateTime by Equals, then
+        /// Compares objects structurally: primitives, enums, strings, DateTime, decimal and Guid by Equals, then
         /// dictionaries, sequences, and finally public properties and fields. referencesStack holds
         /// the pairs currently being compared, which breaks cycles.
         /// </summary>
@@ -84,7 +85,7 @@ namespace Scout.Common.Libraries.Checking
 
             var objType = obj1.GetType();
             if (objType.IsPrimitive || objType.IsEnum || objType == typeof(string) ||
-                objType == typeof(DateTime))
+                objType == typeof(DateTime) || objType == typeof(decimal) || objType == typeof(Guid))
                 return obj1.Equals(obj2);
 
             // A pair already being compared higher up the stack is treated as equal, so cyclic
