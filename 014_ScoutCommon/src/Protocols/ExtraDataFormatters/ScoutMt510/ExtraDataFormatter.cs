@@ -109,9 +109,8 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt510
                 // Первые 2 символа — тип (тип данных)
                 var strType = hexString.Substring(startPosition, 2);
                 byte typeByte = 0;
-                // The type is parsed as decimal, not hex. Writers append it with ToHexString, so
-                // only types below 10 read back the same.
-                if (!Byte.TryParse(strType, out typeByte))
+                // The type is parsed as hex, as writers append it with ToHexString.
+                if (!Byte.TryParse(strType, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out typeByte))
                 {
                     return result;
                 }
