@@ -268,8 +268,8 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.SkyWave
         /// </summary>
         public static string Format(SkyWaveExtraDatapack extraDatapack)
         {
-            // The limit here is 128, though the property comment gives 0-255.
-            ScoutContract.Requires<ArgumentException>(extraDatapack.TachoSignal <= 128, "Слишком большое значение тахосигнала.");
+            // The limit here is 255, as the property comment gives 0-255.
+            ScoutContract.Requires<ArgumentException>(extraDatapack.TachoSignal <= 255, "Слишком большое значение тахосигнала.");
             
             var sb = new StringBuilder();
             sb.Append("04");
