@@ -42,6 +42,31 @@ namespace SystemTables.Tests
             }
         }
 
+        [Fact]
+        public void AQueueStoppedAndStartedAgainAtOnceStillWrites()
+        {
+            using (var firm = new FirmFile())
+            {
+                var group = new GeoZoneGroup { Name = "Depots" };
+                var queue = new TasksQueue();
+                queue.Start();
+                queue.Stop();
+                queue.Start();
+                queue.AddNewBusinessObjectsInfo(new List<BusinessObject> { group }, firm.Firm, 5);
+                try
+                {
+                    GeoZoneGroup read = null;
+                    for (var watch = Stopwatch.StartNew(); read == null && watch.Elapsed < TimeSpan.FromSeconds(20); Thread.Sleep(200))
+                        read = ReadGroup(firm.Firm, group.UniqueId);
+                    Assert.Equal("Depots", read?.Name);
+                }
+                finally
+                {
+                    queue.Stop();
+                }
+            }
+        }
+
         /// <summary>
         /// The group with its zones and their points, or null while the queue has not written it.
         /// </summary>

@@ -18,16 +18,19 @@ namespace Scout.SystemTables.AsyncWrite
 	{
 		public void Start()
 		{
-			if (_working)
+			lock (_sync)
 			{
-				return;
+				_canApplyTasks = true;
+
+				if (_working)
+				{
+					return;
+				}
+
+				_working = true;
+				_workerThread = new Thread(Work);
+				_workerThread.Start();
 			}
-
-			_canApplyTasks = true;
-
-			_working = true;
-			_workerThread = new Thread(Work);
-			_workerThread.Start();
 		}
 
 		private void Work()
@@ -37,9 +40,13 @@ namespace Scout.SystemTables.AsyncWrite
 				Thread.Sleep(10);
 
 				// Stop ends the loop at once; batches still queued are left unwritten.
-				if (!_canApplyTasks)
+				lock (_sync)
 				{
-					break;
+					if (!_canApplyTasks)
+					{
+						_working = false;
+						break;
+					}
 				}
 
 				if (!_businessObjectsInfoQueue.IsEmpty)
@@ -64,8 +71,6 @@ namespace Scout.SystemTables.AsyncWrite
 					}
 				}
 			}
-
-			_working = false;
 		}
 
 		public void AddNewBusinessObjectsInfo(List<BusinessObject> businessObjects, Guid firmGuid, long userHash)
@@ -85,6 +90,8 @@ namespace Scout.SystemTables.AsyncWrite
 
 		private ConcurrentQueue<BusinessObjectInfo> _businessObjectsInfoQueue
 			= new ConcurrentQueue<BusinessObjectInfo>();
+
+		private readonly object _sync = new object();
 
 		private Thread _workerThread;
 		private bool _working;
