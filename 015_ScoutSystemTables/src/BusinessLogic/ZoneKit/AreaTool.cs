@@ -220,8 +220,6 @@ namespace Scout.SystemTables.BusinessLogic.ZoneKit
 		/// </summary>
 		public static bool InZone(GeoZone zone, LatLon location)
 		{
-			// Converts kilometres into degree units: 0.5 km becomes 0.000005 degrees.
-			const float areaWidthInPixelsByOneKilometer = 100000;
 			var pointInside = false;
 			// Width is taken in metres: 200 gives 0.1 km half-width.
 			var halfWidthKilometers = zone.Width / ThousandMeters * 0.5f;
@@ -234,9 +232,8 @@ namespace Scout.SystemTables.BusinessLogic.ZoneKit
 				if (i != linesPointsCount - 1)
 				{
 					var currentPoint = linesPoints[i];
-					var cDist = Math.Sqrt(Math.Pow(currentPoint.Lat - location.Lat, 2.0) +
-						Math.Pow(linesPoints[i].Lon - location.Lon, 2.0));
-					if (cDist < halfWidthKilometers / areaWidthInPixelsByOneKilometer)
+					var cDist = GeoHelper.CalcStage(currentPoint.Lat, currentPoint.Lon, location.Lat, location.Lon);
+					if (cDist < halfWidthKilometers)
 					{
 						pointInside = true;
 						break;
