@@ -50,9 +50,8 @@ namespace Scout.SystemTables.Repository
         {
             List<BusinessObjects.History> historyList = new List<BusinessObjects.History>();
             var historyQuantity = MaxHistoryQuantityPerSession;
-            // No ordering is applied, so when more than 200 match, which 200 come back depends on
-            // the database.
-            foreach (var item in ObjectSet.Where(x => (x.Date > lastHistoryDate) && (x.UserHash != userHash)))
+            // Entries are ordered by date, so when more than 200 match, the oldest 200 come back.
+            foreach (var item in ObjectSet.Where(x => (x.Date > lastHistoryDate) && (x.UserHash != userHash)).OrderBy(x => x.Date))
             {
                 historyList.Add(Mapper.Mapper.Map(item));
                 // The counter stops the loop after the 200th entry.
@@ -70,7 +69,7 @@ namespace Scout.SystemTables.Repository
         {
             List<BusinessObjects.History> historyList = new List<BusinessObjects.History>();
             var historyQuantity = MaxHistoryQuantityPerSession;
-            foreach (var item in ObjectSet.Where(x => (x.Date > lastHistoryDate) && (x.UserHash == userHash)))
+            foreach (var item in ObjectSet.Where(x => (x.Date > lastHistoryDate) && (x.UserHash == userHash)).OrderBy(x => x.Date))
             {
                 historyList.Add(Mapper.Mapper.Map(item));
                 historyQuantity--;
