@@ -153,7 +153,16 @@ namespace ZalbeNex.ClientAccessService.SystemTables
         {
             KeyValuePair<BusinessObject, bool> change;
             while (_queued.TryDequeue(out change))
-                Write(new List<BusinessObject> { change.Key }, change.Value);
+            {
+                try
+                {
+                    Write(new List<BusinessObject> { change.Key }, change.Value);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(ex, "The change of {0} is not written into the system tables", change.Key.UniqueId);
+                }
+            }
         }
 
         /// <summary>

@@ -58,8 +58,16 @@ namespace Scout.SystemTables.AsyncWrite
 					{
 						var sw = Stopwatch.StartNew();
 						// Runs on this thread, so each batch is written before the next is taken,
-						// in enqueue order.
-						DbSyncHelper.WriteObjectToSystemTable(info.BusinessObjects, info.FirmGuid, info.UserHash, false);
+						// in enqueue order. A batch that fails is logged and dropped.
+						try
+						{
+							DbSyncHelper.WriteObjectToSystemTable(info.BusinessObjects, info.FirmGuid, info.UserHash, false);
+						}
+						catch (Exception ex)
+						{
+							_logger.Error(ex, "Can not write business objects FirmGuid:{0}", info.FirmGuid);
+							continue;
+						}
 						sw.Stop();
 						_logger.Info(
 							$@"Count business objects: {info.BusinessObjects.Count()}   ElapsedTime: {sw.Elapsed}  FirmGuid:{info.FirmGuid}  UserHash: {info.UserHash}"

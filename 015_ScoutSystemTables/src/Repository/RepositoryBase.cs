@@ -74,8 +74,7 @@ namespace Scout.SystemTables.Repository
 
         /// <summary>
         /// Inserts every object in one transaction, then writes one history row per object in a
-        /// second transaction. Any exception is logged and swallowed, so callers get no failure
-        /// signal.
+        /// second transaction. Any exception is logged and rethrown to the caller.
         /// </summary>
         public virtual void Insert(List<TBusinessObjectType> inseredObjects, long userHash)
         {
@@ -119,6 +118,7 @@ namespace Scout.SystemTables.Repository
                 string exMessage = string.Format("Insert {0}. Exception: {1}", inseredObjects[0].GetType(),
                                                  ex.Message);
                 _logger.Error(exMessage);
+                throw;
             }
 
         }
@@ -239,6 +239,7 @@ namespace Scout.SystemTables.Repository
                 string exMessage = string.Format("Update {0}. Exception: {1}", updatedObjects[0].GetType(),
                                                  ex.Message);
                 _logger.Error(exMessage);
+                throw;
             }
         }
 
@@ -280,6 +281,7 @@ namespace Scout.SystemTables.Repository
                 string exMessage = string.Format("Update {0}. Exception: {1}", removedObject.GetType(),
                                                  ex.Message);
                 _logger.Error(exMessage);
+                throw;
             }
         }
 
