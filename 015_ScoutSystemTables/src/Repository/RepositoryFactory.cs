@@ -77,13 +77,18 @@ namespace Scout.SystemTables.Repository
             _firmGuid = firmGuid;
             _dbFileName = GetDbNameByFirmGuid(firmGuid);
 
-            if(!_syncLocks.ContainsKey(firmGuid))
-                _syncLocks[firmGuid] = new object();
+            object firmLock;
+            lock (_syncLocks)
+            {
+                if(!_syncLocks.ContainsKey(firmGuid))
+                    _syncLocks[firmGuid] = new object();
+                firmLock = _syncLocks[firmGuid];
+            }
 
             // The per-firm lock stops two factories for the same firm from both seeing no file and
-            // both running the creation script. The dictionary itself is filled outside any lock,
-            // so concurrent first use of different firms is not guarded by it.
-            lock (_syncLocks[firmGuid])
+            // both running the creation script. The dictionary itself is filled under its own lock,
+            // so concurrent first use of different firms is guarded too.
+            lock (firmLock)
             {
                 if (!File.Exists(_dbFileName))
                 {
@@ -91,7 +96,15 @@ namespace Scout.SystemTables.Repository
                     // UpdateDatabaseIfNeed; otherwise reading DbVersion would fail on a missing
                     // table.
                     SQLiteConnection.CreateFile(_dbFileName);
-                    SetupDb();
+                    try
+                    {
+                        SetupDb();
+                    }
+                    catch
+                    {
+                        File.Delete(_dbFileName);
+                        throw;
+                    }
                 }
                 // Runs on every construction, not only after creation, so an older existing file
                 // is migrated before the context sees it.
