@@ -27,7 +27,8 @@ namespace SystemTables.Tests
         {
             using (var firm = new FirmFile())
             {
-                var vehicle = new Vehicle { GosNumber = "A123BC" };
+                var tipper = new Functionality { Name = "Tipper" };
+                var vehicle = new Vehicle { GosNumber = "A123BC", Functionality = tipper };
                 var driver = new Driver { Name = "Ivan", FamilyName = "Petrov", BirthDate = new DateTime(1980, 5, 1) };
                 driver.Vehicles.Add(vehicle);
                 driver.FillVehivleGuids();
@@ -36,6 +37,7 @@ namespace SystemTables.Tests
                 {
                     Assert.True(File.Exists(firm.Path));
                     Assert.Equal(new Version(1, 1, 1, 0), RepositoryFactory.GetDatabaseVersion(firm.Path));
+                    factory.GetFunctionalityRepository().WriteObject(tipper, 7);
                     factory.GetVehicleRepository().WriteObject(vehicle, 7);
                     factory.GetDriverRepository().WriteObject(driver, 7);
                     factory.GetGeoZoneRepository().WriteObject(zone, 7);
@@ -48,6 +50,7 @@ namespace SystemTables.Tests
                     Assert.Equal("Petrov", readDriver.FamilyName);
                     Assert.Equal(new DateTime(1980, 5, 1), readDriver.BirthDate);
                     Assert.Equal("A123BC", readDriver.Vehicles.Single().GosNumber);
+                    Assert.Equal("Tipper", factory.GetVehicleRepository().GetObjectById(vehicle.UniqueId).Functionality.Name);
 
                     var readZone = factory.GetGeoZoneRepository().GetAll().Single();
                     Assert.Equal(zone.UniqueId, readZone.UniqueId);

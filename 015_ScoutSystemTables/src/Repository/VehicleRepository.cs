@@ -24,11 +24,10 @@ namespace Scout.SystemTables.Repository
             {
                 var vehicle = Mapper.Map(daoVehicle);
                 var dauVehicleId = daoVehicle.UniqueId;
-                // Functionality is looked up by the vehicle's own UniqueId, while
-                // GetVehicleByTerminalId uses FunctionalityId, so the two lookups can give
-                // different results for the same vehicle.
+                // Functionality is looked up by the vehicle's FunctionalityId, as in
+                // GetVehicleByTerminalId.
                 var dauFncionality =
-                    Context.Functionalities.FirstOrDefault(x => x.UniqueId == dauVehicleId);
+                    Context.Functionalities.FirstOrDefault(x => x.UniqueId == daoVehicle.FunctionalityId);
                 // No functionality row gives null to the mapper here.
                 var functionality = Mapper.Map(dauFncionality);
                 vehicle.Functionality = functionality;
@@ -59,7 +58,7 @@ namespace Scout.SystemTables.Repository
             }
             var vehicle = Mapper.Map(daoVehicle);
             var dauVehicleId = daoVehicle.UniqueId;
-           var dauFncionality =  Context.Functionalities.FirstOrDefault(x=>x.UniqueId==dauVehicleId);
+           var dauFncionality =  Context.Functionalities.FirstOrDefault(x=>x.UniqueId==daoVehicle.FunctionalityId);
             var functionality = Mapper.Map(dauFncionality);
             vehicle.Functionality = functionality;
             return vehicle;
