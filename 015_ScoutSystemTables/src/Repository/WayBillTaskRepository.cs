@@ -46,14 +46,14 @@ namespace Scout.SystemTables.Repository
         }
 
         /// <summary>
-        /// If the associated task is not found, AssociatedTask is null and reading its UniqueId
-        /// throws.
+        /// If the associated task is not found, AssociatedTask is null; the fact points are still
+        /// read by the link's task id.
         /// </summary>
         private BO MapWayBillTask(Dao daoWayBillFactPoint)
         {
             var wayBillTask = Mapper.Mapper.Map(daoWayBillFactPoint);
             wayBillTask.AssociatedTask = new TaskRepository(Context).GetObjectById(wayBillTask.AssociatedTaskId);
-            wayBillTask.FactPoints = new WayBillFactPointRepository(Context).GetPoints(wayBillTask.AssociatedTask.UniqueId, daoWayBillFactPoint.WaybillId);
+            wayBillTask.FactPoints = new WayBillFactPointRepository(Context).GetPoints(daoWayBillFactPoint.TaskId, daoWayBillFactPoint.WaybillId);
             return wayBillTask;
         }
 
