@@ -85,7 +85,9 @@ namespace ZalbeNex.Core.GSM
         {
             lvSmsTranslation.BeginUpdate();
             string text = st.Vehicle != null ? st.Vehicle.ToString() : string.Format("{0} - неидентифицирован", st.Serial);
-            ListViewItem item = lvSmsTranslation.FindItemWithText(text);
+            ListViewItem item = null;
+            foreach (ListViewItem candidate in lvSmsTranslation.Items)
+                if (candidate.Text == text) { item = candidate; break; }
             if (item != null)
                 lvSmsTranslation.Items.Remove(item);
             lvSmsTranslation.EndUpdate();
