@@ -46,8 +46,8 @@ namespace Monitoring.Tests
 
                     TestWorld.ClickRowMenu(currentData, "A123BC", "loadNotesLogsToolStripMenuItem");
                     Assert.Equal(new[] { "NoteForm", "NotesLogForm" }, dialogs.Seen);
-                    // the vehicle's notes as the log opens, then the server's log of the week
-                    Assert.Equal(2, log.Count(row => row.Contains("|A123BC|") && row.Contains("|Fuel|Refuel at the depot|")));
+                    // the server's log of the week, in place of the vehicle's notes shown as the log opens
+                    Assert.Equal(1, log.Count(row => row.Contains("|A123BC|") && row.Contains("|Fuel|Refuel at the depot|")));
                 }
             }
         }

@@ -31,16 +31,16 @@ namespace ZalbeNex.Core.Other
         #region Event Handlers
 
         /// <summary>
-        /// The notes manager is chosen by the current year, not by the year of the picked range.
-        /// Results are inserted at the top and are not cleared, so repeated queries add more rows.
+        /// The notes manager is chosen by the year of the start of the picked range.
+        /// The list is cleared before each query and results are inserted at the top.
         /// </summary>
         private void LogQueryButtonClick(object sender, EventArgs e)
         {
-            var now = DateTime.Now;
-
-            var notesManager = nm.GetInstance(now.Year);
+            var notesManager = nm.GetInstance(beginDateTimePicker.Value.Year);
 
             var notesMemory = notesManager.GetVehicleNotes(Vehicle, beginDateTimePicker.Value, endDateTimePicker.Value);
+
+            historyListView.Items.Clear();
 
             foreach (var item in notesMemory)
             {
