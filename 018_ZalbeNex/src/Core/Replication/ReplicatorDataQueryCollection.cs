@@ -91,8 +91,6 @@ namespace ZalbeNex.Core.Replication
         /// </summary>
         public void ToStream(NetworkStream networkStream)
         {
-            byte[] items;
-
             List<ReplicatorDataQuery> itemsList = new List<ReplicatorDataQuery>();
 
             bool first;
@@ -117,16 +115,9 @@ namespace ZalbeNex.Core.Replication
                 if (first)
                     break;
 
-                // The count and the 255 terminator go into this local 10 KB buffer, while the
-                // queries themselves are written straight to networkStream.
-                items = new byte[10240];
-
-                MemoryStream m = new MemoryStream(items);
-
-                BinaryWriter bw = new BinaryWriter(m);
-
-                short retVal = (short)itemsList.Count;
-                bw.Write(retVal);
+                // The queries and the 255 terminator are written straight to networkStream;
+                // FromStream reads a batch up to the terminator and takes no count.
+                BinaryWriter bw = new BinaryWriter(networkStream);
 
                 foreach (ReplicatorDataQuery item in itemsList)
                 {
