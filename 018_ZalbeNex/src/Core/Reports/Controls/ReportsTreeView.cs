@@ -112,8 +112,8 @@ namespace ZalbeNex.Core.Reports.Controls
             // Redraw is suspended while several nodes may expand, collapse or change selection, so
             // the tree repaints once at EndUpdate.
             this.BeginUpdate();
-            // Only checked nodes with children and unchecked leaf nodes pass this filter.
-            foreach (var node in this.Nodes.Find("node", true).Where(CustomReportNodeSearch))
+            // Only unchecked nodes with children and checked leaf nodes pass this filter.
+            foreach (var node in this.Nodes.Find("node", true).Where(n => !CustomReportNodeSearch(n)))
             {
                 if (!node.Checked && node.Nodes.Count > 0)
                     node.Collapse();
