@@ -179,7 +179,7 @@ namespace ZalbeNex.Core.Reports.Views
         {
             GridViewRowInfo row;
 
-            if (!profilesGrid.CurrentRow.IsSelected)
+            if (profilesGrid.CurrentRow != null && !profilesGrid.CurrentRow.IsSelected)
                 row = profilesGrid.CurrentRow;
             else if (profilesGrid.SelectedRows.Count == 1)
                 row = profilesGrid.SelectedRows[0];
@@ -212,7 +212,7 @@ namespace ZalbeNex.Core.Reports.Views
 	    /// </summary>
 	    private void DeleteProfileButtonClick(object sender, EventArgs e)
         {
-            if (!profilesGrid.CurrentRow.IsSelected)
+            if (profilesGrid.CurrentRow != null && !profilesGrid.CurrentRow.IsSelected)
             {
                 _reportOptions.Profiles.Remove(profilesGrid.CurrentRow.Tag as DrivingStyleReportProfile);
                 profilesGrid.Rows.Remove(profilesGrid.CurrentRow);
