@@ -68,7 +68,6 @@ namespace ZalbeNex.Core.RouteControl
             // panel1
             // 
             this.panel1.Controls.Add(this.flowLayoutPanel2);
-            this.panel1.Controls.Add(this.flowLayoutPanel1);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
@@ -112,6 +111,7 @@ namespace ZalbeNex.Core.RouteControl
             // groupBox1
             // 
             this.flowLayoutPanel2.SetFlowBreak(this.groupBox1, true);
+            this.groupBox1.Controls.Add(this.flowLayoutPanel1);
             this.groupBox1.Controls.Add(this.chkOnlyWrongs);
             this.groupBox1.Controls.Add(this.chkShowZoneFormulars);
             this.groupBox1.Controls.Add(this.label1);
