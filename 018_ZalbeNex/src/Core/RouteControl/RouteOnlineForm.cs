@@ -36,6 +36,7 @@ namespace ZalbeNex.Core.RouteControl
         private readonly Logger _logger;
         private IContainer components;
         private ColumnHeader colRegNumber;
+        private ColumnHeader colRoute;
         private ColumnHeader colDelta;
         private ColumnHeader colSpeed;
         private ColumnHeader colPlace;
@@ -152,8 +153,8 @@ namespace ZalbeNex.Core.RouteControl
 
                 item.SubItems.Add(eventItem.EventMessage);
                 item.SubItems.Add($"{eventItem.EventTime:g}");
-                item.SubItems.Add(eventItem.CurrentSummaryTime);
                 item.SubItems.Add($"{eventItem.Lat:##.######} {eventItem.Long:##.######}");
+                item.SubItems.Add(eventItem.CurrentSummaryTime);
 
                 itemList.Add(item);
 
@@ -255,8 +256,7 @@ namespace ZalbeNex.Core.RouteControl
                         }
 
                         // The 10 subitems hold name, route, place, speed, delta, status, issue,
-                        // plan, vehicle time and plan time, but the table declares only 9 columns,
-                        // so the tenth is not shown in Details view.
+                        // plan, vehicle time and plan time, one for each of the table's 10 columns.
                         if (listViewItem != null && listViewItem.SubItems.Count > 0)
                         {
                             listViewItem.SubItems[0].Text = message.Name;
@@ -269,6 +269,11 @@ namespace ZalbeNex.Core.RouteControl
                             listViewItem.SubItems[7].Text = message.Plan;
                             listViewItem.SubItems[8].Text = message.VehicleTime;
                             listViewItem.SubItems[9].Text = message.PlanTime;
+
+                            if (listViewItem.ListView == null)
+                            {
+                                lvwOnLineRoutes.Items.Add(listViewItem);
+                            }
 
                             message.Index = this.lvwOnLineRoutes.Items.IndexOf(listViewItem);
                             listViewItem.ImageIndex = helper.VehicleStateIndex(vehicleFormular.Vehicle);
@@ -461,6 +466,11 @@ namespace ZalbeNex.Core.RouteControl
                 // With nothing selected, the report covers the whole route; Tag is the selected
                 // RouteList, or null if there are no routes. ReportBuilder is null until online
                 // control has been enabled.
+                if (_manager.ReportBuilder == null || lvwOnLineRoutes.Tag == null)
+                {
+                    return;
+                }
+
                 _manager.ReportBuilder.PrepareReportByRouteName(lvwOnLineRoutes.Tag.ToString(), currentDate);
             }
             else
@@ -496,7 +506,10 @@ namespace ZalbeNex.Core.RouteControl
             var dateTime = DateTime.Now.AddDays(-1.0);
             if (lvwOnLineRoutes.SelectedItems.Count == 0)
             {
-                _manager.ReportBuilder.PrepareReportByRouteName(lvwOnLineRoutes.Tag.ToString(), dateTime);
+                if (_manager.ReportBuilder != null && lvwOnLineRoutes.Tag != null)
+                {
+                    _manager.ReportBuilder.PrepareReportByRouteName(lvwOnLineRoutes.Tag.ToString(), dateTime);
+                }
                 return;
             }
 
@@ -543,6 +556,7 @@ namespace ZalbeNex.Core.RouteControl
             tpJournal = new Crownwood.DotNetMagic.Controls.TabPage();
             lvwOnLineRoutes = new ListViewExt();
             colRegNumber = new ColumnHeader();
+            colRoute = new ColumnHeader();
             colPlace = new ColumnHeader();
             colSpeed = new ColumnHeader();
             colDelta = new ColumnHeader();
@@ -579,6 +593,8 @@ namespace ZalbeNex.Core.RouteControl
             // colRegNumber .. colPlanTime
             colRegNumber.Text = "Гос. номер";
             colRegNumber.Width = 100;
+            colRoute.Text = "Маршрут";
+            colRoute.Width = 100;
             colPlace.Text = "Местоположение";
             colPlace.Width = 150;
             colSpeed.Text = "Скорость";
@@ -599,7 +615,7 @@ namespace ZalbeNex.Core.RouteControl
             // lvwOnLineRoutes
             lvwOnLineRoutes.Columns.AddRange(new[]
             {
-                colRegNumber, colPlace, colSpeed, colDelta, colStatus,
+                colRegNumber, colRoute, colPlace, colSpeed, colDelta, colStatus,
                 colIssue, colPlanZone, colVehicleTime, colPlanTime
             });
             lvwOnLineRoutes.ContextMenuStrip = cmsRoutes;
