@@ -67,6 +67,7 @@ namespace ZalbeNex.Core.RouteControl
             // 
             // dtpYear
             // 
+            this.dtpYear.CustomFormat = "yyyy";
             this.dtpYear.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dtpYear.Location = new System.Drawing.Point(180, 52);
             this.dtpYear.Name = "dtpYear";
