@@ -60,11 +60,9 @@ namespace ZalbeNex.Core.Views
                 // gets the same radius and lifetime; later edits to the editors do not reach zones
                 // already built.
                 int radius = (int)dynamicZoneRadius.Value;
-                // Only the minute part of the picked time is used, so the lifetime is 0 to 59
-                // minutes whatever the hour or date. For example 15:20 gives 20 minutes.
-                int minutes = dynamicZoneLifeTime.Value.Minute;
-                // A picked minute of 0 (for example 15:00) is treated as a full hour, so the
-                // lifetime stays within 1 to 60 minutes.
+                // The lifetime is the span in minutes from now until the picked time, rounded up.
+                int minutes = (int)Math.Ceiling((dynamicZoneLifeTime.Value - DateTime.Now).TotalMinutes);
+                // A picked time that is not after now is treated as a full hour.
                 if (minutes < 1)
                     minutes = 60;
                 // The zones are built here, with the radius and minutes captured above; the tree
