@@ -82,7 +82,7 @@ namespace ZalbeNex.Core.Views
 
         private void MotorSensorFilterCheckBox_ToggleStateChanged(object sender, StateChangedEventArgs args)
         {
-            IsChanged = true;
+            GetVehicleFiltrationOptions(sender, args);
         }
 
         private void LoadFiltration()
@@ -104,6 +104,8 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         private void GetVehicleFiltrationOptions(object sender, EventArgs e)
         {
+            if (_isUpdating)
+                return;
             this.IsChanged = true;
             var fOptions = this.GetVehicleFilterParams();
             if (fOptions == null)
@@ -192,12 +194,20 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         private void SetVehicleFilterParams(FilterParams options)
         {
-            maxSpeedTextBox.Text = options.MaxSpeed.ToString();
-            nudSattelitesMin.Value = options.MinSatellites;
-            txtMinStopSpeed.Text = options.MinStopSpeed.ToString();
-            dtpMinStopTime.Value = new DateTime(1900, 1, 1, options.MinStopTime.Hours, options.MinStopTime.Minutes, options.MinStopTime.Seconds);
-            MotorSensorFilterCheckBox.Checked = options.EnableStopOnMotorSensor;
-            dtpBreakTime.Value = new DateTime(1900, 1, 1, options.StopTimeLimit.Hours, options.StopTimeLimit.Minutes, options.StopTimeLimit.Seconds);
+            _isUpdating = true;
+            try
+            {
+                maxSpeedTextBox.Text = options.MaxSpeed.ToString();
+                nudSattelitesMin.Value = options.MinSatellites;
+                txtMinStopSpeed.Text = options.MinStopSpeed.ToString();
+                dtpMinStopTime.Value = new DateTime(1900, 1, 1, options.MinStopTime.Hours, options.MinStopTime.Minutes, options.MinStopTime.Seconds);
+                MotorSensorFilterCheckBox.Checked = options.EnableStopOnMotorSensor;
+                dtpBreakTime.Value = new DateTime(1900, 1, 1, options.StopTimeLimit.Hours, options.StopTimeLimit.Minutes, options.StopTimeLimit.Seconds);
+            }
+            finally
+            {
+                _isUpdating = false;
+            }
         }
 
         /// <summary>
@@ -268,24 +278,14 @@ namespace ZalbeNex.Core.Views
                 this.FToDefault();
                 return;
             }
-            var vehicles = vehiclesTreeView.CheckedNodes.Select(n => n.Tag as Vehicle).Where(v => v != null);
-                
-            // Otherwise the checked vehicles are given the first remaining entry as a shared
-            // reference, so later in-place edits to one of them also change the others.
-            var item = FiltrationOptions.First().Value;
-            if (item == null)
-                return;
-
-            foreach (var t in vehicles)
-            {
-                this.FiltrationOptions[t.Id] = item;
-            }
+            // Otherwise the checked vehicles are left without an entry of their own, so they
+            // fall back to the defaults.
             this.IsChanged = true;
             return;
         }
 
         /// <summary>
-        /// Overwrites only the vehicles that already have an entry, all with one shared object.
+        /// Overwrites only the vehicles that already have an entry, each with its own copy.
         /// Vehicles without an entry stay on the defaults.
         /// </summary>
         private void BtnApplyFilterToAllClick(object sender, EventArgs e)
@@ -295,7 +295,7 @@ namespace ZalbeNex.Core.Views
                 return;
             foreach (var key in this.FiltrationOptions.Keys.ToList())
             {
-                this.FiltrationOptions[key] = fVehicleOptions;
+                this.FiltrationOptions[key] = this.GetVehicleFilterParams();
             }
         }
 
