@@ -318,7 +318,6 @@ namespace ZalbeNex.Core.Views
             this.Controls.Add(this.SmtpServerTextBox);
             this.Controls.Add(this.label15);
             this.Controls.Add(this.label14);
-            this.Controls.Add(this.label8);
             this.Controls.Add(this.label10);
             this.Controls.Add(this.SendTestButton);
             this.Controls.Add(this.UseSslTextBox);
