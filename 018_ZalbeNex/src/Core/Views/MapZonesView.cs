@@ -193,7 +193,8 @@ namespace ZalbeNex.Core.Views
                         {
                             if (nodeGroup.CheckState != Telerik.WinControls.Enumerations.ToggleState.On)
                             {
-                                e.Node.ParentNode.Checked = false;
+                                if (e.Node.ParentNode != null)
+                                    e.Node.ParentNode.Checked = false;
                                 break;
                             }
                         }
