@@ -78,5 +78,26 @@ namespace Data.Tests
                 File.Delete(path + ".backup.new");
             }
         }
+
+        [Fact]
+        public void WithItsFileDamagedTheProfilesComeFromTheBackup()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                DeviceProfileCollection.Save(path + ".backup", path + ".backup", Profiles());
+                File.WriteAllText(path, "<DeviceProfileCollection");
+
+                DeviceProfileCollection loaded = DeviceProfileCollection.Load(path, Terminals());
+
+                Assert.Equal("1001", Assert.Single(loaded).TerminalSerial);
+            }
+            finally
+            {
+                File.Delete(path);
+                File.Delete(path + ".backup");
+                File.Delete(path + ".backup.new");
+            }
+        }
     }
 }

@@ -46,8 +46,8 @@ namespace ZalbeNex.Data.DeviceProfiles
         }
 
         /// <summary>
-        /// Tries the file, then its .backup copy, then profiles.xml in the application folder; any
-        /// error gives an empty collection at fileName.
+        /// Tries the file, then its .backup copy, then profiles.xml in the application folder; an
+        /// error the .backup copy cannot recover gives an empty collection at fileName.
         /// </summary>
         public static DeviceProfileCollection Load(string fileName, TerminalCollection terminals)
         {
@@ -84,6 +84,17 @@ namespace ZalbeNex.Data.DeviceProfiles
             }
             catch (Exception)
             {
+                try
+                {
+                    if (File.Exists(String.Format("{0}.backup", fileName)))
+                    {
+                        return LoadFromFileAndSave(String.Format("{0}.backup", fileName), fileName, terminals);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+
                 p = new DeviceProfileCollection(fileName);
             }
 
