@@ -56,7 +56,7 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                         // The gap from the last on-point to the first off-point still counts as on
                         // time.
                         result += (p.DateTime - first.DateTime);
-                        first = p;
+                        first = null;
                     }
                     else
                     {
