@@ -17,6 +17,12 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
         {
             InitializeComponent();
             _sensor = sensor;
+            useInnerSensor.Checked = _sensor.InnerSensor;
+            useInnerSensor.ToggleStateChanged += (s, e) =>
+            {
+                _sensor.InnerSensor = useInnerSensor.Checked;
+                OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
+            };
         }
 
         protected override void Dispose(bool disposing)
