@@ -28,8 +28,8 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             // gives an empty string instead of an exception.
             if (PortNumer < aiValues.Length)
             {
-                // The cast keeps only the low 16 bits of the reading.
-                ushort errorFlagsValue = (ushort)aiValues[PortNumer];
+                // All bits of the reading are kept.
+                int errorFlagsValue = aiValues[PortNumer];
 
                 List<ErrorType> errorFlags = new List<ErrorType>();
                 StringBuilder errorFlagsLine = new StringBuilder();
