@@ -222,11 +222,11 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 panelCur.Top -= InputsPanel.VerticalScroll.Value;
             }
             // From the fifth row on, the list scrolls to the bottom so the new row is in view; the
-            // extra 72 pixels go past Maximum, which the scroll bar clamps.
+            // extra 72 pixels are clamped to Maximum.
             if(i >= 5)
             {
                 InputsPanel.VerticalScroll.Value = InputsPanel.VerticalScroll.Maximum;
-                InputsPanel.VerticalScroll.Value = InputsPanel.VerticalScroll.Value + 72;
+                InputsPanel.VerticalScroll.Value = Math.Min(InputsPanel.VerticalScroll.Value + 72, InputsPanel.VerticalScroll.Maximum);
             }
             // New inputs start disabled with K = 200 and AIN 0; the entry must be added before the
             // controls are set, because their change handlers write back into AinCollection[i-1].
@@ -284,7 +284,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 {
                     var index = txtBoxDensity.Text.IndexOf(',');
                     txtBoxDensity.Text = txtBoxDensity.Text.Remove(index, 1);
-                    _sensor.Density = Double.Parse(txtBoxDensity.Text);
+                    if (txtBoxDensity.Text != ",")
+                    {
+                        _sensor.Density = Double.Parse(txtBoxDensity.Text);
+                    }
                 }
                 else
                 {
