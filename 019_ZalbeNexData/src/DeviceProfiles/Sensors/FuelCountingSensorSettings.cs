@@ -83,9 +83,9 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 		/// <param name="s"> Датчик </param>
 		private void SetSettings(FuelCountingSensor s)
 		{
-			// DIN0 must be -1 or below the number of listed analog sensors, or setting
-			// SelectedIndex throws.
-			adcComboBox.SelectedIndex = s.DIN0;
+			// A DIN0 that is not below the number of listed analog sensors leaves the selection
+			// empty, since setting SelectedIndex to it would throw.
+			adcComboBox.SelectedIndex = s.DIN0 < adcComboBox.Items.Count ? s.DIN0 : -1;
 			// K and both spending limits must lie in 0 to 10,000,000, the controls' range, or
 			// assigning Value throws.
 			nudK.Value = (decimal)_sensor.K;
