@@ -1,9 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
 using ZalbeNex.Data.DeviceProfiles;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
+using ZalbeNex.Data.Routes;
 using ZalbeNex.Data.Terminals;
 
 namespace Data.Tests
@@ -98,6 +101,19 @@ namespace Data.Tests
                 File.Delete(path + ".backup");
                 File.Delete(path + ".backup.new");
             }
+        }
+
+        [Fact]
+        public void AFuelFlowSensorGivesTheEngineOneFlagAPoint()
+        {
+            var profile = new DeviceProfile("1001", 4, 4, 1023);
+            profile.Sensors = new SensorCollection { new FuelCalculationSesnor { K = 1, AinCollection = new List<DrtInput>() } };
+            var motor = new MotorSensor { WorkMode = MotorSensorWorkMode.FuelCalculationSensor, MinValue = 1 };
+            // A pulse every six minutes, a gap longer than the sensor's five-minute window.
+            var points = Enumerable.Range(0, 5).Select(i => new RoutePoint { DateTime = new DateTime(2015, 3, 2, 8, 6 * i, 0) }).ToList();
+            points.ForEach(p => p.Ain[0] = 10);
+
+            Assert.Equal(new[] { true, true, true, true, true }, motor.GetStateArray(points, profile, MotorWorkType.Engine));
         }
     }
 }

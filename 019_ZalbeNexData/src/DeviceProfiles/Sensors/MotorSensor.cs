@@ -193,13 +193,13 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 // which a pulse is spread only over recent points.
                 TimeSpan minIntervalTime = new TimeSpan(0, 0, 5, 0);
                 double minimalEngineSpeed = isEngine ? MinValue : LimitationValue;
-                // With per-input settings the first point is judged only by the first input, and
-                // only when it is enabled; otherwise the list starts one flag short.
+                // With per-input settings the first point is judged only by the first enabled
+                // input; with no input enabled the list starts one flag short.
                 if (currentSensor.AinCollection.Count > 0)
                 {
                     foreach (DrtInput drtInput in currentSensor.AinCollection)
                     {
-                        if (drtInput.Enable == false)break;
+                        if (drtInput.Enable == false)continue;
                         previousState = points[0].Ain[drtInput.AIN];
                         // A pulse count over five minutes becomes an hourly rate: 10 litres in one
                         // point gives 10 / (5/60) = 120 per hour.
@@ -244,7 +244,9 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                                 countOneHour = hours != 0 ? count/hourFromBeginInterval : 0;
                                 if (countOneHour >= minimalEngineSpeed)
                                 {
-                                    int diff = numberStartInterval - indexPreviousState - 1;
+                                    // With one point since the last pulse the interval starts at
+                                    // indexPreviousState itself, so no stopped flag comes first.
+                                    int diff = Math.Max(0, numberStartInterval - indexPreviousState - 1);
                                     for (int k = 0; k < diff; k++)
                                     {
                                         boolStateMotor.Add(false);
@@ -256,7 +258,7 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                                 }
                                 else
                                 {
-                                    for (int k = 0; k <= diffStartEndPoint; k++)
+                                    for (int k = 0; k < diffStartEndPoint; k++)
                                     {
                                         boolStateMotor.Add(false);
                                     }
@@ -312,35 +314,36 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                                 countOneHour = hours != 0 ? count / hourFromBeginInterval : 0;
                                 if (countOneHour >= minimalEngineSpeed)
                                 {
-                                    for (int k = 0; k < numberStartInterval - indexPreviousState - 1; k++)
+                                    int diff = Math.Max(0, numberStartInterval - indexPreviousState - 1);
+                                    for (int k = 0; k < diff; k++)
                                     {
                                         boolStateMotor.Add(false);
                                     }
-                                    for (int k = 0; k <= diffStartEndPoint; k++)
+                                    for (int k = 0; k < diffStartEndPoint - diff; k++)
                                     {
                                         boolStateMotor.Add(true);
                                     }
                                 }
                                 else
                                 {
-                                    for (int k = 0; k <= diffStartEndPoint; k++)
+                                    for (int k = 0; k < diffStartEndPoint; k++)
                                     {
                                         boolStateMotor.Add(false);
                                     }
                                 }
                             }
-                            // This check also runs after the long-gap branch above, so flags for
-                            // that span are added twice.
-                            if (countOneHour >= minimalEngineSpeed)//заполняем сосотояние работы
+                            // This check runs only when the gap is shorter than the long-gap
+                            // threshold above.
+                            else if (countOneHour >= minimalEngineSpeed)//заполняем сосотояние работы
                             {
-                                for (int k = 0; k <= diffStartEndPoint; k++)
+                                for (int k = 0; k < diffStartEndPoint; k++)
                                 {
                                     boolStateMotor.Add(true);
                                 }
                             }
                             else//заполняем состояние остановки двигателя
                             {
-                                for (int k = 0; k <= diffStartEndPoint; k++)
+                                for (int k = 0; k < diffStartEndPoint; k++)
                                 {
                                     boolStateMotor.Add(false);
                                 }
