@@ -86,10 +86,13 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
         private void SetSettings(MotorSensor s)
         {
             // Digital input n maps to index n + WorkTypeNames.Length + countDrt; fuel calculation
-            // sensor k maps to k + 1; other modes use the enum value as the index.
-            determineWork.SelectedIndex = s.WorkMode == MotorSensorWorkMode.DigitalSensor ? s.DIN0 + MotorSensor.WorkTypeNames.Length + countDrt : s.WorkMode == MotorSensorWorkMode.FuelCalculationSensor ? s.NumberDrt + 1 : ((int)s.WorkMode);
-            // Same mapping for the work/idle list, except fuel calculation sensor k maps to k + 2.
-            determineWorkModeType.SelectedIndex = s.WorkModeType == MotorSensorWorkMode.DigitalSensor ? s.Din1 + MotorSensor.WorkModeTypeNames.Length + countDrt : s.WorkModeType == MotorSensorWorkMode.FuelCalculationSensor ? s.NumberActiveDrt + 2 : ((int)s.WorkModeType);
+            // sensor k maps to k + 1 (0 when k is no longer in the profile); other modes use the
+            // enum value as the index.
+            var drtId = s.DrtId;
+            determineWork.SelectedIndex = s.WorkMode == MotorSensorWorkMode.DigitalSensor ? s.DIN0 + MotorSensor.WorkTypeNames.Length + countDrt : s.WorkMode == MotorSensorWorkMode.FuelCalculationSensor ? (s.NumberDrt > 0 && s.NumberDrt <= countDrt ? s.NumberDrt + 1 : 0) : ((int)s.WorkMode);
+            // Same mapping for the work/idle list, except fuel calculation sensor k maps to k + 2
+            // (0 when k is no longer in the profile).
+            determineWorkModeType.SelectedIndex = s.WorkModeType == MotorSensorWorkMode.DigitalSensor ? s.Din1 + MotorSensor.WorkModeTypeNames.Length + countDrt : s.WorkModeType == MotorSensorWorkMode.FuelCalculationSensor ? (s.NumberActiveDrt > 0 && s.NumberActiveDrt <= countDrt ? s.NumberActiveDrt + 2 : 0) : ((int)s.WorkModeType);
             // If the stored fuel calculation sensor is gone from the profile, the mode falls back
             // to NoDetermine; otherwise its current position is looked up by Id, so reordering in
             // the profile keeps the selection.
@@ -100,9 +103,9 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                     determineWork.SelectedIndex = 0;
                     s.WorkMode = MotorSensorWorkMode.NoDetermine;
                 }
-                else if (s.DrtId != Guid.Empty)
+                else if (drtId != Guid.Empty)
                 {
-                    var drtSensor = FuelCalculationSesnors.Find(p => p.Id == s.DrtId);
+                    var drtSensor = FuelCalculationSesnors.Find(p => p.Id == drtId);
                     if (drtSensor == null)
                     {
                         determineWork.SelectedIndex = 0;
@@ -111,10 +114,9 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                     else
                     {
                         int i = FuelCalculationSesnors.FindIndex(e => e.Id == drtSensor.Id);
-                        // This stores the position into NumberActiveDrt, not NumberDrt, although
-                        // the index set is for the work list.
-                        s.NumberActiveDrt = i + 1;
-                        determineWork.SelectedIndex = s.NumberActiveDrt + 1;
+                        // Stores the current position of the sensor for the work list.
+                        s.NumberDrt = i + 1;
+                        determineWork.SelectedIndex = s.NumberDrt + 1;
                     }
                 }
             }
