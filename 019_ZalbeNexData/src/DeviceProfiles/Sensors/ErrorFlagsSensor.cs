@@ -188,9 +188,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 
         private void SetSettings(ErrorFlagsSensor s)
         {
-            // PortNumer must be below the number of listed ports. For example, with no analog
-            // sensors any value throws ArgumentOutOfRangeException.
-            comboBoxPorts.SelectedIndex = s.PortNumer;
+            // A PortNumer that is not below the number of listed ports, for example any value
+            // with no analog sensors, leaves no port selected.
+            if (s.PortNumer < comboBoxPorts.Items.Count)
+                comboBoxPorts.SelectedIndex = s.PortNumer;
         }
 
         private void ComboBoxDin0SelectedIndexChanged(object sender, EventArgs e)

@@ -90,9 +90,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 var checkBoxInvert = (CheckBox)this.Controls.Find("chBInvert" + (i+1), true)[0];
 
                 checkBox.Checked = s.AinCollection[i].Enable;
-                // AIN is used as a combo index, so it must be below the number of analog sensors
-                // listed, or setting SelectedIndex throws.
-                adcCombobox.SelectedIndex = s.AinCollection[i].AIN;
+                // AIN is used as a combo index; one that is not below the number of analog
+                // sensors listed leaves no port selected.
+                if (s.AinCollection[i].AIN < adcCombobox.Items.Count)
+                    adcCombobox.SelectedIndex = s.AinCollection[i].AIN;
                 // K must lie within the spinner's range (0 to 10,000,000, three decimals), or
                 // setting Value throws.
                 nudK.Value = (decimal)s.AinCollection[i].K;
@@ -236,7 +237,8 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             var nudk = (NumericUpDown) this.Controls.Find("nudK" + i, true)[0];
             var chBInvert = (CheckBox) this.Controls.Find("chBInvert" + i, true)[0];
             chbAin.Checked = _sensor.AinCollection[i-1].Enable;
-            combobox.SelectedIndex = _sensor.AinCollection[i-1].AIN;
+            if (_sensor.AinCollection[i-1].AIN < combobox.Items.Count)
+                combobox.SelectedIndex = _sensor.AinCollection[i-1].AIN;
             nudk.Value = (decimal)_sensor.AinCollection[i-1].K;
             chBInvert.Checked = _sensor.AinCollection[i-1].Invert;
             panelCur.Tag = "false";

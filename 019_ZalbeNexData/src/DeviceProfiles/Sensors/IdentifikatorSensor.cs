@@ -36,7 +36,8 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 
         private void SetSettings(IdentifikatorSensor s)
         {
-            comboBoxPorts.SelectedIndex = s.PortNumer;
+            if (s.PortNumer < comboBoxPorts.Items.Count)
+                comboBoxPorts.SelectedIndex = s.PortNumer;
         }
 
         private void ComboBoxDin0SelectedIndexChanged(object sender, EventArgs e)

@@ -53,9 +53,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
         /// <param name="s">Датчик</param>
         private void SetSettings(StatusSensor s)
         {
-            // PortNumer must be below the number of listed analog sensors, or setting
-            // SelectedIndex throws.
-            comboBoxPorts.SelectedIndex = s.PortNumer;
+            // A PortNumer that is not below the number of listed analog sensors leaves
+            // no port selected.
+            if (s.PortNumer < comboBoxPorts.Items.Count)
+                comboBoxPorts.SelectedIndex = s.PortNumer;
         }
 
         /// <summary>
