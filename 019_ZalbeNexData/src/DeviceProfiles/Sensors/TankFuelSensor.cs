@@ -21,11 +21,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 
 		public object Clone()
 		{
-			// Options is replaced on this instance before the shallow copy. The original and the
-			// copy then hold the same newly created Options object.
-			Options = new ReportTankFuelOptions { AinCollection = ReportFuelOptions.InitAinCollection() };
+			// The copy receives its own newly created Options object; the original keeps its Options.
+			var cloned = (TankFuelSensor)MemberwiseClone();
+			cloned.Options = new ReportTankFuelOptions { AinCollection = ReportFuelOptions.InitAinCollection() };
 
-			var cloned = MemberwiseClone();
 			return cloned;
 		}
 	}
