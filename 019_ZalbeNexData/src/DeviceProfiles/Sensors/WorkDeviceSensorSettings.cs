@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Digital;
 using ZalbeNex.Data.Helpers;
@@ -137,9 +138,9 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
         private void WidthToolsTextChanged(object sender, EventArgs e)
         {
             RadTextBox radTextBox = (RadTextBox)sender;
-            // Dots become commas, so both keys give the same separator. float.Parse uses the
-            // current culture, so the comma counts as the decimal mark only where the culture uses
-            // one. Assigning Text here re-enters this handler, and the nested pass has no dots
+            // Dots become commas, so both keys give the same separator. The text is parsed with
+            // the comma as the decimal mark, whatever the current culture. Assigning Text here
+            // re-enters this handler, and the nested pass has no dots
             // left to replace.
             radTextBox.Text = radTextBox.Text.Replace('.', ',');
             var infoWorkDevice = _sensor.InfoWorkDevice.Find(p => (p.WorkType == _sensor.WorkType));
@@ -148,21 +149,28 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             // A lone comma is not parsed, so the stored value stays until a digit follows.
             if (radTextBox.Text != ",")
             {
-                // Three parts mean two commas, and the first one is dropped: "1,5," becomes "15,"
-                // and parses as 15.
+                float value;
+                // Three parts mean two commas, and the last one is dropped: "1,5," becomes "1,5"
+                // and parses as 1.5.
                 if (textWidthTools.Length == 3)
                 {
-                    int index = radTextBox.Text.IndexOf(',');
+                    int index = radTextBox.Text.LastIndexOf(',');
                     radTextBox.Text = radTextBox.Text.Remove(index, 1);
 
-                    infoWorkDevice.WidthTools = float.Parse(radTextBox.Text);
-                    _sensor.WidthTools = infoWorkDevice.WidthTools;
+                    if (TryParseValue(radTextBox.Text, out value))
+                    {
+                        infoWorkDevice.WidthTools = value;
+                        _sensor.WidthTools = infoWorkDevice.WidthTools;
+                    }
                 }
                 else if (!string.IsNullOrWhiteSpace(radTextBox.Text))
                 {
                     // Blank text leaves the stored width unchanged.
-                    infoWorkDevice.WidthTools = float.Parse(radTextBox.Text);
-                    _sensor.WidthTools = infoWorkDevice.WidthTools;
+                    if (TryParseValue(radTextBox.Text, out value))
+                    {
+                        infoWorkDevice.WidthTools = value;
+                        _sensor.WidthTools = infoWorkDevice.WidthTools;
+                    }
                 }
             }
 
@@ -182,23 +190,36 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 
             if (radTextBox.Text != ",")
             {
+                float value;
                 if (textWidthTools.Length == 3)
                 {
-                    int index = radTextBox.Text.IndexOf(',');
+                    int index = radTextBox.Text.LastIndexOf(',');
                     radTextBox.Text = radTextBox.Text.Remove(index, 1);
 
-                    infoWorkDevice.NormSpent = float.Parse(radTextBox.Text);
-                    _sensor.NormSpent = infoWorkDevice.NormSpent;
+                    if (TryParseValue(radTextBox.Text, out value))
+                    {
+                        infoWorkDevice.NormSpent = value;
+                        _sensor.NormSpent = infoWorkDevice.NormSpent;
+                    }
                 }
                 else if (!string.IsNullOrWhiteSpace(radTextBox.Text))
                 {
-                    infoWorkDevice.NormSpent = float.Parse(radTextBox.Text);
-                    _sensor.NormSpent = infoWorkDevice.NormSpent;
+                    if (TryParseValue(radTextBox.Text, out value))
+                    {
+                        infoWorkDevice.NormSpent = value;
+                        _sensor.NormSpent = infoWorkDevice.NormSpent;
+                    }
                 }
             }
 
             radTextBox.SelectionStart = radTextBox.Text.Length;
             OnVehicleChanged(this, new VehicleChangedEventArgs(null, VehicleChangedType.SensorChanged));
+        }
+
+        private static bool TryParseValue(string text, out float value)
+        {
+            NumberFormatInfo format = new NumberFormatInfo { NumberDecimalSeparator = "," };
+            return float.TryParse(text, NumberStyles.Float, format, out value);
         }
 
         private void Number_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
