@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -21,6 +22,9 @@ namespace ZalbeNex.Data.Drawing
       public static double Scale { get; set; }
       public SolidBrush SelectedVehicleSolidBrush { get; set; }
       private readonly FontFamily _fontFamily;
+
+      [DllImport("gdi32.dll")]
+      private static extern bool DeleteObject(IntPtr hObject);
 
       public Image GetVehicleImage(VehicleImageType imageType)
       {
@@ -45,8 +49,17 @@ namespace ZalbeNex.Data.Drawing
          // The pixel at (1,1) is taken to be background and made transparent across the whole
          // image.
          bmp.MakeTransparent(bmp.GetPixel(1, 1));
-         // GetHbitmap creates a GDI handle that is not released here.
-         BitmapSource bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+         // GetHbitmap creates a GDI handle that is released once the source is built.
+         IntPtr hBitmap = bmp.GetHbitmap();
+         BitmapSource bitmapSource;
+         try
+         {
+            bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+         }
+         finally
+         {
+            DeleteObject(hBitmap);
+         }
          return bitmapSource;
       }
 
