@@ -1548,6 +1548,11 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
                 return;
             }
 
+            if (vehicle.Terminal == null)
+            {
+                return;
+            }
+
             RoutePoint lastPoint = vehicle.Terminal.LastPoint;
             // Passing 0 as scale and minStopSpeed has no effect, because the overload reads
             // neither value.
@@ -1612,6 +1617,7 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
                         // EndInit, so the BitmapImage decodes the encoded bytes when EndInit runs.
                         img.StreamSource = new MemoryStream();
                         settings.GetVehicleImage(VehicleImageType.Stopped).Save(img.StreamSource, System.Drawing.Imaging.ImageFormat.Png);
+                        img.StreamSource.Position = 0;
                         img.EndInit();
                         _stopImage = img;
                         _blueImage = settings.GetVehicleBitmap(VehicleImageType.Stopped);

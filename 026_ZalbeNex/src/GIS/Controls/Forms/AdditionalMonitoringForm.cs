@@ -139,6 +139,7 @@ namespace ZalbeNex.GIS.Controls.Forms
                         // BitmapImage decodes it at EndInit.
                         temp.StreamSource = new System.IO.MemoryStream();
                         currentPositionDrawSettings.GetVehicleImage(VehicleImageType.Stopped).Save(temp.StreamSource, ImageFormat.Png);
+                        temp.StreamSource.Position = 0;
                         temp.EndInit();
                         _stopImage = temp;
                         _blueImage = currentPositionDrawSettings.GetVehicleBitmap(VehicleImageType.Stopped);
