@@ -222,12 +222,14 @@ namespace ZalbeNex.Data.Helpers
             double fadeCounter = 0;
             while (fadeCounter < 0.99)
             {
-                fadeCounter += step;
+                fadeCounter += step > 0 ? step : 0.99;
                 if (fadeCounter > 0.99)
                 {
                     fadeCounter = 0.99;
                 }
                 form.Opacity = fadeCounter;
+                form.Refresh();
+                System.Threading.Thread.Sleep(10);
             }
         }
 
