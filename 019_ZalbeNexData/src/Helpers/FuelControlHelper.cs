@@ -33,7 +33,7 @@ namespace ZalbeNex.Data.Helpers
                 ReportFuelSensorOptions options = fuelSensor.Options;
                 if (options.UsePowerStateSignal || options.UseFuelDigitalSensor)
                 {
-                    if (options.UseDigitalSensors)
+                    if (options.UseDigitalSensors && options.UseFuelDigitalSensor)
                     {
                         RoutePointHelper.CalcEngineFlag(validPoints, options.FuelDigitalSensorIndex, options.FuelDigitalSensorInverse);
                         // Power state can only clear flags that were already set from the digital

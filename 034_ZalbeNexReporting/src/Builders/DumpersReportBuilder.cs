@@ -449,7 +449,7 @@ namespace ZalbeNex.Reporting.Builders
 
                     if (fuelOptions.UsePowerStateSignal || fuelOptions.UseFuelDigitalSensor)
                     {
-                        if (fuelOptions.UseDigitalSensors)
+                        if (fuelOptions.UseDigitalSensors && fuelOptions.UseFuelDigitalSensor)
                         {
                             points_.CalcEngineFlag(fuelOptions.FuelDigitalSensorIndex, fuelOptions.FuelDigitalSensorInverse);
                             if (fuelOptions.UsePowerStateSignal)
@@ -856,7 +856,7 @@ namespace ZalbeNex.Reporting.Builders
                 points_.CalculateAnalogValues(vehicle.Terminal.Profile.AnalogSensors);
                 if (fuelOptions.UsePowerStateSignal || fuelOptions.UseFuelDigitalSensor)
                 {
-                    if (fuelOptions.UseDigitalSensors)
+                    if (fuelOptions.UseDigitalSensors && fuelOptions.UseFuelDigitalSensor)
                     {
                         points_.CalcEngineFlag(fuelOptions.FuelDigitalSensorIndex, fuelOptions.FuelDigitalSensorInverse);
 
@@ -894,7 +894,7 @@ namespace ZalbeNex.Reporting.Builders
                 points_.CalculateAnalogValues(vehicle.Terminal.Profile.AnalogSensors);
                 if (fuelOptions.UsePowerStateSignal || fuelOptions.UseFuelDigitalSensor)
                 {
-                    if (fuelOptions.UseDigitalSensors)
+                    if (fuelOptions.UseDigitalSensors && fuelOptions.UseFuelDigitalSensor)
                     {
                         points_.CalcEngineFlag(fuelOptions.FuelDigitalSensorIndex, fuelOptions.FuelDigitalSensorInverse);
 

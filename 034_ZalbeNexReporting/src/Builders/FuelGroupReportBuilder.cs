@@ -570,7 +570,7 @@ namespace ZalbeNex.Reporting.Builders
             }
 
             var fc = new FuelControl(beginDateTime, endDateTime, sensor.Options, options.Vehicle, false);
-            if (options.UseDigitalSensors)
+            if (options.UseDigitalSensors && options.UseSensor)
             {
                 RoutePointHelper.CalcEngineFlag(fc.Points, options.Shift, options.Inverse);
                 if (options.UsePowerState)
