@@ -559,7 +559,15 @@ namespace ZalbeNex.Data.Helpers
         {
             var result = (AsyncMethodCaller)ar.AsyncState;
             // EndInvoke rethrows any exception from the lookup.
-            string address = result.EndInvoke(ar);
+            string address;
+            try
+            {
+                address = result.EndInvoke(ar);
+            }
+            catch (Exception)
+            {
+                return;
+            }
             MessageBox.Show(string.Format(Resources.GisHelper_Callback_CallFinished, address));
         }
 
