@@ -204,7 +204,7 @@ namespace ZalbeNex.Data.MapZones
 
             // Only points between the two rough bounds reach this multiplied-out comparison, which
             // avoids division.
-            return (loresDistanceLon * loresDistanceLon * _littleRadiusSquared) +
+            return (loresDistanceLon * loresDistanceLon * _bigRadiusSquared) +
                    (loresDistanceLat * loresDistanceLat * _bigRadiusSquared) <= _radiusSquared;
         }
 
