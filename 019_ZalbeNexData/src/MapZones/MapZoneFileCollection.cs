@@ -73,9 +73,12 @@ namespace ZalbeNex.Data.MapZones {
 
 
                     foreach (string path in files) {
-                        // A listed path that no longer exists still adds an empty MapZoneFile, so
-                        // the count matches zones.cfg.
+                        // A listed path that no longer exists still adds an empty MapZoneFile at
+                        // that path, so the count and the paths match zones.cfg.
                         MapZoneFile zoneFile = MapZoneFile.Load(path);
+                        if (string.IsNullOrEmpty(zoneFile.FilePath) && !File.Exists(path)) {
+                            zoneFile = new MapZoneFile(path);
+                        }
                         collection.Add(zoneFile);
                     }
                 }
