@@ -599,12 +599,21 @@ namespace ZalbeNex.Data.Reports
         #region ICloneable Members
 
         /// <summary>
-        /// MemberwiseClone copies fields one by one, so the clone shares the same AinCollection
-        /// list with the original. Adding or changing channels in one is visible in the other.
+        /// MemberwiseClone copies fields one by one; the AinCollection list and its channels are
+        /// then copied separately, so adding or changing channels in one is not visible in the other.
         /// </summary>
         public object Clone()
         {
-            return MemberwiseClone();
+            var clone = (ReportFuelParams)MemberwiseClone();
+            if( AinCollection != null )
+            {
+                clone.AinCollection = new List<AinChannelInfo>();
+                foreach( AinChannelInfo channel in AinCollection )
+                {
+                    clone.AinCollection.Add( new AinChannelInfo { Ain = channel.Ain, AinChannel = channel.AinChannel } );
+                }
+            }
+            return clone;
         }
 
         #endregion
