@@ -53,6 +53,15 @@ namespace ZalbeNex.Data.Reports
                     if (begin != -1 && end != -1)
                     {
                         var min = s.Substring(begin + 1, end - begin - 1);
+                        var current = context?.Instance != null
+                                          ? context.PropertyDescriptor?.GetValue(context.Instance)
+                                          : null;
+                        if (current is StopFuelSpent)
+                        {
+                            var stopFuel = (StopFuelSpent)current;
+                            stopFuel.MinStopTime = int.Parse(min);
+                            return stopFuel;
+                        }
                         return new StopFuelSpent { MinStopTime = int.Parse(min) };
                     }
                 }
