@@ -399,9 +399,11 @@ namespace ZalbeNex.Data.Routes
             // Shift length in hours, wrapping past midnight. Example: 20:00 to 08:00 gives 24 - 20
             // + 8 = 12. Equal hours give 24.
             var shiftHours = EndDateTime.Hour > BeginDateTime.Hour ? System.Math.Abs(EndDateTime.Hour - BeginDateTime.Hour) : 24 - BeginDateTime.Hour + EndDateTime.Hour;
-            // Minute part of the shift length. It is the absolute difference, not a borrow, so
-            // 08:50 to 09:10 gives 20 minutes added to 1 hour.
-            var shiftMinutes = EndDateTime.Minute > BeginDateTime.Minute ? EndDateTime.Minute - BeginDateTime.Minute : BeginDateTime.Minute - EndDateTime.Minute;
+            // Minute part of the shift length. A smaller end minute borrows an hour, so
+            // 08:50 to 09:10 gives 0 hours and 20 minutes.
+            var shiftMinutes = EndDateTime.Minute >= BeginDateTime.Minute ? EndDateTime.Minute - BeginDateTime.Minute : 60 + EndDateTime.Minute - BeginDateTime.Minute;
+            if (EndDateTime.Minute < BeginDateTime.Minute)
+                shiftHours--;
 
             // A shift route steps 24 hours from the starting time of day. A day route jumps to the
             // next midnight after its first partial day.
