@@ -172,13 +172,10 @@ namespace ZalbeNex.Data.Routes
                 // the day's points. Example: 20 of 100 flagged is 0.2, so those points are
                 // removed, flags are reset and the filter runs again on the cleaner set. At 28% or
                 // more, the first-pass result is kept as it is.
-                double percent = (double)(detectedRecoil.Count) / groupPoints.Count;
+                double percent = (double)(groupPoints.Count - detectedRecoil.Count) / groupPoints.Count;
                 if (percent < 0.28)
                 {
-                    for (int i = 0; i < detectedRecoil.Count; i++)
-                    {
-                        groupPoints.Remove(detectedRecoil[i]);
-                    }
+                    groupPoints.RemoveAll(pp => pp.ReCoil);
                     groupPoints.ForEach(pp => pp.ReCoil = false);
                     detectedRecoil = FilterRecoil(groupPoints, notValidPoints, minStopSpeed, maxSpeed, breakTime.TotalSeconds);
                 }
@@ -1386,6 +1383,10 @@ namespace ZalbeNex.Data.Routes
                     if (dif < timeBetweenVisits)
                     {
                         prev.OutputDateTime = current.OutputDateTime;
+                        if (prev.OutputDateTime != DateTime.MinValue)
+                        {
+                            prev.TimeInZone = prev.OutputDateTime - prev.InputDateTime;
+                        }
                         prev.Points.AddRange(current.Points);
                     }
                     else
@@ -1469,13 +1470,12 @@ namespace ZalbeNex.Data.Routes
             // Running merge of overlapping visits: while a later visit starts before endTime it
             // only extends endTime, and the whole merged interval is counted once when a gap is
             // found. Formulars are assumed sorted by InputDateTime. Example: [10:00–10:30] and
-            // [10:20–11:00] merge into one span. Note that the span open after the final formular
-            // is never added to the total, and the first interval is added both here and again at
-            // the first gap.
+            // [10:20–11:00] merge into one span. The span still open after the final formular is
+            // added once the loop ends.
             var startTime = zoneFormulars[0].InputDateTime;//start counter
             var endTime = zoneFormulars[0].OutputDateTime;//end counter
             var intervalTimeInZone = zoneFormulars[0].TimeInZone;
-            var totalTimeInZone = zoneFormulars[0].TimeInZone;//Common timeInZone
+            var totalTimeInZone = TimeSpan.Zero;//Common timeInZone
             bool isInJunctions = false;
 
             foreach (var currentZoneFormular in zoneFormulars.Skip(1))
@@ -1503,6 +1503,8 @@ namespace ZalbeNex.Data.Routes
                 }
 
             }
+
+            totalTimeInZone += isInJunctions ? (endTime - startTime) : intervalTimeInZone;
 
             return totalTimeInZone;
         }
