@@ -71,12 +71,11 @@ namespace ZalbeNex.Data.Routes
                 periods.Add(period);
             }
 
-            // Periods fully inside the interval are added uncut.
-            periods.AddRange(this.Where(p => p.BeginDateTime >= beginDateTime && p.EndDateTime <= endDateTime));
+            // Periods strictly inside the interval are added uncut.
+            periods.AddRange(this.Where(p => p.BeginDateTime > beginDateTime && p.EndDateTime < endDateTime));
 
-            // Period that contains the interval end. When one period spans the whole interval it
-            // is matched here and at the start as two separate truncated objects.
-            period = this.Where(p => p.BeginDateTime < endDateTime && p.EndDateTime >= endDateTime).Select(p => p.Truncate(beginDateTime, endDateTime)).FirstOrDefault();
+            // Period that contains the interval end, unless it already contains the interval start.
+            period = this.Where(p => p.BeginDateTime > beginDateTime && p.BeginDateTime < endDateTime && p.EndDateTime >= endDateTime).Select(p => p.Truncate(beginDateTime, endDateTime)).FirstOrDefault();
             if (period != null)
             {
                 periods.Add(period);
