@@ -361,12 +361,14 @@ namespace ZalbeNex.Data.Routes
         public static RoutePoint FindNearestPoint(this List<RoutePoint> points, DateTime dt)
         {
             var point = new RoutePoint {DateTime = dt};
-            // On an empty list, rightBorder is -1 and the leaf scan reads points[0], which throws.
+            // An empty list has no nearest point, so null is returned.
+            if (points.Count == 0) return null;
             return FindPoint(points, 0, points.Count - 1, point);
         }
         
         public static RoutePoint FindNearestPoint(this List<RoutePoint> points, RoutePoint point)
         {
+            if (points.Count == 0) return null;
             return FindPoint(points, 0, points.Count - 1, point);
         }
 
