@@ -123,13 +123,18 @@ namespace ZalbeNex.Data.Routes
                 try
                 {
 
-                    // FileMode.Create overwrites an existing file. A failed write is logged and is
-                    // not rethrown to the caller.
-                    using (var ws = new FileStream(FileName, FileMode.Create))
+                    // The data is written to a temporary file that then replaces the existing file.
+                    // A failed write is logged and is not rethrown to the caller.
+                    var tempName = FileName + ".tmp";
+                    using (var ws = new FileStream(tempName, FileMode.Create))
                     {
                         var serializer = new XmlSerializer(typeof(RouteTrack));
                         serializer.Serialize(ws, this);
                     }
+                    if (File.Exists(FileName))
+                        File.Replace(tempName, FileName, null);
+                    else
+                        File.Move(tempName, FileName);
                 }
                 catch (Exception e)
                 {
