@@ -12,7 +12,7 @@ namespace ZalbeNex.Data.Routes
 {
     /// <summary>
     /// Route files listed by path in routes.cfg inside Dir. Dir stays empty if the directory could
-    /// not be created.
+    /// not be created or routes.cfg could not be read, and Save then writes nothing.
     /// </summary>
     public class RouteTrackCollection : CollectionBase, IEnumerable<RouteTrack>
     {
@@ -62,8 +62,9 @@ namespace ZalbeNex.Data.Routes
             }
             catch (Exception)
             {
-                // Any failure returns the tracks loaded up to that point.
-                return newItem;
+                // Any failure gives an empty collection with an empty Dir, so a later Save does
+                // not write routes.cfg over the routes that were not loaded.
+                return new RouteTrackCollection();
             }
             return newItem;
         }
@@ -96,7 +97,7 @@ namespace ZalbeNex.Data.Routes
                     XmlSerializer serializer2 = new XmlSerializer(typeof(List<string>));
                     serializer2.Serialize(fileStream, fileNames);
                 }
-                // Each track logs its own save errors. Other exceptions are discarded.
+                // Each track logs its own save errors. Other exceptions are passed on to the caller.
                 foreach (RouteTrack track in this)
                 {
                     track.Save();
@@ -104,6 +105,7 @@ namespace ZalbeNex.Data.Routes
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
