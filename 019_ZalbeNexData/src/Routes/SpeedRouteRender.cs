@@ -374,7 +374,8 @@ namespace ZalbeNex.Data.Routes
                     }
 
                     segment.Add(new PointF(x, y));
-                    lastPointSpeed = pointSpeed;
+                    if (pointSpeed != PointSpeed.Normal)
+                        lastPointSpeed = pointSpeed;
                 }
             }
 
