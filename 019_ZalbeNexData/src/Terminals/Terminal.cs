@@ -118,12 +118,12 @@ namespace ZalbeNex.Data.Terminals
                 LastPoint.IsDataFixed = Convert.ToBoolean(row[13]);
 
                 var bytes = row.ItemArray[7];
-                LastPoint.DIG_IO = Convert.ToUInt16(bytes);
+                LastPoint.DIG_IO = unchecked((ushort)Convert.ToInt64(bytes));
 
-                LastPoint.Ain[0] = Convert.ToUInt16(row[8]);
-                LastPoint.Ain[1] = Convert.ToUInt16(row[9]);
-                LastPoint.STAT0 = Convert.ToUInt16(row[10]);
-                LastPoint.STAT1 = Convert.ToUInt16(row[11]);
+                LastPoint.Ain[0] = unchecked((ushort)Convert.ToInt64(row[8]));
+                LastPoint.Ain[1] = unchecked((ushort)Convert.ToInt64(row[9]));
+                LastPoint.STAT0 = unchecked((ushort)Convert.ToInt64(row[10]));
+                LastPoint.STAT1 = unchecked((ushort)Convert.ToInt64(row[11]));
 
                 // The old coordinates are only refreshed when the whole row was read without
                 // error.
