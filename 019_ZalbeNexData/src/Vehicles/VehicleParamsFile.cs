@@ -99,6 +99,7 @@ namespace ZalbeNex.Data.Vehicles
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                newFile.FileName = "";
                 return newFile;
             }
 
