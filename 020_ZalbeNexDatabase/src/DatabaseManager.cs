@@ -20,6 +20,7 @@ namespace ZalbeNex.Database
         private Configuration _configuration;
         private ISessionFactory _factory;
         private string _connectionString;
+        private bool _isRepairing;
 
         public event Data.MapZones.MapZoneEventHandler ZoneAdded;
         public event Data.MapZones.MapZoneEventHandler ZoneRemoved;
@@ -29,13 +30,13 @@ namespace ZalbeNex.Database
         private void OnZoneAdded(GeoZone zone)
         {
             if (ZoneAdded == null) return;
-            ZoneAdded(this, new MapZoneEventArgs(zone.ToMapZone(), zone.Group.ToMapZoneGroup()));
+            ZoneAdded(this, new MapZoneEventArgs(zone.ToMapZone(), zone.Group == null ? null : zone.Group.ToMapZoneGroup()));
         }
 
         private void OnZoneRemoved(GeoZone zone)
         {
             if (ZoneRemoved == null) return;
-            ZoneRemoved(this, new MapZoneEventArgs(zone.ToMapZone(), zone.Group.ToMapZoneGroup()));
+            ZoneRemoved(this, new MapZoneEventArgs(zone.ToMapZone(), zone.Group == null ? null : zone.Group.ToMapZoneGroup()));
         }
 
         private void OnZoneChanged(GeoZone zone)
@@ -45,7 +46,7 @@ namespace ZalbeNex.Database
             // exists, no change event is raised.
             var thisZone = LoadGeoZone(zone.Id);
             if (thisZone == null) return;
-            ZoneChanged(this, new MapZoneChangedEventArgs(thisZone.ToMapZone(), zone.ToMapZone(), zone.Group.Name));
+            ZoneChanged(this, new MapZoneChangedEventArgs(thisZone.ToMapZone(), zone.ToMapZone(), zone.Group == null ? null : zone.Group.Name));
         }
 
         private void Load()
@@ -653,6 +654,7 @@ namespace ZalbeNex.Database
             }
             catch (Exception)
             {
+                if (_isRepairing) throw;
                 // Any failure in the save, including one after the in-memory lists were changed,
                 // is taken as a generator clash and handed to the repair, which calls this method
                 // again.
@@ -839,12 +841,20 @@ namespace ZalbeNex.Database
         {
             Logger.Info("Попытка починить базу");
 
-            RepairTerminalTable();
-            RepairVehiclesTable();
+            _isRepairing = true;
+            try
+            {
+                RepairTerminalTable();
+                RepairVehiclesTable();
 
-            // Retries the whole save after both generators are moved; the catch in Save calls this
-            // method again, so every further failure repeats the repair and the retry.
-            Save(mo);
+                // Retries the whole save once after both generators are moved; a failure of the
+                // retry is passed on to the caller.
+                Save(mo);
+            }
+            finally
+            {
+                _isRepairing = false;
+            }
         }
 
         public void RepairTerminalTable()

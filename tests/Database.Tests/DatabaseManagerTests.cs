@@ -83,6 +83,18 @@ namespace Database.Tests
         }
 
         [Fact]
+        public void AVehicleTheRepairCannotHelpIsRefusedAfterOneRetry()
+        {
+            using (var db = new TestDatabase())
+            {
+                var manager = InstallTests.Install(db);
+                // A registration number longer than its column fails whatever the generators hold.
+                var mo = new MonitoringObjectDao { Terminal = new Terminal { Serial = "1001" }, Vehicle = new Vehicle { GosNumber = new string('A', 300) } };
+                Assert.Throws<NHibernate.Exceptions.GenericADOException>(() => manager.Save(mo));
+            }
+        }
+
+        [Fact]
         public void GeneratorsBehindTheTablesAreRepairedAlsoWhenTheTablesAreEmpty()
         {
             using (var db = new TestDatabase())
