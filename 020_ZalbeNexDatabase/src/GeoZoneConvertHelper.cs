@@ -82,6 +82,7 @@ namespace ZalbeNex.Database {
                 }
                 daoGeoZoneGroup.Name = geoZoneGroup.Name;
                 daoGeoZoneGroup.ZoomLevel = geoZoneGroup.ZoomLevel;
+                daoGeoZoneGroup.Id = daoGeoZoneGroup.UniqueId.GetHashCode();
 
                 foreach (var geoZone in geoZoneGroup.GeoZones) {
                     GeoZone daoGeoZone = new GeoZone();
