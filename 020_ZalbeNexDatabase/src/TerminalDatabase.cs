@@ -78,9 +78,9 @@ namespace ZalbeNex.Database
             }
             catch (Exception ex)
             {
-                // Save failures are only logged, so the caller never learns that the data was not
-                // stored.
+                // Save failures are logged and passed on to the caller.
                 Logger.WarnException("Ошибка при сохранении данных в лог.", ex);
+                throw;
             }
         }
 
@@ -263,9 +263,6 @@ namespace ZalbeNex.Database
             {
                 throw;
             }
-            catch (Exception)
-            {
-            }
             finally
             {
                 if (reader != null)
@@ -367,6 +364,7 @@ namespace ZalbeNex.Database
             }
             catch (Exception)
             {
+                isLoadingResult = false;
             }
             finally
             {
