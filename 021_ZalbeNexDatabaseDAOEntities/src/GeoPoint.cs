@@ -36,6 +36,7 @@ namespace ZalbeNex.Database.DAO.Entities
         public GeoPoint(int pId, GeoZone pGeoZone)
         {
             _id = pId;
+            _geozone = pGeoZone;
         }
         public GeoPoint(int pId)
         {
