@@ -94,7 +94,7 @@ namespace ZalbeNex.FuelTanksControl
 					}
 				}
 			}
-			if (result.Last().AverageFuelValues.Last() == AverageFuelValues.Last())
+			if (result.Last().AverageFuelValues.Last().Date == AverageFuelValues.Last().Date)
 			{
 				result.Last().IsInInterval = false;
 			}
