@@ -85,7 +85,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
             // slope.
             var m01 = (float)((y1 - y0) / (x1 - x0));
             var m12 = (float)((y2 - y1) / (x2 - x1));
-            var tg = Math.Tan((m12 - m01) / (1 + m01 * m12));
+            var tg = (m12 - m01) / (1 + m01 * m12);
 
             return ToDegrees(Math.Atan(tg)); 
         }
