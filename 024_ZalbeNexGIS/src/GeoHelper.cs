@@ -245,9 +245,9 @@ namespace ZalbeNex.GIS
                 return 1;
             if (zoom == 256000000)
                 return 0;
-            // The fallback is 1000000, not a zoom level, so callers get a value far outside the 0
-            // to 20 range when no table entry matches.
-            return 1000000;
+            // The fallback is zoom 8, the level whose scale is 1000000, matching the fallback of
+            // ConvertToScoutZoomLevel when no table entry matches.
+            return 8;
         }
         #endregion Methods 
     }
