@@ -55,7 +55,7 @@ namespace ZalbeNex.GIS.Ingit
             {
                 if (File.Exists(fileName))
                 {
-                    using (var stream = new FileStream(fileName, FileMode.Open))
+                    using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
                         var serializer = new XmlSerializer(typeof(IngitMapControlConfig));
                         res = (IngitMapControlConfig)serializer.Deserialize(stream);

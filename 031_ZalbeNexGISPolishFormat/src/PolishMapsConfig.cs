@@ -58,7 +58,7 @@ namespace ZalbeNex.GIS.PolishFormat
             {
                 if (File.Exists(fileName))
                 {
-                    using (var fs = new FileStream(fileName, FileMode.Open))
+                    using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
                         var serializer = new XmlSerializer(typeof(PolishMapsConfig));
                         res = (PolishMapsConfig)serializer.Deserialize(fs);

@@ -57,7 +57,7 @@ namespace ZalbeNex.GIS.Resident
             {
                 if (File.Exists(fileName))
                 {
-                    using (var fs = new FileStream(fileName, FileMode.Open))
+                    using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
 
                         var serializer = new XmlSerializer(typeof(ResidentMapsConfig));

@@ -77,7 +77,7 @@ namespace ZalbeNex.Data.Vehicles
 
                 if (File.Exists(fileName))
                 {
-                    using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                    using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
                         XmlSerializer xs = new XmlSerializer(typeof(VehicleParamsFile));
                         newFile = (VehicleParamsFile)xs.Deserialize(fs);

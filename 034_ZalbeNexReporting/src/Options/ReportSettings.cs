@@ -101,7 +101,7 @@ namespace ZalbeNex.Reporting.Options
                 if (System.IO.File.Exists(fileName))
                 {
                     using (System.IO.FileStream fs =
-                        new System.IO.FileStream(fileName, System.IO.FileMode.Open))
+                        new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                     {
                         System.Xml.Serialization.XmlSerializer ser =
                             new System.Xml.Serialization.XmlSerializer(typeof(ReportSettingsFile));

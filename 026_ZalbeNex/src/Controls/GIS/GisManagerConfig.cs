@@ -53,7 +53,7 @@ namespace ZalbeNex.Controls.GIS
 
         public static void Load()
         {
-            using (var stream = new FileStream(FileName, FileMode.Open))
+            using (var stream = new FileStream(FileName, FileMode.Open, FileAccess.Read))
             {
                 var serializer = new XmlSerializer(typeof(GisManagerConfig));
                 _instance = (GisManagerConfig)serializer.Deserialize(stream);

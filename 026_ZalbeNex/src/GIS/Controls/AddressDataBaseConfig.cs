@@ -71,7 +71,7 @@ namespace ZalbeNex.GIS.Controls
             {
                 if (File.Exists(fileName))
                 {
-                    using (var stream = new FileStream(fileName, FileMode.Open))
+                    using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
                         var sw = new XmlSerializer(typeof (AddressDataBaseConfig));
                         // DTDs are refused and no resolver is given, so the document cannot pull

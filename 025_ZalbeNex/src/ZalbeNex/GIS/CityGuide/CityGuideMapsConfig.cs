@@ -54,7 +54,7 @@ namespace ZalbeNex.GIS.CityGuide
 			{
 				if (File.Exists(fileName))
 				{
-					using (FileStream rd = new FileStream(fileName, FileMode.Open))
+					using (FileStream rd = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 					{
 						XmlSerializer xs = new XmlSerializer(typeof(CityGuideMapsConfig));
 						cfg = (CityGuideMapsConfig) xs.Deserialize(rd);
