@@ -119,6 +119,8 @@ namespace ZalbeNex.GIS.Controls
 		public static Int32 ToInt32(this Byte[] buffer, Int32 size)
 		{
 			// Bytes are folded most significant first, so EF BB BF gives 0xEFBBBF.
+			if (buffer.Length < size)
+				return -1;
 			var result = (Int32)buffer[0];
 			for (int i = 1; i < size; i++)
 				result = (result << 8) + buffer[i];
