@@ -205,8 +205,8 @@ namespace ZalbeNex.GIS.Controls.Forms
                 using (var connection = new SQLiteConnection(string.Format("Data Source={0};Version=3;New=False;Compress=True;", datasource))
                        )
                 {
-                    // Errors during open or read are swallowed here, so the outer handler only
-                    // sees failures from building or disposing the connection.
+                    // Errors during open or read are wrapped and passed on, so the outer handler
+                    // always finds the original error as the inner exception.
                     try
                     {
                         connection.Open();
@@ -230,8 +230,9 @@ namespace ZalbeNex.GIS.Controls.Forms
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        throw new Exception(ex.Message, ex);
                     }
                     finally
                     {
@@ -305,6 +306,10 @@ namespace ZalbeNex.GIS.Controls.Forms
         {
             // Decompresses the .bz2 download byte by byte into a file named without the .bz2
             // suffix.
+            if (e.Error != null || e.Cancelled)
+            {
+                return;
+            }
             var fs = File.OpenRead(this._downloadedFilename);
             var bz2Stream = new BZip2InputStream(fs);
             var filename = this._downloadedFilename.Replace(".bz2", "");
