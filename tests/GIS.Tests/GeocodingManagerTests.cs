@@ -15,6 +15,7 @@ namespace GIS.Tests
         {
             var configFile = AppDomain.CurrentDomain.BaseDirectory + "AddressDataBaseConfig.xml";
             var dbFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db3");
+            var otherDbFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db3");
             try
             {
                 // A town (its bounds and centre), a street of it and a house on the street, in a new address database.
@@ -28,8 +29,10 @@ namespace GIS.Tests
                     Insert(connection, "INSERT INTO Streets (Text, SettlmentId) VALUES (@p0, @p1)", "Советская площадь", 1);
                     Insert(connection, "INSERT INTO Buildings (Text, StreetId, Lat, Lon) VALUES (@p0, @p1, @p2, @p3)", "12", 1, 56.3310, 36.7290);
                 }
+                // A second address database of the same area, with no houses.
+                new SqlCeManager(string.Format("Data Source={0};Version=3;", otherDbFile), otherDbFile);
                 var config = AddressDataBaseConfig.Load(configFile);
-                config.AddressDatabases = new List<AddressDb> { new AddressDb(dbFile, 55, 35, 58, 38, 0, "Клин") };
+                config.AddressDatabases = new List<AddressDb> { new AddressDb(dbFile, 55, 35, 58, 38, 0, "Клин"), new AddressDb(otherDbFile, 55, 35, 58, 38, 0, "Клин 2") };
                 config.Save();
 
                 var geocoding = new GeocodingManager();
@@ -40,6 +43,8 @@ namespace GIS.Tests
                 var nearest = geocoding.FindNearestSettlement(56.45, 36.72);
                 Assert.StartsWith("нас. п. Клин(13", nearest);
                 Assert.EndsWith("км)", nearest);
+                // The town's house is found again after that.
+                Assert.Equal("Советская площадь, 12, Клин", geocoding.FindNearestAddress(56.3312, 36.7293));
                 // Far from the database: nothing.
                 Assert.Equal("0", geocoding.FindNearestAddress(59.94, 30.31));
                 Assert.Equal("0", geocoding.FindNearestSettlement(59.94, 30.31));
@@ -48,6 +53,7 @@ namespace GIS.Tests
             {
                 SQLiteConnection.ClearAllPools();
                 File.Delete(dbFile);
+                File.Delete(otherDbFile);
                 File.Delete(configFile);
             }
         }

@@ -303,6 +303,7 @@ namespace ZalbeNex.GIS.Controls
             // using the area GetDbPath and its queue. Unlike FindNearestAddress it does not retry
             // the queued databases.
             settlement = LoadSettlements(lon - 0.5, lat - 0.5, lon + 0.5, lat + 0.5);
+            _tempaddDbList.Clear();
             if (settlement.Count > 0)
             {
                 var results = settlement.Select(
@@ -350,6 +351,7 @@ namespace ZalbeNex.GIS.Controls
             }
 
             settlement = LoadSettlements(lon - 0.5, lat - 0.5, lon + 0.5, lat + 0.5);
+            _tempaddDbList.Clear();
             if (settlement.Count > 0)
             {
                 var results = settlement.Select(
