@@ -115,6 +115,8 @@ namespace GIS.Tests
             Assert.Equal(0, ingit.SearchAddress("Невский пр., 1", out lat, out lon));
 
             Assert.Equal("Тверская ул., 1", gis.GetPointAddress(55.7565, 37.612, false));
+            // Searched in the zones too, where the firm has none.
+            Assert.Equal("Тверская ул., 1", gis.GetPointAddress(55.7565, 37.612, true));
         }
     
         [Fact]

@@ -301,10 +301,14 @@ namespace ZalbeNex.GIS.Controls
 						// suffix.
 						range = Math.Round(settlementInfo.Stage, 2) + Resources.GisManager_km;
 
-						// course1 is the absolute difference between the bearing to the settlement
-						// and the vehicle heading, with no wrap-around at 360. For example, a
-						// bearing of 10 and a heading of 350 gives 340, not 20.
+						// course1 is the smaller angle between the bearing to the settlement and
+						// the vehicle heading, wrapped at 360. For example, a bearing of 10 and a
+						// heading of 350 gives 20.
 						var course1 = Math.Abs(settlementInfo.Course - course);
+						if (course1 > 180)
+						{
+							course1 = 360 - course1;
+						}
 						// When moving roughly toward the settlement (difference under 80), the
 						// heading is turned by 180 so the direction names the side the vehicle
 						// approaches from. Otherwise the heading is kept. When standing, the
@@ -408,7 +412,7 @@ namespace ZalbeNex.GIS.Controls
 			{
 				lock (_syncObject)
 				{
-					sPointAddress = FindZoneName(GeoZoneGroupCollection, lat, lon);
+					sPointAddress = GeoZoneGroupCollection != null ? FindZoneName(GeoZoneGroupCollection, lat, lon) : "";
 				}
 				if (sPointAddress != "")
 				{
