@@ -619,9 +619,11 @@ namespace ZalbeNex.GIS.Controls
                     DrawTunnelPoint(g, p);
                 }
                
-                // Needs at least one point; with an empty list, indexing the last element throws,
-                // and the pen and smoothing mode are then not restored.
-                g.DrawLine(pen, points[points.Length - 1], nextPoint);
+                // The line to nextPoint is drawn only once at least one point exists.
+                if (points.Length > 0)
+                {
+                    g.DrawLine(pen, points[points.Length - 1], nextPoint);
+                }
                 g.SmoothingMode = smoothingMode;
                 pen.Dispose();
             }   
