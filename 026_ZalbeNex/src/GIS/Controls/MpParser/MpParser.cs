@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -319,15 +320,16 @@ namespace ZalbeNex.GIS.Controls.MpParser
             double lat1 = 0.0;
             double lat2 = 0.0;
 
-            if (buildings.Count > 0)
+            if (buildings.Any(x => x.Lat != string.Empty && x.Lon != string.Empty))
             {
                 var lons = new List<double>();
                 var lats = new List<double>();
 
                 foreach (var b in buildings)
                 {
-                    lons.Add(Convert.ToDouble(b.Lon.Replace(".", ",")));
-                    lats.Add(Convert.ToDouble(b.Lat.Replace(".", ",")));
+                    if (b.Lat == string.Empty || b.Lon == string.Empty) continue;
+                    lons.Add(Convert.ToDouble(b.Lon, CultureInfo.InvariantCulture));
+                    lats.Add(Convert.ToDouble(b.Lat, CultureInfo.InvariantCulture));
                 }
                 lons.Sort();
                 lats.Sort();
@@ -391,15 +393,16 @@ namespace ZalbeNex.GIS.Controls.MpParser
                         && (set.Last().Lon1 == "0")
                         && (set.Last().Lon2 == "0")
                         && (set.Last().Latcx == "0")
-                        && (set.Last().Loncx == "0"))
+                        && (set.Last().Loncx == "0")
+                        && (lat != string.Empty) && (lng != string.Empty))
                     {
                         // This makes a box of ±0.05 degrees around the point. For lat 52.10 it
                         // gives Lat1 52.15 and Lat2 52.05, so Lat1 is the north edge, the same as
                         // in CalcBounds.
-                        set.Last().Lat1 = (Convert.ToDouble(lat.Replace(".", ",")) + 0.05).ToString();
-                        set.Last().Lat2 = (Convert.ToDouble(lat.Replace(".", ",")) - 0.05).ToString();
-                        set.Last().Lon1 = (Convert.ToDouble(lng.Replace(".", ",")) - 0.05).ToString();
-                        set.Last().Lon2 = (Convert.ToDouble(lng.Replace(".", ",")) + 0.05).ToString();
+                        set.Last().Lat1 = (Convert.ToDouble(lat, CultureInfo.InvariantCulture) + 0.05).ToString();
+                        set.Last().Lat2 = (Convert.ToDouble(lat, CultureInfo.InvariantCulture) - 0.05).ToString();
+                        set.Last().Lon1 = (Convert.ToDouble(lng, CultureInfo.InvariantCulture) - 0.05).ToString();
+                        set.Last().Lon2 = (Convert.ToDouble(lng, CultureInfo.InvariantCulture) + 0.05).ToString();
                         set.Last().Loncx = lng;
                         set.Last().Latcx = lat;
                     }
@@ -788,15 +791,16 @@ namespace ZalbeNex.GIS.Controls.MpParser
             double lat1 = 0.0;
             double lat2 = 0.0;
 
-            if (Buildings.Count > 0)
+            if (Buildings.Any(x => x.Lat != string.Empty && x.Lon != string.Empty))
             {
                 var lons = new List<double>();
                 var lats = new List<double>();
 
                 foreach (var b in Buildings)
                 {
-                    lons.Add(Convert.ToDouble(b.Lon.Replace(".", ",")));
-                    lats.Add(Convert.ToDouble(b.Lat.Replace(".", ",")));
+                    if (b.Lat == string.Empty || b.Lon == string.Empty) continue;
+                    lons.Add(Convert.ToDouble(b.Lon, CultureInfo.InvariantCulture));
+                    lats.Add(Convert.ToDouble(b.Lat, CultureInfo.InvariantCulture));
                 }
                 lons.Sort();
                 lats.Sort();
