@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using System.IO;
+using System.Globalization;
 
 namespace ZalbeNex.GIS.Controls.MpParser
 {
@@ -21,11 +22,13 @@ namespace ZalbeNex.GIS.Controls.MpParser
         {
             var ret = new List<Bulding>();
 
-            var d = File.OpenRead(fileName);
-            var r = new StreamReader(d);
-
-            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
-            var xdoc = XDocument.Load(XmlReader.Create(r, settings)); 
+            XDocument xdoc;
+            using (var d = File.OpenRead(fileName))
+            using (var r = new StreamReader(d))
+            {
+                var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
+                xdoc = XDocument.Load(XmlReader.Create(r, settings));
+            }
             // Every <tag> must have a "k" attribute, or .Value throws. The whole file is loaded
             // into memory.
             var tags = xdoc.Root.Descendants("tag").Where(t => t.Attribute("k").Value =="addr:housenumber");
@@ -38,8 +41,8 @@ namespace ZalbeNex.GIS.Controls.MpParser
                 // kept only if it has addr:street, and addr:city is optional.
                 if (parent.Name == "node")
                 {
-                    // The OSM lat/lon use '.', which ParseDescription later turns into ',' before
-                    // parsing.
+                    // The OSM lat/lon use '.', which ParseDescription later parses with the
+                    // invariant culture.
                     b.Lon = parent.Attribute("lon").Value;
                     b.Lat = parent.Attribute("lat").Value;
                     var a = parent.Descendants("tag").Where(t => t.Attribute("k").Value == "addr:housenumber").FirstOrDefault();
@@ -136,8 +139,8 @@ namespace ZalbeNex.GIS.Controls.MpParser
 
                 foreach (var b in buildings)
                 {
-                    lons.Add(Convert.ToDouble(b.Lon.Replace(".", ",")));
-                    lats.Add(Convert.ToDouble(b.Lat.Replace(".", ",")));
+                    lons.Add(Convert.ToDouble(b.Lon, CultureInfo.InvariantCulture));
+                    lats.Add(Convert.ToDouble(b.Lat, CultureInfo.InvariantCulture));
                 }
                 lons.Sort();
                 lats.Sort();
