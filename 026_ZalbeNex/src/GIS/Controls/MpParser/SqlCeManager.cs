@@ -129,6 +129,7 @@ namespace ZalbeNex.GIS.Controls.MpParser
                     catch (SQLiteException ex)
                     {
                         Console.WriteLine(ex.Message);
+                        throw;
                     }
                 }
             }
