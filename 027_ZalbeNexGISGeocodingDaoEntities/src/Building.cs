@@ -37,6 +37,7 @@ namespace ZalbeNex.GIS.GeocodingDao.Entities
 
         public Building( Street pStreetId )
         {
+            this._streetid = pStreetId;
         }
 
         /// <summary>

@@ -28,6 +28,7 @@ namespace ZalbeNex.GIS.GeocodingDao.Entities
 
         public Street( Settlement pSettlmentId )
         {
+            this._settlmentid = pSettlmentId;
         }
 
         /// <summary>
