@@ -198,7 +198,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 			{
 				if (File.Exists(fileName))
 				{
-					using (FileStream configFileStream = new FileStream(fileName, FileMode.Open))
+					using (FileStream configFileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 					{
 						XmlSerializer serializer = new XmlSerializer(typeof(GoogleMapsConfig));
 						// The serializer builds a new object through the default constructor, so
