@@ -178,6 +178,13 @@ namespace ZalbeNex.GIS.GoogleMaps
             connStrLabel.Enabled = useGmapSecondaryCacheCheckBox.Checked;
             connStrTextBox.Enabled = useGmapSecondaryCacheCheckBox.Checked;
             changeConnStrButton.Enabled = useGmapSecondaryCacheCheckBox.Checked;
+
+            // The database cache is off when the stored connection string is empty, so clearing
+            // the box here writes that state back to the config through TextChanged.
+            if (!useGmapSecondaryCacheCheckBox.Checked)
+            {
+                connStrTextBox.Text = string.Empty;
+            }
         }
 
         private void changeConnStrButton_Click(object sender, EventArgs e)
