@@ -13,6 +13,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
         private _IGWControlEvents_SinkHelper EventSinkHelper;
         private IConnectionPoint ConnectionPoint;
         private int ConnectionCount;
+        private System.Collections.Generic.List<Delegate> AddedHandlers = new System.Collections.Generic.List<Delegate>();
 
         private _IGWControlEvents_EventProvider(object CPContainer)
         {
@@ -47,6 +48,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                 // The count restarts with each fresh connection, so adds made before an earlier
                 // disconnect are not counted.
                 this.ConnectionCount = 0;
+                this.AddedHandlers.Clear();
                 // This IID selects the control's event interface. It must match the interface the
                 // sink implements, or FindConnectionPoint fails.
                 Guid iid = new Guid("{FA7A5EB1-D402-11D2-A719-00C00CB08F5B}");
@@ -83,9 +85,8 @@ namespace ZalbeNex.GIS.Ingit.GWX5
 
         private void CheckDisconnect()
         {
-            // The count falls once per remove, even when the removed handler was never added. For
-            // example, two adds followed by two removes of the same handler gives 0 and
-            // disconnects, while handlers on other events are dropped along with it.
+            // Runs only after the remove of a handler added through this provider. For example,
+            // two adds followed by two removes of the same handler gives 0 and disconnects.
             this.ConnectionCount--;
             if (this.ConnectionCount <= 0)
             {
@@ -107,6 +108,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     // The count rises only after the subscription succeeds. If an exception is
                     // thrown earlier, it is swallowed and the count stays as it was.
                     this.ConnectionCount++;
+                    this.AddedHandlers.Add(value);
                 }
                 catch (Exception)
                 {
@@ -123,7 +125,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     try
                     {
                         this.EventSinkHelper.MouseActionDelegate -= value;
-                        this.CheckDisconnect();
+                        if (this.AddedHandlers.Remove(value)) this.CheckDisconnect();
                     }
                     catch (Exception)
                     {
@@ -143,6 +145,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     this.Connect();
                     this.EventSinkHelper.SelfDrawDelegate += value;
                     this.ConnectionCount++;
+                    this.AddedHandlers.Add(value);
                 }
                 catch (Exception)
                 {
@@ -157,7 +160,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     try
                     {
                         this.EventSinkHelper.SelfDrawDelegate -= value;
-                        this.CheckDisconnect();
+                        if (this.AddedHandlers.Remove(value)) this.CheckDisconnect();
                     }
                     catch (Exception)
                     {
@@ -177,6 +180,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     this.Connect();
                     this.EventSinkHelper.SelectDelegate += value;
                     this.ConnectionCount++;
+                    this.AddedHandlers.Add(value);
                 }
                 catch (Exception)
                 {
@@ -191,7 +195,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     try
                     {
                         this.EventSinkHelper.SelectDelegate -= value;
-                        this.CheckDisconnect();
+                        if (this.AddedHandlers.Remove(value)) this.CheckDisconnect();
                     }
                     catch (Exception)
                     {
@@ -211,6 +215,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     this.Connect();
                     this.EventSinkHelper.KeyboardActionDelegate += value;
                     this.ConnectionCount++;
+                    this.AddedHandlers.Add(value);
                 }
                 catch (Exception)
                 {
@@ -225,7 +230,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     try
                     {
                         this.EventSinkHelper.KeyboardActionDelegate -= value;
-                        this.CheckDisconnect();
+                        if (this.AddedHandlers.Remove(value)) this.CheckDisconnect();
                     }
                     catch (Exception)
                     {
@@ -245,6 +250,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     this.Connect();
                     this.EventSinkHelper.RouteProgressDelegate += value;
                     this.ConnectionCount++;
+                    this.AddedHandlers.Add(value);
                 }
                 catch (Exception)
                 {
@@ -259,7 +265,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     try
                     {
                         this.EventSinkHelper.RouteProgressDelegate -= value;
-                        this.CheckDisconnect();
+                        if (this.AddedHandlers.Remove(value)) this.CheckDisconnect();
                     }
                     catch (Exception)
                     {
@@ -279,6 +285,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     this.Connect();
                     this.EventSinkHelper.DrawCoordGridDelegate += value;
                     this.ConnectionCount++;
+                    this.AddedHandlers.Add(value);
                 }
                 catch (Exception)
                 {
@@ -293,7 +300,7 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                     try
                     {
                         this.EventSinkHelper.DrawCoordGridDelegate -= value;
-                        this.CheckDisconnect();
+                        if (this.AddedHandlers.Remove(value)) this.CheckDisconnect();
                     }
                     catch (Exception)
                     {

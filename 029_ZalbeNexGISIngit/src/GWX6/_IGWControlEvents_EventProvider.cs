@@ -18,6 +18,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         /// released only when it falls to zero.
         /// </summary>
         private int ConnectionCount;
+        private System.Collections.Generic.List<System.Delegate> AddedHandlers = new System.Collections.Generic.List<System.Delegate>();
 
         /// <summary>
         /// The argument must implement IConnectionPointContainer, or the cast throws here.
@@ -52,6 +53,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             if (ConnectionPoint == null)
             {
                 ConnectionCount = 0;
+                AddedHandlers.Clear();
                 // Interface ID of the control's event interface; it must match what the control
                 // exposes or FindConnectionPoint fails.
                 System.Guid temptypeid = new System.Guid("FA7A5EB1-D402-11D2-A719-00C00CB08F5B");
@@ -87,8 +89,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         }
 
         /// <summary>
-        /// Runs after every remove, even if that handler was never added, so extra removes can end
-        /// the connection early.
+        /// Runs after a remove only when that handler had been added through this provider.
         /// </summary>
         private void CheckDisconnect()
         {
@@ -108,6 +109,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     Connect();
                     EventSinkHelper.MouseActionDelegate += value;
                     ConnectionCount++;
+                    AddedHandlers.Add(value);
                 }
                 catch
                 {
@@ -124,7 +126,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     try
                     {
                         EventSinkHelper.MouseActionDelegate -= value;
-                        CheckDisconnect();
+                        if (AddedHandlers.Remove(value)) CheckDisconnect();
                     }
                     catch
                     {
@@ -144,6 +146,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     Connect();
                     EventSinkHelper.SelfDrawDelegate += value;
                     ConnectionCount++;
+                    AddedHandlers.Add(value);
                 }
                 catch
                 {
@@ -158,7 +161,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     try
                     {
                         EventSinkHelper.SelfDrawDelegate -= value;
-                        CheckDisconnect();
+                        if (AddedHandlers.Remove(value)) CheckDisconnect();
                     }
                     catch
                     {
@@ -178,6 +181,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     Connect();
                     EventSinkHelper.SelectDelegate += value;
                     ConnectionCount++;
+                    AddedHandlers.Add(value);
                 }
                 catch
                 {
@@ -192,7 +196,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     try
                     {
                         EventSinkHelper.SelectDelegate -= value;
-                        CheckDisconnect();
+                        if (AddedHandlers.Remove(value)) CheckDisconnect();
                     }
                     catch
                     {
@@ -212,6 +216,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     Connect();
                     EventSinkHelper.KeyboardActionDelegate += value;
                     ConnectionCount++;
+                    AddedHandlers.Add(value);
                 }
                 catch
                 {
@@ -226,7 +231,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     try
                     {
                         EventSinkHelper.KeyboardActionDelegate -= value;
-                        CheckDisconnect();
+                        if (AddedHandlers.Remove(value)) CheckDisconnect();
                     }
                     catch
                     {
@@ -246,6 +251,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     Connect();
                     EventSinkHelper.RouteProgressDelegate += value;
                     ConnectionCount++;
+                    AddedHandlers.Add(value);
                 }
                 catch
                 {
@@ -260,7 +266,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     try
                     {
                         EventSinkHelper.RouteProgressDelegate -= value;
-                        CheckDisconnect();
+                        if (AddedHandlers.Remove(value)) CheckDisconnect();
                     }
                     catch
                     {
@@ -280,6 +286,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     Connect();
                     EventSinkHelper.DrawCoordGridDelegate += value;
                     ConnectionCount++;
+                    AddedHandlers.Add(value);
                 }
                 catch
                 {
@@ -294,7 +301,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                     try
                     {
                         EventSinkHelper.DrawCoordGridDelegate -= value;
-                        CheckDisconnect();
+                        if (AddedHandlers.Remove(value)) CheckDisconnect();
                     }
                     catch
                     {
