@@ -309,6 +309,9 @@ namespace ZalbeNex.GIS.Ingit
 
 			#region Ищем соотношение изменения координат с экраном и находим центральную точку относительно пересчета в географический координат
 
+			if (minLat > tmpResult)
+				return;
+
 			double maxPolyLat = tmpResult;
 			double maxPolyLon = maxLon;
 			double polyLatDiff = maxPolyLat - minLat;

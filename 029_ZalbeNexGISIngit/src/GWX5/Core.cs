@@ -393,8 +393,8 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             double WWidth = Math.Abs(EastLon - WestLon);
 
             // Minimums start at 1000 and maximums at 0, so only points with non-negative
-            // coordinates below 1000 move these bounds. If no point passes the map check, the span
-            // comes out negative and the centre lands at 500.
+            // coordinates below 1000 move these bounds. If no point passes the map check, the view
+            // is left as it is.
             double MaxLat = 0, MaxLon = 0, MinLat = 1000, MinLon = 1000;
             foreach (GeoPoint geoPoint in geoPoins)
             {
@@ -420,6 +420,10 @@ namespace ZalbeNex.GIS.Ingit.GWX5
                         MinLon = geoPoint.Lon;
                     }
                 }
+            }
+            if (MinLat > MaxLat)
+            {
+                return;
             }
             double xxx = (MaxLat - MinLat);
             double yyy = (MaxLon - MinLon);

@@ -448,8 +448,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
 
             foreach (var geoPoin in geoPoins)
             {
-                // Points outside the map are ignored. If none remain, the min and max sentinels
-                // stay in place and the resulting scale and centre are meaningless.
+                // Points outside the map are ignored. If none remain, the view is left as it is.
                 if (GisHelper.CheckPointInMap(this, geoPoin.Lat, geoPoin.Lon))
                 {
                     if (geoPoin.Lat > maxLatMap) maxLatMap = geoPoin.Lat;
@@ -461,6 +460,11 @@ namespace ZalbeNex.GIS.Ingit.GWX6
                 }
             }
 
+
+            if (minLatMap > maxLatMap)
+            {
+                return;
+            }
 
             var fullLenLatMap = maxLatMap - minLatMap;
             var fullLenLonMap = maxLonMap - minLonMap;
