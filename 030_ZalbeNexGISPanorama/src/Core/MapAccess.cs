@@ -479,11 +479,19 @@ namespace ZalbeNex.GIS.Panorama.Core
         static extern IntPtr mapSemanticName(int hobj, int number); //EXEC22 MAPENTRY LPPANORAMACHAR mapSemanticName(int hobj, int number)
 
         /// <summary>
-        /// place is declared as an out string rather than a buffer, unlike the semantic value calls
-        /// below that fill a StringBuilder.
+        /// place is declared as an out string; the native side fills a buffer of maxsize characters,
+        /// like the semantic value calls below, and its text is copied into place.
         /// </summary>
-        [DllImport(GisLibrary, CharSet = CharSet.Ansi)]
-        public static extern int mapSemanticCodeValue(int info, int code, out string place, int maxsize, int number);
+        public static int mapSemanticCodeValue(int info, int code, out string place, int maxsize, int number)
+        {
+            StringBuilder sb = new StringBuilder(Math.Max(maxsize, 1));
+            int result = mapSemanticCodeValueBuffer(info, code, sb, maxsize, number);
+            place = sb.ToString();
+            return result;
+        }
+
+        [DllImport(GisLibrary, CharSet = CharSet.Ansi, EntryPoint = "mapSemanticCodeValue")]
+        static extern int mapSemanticCodeValueBuffer(int info, int code, StringBuilder place, int maxsize, int number);
 
         [DllImport(GisLibrary, CharSet = CharSet.Ansi)]
         public static extern int mapSemanticCode(int info, int number); //EXEC22 MAPENTRY mapSemanticCode(int hobj, int number)
