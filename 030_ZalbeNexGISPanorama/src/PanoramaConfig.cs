@@ -50,7 +50,7 @@ namespace ZalbeNex.GIS.Panorama
 			{
 				if (File.Exists(fileName))
 				{
-					using(FileStream st = new FileStream(fileName, FileMode.Open))
+					using(FileStream st = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 					{
 						System.Xml.Serialization.XmlSerializer sz=
 							new System.Xml.Serialization.XmlSerializer(typeof(PanoramaConfig));
