@@ -303,18 +303,18 @@ namespace ZalbeNex.GIS.Panorama
         }
 
         /// <summary>
-        /// Returns the corners of the whole map picture size, measured from the current mapTop
-        /// rather than from the visible client area.
+        /// Returns the corners of the whole map picture, from its origin to its full size,
+        /// whatever the current mapTop is.
         /// </summary>
         public GeoFrame GetGeoFrame()
         {
             GeoFrame frame = new GeoFrame();
             double northLat;
             double westLon;
-            this.Dev2Geo(0, 0, out northLat, out westLon);
+            this.Dev2Geo(-this.mapTop.X, -this.mapTop.Y, out northLat, out westLon);
             double southLat;
             double eastLon;
-            this.Dev2Geo(this.MapPictureWidth, this.MapPictureHeight, out southLat, out eastLon);
+            this.Dev2Geo(this.MapPictureWidth - this.mapTop.X, this.MapPictureHeight - this.mapTop.Y, out southLat, out eastLon);
             frame.NorthLat = northLat;
             frame.SouthLat = southLat;
             frame.WestLon = westLon;
@@ -448,7 +448,8 @@ namespace ZalbeNex.GIS.Panorama
                     Win32.BitBlt(opHdc, 0, 0, _viewBuffer.Width, _viewBuffer.Height, hdcMem, 0, 0, 0xcc0020);
                     Win32.SelectObject(hdcMem, hPrevBitmap);
                     // The buffer is rebuilt from the scrolled HBITMAP before that handle is
-                    // deleted. The previous Bitmap object is replaced here without Dispose.
+                    // deleted. The previous Bitmap object is disposed before it is replaced.
+                    _viewBuffer.Dispose();
                     _viewBuffer = Image.FromHbitmap(hBitmap);
                     Win32.DeleteObject(hBitmap);
                     Win32.DeleteDC(hdcMem);
@@ -761,6 +762,10 @@ namespace ZalbeNex.GIS.Panorama
                             minLon = point.Lon;
                         }
                     }
+                }
+                if (minLat > maxLat || minLon > maxLon)
+                {
+                    return;
                 }
                 double latSpan = maxLat - minLat;
                 double lonSpan = maxLon - minLon;
@@ -1243,10 +1248,14 @@ namespace ZalbeNex.GIS.Panorama
                     double lon2 = 0;
                     Dev2Geo(this._beginSelectPoint.X, this._beginSelectPoint.Y, out lat1, out lon1);
                     Dev2Geo(this._endSelectPoint.X, this._endSelectPoint.Y, out lat2, out lon2);
-                    // The box is passed as south, west, north, east from the end and begin points.
-                    // This assumes the drag went from top-left to bottom-right.
-                    this.MouseSelect(this, new MouseSelectEventArgs(lat2, lon1, lat1, lon2));
+                    // The box is passed as south, west, north, east from the end and begin points,
+                    // whatever the direction of the drag.
+                    this.MouseSelect(this, new MouseSelectEventArgs(Math.Min(lat1, lat2), Math.Min(lon1, lon2), Math.Max(lat1, lat2), Math.Max(lon1, lon2)));
                 }
+            }
+            if (e.Button == MouseButtons.Right)
+            {
+                this._rightMouseDown = false;
             }
             this.Cursor = Cursors.Arrow;
         }

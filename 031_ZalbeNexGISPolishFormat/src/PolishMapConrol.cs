@@ -130,13 +130,10 @@ namespace ZalbeNex.GIS.PolishFormat
                         Dev2Geo(_beginZoomPoint.X, _beginZoomPoint.Y, out lat1, out lon1);
                         Dev2Geo(_endZoomPoint.X, _endZoomPoint.Y, out lat2, out lon2);
 
-                        // The latitude of the release point goes first and the longitude of the
-                        // press point second, then the press latitude and the release longitude.
-                        // Dragging from top-left to bottom-right gives the north/west/south/east
-                        // order that GetInfoRect uses, but other drag directions do not, so keep
-                        // this argument order in step with what MouseSelectEventArgs expects.
+                        // The box is passed as south, west, north, east, whatever the direction
+                        // of the drag.
                         MouseSelect(this,
-                            new MouseSelectEventArgs(lat2, lon1, lat1, lon2));
+                            new MouseSelectEventArgs(Math.Min(lat1, lat2), Math.Min(lon1, lon2), Math.Max(lat1, lat2), Math.Max(lon1, lon2)));
                     }
                 }
             }

@@ -575,12 +575,11 @@ namespace ZalbeNex.GIS.Resident
                 if (_mouseSelect != null)
                 {
                     double lat0, lon0, lat1, lon1;
-                    // Both frame corners are converted with Dev2Geo. The event arguments are built
-                    // in the order the MouseSelectEventArgs constructor expects, so that order
-                    // must be kept if this call changes.
+                    // Both frame corners are converted with Dev2Geo and passed as south, west,
+                    // north, east, whatever the direction of the drag.
                     Dev2Geo(_beginZoomPoint.X, _beginZoomPoint.Y, out lat0, out lon0);
                     Dev2Geo(_endZoomPoint.X, _endZoomPoint.Y, out lat1, out lon1);
-                    _mouseSelect(this, new MouseSelectEventArgs(lat1, lon0, lat0, lon1));
+                    _mouseSelect(this, new MouseSelectEventArgs(Math.Min(lat0, lat1), Math.Min(lon0, lon1), Math.Max(lat0, lat1), Math.Max(lon0, lon1)));
                 }
             }
         }

@@ -1144,7 +1144,7 @@ namespace ZalbeNex.GIS.CityGuide
                     double lat1, lat2, lon1, lon2;
                     Dev2Geo(_beginZoomPoint.X, _beginZoomPoint.Y, out lat1, out lon1);
                     Dev2Geo(_endZoomPoint.X, _endZoomPoint.Y, out lat2, out lon2);
-                    MouseSelect(this, new MouseSelectEventArgs(lat2, lon1, lat1, lon2));
+                    MouseSelect(this, new MouseSelectEventArgs(Math.Min(lat1, lat2), Math.Min(lon1, lon2), Math.Max(lat1, lat2), Math.Max(lon1, lon2)));
                 }
             }
             Cursor = Cursors.Arrow;
