@@ -1072,9 +1072,15 @@ namespace ZalbeNex.GIS.Resident
                 }
 
                 // The first 4 characters of the untrimmed part are skipped. This assumes one
-                // leading space plus a 3-character prefix. A non-numeric rest makes
-                // Convert.ToInt32 throw.
-                var house = Convert.ToInt32(streetParams[1].Substring(4)); //Дом
+                // leading space plus a 3-character prefix. A non-numeric rest gives no
+                // result.
+                int house; //Дом
+                if (!int.TryParse(streetParams[1].Substring(4), out house))
+                {
+                    lat = 0;
+                    lon = 0;
+                    return 0;
+                }
                 var town = streetParams[2].Trim(); //Город
 
                 var townLayer = _mapControl.Map.Layers["SpbLO_road_full_3"];
@@ -1263,7 +1269,7 @@ namespace ZalbeNex.GIS.Resident
 
                         // The values are filled in by position, so their order must match the
                         // column order added above.
-                        data.Rows.Add(new object[] { id, text, town, geo.x, geo.y, maxup.y, minlp.x, minlp.y, maxup.x });
+                        data.Rows.Add(new object[] { id, text, town, geo.x, geo.y, maxup.x, maxup.y, minlp.x, minlp.y });
 
                     }
                 }
@@ -1607,11 +1613,11 @@ namespace ZalbeNex.GIS.Resident
                     tmp.ProxyPort != _config.ProxyPort ||
                     tmp.TxNetMode != _config.TxNetMode)
                 {
-                    // A clone is kept, so later edits in the settings view do not change the live
-                    // config.
-                    _config = (ResidentMapsConfig)_settingsView.Config.Clone();
                     configChanged = true;
                 }
+                // A clone is kept, so later edits in the settings view do not change the live
+                // config.
+                _config = (ResidentMapsConfig)_settingsView.Config.Clone();
             }
             _config.Save();
             // When nothing changed, InitMapControl still checks the registry, but it does not
