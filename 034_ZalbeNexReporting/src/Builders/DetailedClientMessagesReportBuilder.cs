@@ -31,7 +31,7 @@ namespace ZalbeNex.Reporting.Builders
         /// painting callback and MakeReport.
         /// </summary>
         private static Image _map;
-        private static bool _isNeedShowMap;
+        private static volatile bool _isNeedShowMap;
 
         public DetailedClientMessagesReportBuilder()
         {
@@ -178,9 +178,9 @@ namespace ZalbeNex.Reporting.Builders
                     
                     Image image = DrawRoute(route, size, leftTop, ImageCreator.Zoom);
 
-                    RiseMapImageCreate(googleMapCtrl, centerGeoPoint, size, image, Name);
-
                     _isNeedShowMap = true;
+
+                    RiseMapImageCreate(googleMapCtrl, centerGeoPoint, size, image, Name);
                     // Blocks this thread until ImageCreator_MapPaintedEvent stores the painted map
                     // in _map and clears the flag, so _map is set before it is read below.
                     do
@@ -257,7 +257,10 @@ namespace ZalbeNex.Reporting.Builders
                 using (var ms = new MemoryStream())
                 {
                     b.Save(ms, ImageFormat.Png);
-                    image = Image.FromStream(ms);
+                    using (Image loaded = Image.FromStream(ms))
+                    {
+                        image = new Bitmap(loaded);
+                    }
                 }
             }
 
@@ -390,7 +393,8 @@ namespace ZalbeNex.Reporting.Builders
 
                 Route route = reportView.ReportRoute;
 
-                // The route was cleared above, so the map shows only the clicked period.
+                // The route's periods are cleared here, so the map shows only the clicked period.
+                route.Periods.Clear();
                 route.Periods.Add(period);
                 route.Rescale(ReportManager.GisManager.CurrentMapControl.CurScale, true);
                 ReportManager.Host.ScaleMap(route);
