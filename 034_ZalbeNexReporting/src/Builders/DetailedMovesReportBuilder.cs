@@ -33,7 +33,7 @@ namespace ZalbeNex.Reporting.Builders
         #region Fields
 
         private static Image _map;
-        private static bool _isNeedShowMap;
+        private static volatile bool _isNeedShowMap;
 
         #endregion Fields
 
@@ -169,11 +169,11 @@ namespace ZalbeNex.Reporting.Builders
 
                 if (googleMapControlConfig != null)
                 {
+                    _isNeedShowMap = true;
                     RiseMapImageCreate(googleMapControlConfig, centerGeoLocation, size, map, Name);
                     // The flag is cleared by ImageCreator_MapPaintedEvent, which also stores the
                     // finished image in _map. The loop waits for that to happen before _map is
                     // read.
-                    _isNeedShowMap = true;
                     do
                     {
                     } while (_isNeedShowMap);
@@ -238,7 +238,10 @@ namespace ZalbeNex.Reporting.Builders
                 using (var stream = new MemoryStream())
                 {
                     bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-                    image = Image.FromStream(stream);
+                    using (Image loaded = Image.FromStream(stream))
+                    {
+                        image = new Bitmap(loaded);
+                    }
                 }
             }
 
@@ -247,7 +250,7 @@ namespace ZalbeNex.Reporting.Builders
 
         private static void DrawRoute(Route route, Graphics graphics, Point leftTop, int zoom)
         {
-            List<PointLatLng> pointLatLngList = (from point in route.AllPoints.AsParallel()
+            List<PointLatLng> pointLatLngList = (from point in route.AllPoints.AsParallel().AsOrdered()
                                                  select new PointLatLng
                                                     {
                                                         Lat = point.Lat,
@@ -279,7 +282,7 @@ namespace ZalbeNex.Reporting.Builders
                 var period = rangePeriod as RouteMovePeriod;
                 if (period != null)
                 {
-                    var points = period.Points.AsParallel().Select(point => new PointLatLng { Lat = point.Lat, Lng = point.Lon }).ToList();
+                    var points = period.Points.AsParallel().AsOrdered().Select(point => new PointLatLng { Lat = point.Lat, Lng = point.Lon }).ToList();
                     List<Point> batchList2 = points.Select(p => p.FromLatLngToPixel(zoom)).ToList();
                     var tempPeriod = period;
                     Parallel.For(0, period.Points.Count, i =>
@@ -376,6 +379,7 @@ namespace ZalbeNex.Reporting.Builders
             Route reportRoute = view.ReportRoute;
             // Only the clicked period is put on the cleared route, so the map shows just that
             // period.
+            reportRoute.Periods.Clear();
             reportRoute.Periods.Add(period);
             reportRoute.Rescale(ReportManager.GisManager.CurrentMapControl.CurScale);
             ReportManager.Host.ScaleMap(reportRoute);
@@ -473,8 +477,8 @@ namespace ZalbeNex.Reporting.Builders
             return new DetailedMovesPeriod
                 {
                     BasePeriod = p,
-                    BeginDateTime = p.BeginDateTime,
-                    EndDateTime = p.EndDateTime,
+                    BeginDateTime = beginDateTime,
+                    EndDateTime = endDateTime,
                     PeriodType = type,
                     Duration = duration,
                     DurationInfo = durationInfo,
