@@ -76,6 +76,35 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void TheDiscreteSensorsReportOnATrackWithoutAFixIsEmpty()
+        {
+            if (OwnProcess.Ran(this, nameof(TheDiscreteSensorsReportOnATrackWithoutAFixIsEmpty)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // the track of the test above, but no point has a fix
+                var points = InputOn(minute => minute >= 10 && minute < 20);
+                points.ForEach(point => point.STAT1 = 0);
+                track.Write(points);
+                var builder = track.Form.ReportManager.Reports.OfType<DiscreteSensorsReportBuilder>().Single();
+                using (new Dialogs(null, typeof(ReportWizardForm), typeof(ReportViewForm)))
+                using (var wizard = new ReportWizardForm(track.Form.ReportManager, builder))
+                {
+                    var view = Assert.IsType<DiscreteSensorReportView>(wizard.View);
+                    wizard.Show();
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+                    var tree = view.treeViewVehicles;
+                    tree.SelectedNode = tree.Nodes.SelectMany(group => group.Nodes).Single(node => node.Value == track.Vehicle);
+                    view.discreteSensorListView.Items.Cast<ListViewItem>().Single(item => ((DigitalSensor)item.Tag).DIN == 3).Checked = true;
+                    var report = track.Form.ReportManager.BuildReport(view);
+                    Assert.IsType<EmptyReportStatus>(report.Status);
+                }
+            }
+        }
+
+        [Fact]
         public void TheObjectReportWithAllMessagesTickedListsTheTracksMessages()
         {
             if (OwnProcess.Ran(this, nameof(TheObjectReportWithAllMessagesTickedListsTheTracksMessages)))

@@ -36,10 +36,10 @@ namespace ZalbeNex.Reporting.Builders
             var validator = ValidatorFactory.CreateGpsValidator(vehicle.Params.FilterOptions.ValidSatelliteCount,
                                                                 vehicle.Params.FilterOptions.IsFilterFixPoint);
             var fpoints = validator.ValidateTrack(points);
-            // The points list is checked here, not the filtered fpoints. The private MakeReport
+            // The filtered fpoints list is checked here. The private MakeReport
             // reads points[0] without checking, so it needs at least one point that passes the
             // filter.
-            if (points.Count == 0 || CancellationPending) return null;
+            if (fpoints.Count == 0 || CancellationPending) return null;
             return MakeReport(vehicle.Terminal, fpoints, digitalSensors, p.PowerPin, beginDateTime, endDateTime);
         }
 
@@ -352,20 +352,19 @@ namespace ZalbeNex.Reporting.Builders
                         }
                     }
                 }
-                // This mirrors the loop for the last point, but s0LastTime is not moved, and a
-                // power change seen here is added a second time.
-                if (newVehicleState != powerState)
+                // This closes the open power interval up to the last point, adding it to the
+                // power state there.
+                if (s0LastTime != curPoint.DateTime)
                 {
                     if (newVehicleState)
                     {
                         TimeSpan ts = curPoint.DateTime - s0LastTime;
-                        s0OffTime += ts;
+                        s0OnTime += ts;
                     }
                     else
                     {
                         TimeSpan ts = curPoint.DateTime - s0LastTime;
-                        s0OnTime += ts;
-                        powerSwitchCount++;
+                        s0OffTime += ts;
                     }
                 }
 
