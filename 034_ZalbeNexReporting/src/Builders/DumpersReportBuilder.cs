@@ -568,7 +568,7 @@ namespace ZalbeNex.Reporting.Builders
                     .Sum(a => a.truncPeriod.Duration.TotalSeconds);
             }
 
-            if (garageLastEndDateTime != DateTime.MinValue)
+            if (garageZones.Count != 0)
             {
                 totalStopTimeSec += route.EndDateTime.Subtract(garageLastEndDateTime).TotalSeconds;
             }
