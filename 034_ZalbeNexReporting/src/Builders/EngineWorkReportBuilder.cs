@@ -122,7 +122,7 @@ namespace ZalbeNex.Reporting.Builders
                 var formalRestItem = new FormularItem {StartValue = begin, EndValue = Double.MaxValue};
                 reportObject.FormularItemList.Add(formalRestItem);
                 var motorHours = TimeSpan.FromSeconds(0);
-                if (fuelCalcSensor != null && fuelCalcSensor.K!=0)
+                if (fuelCalcSensor != null && fuelCalcSensor.K!=0 && fc.Count > 0)
                     reportObject.FormularItemList.First().FuelWaste += fc[0]/fuelCalcSensor.K;
                 foreach (var formularItem in reportObject.FormularItemList)
                 {
