@@ -426,9 +426,20 @@ namespace ZalbeNex.Reporting.Builders
 
             if (!options.ExtraSettings.CalculateMoveAverageSpent)
             {
-                reportObject.Results.Totals.MoveSpent.AvgFactSpent = 0;
-                reportObject.Results.Totals.IdleSpent.AvgFactSpent = 0;
-                reportObject.Results.Totals.WorkSpent.AvgFactSpent = 0;
+                if (reportObject.Results.Totals.MoveSpent != null)
+                {
+                    reportObject.Results.Totals.MoveSpent.AvgFactSpent = 0;
+                }
+
+                if (reportObject.Results.Totals.IdleSpent != null)
+                {
+                    reportObject.Results.Totals.IdleSpent.AvgFactSpent = 0;
+                }
+
+                if (reportObject.Results.Totals.WorkSpent != null)
+                {
+                    reportObject.Results.Totals.WorkSpent.AvgFactSpent = 0;
+                }
                 reportObject.Results.FuelAverageSpent = 0;
             }
 
