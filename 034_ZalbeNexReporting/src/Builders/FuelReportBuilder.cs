@@ -284,7 +284,7 @@ namespace ZalbeNex.Reporting.Builders
 
                     // Points outside the current map leave the view unchanged and the map is not
                     // shown.
-                    if (GisHelper.CheckPointInMap(this.ReportManager.GisManager.CurrentMapControl, point.Lat, point.Lon))
+                    if (point != null && GisHelper.CheckPointInMap(this.ReportManager.GisManager.CurrentMapControl, point.Lat, point.Lon))
                     {
                         if (!view.EventPoints.Containts(ff.TrackPoint))
                         {
