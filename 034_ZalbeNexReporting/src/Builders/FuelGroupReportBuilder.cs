@@ -128,8 +128,8 @@ namespace ZalbeNex.Reporting.Builders
             var workSpent = hasWork ? totals.WorkSpent.FactSpent : 0;
             var noGpsSpent = hasNoGps ? totals.NoGpsSpent.FactSpent : 0;
             // Example: move 40.0, idle 5.0, work 0, no fix 2.0 gives a total of 47.0. This sum is
-            // taken after aggregation, so the no-fix share may come from the additional tank's
-            // work spent.
+            // taken after aggregation, so the no-fix share includes the additional tank's work
+            // spent.
             var fuelSpentTotal = moveSpent + idleSpent + workSpent + noGpsSpent;
 
             var reportResult = new FuelGroupVehicleReport

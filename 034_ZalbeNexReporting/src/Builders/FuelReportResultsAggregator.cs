@@ -23,9 +23,17 @@ namespace ZalbeNex.Reporting.Builders
                 {
                     current.Totals.TotalFillings += additionalResults.Totals.TotalFillings;
                     current.Totals.TotalDrainigs += additionalResults.Totals.TotalDrainigs;
-                    // The additional tank's work spent replaces the main no-fix spent rather than
-                    // being added to it. This requires the main Totals to be non-null.
-                    current.Totals.NoGpsSpent = additionalResults.Totals.WorkSpent;
+                    // The additional tank's work spent is added to the main no-fix spent, or
+                    // stands for it when the main report has none. This requires the main
+                    // Totals to be non-null.
+                    if (current.Totals.NoGpsSpent == null)
+                    {
+                        current.Totals.NoGpsSpent = additionalResults.Totals.WorkSpent;
+                    }
+                    else
+                    {
+                        current.Totals.NoGpsSpent.FactSpent += additionalResults.Totals.WorkSpent.FactSpent;
+                    }
                 }
             }
 
