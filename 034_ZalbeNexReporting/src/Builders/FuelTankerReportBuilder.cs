@@ -98,6 +98,10 @@ namespace ZalbeNex.Reporting.Builders
                             // Заполнение коллекции static-функцией
                             var route = GetRoute(vehicle, options, points);
                             fuelTanker = MakeReport(route, options, fuelTanker, fuelCountingSensor, vehicle);
+                            if (fuelTanker == null)
+                            {
+                                return null;
+                            }
                             // Объекты отчета без остановок и движений, где ничего не происходит.
                             if (route.Periods.Count != 0)
                             {
@@ -503,6 +507,7 @@ namespace ZalbeNex.Reporting.Builders
                                          EventNumber = ++shippingCount,
                                          Address = ReportManager.GetPointAddress(points[i].Lat, points[i].Lon)
                                      };
+                        lastTimePoint = points[i].DateTime;
                     }
                         // состояние все еще идет, еще не кончилось.
                     else if (fuelCollection[i] > 0)
@@ -515,7 +520,7 @@ namespace ZalbeNex.Reporting.Builders
                             fuelTanker = new FuelTankerPeriod
                                          {
                                              FuelTankerPeriodBegin = points[i].DateTime,
-                                             FuelShippingSummary = fuelCollection[i] / fuelCountingSensor.K,
+                                             FuelShippingSummary = 0,
                                              PeriodType = ShippingPeriodType,
                                              EventNumber = ++shippingCount,
                                              Address = ReportManager.GetPointAddress(points[i].Lat, points[i].Lon)
@@ -537,7 +542,7 @@ namespace ZalbeNex.Reporting.Builders
                 }
             }
             // A period still open when the day ends is closed at its last positive reading. If it
-            // opened on the final point, lastTimePoint keeps an earlier or default value.
+            // opened on the final point, it ends where it began.
             if (fuelTanker != null)
             {
                 fuelTanker.FuelTankerPeriodEnd = lastTimePoint;
