@@ -51,6 +51,7 @@ namespace ZalbeNex.Reporting.Builders
             double current = 0;
             for (int i = 0; i < vehiclesCount; i++)
             {
+                if (CancellationPending) return null;
                 double next = current + part;
                 var vehicle = vehicles[i];
                 var report = ProcessVehicleData(options, vehicle, next, current);
@@ -585,14 +586,14 @@ namespace ZalbeNex.Reporting.Builders
                         DateTime previousDay = filling.BeginDateTime.Subtract(TimeSpan.FromSeconds(1)).Date;
                         if (day != filling.EndDateTime.Date)
                         {
-                            FuelReportPeriod entry = GetNextDay(day, reportObject, terminalId, true).First();
+                            FuelReportPeriod entry = GetNextDay(day, reportObject, terminalId, true).FirstOrDefault();
                             extremeTime = filling.BeginDateTime;
-                            day = entry.EndDateTime.AddMinutes(10);
+                            day = entry != null ? entry.EndDateTime.AddMinutes(10) : filling.EndDateTime.AddMinutes(10);
                         }
                         else if (previousDay != filling.BeginDateTime.Date)
                         {
-                            FuelReportPeriod entry = GetNextDay(previousDay, reportObject, terminalId, false).Last();
-                            extremeTime = entry.BeginDateTime;
+                            FuelReportPeriod entry = GetNextDay(previousDay, reportObject, terminalId, false).LastOrDefault();
+                            extremeTime = entry != null ? entry.BeginDateTime : filling.BeginDateTime;
                             day = filling.EndDateTime.AddMinutes(10);
                         }
                         else
@@ -647,11 +648,12 @@ namespace ZalbeNex.Reporting.Builders
 
         /// <summary>
         /// Searches outward one day at a time for the nearest day of this vehicle with periods.
-        /// There is no stop condition, so it recurses without end if no such day exists in the
-        /// report in that direction.
+        /// Returns an empty list if no such day exists within the report range in that direction.
         /// </summary>
         private static List<FuelReportPeriod> GetNextDay(DateTime date, MovesWithFuelReportObject reportObject, int terminalId, bool isNextDay)
         {
+            if (date < reportObject.BeginDateTime.Date || date > reportObject.EndDateTime.Date)
+                return new List<FuelReportPeriod>();
             List<FuelReportPeriod> periods = reportObject.Reports.Where(r => r.TerminalId == terminalId)
                     .SelectMany(r => r.Days, (r, d) => new { r, d })
                     .Where(a => a.d.Date == date)
