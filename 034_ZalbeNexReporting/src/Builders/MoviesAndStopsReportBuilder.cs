@@ -101,9 +101,8 @@ namespace ZalbeNex.Reporting.Builders
 
                 VehicleReportObject vehicleReportObject = MakeReport(route, options);
 
-                // Only the first group is checked for periods. A vehicle whose first group is
-                // empty is left out even if later groups have periods.
-                if (vehicleReportObject != null && vehicleReportObject.GroupedPeriods.GroupList[0].Periods.Count() != 0)
+                // A vehicle is left out only when none of its groups has periods.
+                if (vehicleReportObject != null && vehicleReportObject.GroupedPeriods.GroupList.Any(g => g.Periods.Count() != 0))
                 {
                     if (vehicleReportObject != null)
                         vehicleReportObject.GroupedPeriods.GroupList.ForEach(i =>
