@@ -1126,9 +1126,9 @@ namespace ZalbeNex.Reporting.Builders
             var addSensor = infoVehicle.Vehicle.Terminal.Profile.Sensors.GetSensor<AdditionalFuelSensor>();
 
             IRouteValidator gpsValidator = ValidatorFactory.CreateGpsValidator(infoVehicle.Vehicle.Params.FilterOptions.ValidSatelliteCount, infoVehicle.Vehicle.Params.FilterOptions.IsFilterFixPoint);
-            List<RoutePoint> validRoutePoints = gpsValidator.ValidateTrack(infoVehicle.Route.AllPoints);
-            // The additional device time is measured over the whole route, not over this day, and
-            // is added to every day's total.
+            List<RoutePoint> validRoutePoints = gpsValidator.ValidateTrack(infoVehicle.Route.AllPoints
+                .Where(p => p.DateTime.Date == vehicleDayPeriods.Date.Date).ToList());
+            // The additional device time is measured over this day's points only.
             TimeSpan additionalFuelUsage = addSensor != null
                                             ? addSensor.FilterRoute(infoVehicle.Vehicle.Terminal.Profile.DigitalSensors, validRoutePoints) : TimeSpan.Zero;
 
@@ -1243,7 +1243,7 @@ namespace ZalbeNex.Reporting.Builders
                 var periodsForDay = reportObject.Reports
                     .Where(x => x.TerminalSerialNo == vehicleId)
                     .SelectMany(x => x.Days, (x, day) => new { x, day })
-                    .Where(a => a.day.Date.Day == currentDate.Date.Day)
+                    .Where(a => a.day.Date.Date == currentDate.Date)
                     .Select(a => a.day.Period).ToList();
 
                 // Indexing [0] throws when no day matched, because the list is then empty. The
@@ -1289,17 +1289,17 @@ namespace ZalbeNex.Reporting.Builders
                         if (period.EndDateTime.AddSeconds(1).Date != period.EndDateTime.Date)
                         {
                             //нужно добавить следующий день
-                            var nextPeriod = GetNextDay(period.EndDateTime.AddSeconds(1).Date, reportObject, vehicleId, true).First();
+                            var nextPeriod = GetNextDay(period.EndDateTime.AddSeconds(1).Date, reportObject, vehicleId, true).FirstOrDefault();
                             begin = period.BeginDateTime;
                             // The extra 10 minutes make the track show where the vehicle
                             // reappeared after the gap.
-                            end = nextPeriod.EndDateTime.AddMinutes(10);
+                            end = (nextPeriod != null ? nextPeriod.EndDateTime : period.EndDateTime).AddMinutes(10);
                         }
                         else if (period.BeginDateTime.Subtract(TimeSpan.FromSeconds(1)).Date != period.BeginDateTime.Date)
                         {
                             //нужно добавить предыдущий день
-                            var nextPeriod = GetNextDay(period.BeginDateTime.Subtract(TimeSpan.FromSeconds(1)).Date, reportObject, vehicleId, false).Last();
-                            begin = nextPeriod.BeginDateTime;
+                            var nextPeriod = GetNextDay(period.BeginDateTime.Subtract(TimeSpan.FromSeconds(1)).Date, reportObject, vehicleId, false).LastOrDefault();
+                            begin = nextPeriod != null ? nextPeriod.BeginDateTime : period.BeginDateTime;
                             end = period.EndDateTime.AddMinutes(10);
                         }
                         else
@@ -1348,15 +1348,16 @@ namespace ZalbeNex.Reporting.Builders
 
         private static List<SpeciaVehiclePeriod> GetNextDay(DateTime date, SpecialEquipmentGroupReportObject reportObject, string vehicleId, bool isNextDay)
         {
+            if (date < reportObject.BeginDateTime.Date || date > reportObject.EndDateTime.Date)
+                return new List<SpeciaVehiclePeriod>();
             var periodsForDay = reportObject.Reports
                                         .Where(r => r.TerminalSerialNo == vehicleId)
                                         .SelectMany(r => r.Days, (r, d) => new { r, d })
-                                        .Where(a => a.d.Date.Day == date.Day)
+                                        .Where(a => a.d.Date.Date == date)
                                         .Select(a => a.d.Period).FirstOrDefault();
 
             // This steps one day at a time in the given direction until it finds a day with
-            // periods. There is no stop condition, so if no such day exists in the report the
-            // recursion never ends.
+            // periods, and gives an empty list once it leaves the report's range.
             DateTime newDate = isNextDay ? date.AddDays(1) : date.Subtract(TimeSpan.FromDays(1));
 
             if (periodsForDay != null && periodsForDay.Count != 0)
