@@ -190,9 +190,9 @@ namespace ZalbeNex.Reporting.Builders
                 }
 
                 var reportObject = (SpecialEquipmentReportObject)report.ReportResult.ReportObject;
-                // Days are matched by day-of-month only. n[0] is the list of rows shown for that
+                // Days are matched by full calendar date. n[0] is the list of rows shown for that
                 // day.
-                var n = reportObject.DayGroupedPeriods.GroupList.Where(x => x.Date.Day == beginTime.Day).Select(x => x.Periods).ToList();
+                var n = reportObject.DayGroupedPeriods.GroupList.Where(x => x.Date.Date == beginTime).Select(x => x.Periods).ToList();
                 if (n[0] == null)
                 {
                     return;
