@@ -98,7 +98,15 @@ namespace ZalbeNex.Reporting.Builders
 					if (filteredPoints.Count != 0)
 					{
 						TechObject techObject = CreateTechObject(current2);
+						if (techObject == null)
+						{
+							return null;
+						}
 						List<TechObject> list = CreateTechObjectWhithZones(techObject, techObjectsWorkReportParams, filteredPoints);
+						if (list.Count == 0)
+						{
+							continue;
+						}
 						UpdateProgress(50d, ZalbeNex.Reporting.Properties.Resources.Reports_DataProcess);
 						List<TechObject> list2 = list;
 						list2.ForEach(new Action<TechObject>(delegate(TechObject i)
@@ -323,8 +331,8 @@ namespace ZalbeNex.Reporting.Builders
 				techObject = new TechObject();
 			}
 			// list.First() throws on an empty list, but the caller passes at least one row, since
-			// AddOutOfRangeZones only leaves the list empty when every row is removed as having
-			// zero or negative length.
+			// it skips a vehicle whose rows AddOutOfRangeZones all removed as having zero or
+			// negative length.
 			techObject.GroupName = list.First<TechObject>().GroupName;
 			techObject.TechObjectName = list.First<TechObject>().TechObjectName;
 			techObject.IsFuelSensorPresent = list.First<TechObject>().IsFuelSensorPresent;
