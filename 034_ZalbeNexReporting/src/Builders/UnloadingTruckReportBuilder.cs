@@ -735,8 +735,8 @@ namespace ZalbeNex.Reporting.Builders
                     }
 
 
-                    // The Stage of consecutive Loading rows is added into beginNum. beginNum stays
-                    // 0, so the sums always go to the first row. After that, all Loading rows are
+                    // The Stage of each run of consecutive Loading rows is added into beginNum,
+                    // the row just before that run. After that, all Loading rows are
                     // removed and only unloadings are kept.
                     bool load = false;
                     int beginNum = 0;
@@ -746,7 +746,11 @@ namespace ZalbeNex.Reporting.Builders
                         {
                             if (table[k].UnloadingType == UnloadingType.Loading)
                             {
-                                if (load)
+                                if (!load)
+                                {
+                                    beginNum = k - 1;
+                                }
+                                if (beginNum >= 0)
                                 {
                                     table[beginNum].Stage += table[k].Stage;
                                 }
