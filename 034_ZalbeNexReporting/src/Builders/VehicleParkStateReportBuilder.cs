@@ -45,8 +45,8 @@ namespace ZalbeNex.Reporting.Builders
         private static DateTime _currentDate;
         private static string _directoryPath;
         private static Image _map;
-        private static bool _isNeedShowMap;
-        private static bool _includeMap;
+        private static volatile bool _isNeedShowMap;
+        private static volatile bool _includeMap;
 
         #endregion Private Fields
 
@@ -175,14 +175,14 @@ namespace ZalbeNex.Reporting.Builders
 
                 var vehiclesImage = DrawVehicles(vehicleStates, size, leftTop, ImageCreator.Zoom);
 
-                // Spins until ImageCreator_MapPaintedEvent clears _includeMap after the file is
-                // saved. The handler must therefore run on another thread, or this loop never
-                // ends.
-                RiseMapImageCreate(currentMapControlConfig, center, size, vehiclesImage, Name + "2");
-
+                // Waits until ImageCreator_MapPaintedEvent clears _includeMap after the file is
+                // saved. The flag is raised before the request, so the handler may run on this
+                // thread or another.
                 // стилмулсофт должен сохранить карту, до "удаления образов"
                 _includeMap = true;
-                while (_includeMap) ;
+                RiseMapImageCreate(currentMapControlConfig, center, size, vehiclesImage, Name + "2");
+
+                while (_includeMap) System.Threading.Thread.Sleep(1);
             }
 
             if (options.IncludeMap)
@@ -204,11 +204,11 @@ namespace ZalbeNex.Reporting.Builders
 
                     // Spins until ImageCreator_MapPaintedEvent stores the painted map in _map and
                     // clears _isNeedShowMap. MapView is read only after that.
-                    RiseMapImageCreate(currentMapControlConfig, center, size, vehiclesImage, Name + "1");
-
                     // нужно чтобы карта уже была передана отчетному объекту
                     _isNeedShowMap = true;
-                    while (_isNeedShowMap) ;
+                    RiseMapImageCreate(currentMapControlConfig, center, size, vehiclesImage, Name + "1");
+
+                    while (_isNeedShowMap) System.Threading.Thread.Sleep(1);
 
                     reportObject.MapView = _map;
                 }
@@ -352,7 +352,10 @@ namespace ZalbeNex.Reporting.Builders
                         // The drawing bitmap is disposed when this block ends, so a separate image
                         // is built from its PNG bytes.
                         originalImage.Save(ms, ImageFormat.Png);
-                        img = Image.FromStream(ms);
+                        using (var streamImage = Image.FromStream(ms))
+                        {
+                            img = new Bitmap(streamImage);
+                        }
                     }
                 }
             }
