@@ -118,12 +118,12 @@ namespace ZalbeNex.Reporting.Builders
                                     var size = DefineSize(list, ImageCreator.Zoom - 1);
                                     var leftTop = ImageCreator.GetLeftTop(size, center, ImageCreator.Zoom - 1);
                                     var image = DrawRoute(route, size, leftTop, ImageCreator.Zoom - 1);
+                                    _isNeedShowMap = true;
                                     RiseMapImageCreate(iGoogleMapControlConfig, center, size, image,
                                                                   Name);
-                                    // The flag is cleared by ImageCreator_MapPaintedEvent when the
-                                    // painted map arrives, and this loop spins until then. It
-                                    // relies on that handler running on another thread.
-                                    _isNeedShowMap = true;
+                                    // The flag is raised before the request, so the handler may
+                                    // run on this thread or another. It clears the flag when the
+                                    // painted map arrives, and this loop spins until then.
                                     while (_isNeedShowMap)
                                         ;
                                     state.MapView = _map;
@@ -142,7 +142,7 @@ namespace ZalbeNex.Reporting.Builders
         }
 
         private static Image _map;
-        private static bool _isNeedShowMap;
+        private static volatile bool _isNeedShowMap;
 
         private static void RiseMapImageCreate(IGoogleMapControlConfig iGoogleMapControlConfig, PointLatLng centerGeoPoint, Size size, Image image, string name)
         {
@@ -190,7 +190,10 @@ namespace ZalbeNex.Reporting.Builders
                 using (var ms = new MemoryStream())
                 {
                     bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-                    result = Image.FromStream(ms);
+                    using (Image loaded = Image.FromStream(ms))
+                    {
+                        result = new Bitmap(loaded);
+                    }
                 }
             }
             return result;
@@ -198,7 +201,7 @@ namespace ZalbeNex.Reporting.Builders
 
         private static void DrawRoute(Route route, Graphics graphics, Point leftTop, int zoom)
         {
-            var geoPoints = route.AllPoints.AsParallel().Select(point => new PointLatLng { Lat = point.Lat, Lng = point.Lon }).ToList();
+            var geoPoints = route.AllPoints.AsParallel().AsOrdered().Select(point => new PointLatLng { Lat = point.Lat, Lng = point.Lon }).ToList();
             var batchList = geoPoints.Select(p => GeoHelper.FromLatLngToPixel(p, zoom)).ToList();
             try
             {
@@ -226,7 +229,7 @@ namespace ZalbeNex.Reporting.Builders
             {
                 if (period is RouteMovePeriod)
                 {
-                    var geoPoints2 = period.Points.AsParallel().Select(point => new PointLatLng { Lat = point.Lat, Lng = point.Lon }).ToList();
+                    var geoPoints2 = period.Points.AsParallel().AsOrdered().Select(point => new PointLatLng { Lat = point.Lat, Lng = point.Lon }).ToList();
                     var batchList2 = geoPoints2.Select(p => GeoHelper.FromLatLngToPixel(p, zoom)).ToList();
                     var tempPeriod = period;
                     Parallel.For(0, period.Points.Count,
