@@ -492,14 +492,13 @@ namespace ZalbeNex.Reporting.Builders
 
                 foreach (var visitGroup in vehiclesVisitsGroup)
                 {
-                    // VehicleId is taken from Vehicle.Id here, but it is looked up against
-                    // ObjectId, which holds Terminal.Id. First and Single below throw when the two
-                    // ids differ.
+                    // VehicleId is taken from Terminal.Id here, the same id that ObjectId holds,
+                    // so First and Single below find the vehicle's report.
                     VehicleVisitsResult vehicleVisitsResult = new VehicleVisitsResult
                                                               {
                                                                   Vehicle = visitGroup.Key,
                                                                   VehicleName = visitGroup.Key.GosNumber,
-                                                                  VehicleId = visitGroup.Key.Id,
+                                                                  VehicleId = visitGroup.Key.Terminal.Id,
                                                                   Total = visitGroup.Count(),
                                                                   TotalDuration = TimeSpan.FromSeconds(0)
                                                               };
