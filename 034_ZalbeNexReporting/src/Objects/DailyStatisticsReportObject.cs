@@ -11,14 +11,14 @@ namespace ZalbeNex.Reporting.Objects
     /// </summary>
     class DailyStatisticsReportObject : ReportBaseObject
     {
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlArray]
         public List<ReportRow> Data
         {
             get;
             set;
         }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlElement]
         public DailyStatisticsReportColumns ReportColumns
         {
             get;
