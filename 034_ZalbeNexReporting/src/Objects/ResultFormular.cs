@@ -80,10 +80,17 @@ namespace ZalbeNex.Reporting.Objects
         public System.TimeSpan TotalDuration { get; set; }
 
         /// <summary>
-        /// This TimeSpan has no XmlIgnore and no string twin, so it is serialized as an element,
-        /// unlike TotalDuration.
+        /// Written through its string twin as an attribute, like TotalDuration.
         /// </summary>
+        [XmlIgnore()]
         public System.TimeSpan TotalDurationOutOfZone { get; set; }
+
+        [XmlAttribute("TotalDurationOutOfZone")]
+        public string TotalDurationOutOfZoneXml
+        {
+            get { return TotalDurationOutOfZone.ToString(); }
+            set { TotalDurationOutOfZone = TimeSpan.Parse(value); }
+        }
 
         /// <summary>
         /// String form of TotalDuration for the XML attribute; parsing throws on malformed text.
