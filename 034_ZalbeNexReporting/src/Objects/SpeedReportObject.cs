@@ -29,17 +29,42 @@ namespace ZalbeNex.Reporting.Objects
     }
 
     /// <summary>
-    /// Image properties are typed as the abstract Image, so the serializer must be told about the
-    /// concrete Bitmap type that is actually stored.
+    /// Image properties are typed as the abstract Image, which the serializer cannot create, so they
+    /// are written and read through byte array properties instead.
     /// </summary>
-    [XmlInclude(typeof(Bitmap))]
     public class SpeedRoute
     {
         [XmlAttribute]
         public string ObjectName { get; set; }
         public List<Route> Routes { get; set; }
+        [XmlIgnore]
         public Image Image { get; set; }
+        [XmlIgnore]
         public Image Bars { get; set; }
+
+        [XmlElement("Image")]
+        public byte[] ImageBytes
+        {
+            get { return ToBytes(Image); }
+            set { Image = FromBytes(value); }
+        }
+
+        [XmlElement("Bars")]
+        public byte[] BarsBytes
+        {
+            get { return ToBytes(Bars); }
+            set { Bars = FromBytes(value); }
+        }
+
+        private static byte[] ToBytes(Image image)
+        {
+            return image == null ? null : (byte[])new ImageConverter().ConvertTo(image, typeof(byte[]));
+        }
+
+        private static Image FromBytes(byte[] bytes)
+        {
+            return bytes == null || bytes.Length == 0 ? new Bitmap(1, 1) : (Image)new ImageConverter().ConvertFrom(bytes);
+        }
 
         public SpeedRoute()
         {
