@@ -129,12 +129,18 @@ namespace ZalbeNex.Reporting.Objects
             formular.MaxTemperature = int.MinValue;
             formular.MinTemperature = int.MaxValue;
             double sumTemperature = 0;
+            int readingCount = 0;
 
             period.Points.ForEach(point =>
             {
-                // A point whose analog array is too short for the index counts as -273, which then
-                // pulls down both the minimum and the average.
-                double temperature = sensorId < point.AnalogValues.Length ? point.AnalogValues[sensorId] : (double)-273;
+                // A point whose analog array is too short for the index has no reading and is
+                // skipped.
+                if (sensorId >= point.AnalogValues.Length)
+                {
+                    return;
+                }
+
+                double temperature = point.AnalogValues[sensorId];
 
                 // Strict comparison keeps the earliest point when several share the maximum; the
                 // same holds for the minimum below.
@@ -155,11 +161,12 @@ namespace ZalbeNex.Reporting.Objects
                 }
 
                 sumTemperature += temperature;
+                readingCount++;
             });
 
-            // With no points the division is 0/0, giving NaN, and max and min stay at their int
+            // With no readings the division is 0/0, giving NaN, and max and min stay at their int
             // seeds.
-            formular.MidTemperature = sumTemperature / period.Points.Count;
+            formular.MidTemperature = sumTemperature / readingCount;
         }
 
         /// <summary>
