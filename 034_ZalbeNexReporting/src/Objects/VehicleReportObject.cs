@@ -46,9 +46,9 @@ namespace ZalbeNex.Reporting.Objects
                     continue;
                 }
                 var beginDtOnly = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0);
-                // The day window ends at 23:59:59, so a period ending in the day's last second
-                // fraction or exactly at midnight is left out.
-                var endDtOnly = new DateTime(date.Year, date.Month, date.Day, 23, 59, 59);
+                // The day window ends at the next midnight, so a period ending in the day's last
+                // second fraction or exactly at midnight is kept.
+                var endDtOnly = beginDtOnly.AddDays(1);
                 var periodsOnly = route.Periods.Where(p => p.BeginDateTime >= beginDtOnly && p.EndDateTime <= endDtOnly).ToList();
                 periodByDates.Add(date, periodsOnly);
             }
