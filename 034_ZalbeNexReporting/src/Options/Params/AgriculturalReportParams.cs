@@ -15,6 +15,14 @@ namespace ZalbeNex.Reporting.Options.Params
         public DateTime EndDateTime { get; set; }
         [XmlIgnore]
         public List<Vehicle> Vehicles { get; set; }
+        [XmlIgnore]
         public TimeSpan FilterTime { get; set; }
+
+        [XmlElement("FilterTime")]
+        public string FilterTimeXml
+        {
+            get { return System.Xml.XmlConvert.ToString(FilterTime); }
+            set { FilterTime = string.IsNullOrEmpty(value) ? TimeSpan.Zero : System.Xml.XmlConvert.ToTimeSpan(value); }
+        }
     }
 }

@@ -33,7 +33,15 @@ namespace ZalbeNex.Reporting.Options.Params
 
         public int SatellitesCount { get; set; }
 
+        [XmlIgnore]
         public TimeSpan BreakTime { get; set; }
+
+        [XmlElement("BreakTime")]
+        public string BreakTimeXml
+        {
+            get { return System.Xml.XmlConvert.ToString(BreakTime); }
+            set { BreakTime = string.IsNullOrEmpty(value) ? TimeSpan.Zero : System.Xml.XmlConvert.ToTimeSpan(value); }
+        }
 
         public ObjectReportColumns ReportColumns { get; set; }
     }

@@ -32,7 +32,15 @@ namespace ZalbeNex.Reporting.Options.Params
         
         public int IssueGroup { get; set; }
 
+        [XmlIgnore]
         public TimeSpan Differense { get; set; }
+
+        [XmlElement("Differense")]
+        public string DifferenseXml
+        {
+            get { return System.Xml.XmlConvert.ToString(Differense); }
+            set { Differense = string.IsNullOrEmpty(value) ? TimeSpan.Zero : System.Xml.XmlConvert.ToTimeSpan(value); }
+        }
 
         public bool BuildRoutesReport { get; set; }
         

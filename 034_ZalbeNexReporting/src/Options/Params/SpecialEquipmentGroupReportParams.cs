@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml;
 using System.Xml.Serialization;
 using ZalbeNex.Data.Vehicles;
 
@@ -11,7 +12,15 @@ namespace ZalbeNex.Reporting.Options.Params
     [Serializable]
     public class SpecialEquipmentGroupReportParams
     {
+        [XmlIgnore]
         public System.TimeSpan FilterTime { get; set; }
+
+        [XmlElement("FilterTime")]
+        public string FilterTimeXml
+        {
+            get { return XmlConvert.ToString(FilterTime); }
+            set { FilterTime = string.IsNullOrEmpty(value) ? System.TimeSpan.Zero : XmlConvert.ToTimeSpan(value); }
+        }
 
         [XmlIgnore]
         public List<VehicleGroup> VehiclesGroups { get; set; }

@@ -9,7 +9,15 @@ namespace ZalbeNex.Reporting.Options.Params
     /// </summary>
     public class SpecialEquipmentReportParams
     {
+        [XmlIgnore]
         public TimeSpan FilterTime { get; set; }
+
+        [XmlElement("FilterTime")]
+        public string FilterTimeXml
+        {
+            get { return System.Xml.XmlConvert.ToString(FilterTime); }
+            set { FilterTime = string.IsNullOrEmpty(value) ? TimeSpan.Zero : System.Xml.XmlConvert.ToTimeSpan(value); }
+        }
 
         [XmlIgnore]
         public Vehicle Vehicle { get; set; }

@@ -23,7 +23,15 @@ namespace ZalbeNex.Reporting.Options.Params
 
         public double Radius { get; set; }
 
+        [XmlIgnore]
         public TimeSpan FilterTime { get; set; }
+
+        [XmlElement("FilterTime")]
+        public string FilterTimeXml
+        {
+            get { return System.Xml.XmlConvert.ToString(FilterTime); }
+            set { FilterTime = string.IsNullOrEmpty(value) ? TimeSpan.Zero : System.Xml.XmlConvert.ToTimeSpan(value); }
+        }
 
         /// <summary>
         /// Radius defaults to 0.5; ZoneFiles starts empty so it can be filled without a null check.

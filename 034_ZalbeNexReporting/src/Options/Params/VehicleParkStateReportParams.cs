@@ -22,7 +22,15 @@ namespace ZalbeNex.Reporting.Options.Params
         [XmlIgnore]
         public DateTime CurrentDate { get; set; }
 
+        [XmlIgnore]
         public TimeSpan PreviousStopMinTime { get; set; }
+
+        [XmlElement("PreviousStopMinTime")]
+        public string PreviousStopMinTimeXml
+        {
+            get { return System.Xml.XmlConvert.ToString(PreviousStopMinTime); }
+            set { PreviousStopMinTime = string.IsNullOrEmpty(value) ? TimeSpan.Zero : System.Xml.XmlConvert.ToTimeSpan(value); }
+        }
 
         public bool IncludeMap { get; set; }
 
