@@ -54,18 +54,17 @@ namespace ZalbeNex.Reporting.ReportHelpers
         }
 
         /// <summary>
-        /// Both branches project at zoom 17, the control's MaxZoom. The scale argument is not
-        /// passed on, so the track lines up with zone bitmaps only when those were also rendered at
-        /// 17.
+        /// Both branches project at the given scale, so the track lines up with zone bitmaps
+        /// rendered at that same scale.
         /// </summary>
         public static Bitmap RenderTrack(Bitmap bmp, List<RoutePoint> points, MapZone zone, int scale, float meters, int Din, bool inverted, Pen pen)
         {
             switch (zone.ShapeType)
             {
                 case MapZoneShapeType.Polygon:
-                    return RenderTrackForPoligoneZone(bmp, points, zone.Polygon.Coordinates.Select(i => new PointLatLng { Lat = i.Lat, Lng = i.Lon }), 17, meters, Din, inverted, pen);
+                    return RenderTrackForPoligoneZone(bmp, points, zone.Polygon.Coordinates.Select(i => new PointLatLng { Lat = i.Lat, Lng = i.Lon }), scale, meters, Din, inverted, pen);
                 default:
-                    return GetOtherZoneImage(bmp, points, zone, 17, meters, Din, inverted, pen);
+                    return GetOtherZoneImage(bmp, points, zone, scale, meters, Din, inverted, pen);
             }
         }
 
