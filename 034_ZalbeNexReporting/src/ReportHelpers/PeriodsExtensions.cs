@@ -166,6 +166,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
                     {
                         if (prevPeriod.Duration.TotalMinutes < minStopTimeMins)
                         {
+                            periodsC.RemoveAt(periodsC.Count - 1);
                             prevPeriod = period;
                         }
                     } else
@@ -457,9 +458,13 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 {
                     return PeriodType.WaitForUnloading;
                 }
-                if (engine)
+                if (engine && !mech)
                 {
                     return PeriodType.StopIdle;
+                }
+                if (engine)
+                {
+                    return PeriodType.ActiveWork;
                 }
                 if (!mech)
                 {
