@@ -313,7 +313,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
 						if (currentValue == 0)
 						{
 							int count = points.Count;
-							for (int j = differentPointsCount; j > 0; j--)
+							replaceIndex = currentIndex + 1;
+							for (int j = count - replaceIndex; j > 0; j--)
 							{
 								if (replaceIndex == count)
 								{
@@ -351,7 +352,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 						{
 							for (int j = currentIndexDifCount; j > 0; j--)
 							{
-								var fuelPoint = new FuelReportPoint { InputValue = j / calculatedValue, Time = points[replaceZero].DateTime };
+								var fuelPoint = new FuelReportPoint { InputValue = calculatedValue / j, Time = points[replaceZero].DateTime };
 								fuelReportPoints.Add(fuelPoint);
 								replaceZero++;
 							}
@@ -373,7 +374,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
 					{
 						if (value == 0)
 						{
-							for (int j = differentPointsCount; j > 0; j--)
+							replaceIndex = currentIndex + 1;
+							for (int j = points.Count - replaceIndex; j > 0; j--)
 							{
 								var fuelPoint = new FuelReportPoint { InputValue = 0, Time = points[replaceIndex].DateTime };
 								fuelReportPoints.Add(fuelPoint);
@@ -498,11 +500,12 @@ namespace ZalbeNex.Reporting.ReportHelpers
 							if (currentValue == 0)
 							{
 								int count = points.Count;
-								for (int j = differentPointsCount; j > 0; j--)
+								replaceIndex = currentIndex + 1;
+								for (int j = count - replaceIndex; j > 0; j--)
 								{
 									if (replaceIndex == count)
 									{
-										return fuelReportPoints;
+										break;
 									}
 
 									var fuelPoint = new FuelReportPoint { InputValue = 0, Time = points[replaceIndex].DateTime };
@@ -564,7 +567,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
 					{
 						if (value == 0)
 						{
-							for (int j = differentPointsCount; j > 0; j--)
+							replaceIndex = currentIndex + 1;
+							for (int j = points.Count - replaceIndex; j > 0; j--)
 							{
 								var fuelPoint = new FuelReportPoint { InputValue = 0, Time = points[replaceIndex].DateTime };
 								fuelReportPoints.Add(fuelPoint);
