@@ -114,11 +114,10 @@ namespace ZalbeNex.Reports.Fuel
                     {
                         DateTime previousEnd = fuelFillings[previousValidIndex].Dt;
                         var previousEndPlusSecondsAfter = previousEnd.AddSeconds(secondsAfter);
-                        // The index i - 1 used here matches previousValidIndex only when the
-                        // neighbouring event is itself flagged.
+                        // Both cases take the end of the previous flagged event.
                         if (previousEnd > fuelFillings[i].BeginDateTime)
                         {
-                            fuelFillings[i].BeginDateTime = begin = fuelFillings[i - 1].Dt;
+                            fuelFillings[i].BeginDateTime = begin = previousEnd;
                         }
                         else if (begin < previousEndPlusSecondsAfter)
                         {
@@ -153,9 +152,9 @@ namespace ZalbeNex.Reports.Fuel
         {
             var fuelAfterPair = curValues.Min();
             double fuelBeforePairValue = 0;
-            if (previousValidIndex != -1 && begin == fuelFillings[i - 1].Dt)
+            if (previousValidIndex != -1 && begin == fuelFillings[previousValidIndex].Dt)
             {
-                fuelBeforePairValue = fuelFillings[i - 1].Max + fuelFillings[i - 1].Vtopliva;
+                fuelBeforePairValue = fuelFillings[previousValidIndex].Max + fuelFillings[previousValidIndex].Vtopliva;
             }
             else
             {
@@ -180,9 +179,9 @@ namespace ZalbeNex.Reports.Fuel
         {
             var fuelAfterPair = curValues.Max();
             double fuelBeforePairValue = 0;
-            if (previousValidIndex != -1 && begin == fuelFillings[i - 1].Dt)
+            if (previousValidIndex != -1 && begin == fuelFillings[previousValidIndex].Dt)
             {
-                fuelBeforePairValue = fuelFillings[i - 1].Max + fuelFillings[i - 1].Vtopliva;
+                fuelBeforePairValue = fuelFillings[previousValidIndex].Max + fuelFillings[previousValidIndex].Vtopliva;
             }
             else
             {
