@@ -469,8 +469,8 @@ namespace ZalbeNex.Reports.Fuel
         }
 
         /// <summary>
-        /// Loads points and returns ignition-on windows with their averaged fuel. The loaded range
-        /// must contain at least one point, because Points[0] is read without a check.
+        /// Loads points and returns ignition-on windows with their averaged fuel. An empty list is
+        /// returned when the loaded range holds no points.
         /// </summary>
         public List<AvgFuelZag1> GetResampledpoints(DateTime buildBegin, DateTime buildEnd, Vehicle vehicle,
             ReportFuelOptions fuelParams, bool needToCalibrate = false, int calibrationAin = 0, int minutes = 90)
@@ -495,6 +495,10 @@ namespace ZalbeNex.Reports.Fuel
             {
                 FilterEmptyFuelValues(points, vehicle.Terminal.Profile.AnalogSensors, needToCalibrate,
                     calibrationAin);
+            }
+            if (Points.Count == 0)
+            {
+                return AvgFuelZag1;
             }
             Dt = new DateTime[Points.Count];
             for (int i = 0; i < Points.Count; i++)
@@ -3325,13 +3329,13 @@ namespace ZalbeNex.Reports.Fuel
                 {
                     ost[j] = 1;
                 }
-                // delitel ends up equal to the vector length, so the branch below only runs for an
-                // empty vector.
+                // delitel ends up equal to the vector length, so the branch below runs for any
+                // non-empty vector.
                 delitel = delitel + 1;
             }
             var ind1 = 0;
             var ind2 = 0;
-            if (delitel == 0)
+            if (delitel > 0)
             {
                 if (ost[0] == 0)
                 {
@@ -3339,7 +3343,7 @@ namespace ZalbeNex.Reports.Fuel
                 }
                 if (ost[0] == 1)
                 {
-                    ind1 = 1;
+                    ind1 = 0;
                     flag = 1;
                 }
             }
@@ -3730,13 +3734,13 @@ namespace ZalbeNex.Reports.Fuel
                 // Samples before the first window's left edge are skipped. This can happen because
                 // GetLeftTime returns a grid point at or after the first sample.
                 if (pointDateTime < left) continue;
-                // When time runs backwards, a new window is started two hours after midnight of
-                // the current sample's date. The window walk that follows starts again from there.
+                // When time runs backwards, the current window is closed and a new window is
+                // started at the latest 02:00 at or before the current sample. The window walk
+                // that follows starts again from there.
                 if (dateTime[i] < dateTime[i - 1])
                 {
-                    left = dateTime[i].Date.Add(TimeSpan.FromHours(2));
-                    right = left.AddSeconds(app);
-                    formular = new Formular { LeftTime = left, RightTime = right, Zag2 = false, Zcount = 0, Zcount1 = 0, Propusk = 0, AvgFuel = 0, Index1 = index1, Index2 = index2 };
+                    left = dateTime[i].AddHours(-2).Date.Add(TimeSpan.FromHours(2));
+                    right = left;
                 }
 
                 if (pointDateTime >= left && pointDateTime < right)

@@ -85,5 +85,30 @@ namespace Reporting.Tests
             Assert.InRange(fuel.BeginVolume, 59, 61);
             Assert.InRange(fuel.EndVolume, 44, 46);
         }
+
+        [Fact]
+        public void AFuelTanksReportIsBuiltWhenTheTankSensorReadsBelowItsCalibration()
+        {
+            if (OwnProcess.Ran(this, nameof(AFuelTanksReportIsBuiltWhenTheTankSensorReadsBelowItsCalibration)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // a tank on the first analog input, calibrated from 100 on, whose sensor reads 0 the whole hour
+                track.Vehicle.Terminal.Profile.AnalogSensors[0].CalibrationPoints = new CalibrationPointCollection { new CalibrationPoint(100, 0), new CalibrationPoint(1000, 100) };
+                var tank = new TankFuelSensor();
+                tank.Options.AinCollection[0].Ain = true;
+                track.Vehicle.Terminal.Profile.Sensors.Add(tank);
+                track.Write(Enumerable.Range(0, 61).Select(m => TestTrack.Point(m, 55.0, 37.0, 0)).ToList());
+
+                var report = ReportBuilderFactory.GetBuilder("FuelTanksReportBuilder").Build(new FuelTanksReportParams
+                    {
+                        Vehicles = new List<ZalbeNex.Data.Vehicles.Vehicle> { track.Vehicle }, BeginDateTime = TestTrack.Start,
+                        EndDateTime = TestTrack.Start.AddHours(1), Graphs = new FuelReportGraphParams()
+                    });
+                Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
+            }
+        }
     }
 }
