@@ -431,6 +431,7 @@ namespace ZalbeNex.Wpf.MessageClient
                 if (!result)
                 {
                     MessageBox.Show("Не удалось добавить задачу. Возможно отсутствует подключение к серверу.", "Добавление задачи задачи", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    return;
                 }
 
                 ClearFields();  
