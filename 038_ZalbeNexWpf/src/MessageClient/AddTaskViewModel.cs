@@ -455,6 +455,10 @@ namespace ZalbeNex.Wpf.MessageClient
             {
                 MapControl.MouseAction -= MapControlMouseAction;
             } 
+            if (_users != null)
+            {
+                _users.CollectionChanged -= UsersCollectionChanged;
+            }
         }
     }
 }

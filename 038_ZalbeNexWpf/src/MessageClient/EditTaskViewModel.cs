@@ -208,6 +208,10 @@ namespace ZalbeNex.Wpf.MessageClient
 
     public void Dispose()
     {
+      if (_users != null)
+      {
+        _users.CollectionChanged -= Users_CollectionChanged;
+      }
     }
 
     public ICommand AddMessageCommand
