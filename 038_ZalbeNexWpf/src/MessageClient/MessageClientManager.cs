@@ -753,18 +753,20 @@ namespace ZalbeNex.Wpf.MessageClient
                         }
                         else
                         {
+                            taskView.State = t.State;
+                            taskView.UserCode = t.UserCode;
                             t.Address = taskView.Address;
                             t.AddressLatitude = taskView.AddressLatitude;
                             t.AddressLongitude = taskView.AddressLongitude;
                             t.CreateDate = taskView.CreateDate;
                             t.Id = taskView.Id;
-                            // For an existing task, taskView.State is the TaskViewInfo default, so
-                            // this line overwrites the read state the task had before.
+                            // For an existing task, taskView.State was taken from the task above,
+                            // so the read state the task had before is kept.
                             t.State = taskView.State;
                             t.Status = taskView.Status;
                             t.TaskDate = taskView.TaskDate;
-                            // UserCode is copied from taskView, which never sets it, so the
-                            // existing task takes the default value.
+                            // UserCode was taken from the existing task above, so it keeps its
+                            // value.
                             t.UserCode = taskView.UserCode;
                             t.TaskWorkers.Clear();
                             foreach (var user in taskView.TaskWorkers)
@@ -773,8 +775,8 @@ namespace ZalbeNex.Wpf.MessageClient
                             }
                         }
 
-                        // The fresh taskView is stored, not t, so the stored record carries the
-                        // default state and UserCode, not the state held in memory.
+                        // The fresh taskView is stored, not t. For an existing task it carries the
+                        // state and UserCode held in memory.
                         Storage.Write(taskView);
                     }
                     catch (Exception ex)
@@ -921,9 +923,10 @@ namespace ZalbeNex.Wpf.MessageClient
             // bindings.
             OnPropertyChanged("Workers");
             var changedUsers = new List<UserViewInfo>();
-            // The whole group is recalculated on every change. Your own dispatcher entry and
-            // terminals that are not yours are collected for removal, and all other users are
-            // added once.
+            changedUsers.AddRange(_usersInMyGroup.Where(u => !Users.Contains(u)));
+            // The whole group is recalculated on every change. Users no longer in Users, your own
+            // dispatcher entry and terminals that are not yours are collected for removal, and
+            // all other users are added once.
             foreach (var user in Users)
             {
                 switch(user.Type)
