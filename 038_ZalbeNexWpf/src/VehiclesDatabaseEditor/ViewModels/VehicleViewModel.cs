@@ -384,9 +384,10 @@ namespace ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels
             }
             set
             {
-                // The setter renames the Functionality object itself, so it needs Functionality to
-                // be non-null. The getter returns an empty string when it is null.
-                _vehicle.Functionality.Name = value;
+                // The setter renames the Functionality object itself, and does nothing to it when
+                // Functionality is null. The getter returns an empty string when it is null.
+                if (_vehicle.Functionality != null)
+                    _vehicle.Functionality.Name = value;
                 OnPropertyChanged("Specialization");
             }
         }
