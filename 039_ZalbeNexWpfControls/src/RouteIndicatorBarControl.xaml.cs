@@ -125,7 +125,7 @@ namespace ZalbeNex.Wpf.Controls
             DependencyProperty.Register("CurrentSpeed", typeof(double), typeof(RouteIndicatorBarControl),
             new FrameworkPropertyMetadata(0.0, CurrentSpeedChanged));
 
-        private static string _speedFormat = "0";
+        private string _speedFormat = "0";
 
         private bool _isSpeedDouble;
 
@@ -135,7 +135,7 @@ namespace ZalbeNex.Wpf.Controls
 
             // The units are literal text inside the custom numeric format, and the decimal
             // separator follows the current culture.
-            control._currentSpeed.Text = ((double)e.NewValue).ToString(_speedFormat + " км/ч");
+            control._currentSpeed.Text = ((double)e.NewValue).ToString(control._speedFormat + " км/ч");
         }
         #endregion
         
