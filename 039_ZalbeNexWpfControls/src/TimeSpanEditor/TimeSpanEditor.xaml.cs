@@ -233,10 +233,10 @@ namespace ZalbeNex.Wpf.Controls.TimeSpanEditor {
 				}
 				// Days fold into the hour count, so 1 day 2 hours gives MinHours 26.
 				sender.MinHours = sender.MinTime.Days * 24 + sender.MinTime.Hours;
-				// If the range spans more than 59 minutes, the minutes field may go down to 0.
-				// Otherwise it is limited to the smaller minute part. For example, 1:10 to 1:40
-				// spans 30 minutes, so MinMinutes is 10.
-				sender.MinMinutes = sender.MaxTime.TotalMinutes - sender.MinTime.TotalMinutes > 59 ? (0) : Math.Min(sender.MinTime.Minutes, sender.MaxTime.Minutes);
+				// If the range spans more than 59 minutes or crosses an hour, the minutes field may
+				// go down to 0. Otherwise it is limited to the smaller minute part. For example,
+				// 1:10 to 1:40 spans 30 minutes, so MinMinutes is 10.
+				sender.MinMinutes = sender.MaxTime.TotalMinutes - sender.MinTime.TotalMinutes > 59 || (int)sender.MaxTime.TotalHours != (int)sender.MinTime.TotalHours ? (0) : Math.Min(sender.MinTime.Minutes, sender.MaxTime.Minutes);
 			}
 		}
 
@@ -265,8 +265,8 @@ namespace ZalbeNex.Wpf.Controls.TimeSpanEditor {
 				}
 				sender.MaxHours = sender.MaxTime.Days * 24 + sender.MaxTime.Hours;
 				// This mirrors MinMinutes. For 1:10 to 1:40, MaxMinutes is 40. A span over 59
-				// minutes allows 59.
-				sender.MaxMinutes = sender.MaxTime.TotalMinutes - sender.MinTime.TotalMinutes > 59 ? (59) : Math.Max(sender.MinTime.Minutes, sender.MaxTime.Minutes);
+				// minutes, or one that crosses an hour, allows 59.
+				sender.MaxMinutes = sender.MaxTime.TotalMinutes - sender.MinTime.TotalMinutes > 59 || (int)sender.MaxTime.TotalHours != (int)sender.MinTime.TotalHours ? (59) : Math.Max(sender.MinTime.Minutes, sender.MaxTime.Minutes);
 			}
 		}
 
