@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -10,6 +11,7 @@ namespace ZalbeNex.Wpf.Controls
     /// </summary>
     public partial class ZoneInfoWindow : Window
     {
+        private bool isClosing;
         public string ZoneName
         {
             set
@@ -38,7 +40,15 @@ namespace ZalbeNex.Wpf.Controls
 
         private void Window_Deactivated(object sender, EventArgs e)
         {
-            Close();
+            if (!isClosing)
+                Close();
+        }
+
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            isClosing = true;
+            base.OnClosing(e);
+            isClosing = !e.Cancel;
         }
     }
 }
