@@ -229,6 +229,9 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
             _gisManager.GeoZoneEditMode = false;
             ZoneEditMode = false;
+
+            _gisManager.CurrentMapControlChanged -= GisManager_CurrentMapChanged;
+            _gisManager.GeoZoneEditorDisposed -= GeoZoneEditorDisposed;
         }
 
         public void AddZoneGroupViewModel(object obj = null)
@@ -430,11 +433,16 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             else if (e.PropertyName == "Color")
             {
                 // Setting each zone's color raises that zone's Color change, which saves the zone.
-                // The group color itself is not queued here.
+                // The group color itself is queued below.
                 vm.GeoZoneGroup.Color = vm.Color;
                 foreach (var geoZoneViewModel in vm.Zones)
                 {
                     geoZoneViewModel.Color = vm.Color;
+                }
+                var colorSws = IoC.Container.Resolve<ISystemTablesWorker>();
+                if (colorSws != null)
+                {
+                    colorSws.AddNewBuissnessObjectChanges(vm.GeoZoneGroup, true);
                 }
                 GeoZoneDataSource.GisManager.Refresh();
             }
@@ -931,11 +939,10 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
         {
             var foundGroups = new ObservableCollection<GeoZoneGroupViewModel>();
 
-            // SearchQuery is used as a regular-expression pattern, not as literal text. For
-            // example, "a.c" also matches "abc", and a pattern that is not valid throws. An empty
-            // pattern matches everything.
+            // SearchQuery is matched as literal text, ignoring case. An empty query matches
+            // everything.
             var matchedGroups = ZoneGroups
-                .Where(geoZoneGroupViewModel => Regex.IsMatch(geoZoneGroupViewModel.Name, SearchQuery, RegexOptions.IgnoreCase))
+                .Where(geoZoneGroupViewModel => Regex.IsMatch(geoZoneGroupViewModel.Name, Regex.Escape(SearchQuery), RegexOptions.IgnoreCase))
                 .AsParallel()
                 .ToList();
             matchedGroups.ForEach(foundGroups.Add);
@@ -946,7 +953,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             foreach (var group in ZoneGroups)
             {
                 var matchedZones = group.Zones
-                    .Where(zone => Regex.IsMatch(zone.Name, SearchQuery, RegexOptions.IgnoreCase))
+                    .Where(zone => Regex.IsMatch(zone.Name, Regex.Escape(SearchQuery), RegexOptions.IgnoreCase))
                     .AsParallel()
                     .ToList();
 
@@ -1449,7 +1456,8 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
             {
                 var changedBusinessObjects = new List<BusinessObject>();
                 
-                foreach (var geoZone in groupViewModel.GeoZoneGroup.GeoZones)
+                var geoZones = (List<GeoZone>)Dispatcher.Invoke(DispatcherPriority.Send, new Func<List<GeoZone>>(() => groupViewModel.GeoZoneGroup.GeoZones.ToList()));
+                foreach (var geoZone in geoZones)
                 {
                     // The zone is added to the list before its IsDeleted flag is set. This works
                     // because the list holds the object itself and is sent only after the loop.
@@ -2054,7 +2062,15 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
                     IsBusy = true;
                     // Each selected file gets its own background task, so several files may import
                     // at the same time.
-                    Task.Factory.StartNew(() => ImportZoneFile(zoneFile));
+                    Task.Factory.StartNew(() => ImportZoneFile(zoneFile)).ContinueWith(t =>
+                    {
+                        _logger.Error(t.Exception.ToString());
+                        Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
+                        {
+                            ShowErrorMessage();
+                            ImportFinish();
+                        }));
+                    }, TaskContinuationOptions.OnlyOnFaulted);
                 }
             }
             
@@ -2209,7 +2225,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.ViewModels
 
         public void OnAddGeoPoint()
         {
-            if (_editedZone.GeoPoints != null && _selectedPoint != null)
+            if (_editedZone != null && _editedZone.GeoPoints != null && _selectedPoint != null)
             {
                 var selectedPointIndex = _editedZone.GeoPoints.IndexOf(_selectedPoint);
                 GeoPoint prevPoint;
