@@ -344,7 +344,8 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         {
             StatusText = text;
             IsBusy = false;
-            GeoPointsChangesList.Clear();
+            if (text != Resources.RouteTaskEditor_Status_Error)
+                GeoPointsChangesList.Clear();
             DropModes();
         }
 
@@ -378,8 +379,8 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                     var list = (List<GEO_POINT>)Dispatcher.Invoke(getPoints);
 
                     GeoPointsEditorDs.UploadGeoPoints(list.ToArray());
-                    // Success and failure both go through UpdateStatusLabel, which resets IsBusy,
-                    // clears the change list and drops the click modes.
+                    // Success and failure both go through UpdateStatusLabel, which resets IsBusy
+                    // and drops the click modes; the change list is cleared only on success.
                     Dispatcher.Invoke(updateStatusLabel, Resources.GeoPointsEditor_GeoPointsSaved);
                 }
                 catch (Exception e)
@@ -475,9 +476,9 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             if(Mode != RouteEditorMode.GeoPointsEditorMode)
                 return;
 
-            // Clicks do nothing without a selected point, and this applies in new-point mode too.
+            // Outside new-point mode, clicks do nothing without a selected point.
             // Points with a geozone cannot be placed by a click.
-            if(SelectedPoint == null || SelectedPoint.GeoZone != null)
+            if(!SetNewGeoPointMode && (SelectedPoint == null || SelectedPoint.GeoZone != null))
                 return;
 
             double lat;
@@ -489,7 +490,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
             {
                 // If both modes were on, one click would move the selected point and also add a
                 // new point at the same place. The commands keep the modes apart.
-                if (PrecisePointMode)
+                if (PrecisePointMode && SelectedPoint != null && SelectedPoint.GeoZone == null)
                 {
                     SelectedPoint.LAT = lat;
                     SelectedPoint.LON = lon;
