@@ -50,7 +50,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 
         #region Properties
 
-        private ObservableCollection<RouteTaskVm> _routesTasks = new ObservableCollection<RouteTaskVm>();
+        private ObservableCollection<RouteTaskVm> _routesTasks;
         private readonly ObservableCollection<RouteVm> _routes = new ObservableCollection<RouteVm>();
         private readonly ObservableCollection<TerminalVm> _terminals = new ObservableCollection<TerminalVm>();
 
@@ -277,7 +277,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                 catch (Exception ex)
                 {
                     Logger.Error(string.Format("Ошибка при удалении маршрутного задания: {0}", ex.Message));
-                    Dispatcher.Invoke(updateStatusLabelDelegate, Resources.RouteTaskEditor_Status_Error);
+                    Dispatcher.Invoke(new DelegateUpdateStatusLabel(UpdateStatusLabel), Resources.RouteTaskEditor_Status_Error);
                 }
             });
         }
