@@ -102,6 +102,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                 DESCRIPTION = _point.DESCRIPTION;
                 LAT = _point.LAT;
                 LON = _point.LON;
+                POINT_ORDER = _point.CP_ORDER;
                 RADIUS = _point.RADIUS;
                 BRANCH_ID = _point.BRANCH_ID;
                 CONTRACTOR_ID = _point.CONTRACTOR_ID;
@@ -348,8 +349,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         /// </summary>
         public int? POINT_ORDER
         {
-            // POINT_ORDER is not copied from the entity in the constructor or in the Point setter.
-            // It keeps its null default until it is set directly.
+            // POINT_ORDER is copied from the entity's CP_ORDER in the Point setter.
             get { return (int?)GetValue(PointOrderProperty); }
             set { SetValue(PointOrderProperty, value); }
         }

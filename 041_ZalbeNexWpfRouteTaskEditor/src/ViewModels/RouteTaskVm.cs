@@ -549,6 +549,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
 				controlPointVm.Point.DESCRIPTION = controlPointVm.DESCRIPTION;
 				controlPointVm.Point.LAT = controlPointVm.LAT;
 				controlPointVm.Point.LON = controlPointVm.LON;
+				controlPointVm.Point.CP_ORDER = controlPointVm.POINT_ORDER;
 				controlPointVm.Point.RADIUS = controlPointVm.RADIUS;
 				controlPointVm.Point.ADDRESS = controlPointVm.ADDRESS;
 				controlPointVm.Point.PARKING_TIME = controlPointVm.PARKING_TIME;
