@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml.Serialization;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 
 using ScoutServer.Data.Helpers;
@@ -25,7 +26,15 @@ namespace ScoutServer.Data.Databases
         public static Logger StaticLogger = LogManager.GetCurrentClassLogger();
 
         private string path = "";
+        [XmlIgnore]
+        [NonSerialized]
         public Logger logger = LogManager.GetCurrentClassLogger();
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            logger = LogManager.GetCurrentClassLogger();
+        }
 
         public string Path
         {
