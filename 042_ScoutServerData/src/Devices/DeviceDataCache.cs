@@ -275,8 +275,8 @@ namespace ScoutServer.Data.Devices
 				} // i
 
 
-				// When id is not found, index ends at -1 and this loop reads _cache[-1].
-				for (int i = index; i < _cache.Count; i++) 
+				// When id is not found, index ends at -1 and reading starts from the first packet.
+				for (int i = Math.Max(index, 0); i < _cache.Count; i++) 
 				{
 					databasePacksList.Add((DatabasePack)_cache[i].Data.Clone());
 
