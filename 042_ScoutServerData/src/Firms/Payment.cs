@@ -4,6 +4,7 @@ using ScoutServer.Data.Terminals;
 
 namespace ScoutServer.Data.Firms
 {
+	[Serializable]
 	public class DeviceMoney
 	{
 		public String Id
@@ -21,6 +22,7 @@ namespace ScoutServer.Data.Firms
 		public DeviceMoney() { }
 	}
 
+	[Serializable]
 	public class DevicePayTime
 	{
 		public string Id
@@ -42,6 +44,7 @@ namespace ScoutServer.Data.Firms
     /// One payment. The money plus the firm's carried-over Rest buys whole service months, one
     /// device-month at a time.
     /// </summary>
+    [Serializable]
     public class Payment
     {
 		public DateTime Data
