@@ -74,8 +74,8 @@ namespace ScoutServer.Data.Replication
       }
 
       /// <summary>
-      /// Reads the count, then that many queries. result carries only the last query's flag, so a
-      /// count of zero yields false. On any exception, result is false and the items read so far
+      /// Reads the count, then that many queries. result is true only when every query reads
+      /// successfully, so a count of zero yields true. On any exception, result is false and the items read so far
       /// are returned.
       /// </summary>
       public static ReplicatorDataQueryCollection FromBinaryReader(BinaryReader br, out bool result)
@@ -85,12 +85,14 @@ namespace ScoutServer.Data.Replication
          {
             int length = br.ReadInt32();
 
-            bool r = false;
+            bool r = true;
 
             for (int i = 0; i < length; i++)
             {
-               ReplicatorDataQuery item = ReplicatorDataQuery.FromBinaryReader(br, out r);
+               bool itemResult;
+               ReplicatorDataQuery item = ReplicatorDataQuery.FromBinaryReader(br, out itemResult);
                list.Add(item);
+               r = r && itemResult;
             }
 
             result = r;
