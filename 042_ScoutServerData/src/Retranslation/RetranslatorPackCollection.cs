@@ -74,13 +74,17 @@ namespace ScoutServer.Data.Retranslation
         public void ToStream(Stream s)
         {
             BinaryWriter writer = new BinaryWriter(s);
-            // Writes the count first, which FromStream reads back as a 32-bit integer. Every item
-            // must be a RetranslatorPack, or the cast fails.
-            writer.Write(_dataFifo.Count);
-
-            foreach (RetranslatorPack item in _dataFifo)
+            lock (this._thisLock)
             {
-                item.ToStream(s);
+                // Writes the count first, which FromStream reads back as a 32-bit integer. Every item
+                // must be a RetranslatorPack, or the cast fails.
+                writer.Write(_dataFifo.Count);
+                writer.Flush();
+
+                foreach (RetranslatorPack item in _dataFifo)
+                {
+                    item.ToStream(s);
+                }
             }
         }
 
