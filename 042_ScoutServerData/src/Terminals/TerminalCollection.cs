@@ -193,7 +193,10 @@ namespace ScoutServer.Data.Terminals
 
         public void Remove(ScoutServer.Data.Devices.Device terminal)
         {
-            List.Remove(terminal);
+            lock (SyncRoot)
+            {
+                List.Remove(terminal);
+            }
         }
 
         /// <summary>
@@ -236,10 +239,13 @@ namespace ScoutServer.Data.Terminals
         /// </summary>
         public void AddRange(List<Terminal> terminals)
         {
-            foreach (Terminal t in terminals)
+            lock (SyncRoot)
             {
-                List.Add(t);
-            }            
+                foreach (Terminal t in terminals)
+                {
+                    List.Add(t);
+                }
+            }
         }
     }
 }
