@@ -18,16 +18,19 @@ namespace Scout.SystemTables.AsyncWrite
 	{
 		public void Start()
 		{
-			if (_working)
+			lock (_sync)
 			{
-				return;
+				_canApplyTasks = true;
+
+				if (_working)
+				{
+					return;
+				}
+
+				_working = true;
+				_workerThread = new Thread(Work);
+				_workerThread.Start();
 			}
-
-			_canApplyTasks = true;
-
-			_working = true;
-			_workerThread = new Thread(Work);
-			_workerThread.Start();
 		}
 
 		private void Work()
@@ -37,9 +40,13 @@ namespace Scout.SystemTables.AsyncWrite
 				Thread.Sleep(10);
 
 				// Stop ends the loop at once; batches still queued are left unwritten.
-				if (!_canApplyTasks)
+				lock (_sync)
 				{
-					break;
+					if (!_canApplyTasks)
+					{
+						_working = false;
+						break;
+					}
 				}
 
 				if (!_businessObjectsInfoQueue.IsEmpty)
@@ -51,8 +58,16 @@ namespace Scout.SystemTables.AsyncWrite
 					{
 						var sw = Stopwatch.StartNew();
 						// Runs on this thread, so each batch is written before the next is taken,
-						// in enqueue order.
-						DbSyncHelper.WriteObjectToSystemTable(info.BusinessObjects, info.FirmGuid, info.UserHash, false);
+						// in enqueue order. A batch that fails is logged and dropped.
+						try
+						{
+							DbSyncHelper.WriteObjectToSystemTable(info.BusinessObjects, info.FirmGuid, info.UserHash, false);
+						}
+						catch (Exception ex)
+						{
+							_logger.Error(ex, "Can not write business objects FirmGuid:{0}", info.FirmGuid);
+							continue;
+						}
 						sw.Stop();
 						_logger.Info(
 							$@"Count business objects: {info.BusinessObjects.Count()}   ElapsedTime: {sw.Elapsed}  FirmGuid:{info.FirmGuid}  UserHash: {info.UserHash}"
@@ -64,8 +79,6 @@ namespace Scout.SystemTables.AsyncWrite
 					}
 				}
 			}
-
-			_working = false;
 		}
 
 		public void AddNewBusinessObjectsInfo(List<BusinessObject> businessObjects, Guid firmGuid, long userHash)
@@ -85,6 +98,8 @@ namespace Scout.SystemTables.AsyncWrite
 
 		private ConcurrentQueue<BusinessObjectInfo> _businessObjectsInfoQueue
 			= new ConcurrentQueue<BusinessObjectInfo>();
+
+		private readonly object _sync = new object();
 
 		private Thread _workerThread;
 		private bool _working;

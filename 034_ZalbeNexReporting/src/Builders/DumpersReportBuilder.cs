@@ -449,7 +449,7 @@ namespace ZalbeNex.Reporting.Builders
 
                     if (fuelOptions.UsePowerStateSignal || fuelOptions.UseFuelDigitalSensor)
                     {
-                        if (fuelOptions.UseDigitalSensors)
+                        if (fuelOptions.UseDigitalSensors && fuelOptions.UseFuelDigitalSensor)
                         {
                             points_.CalcEngineFlag(fuelOptions.FuelDigitalSensorIndex, fuelOptions.FuelDigitalSensorInverse);
                             if (fuelOptions.UsePowerStateSignal)
@@ -568,7 +568,7 @@ namespace ZalbeNex.Reporting.Builders
                     .Sum(a => a.truncPeriod.Duration.TotalSeconds);
             }
 
-            if (garageLastEndDateTime != DateTime.MinValue)
+            if (garageZones.Count != 0)
             {
                 totalStopTimeSec += route.EndDateTime.Subtract(garageLastEndDateTime).TotalSeconds;
             }
@@ -856,7 +856,7 @@ namespace ZalbeNex.Reporting.Builders
                 points_.CalculateAnalogValues(vehicle.Terminal.Profile.AnalogSensors);
                 if (fuelOptions.UsePowerStateSignal || fuelOptions.UseFuelDigitalSensor)
                 {
-                    if (fuelOptions.UseDigitalSensors)
+                    if (fuelOptions.UseDigitalSensors && fuelOptions.UseFuelDigitalSensor)
                     {
                         points_.CalcEngineFlag(fuelOptions.FuelDigitalSensorIndex, fuelOptions.FuelDigitalSensorInverse);
 
@@ -894,7 +894,7 @@ namespace ZalbeNex.Reporting.Builders
                 points_.CalculateAnalogValues(vehicle.Terminal.Profile.AnalogSensors);
                 if (fuelOptions.UsePowerStateSignal || fuelOptions.UseFuelDigitalSensor)
                 {
-                    if (fuelOptions.UseDigitalSensors)
+                    if (fuelOptions.UseDigitalSensors && fuelOptions.UseFuelDigitalSensor)
                     {
                         points_.CalcEngineFlag(fuelOptions.FuelDigitalSensorIndex, fuelOptions.FuelDigitalSensorInverse);
 

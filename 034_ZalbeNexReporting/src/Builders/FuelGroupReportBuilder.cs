@@ -128,8 +128,8 @@ namespace ZalbeNex.Reporting.Builders
             var workSpent = hasWork ? totals.WorkSpent.FactSpent : 0;
             var noGpsSpent = hasNoGps ? totals.NoGpsSpent.FactSpent : 0;
             // Example: move 40.0, idle 5.0, work 0, no fix 2.0 gives a total of 47.0. This sum is
-            // taken after aggregation, so the no-fix share may come from the additional tank's
-            // work spent.
+            // taken after aggregation, so the no-fix share includes the additional tank's work
+            // spent.
             var fuelSpentTotal = moveSpent + idleSpent + workSpent + noGpsSpent;
 
             var reportResult = new FuelGroupVehicleReport
@@ -426,9 +426,20 @@ namespace ZalbeNex.Reporting.Builders
 
             if (!options.ExtraSettings.CalculateMoveAverageSpent)
             {
-                reportObject.Results.Totals.MoveSpent.AvgFactSpent = 0;
-                reportObject.Results.Totals.IdleSpent.AvgFactSpent = 0;
-                reportObject.Results.Totals.WorkSpent.AvgFactSpent = 0;
+                if (reportObject.Results.Totals.MoveSpent != null)
+                {
+                    reportObject.Results.Totals.MoveSpent.AvgFactSpent = 0;
+                }
+
+                if (reportObject.Results.Totals.IdleSpent != null)
+                {
+                    reportObject.Results.Totals.IdleSpent.AvgFactSpent = 0;
+                }
+
+                if (reportObject.Results.Totals.WorkSpent != null)
+                {
+                    reportObject.Results.Totals.WorkSpent.AvgFactSpent = 0;
+                }
                 reportObject.Results.FuelAverageSpent = 0;
             }
 
@@ -570,7 +581,7 @@ namespace ZalbeNex.Reporting.Builders
             }
 
             var fc = new FuelControl(beginDateTime, endDateTime, sensor.Options, options.Vehicle, false);
-            if (options.UseDigitalSensors)
+            if (options.UseDigitalSensors && options.UseSensor)
             {
                 RoutePointHelper.CalcEngineFlag(fc.Points, options.Shift, options.Inverse);
                 if (options.UsePowerState)

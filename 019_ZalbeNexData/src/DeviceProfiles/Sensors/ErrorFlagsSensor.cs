@@ -28,8 +28,8 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             // gives an empty string instead of an exception.
             if (PortNumer < aiValues.Length)
             {
-                // The cast keeps only the low 16 bits of the reading.
-                ushort errorFlagsValue = (ushort)aiValues[PortNumer];
+                // All bits of the reading are kept.
+                int errorFlagsValue = aiValues[PortNumer];
 
                 List<ErrorType> errorFlags = new List<ErrorType>();
                 StringBuilder errorFlagsLine = new StringBuilder();
@@ -188,9 +188,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
 
         private void SetSettings(ErrorFlagsSensor s)
         {
-            // PortNumer must be below the number of listed ports. For example, with no analog
-            // sensors any value throws ArgumentOutOfRangeException.
-            comboBoxPorts.SelectedIndex = s.PortNumer;
+            // A PortNumer that is not below the number of listed ports, for example any value
+            // with no analog sensors, leaves no port selected.
+            if (s.PortNumer < comboBoxPorts.Items.Count)
+                comboBoxPorts.SelectedIndex = s.PortNumer;
         }
 
         private void ComboBoxDin0SelectedIndexChanged(object sender, EventArgs e)

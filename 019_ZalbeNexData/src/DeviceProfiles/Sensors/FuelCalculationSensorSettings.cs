@@ -90,9 +90,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 var checkBoxInvert = (CheckBox)this.Controls.Find("chBInvert" + (i+1), true)[0];
 
                 checkBox.Checked = s.AinCollection[i].Enable;
-                // AIN is used as a combo index, so it must be below the number of analog sensors
-                // listed, or setting SelectedIndex throws.
-                adcCombobox.SelectedIndex = s.AinCollection[i].AIN;
+                // AIN is used as a combo index; one that is not below the number of analog
+                // sensors listed leaves no port selected.
+                if (s.AinCollection[i].AIN < adcCombobox.Items.Count)
+                    adcCombobox.SelectedIndex = s.AinCollection[i].AIN;
                 // K must lie within the spinner's range (0 to 10,000,000, three decimals), or
                 // setting Value throws.
                 nudK.Value = (decimal)s.AinCollection[i].K;
@@ -222,11 +223,11 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 panelCur.Top -= InputsPanel.VerticalScroll.Value;
             }
             // From the fifth row on, the list scrolls to the bottom so the new row is in view; the
-            // extra 72 pixels go past Maximum, which the scroll bar clamps.
+            // extra 72 pixels are clamped to Maximum.
             if(i >= 5)
             {
                 InputsPanel.VerticalScroll.Value = InputsPanel.VerticalScroll.Maximum;
-                InputsPanel.VerticalScroll.Value = InputsPanel.VerticalScroll.Value + 72;
+                InputsPanel.VerticalScroll.Value = Math.Min(InputsPanel.VerticalScroll.Value + 72, InputsPanel.VerticalScroll.Maximum);
             }
             // New inputs start disabled with K = 200 and AIN 0; the entry must be added before the
             // controls are set, because their change handlers write back into AinCollection[i-1].
@@ -236,7 +237,8 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             var nudk = (NumericUpDown) this.Controls.Find("nudK" + i, true)[0];
             var chBInvert = (CheckBox) this.Controls.Find("chBInvert" + i, true)[0];
             chbAin.Checked = _sensor.AinCollection[i-1].Enable;
-            combobox.SelectedIndex = _sensor.AinCollection[i-1].AIN;
+            if (_sensor.AinCollection[i-1].AIN < combobox.Items.Count)
+                combobox.SelectedIndex = _sensor.AinCollection[i-1].AIN;
             nudk.Value = (decimal)_sensor.AinCollection[i-1].K;
             chBInvert.Checked = _sensor.AinCollection[i-1].Invert;
             panelCur.Tag = "false";
@@ -284,7 +286,10 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
                 {
                     var index = txtBoxDensity.Text.IndexOf(',');
                     txtBoxDensity.Text = txtBoxDensity.Text.Remove(index, 1);
-                    _sensor.Density = Double.Parse(txtBoxDensity.Text);
+                    if (txtBoxDensity.Text != ",")
+                    {
+                        _sensor.Density = Double.Parse(txtBoxDensity.Text);
+                    }
                 }
                 else
                 {
