@@ -46,7 +46,7 @@ namespace Monitoring.Tests
                 form.MainToolStrip.Items["tsbReplication"].PerformClick();
                 var row = currentData.grid.TableModel.Rows.First(r => r.Tag.ToString() == "A123BC");
                 var time = TableSettings.DefaultColumns.FindIndex(c => c.Name == "time");
-                TestWorld.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 08:01:00", "the replicated position is not in the row");
+                Dialogs.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 08:01:00", "the replicated position is not in the row");
                 Assert.Equal("55.750000, 37.250000", row.Cells[TableSettings.DefaultColumns.FindIndex(c => c.Name == "gps")].Text);
                 Assert.Equal("Стоит", row.Cells[TableSettings.DefaultColumns.FindIndex(c => c.Name == "status")].Text);
 
@@ -157,7 +157,7 @@ namespace Monitoring.Tests
                 form.MainToolStrip.Items["tsbReplication"].PerformClick();
                 var row = TestWorld.CurrentData(form).grid.TableModel.Rows.First(r => r.Tag.ToString() == "A123BC");
                 var time = TableSettings.DefaultColumns.FindIndex(c => c.Name == "time");
-                TestWorld.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 08:00:00", "the replicated position is not in the row");
+                Dialogs.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 08:00:00", "the replicated position is not in the row");
             }
         }
     }

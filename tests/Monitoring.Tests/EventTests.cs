@@ -80,7 +80,7 @@ namespace Monitoring.Tests
                     Assert.Equal(new object[] { "A123BC", VehicleEventType.Entered, TestWorld.Start.AddMinutes(1) }, new object[] { alarm.VehicleGosNo, alarm.EventType, alarm.DateTime });
                     Assert.Empty(form.EventManager.Process(data(new[] { 55.6, 37.6 })));
 
-                    TestWorld.WaitFor(() => sms.Sent.Length > 0, "the client was not told");
+                    Dialogs.WaitFor(() => sms.Sent.Length > 0, "the client was not told");
                     var sent = sms.Sent.Single().Split(';');
                     Assert.Equal(SmsStandIn.Phone, sent[2]);
                     Assert.Contains("A123BC", sent[3]);

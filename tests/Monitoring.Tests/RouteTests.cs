@@ -54,7 +54,7 @@ namespace Monitoring.Tests
                     var form = world.Run();
                     // the route of the day, from the current data window's menu of the vehicle's row
                     TestWorld.ClickRowMenu(TestWorld.CurrentData(form), "A123BC", "tsmiRouteForDay");
-                    TestWorld.WaitFor(() => form.Routes.Count == 1, "no route was built");
+                    Dialogs.WaitFor(() => form.Routes.Count == 1, "no route was built");
                     Assert.Equal(new[] { "VehicleTrackingForm" }, dialogs.Seen);
 
                     var periods = ((Route)form.Routes[0]).Periods.Cast<RoutePeriodBase>().ToList();
@@ -112,7 +112,7 @@ namespace Monitoring.Tests
                 var form = world.Run();
                 form.MainToolStrip.Items["tsbReplication"].PerformClick();
                 var vehicle = form.Vehicles.GetByGosNo("A123BC");
-                TestWorld.WaitFor(() => vehicle.Terminal.LastPoint.DateTime == TestWorld.Start.AddHours(1), "the day was not replicated");
+                Dialogs.WaitFor(() => vehicle.Terminal.LastPoint.DateTime == TestWorld.Start.AddHours(1), "the day was not replicated");
 
                 Assert.True(form.BuildRoute(vehicle, TestWorld.Start.Date, TestWorld.Start.Date.AddDays(1), false, false, false));
                 var periods = ((Route)form.Routes[0]).Periods.Cast<RoutePeriodBase>().ToList();

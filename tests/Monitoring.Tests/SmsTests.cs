@@ -28,7 +28,7 @@ namespace Monitoring.Tests
                 TestWorld.ClickRowMenu(TestWorld.CurrentData(form), "A123BC", "tsmiAddSmsTranslation");
                 Assert.Equal(new[] { "AddSmsTranslationForm" }, dialogs.Seen);
                 var row = ((ListView)relay.Controls.Find("lvSmsTranslation", true)[0]).Items.Cast<ListViewItem>().Single();
-                TestWorld.WaitFor(() => row.ImageIndex == (int)SmsStatus.Sended, "the message's status is not shown");
+                Dialogs.WaitFor(() => row.ImageIndex == (int)SmsStatus.Sended, "the message's status is not shown");
                 Assert.Contains("Sended", row.ToolTipText);
                 Assert.Equal("1", row.SubItems[3].Text);
                 var sent = sms.Sent.Single().Split(';');

@@ -110,20 +110,6 @@ namespace Monitoring.Tests
                                                         .GetValue(currentData)).PerformClick();
         }
 
-        /// <summary>
-        /// Lets the windows work until the condition holds, or fails after a minute.
-        /// </summary>
-        public static void WaitFor(Func<bool> condition, string what)
-        {
-            var end = DateTime.Now.AddMinutes(1);
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-        }
-
         public void Dispose()
         {
             if (_form != null)

@@ -64,7 +64,7 @@ namespace Monitoring.Tests
                 {
                     server.AddPoints("1001", "2024-05-10 " + point + ";40;90");
                     form.MainToolStrip.Items["tsbForceReplication"].PerformClick();
-                    TestWorld.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 " + point.Substring(0, 8), "the point is not replicated: " + point);
+                    Dialogs.WaitFor(() => row.Cells.Count > time && row.Cells[time].Text == "10.05.2024 " + point.Substring(0, 8), "the point is not replicated: " + point);
                 }
 
                 var zoneList = (ListView)monitor.Controls.Find("lvZonesByGroups", true).Single();
@@ -72,7 +72,7 @@ namespace Monitoring.Tests
                 // North's visits, as the window lists them when North is chosen
                 Func<string[][]> visits = () => ((VehicleFormularCollection)zoneList.Items.Cast<ListViewItem>().Single(i => i.Text == "North").Tag).Cast<VehicleFormular>()
                     .Select(v => v.ListViewItem().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(item => item.Text).ToArray()).ToArray();
-                TestWorld.WaitFor(() => visits().SelectMany(v => v).SequenceEqual(new[] { "A123BC", enter.ToString(), enter.AddMinutes(30).ToString(), "00:30:00" }),
+                Dialogs.WaitFor(() => visits().SelectMany(v => v).SequenceEqual(new[] { "A123BC", enter.ToString(), enter.AddMinutes(30).ToString(), "00:30:00" }),
                                   "the visit of North is not listed");
                 Assert.Equal(new[] { "North:1", "South:0" }, zoneList.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text));
             }
