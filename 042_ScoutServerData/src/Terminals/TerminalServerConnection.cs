@@ -154,7 +154,7 @@ namespace ScoutServer.Data.Terminals
 
         public void Close()
         {
-            if (TcpClient != null)
+            if (TcpClient != null && TcpClient.Client != null)
             {
                 TcpClient.Client.Close();
             }
