@@ -48,13 +48,22 @@ namespace ScoutServer.Data.Terminals
       }
 
       /// <summary>
-      /// Any send failure surfaces as the exception thrown by EndSend on that thread.
+      /// Any send failure surfaces as the exception thrown by EndSend on that thread, and is caught here.
       /// </summary>
       private void SendCallback (IAsyncResult ar)
       {
          UdpListener u = (UdpListener) ar.AsyncState;
 
-         u.UdpClient.EndSend (ar);
+         try
+         {
+            u.UdpClient.EndSend (ar);
+         }
+         catch (SocketException)
+         {
+         }
+         catch (ObjectDisposedException)
+         {
+         }
       }
    }
 }
