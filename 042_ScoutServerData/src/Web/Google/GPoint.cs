@@ -61,14 +61,16 @@ namespace ScoutServer.Data.Web.Google
 
 		public static bool operator == (GPoint gp1, GPoint gp2)
 		{
-			// Throws when the left operand is null. The != operator also dereferences both
-			// operands, so it throws when either one is null.
+			// Two null operands are equal; a null operand never equals a non-null one.
+			// Otherwise Equals decides, and the != operator is its negation.
+			if (object.ReferenceEquals(gp1, null))
+				return object.ReferenceEquals(gp2, null);
 			return gp1.Equals(gp2);
 		}
 
 		public static bool operator !=(GPoint gp1, GPoint gp2)
 		{
-			return (gp1.X != gp2.X) || (gp1.Y != gp2.Y);
+			return !(gp1 == gp2);
 		}
 
 		public override int GetHashCode()
