@@ -6,7 +6,7 @@ using System.Windows.Controls;
 namespace ZalbeNex.Wpf.Controls
 {
     /// <summary>
-    /// A time of day typed as "HH:mm" (the task's time beside its date in 038's AddTaskView): SelectedTime follows the
+    /// A time of day typed as "HH:mm" (the task's time beside its date in ZalbeNex.Wpf's AddTaskView): SelectedTime follows the
     /// text once it reads as a time, and the text shows the time set.
     /// </summary>
     public class TimePicker : TextBox

@@ -564,7 +564,7 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// The route tasks' editor (routes and geo points) and their monitoring, part 041's WPF windows, with their
+        /// The route tasks' editor (routes and geo points) and their monitoring, ZalbeNex.Wpf.RouteTaskEditor's WPF windows, with their
         /// buttons on the main tool strip; each is made at its button's first click, which opens it, and then its
         /// button opens and closes it.
         /// </summary>
@@ -593,7 +593,7 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// The Skywave messaging module (036), when the settings ask for it and its own licence allows it: the
+        /// The Skywave messaging module (ZalbeNex.SkywaveMessaging), when the settings ask for it and its own licence allows it: the
         /// messaging service's client (its endpoint in the program's config) with the tracking server's login,
         /// through the interception that logs it in again when the service asks (LoginIfNeed). The current data
         /// window's Skywave menu uses it.
@@ -618,7 +618,7 @@ namespace ZalbeNex
         }
 
         /// <summary>
-        /// The route control (module 005), with its buttons on the main tool strip, when the module's licence
+        /// The route control (module ZalbeNex.RouteControl), with its buttons on the main tool strip, when the module's licence
         /// is valid.
         /// </summary>
         private void InitRouteControl()

@@ -1,6 +1,6 @@
 // Stand-in for the Chart (panel), Graph and Legend classes of the AlvaTro.Windows.Stock chart library and their
-// enums (part 001 holds its axes, legend items and scroller). The chart is a renderer: these hold their settings,
-// their owners and the data they show, and draw nothing. Compiled into 001.
+// enums (the AlvaTro.Windows.Stock folder holds its axes, legend items and scroller). The chart is a renderer: these hold their settings,
+// their owners and the data they show, and draw nothing. Compiled into AlvaTro.Windows.Stock.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,6 +1,6 @@
-// Stand-in for the StockChart control of the AlvaTro.Windows.Stock chart library (part 001 holds its data sets,
+// Stand-in for the StockChart control of the AlvaTro.Windows.Stock chart library (the AlvaTro.Windows.Stock folder holds its data sets,
 // axes, legend items, scroller and thumb). The chart is a renderer: this holds the data sets, the charts (panels)
-// and the settings it is given, hands each its owner, and draws nothing. Compiled into 001.
+// and the settings it is given, hands each its owner, and draws nothing. Compiled into AlvaTro.Windows.Stock.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
 // Stands in for the ActiveX wrapper of Ingit's GeoWindow control, version 5 (AxGWX5Lib.AxGWControl, whose event
-// classes and multicaster part 029 holds): the GWX5Lib-typed members over the shared plain control.
+// classes and multicaster ZalbeNex.GIS.Ingit holds): the GWX5Lib-typed members over the shared plain control.
 namespace ZalbeNex.GIS.Ingit.GWX5.AxGWX5Lib
 {
     public class AxGWControl : AxGWXLib.GWControl

@@ -1,5 +1,5 @@
 // Stands in for the ActiveX wrapper of Ingit's GeoWindow control, version 6 (AxGWX6Lib.AxGWControl, whose event
-// classes and multicaster part 029 holds): the GWX6Lib-typed members over the shared plain control.
+// classes and multicaster ZalbeNex.GIS.Ingit holds): the GWX6Lib-typed members over the shared plain control.
 namespace ZalbeNex.GIS.Ingit.GWX6.AxGWX6Lib
 {
     public class AxGWControl : AxGWXLib.GWControl

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for WPF: the types and members that part 038 uses
+// Stand-in for Telerik UI for WPF: the types and members that ZalbeNex.Wpf uses
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for WPF: the types and members that part 041 uses
+// Stand-in for Telerik UI for WPF: the types and members that ZalbeNex.Wpf.RouteTaskEditor uses
 using System;
 using System.ComponentModel;
 using System.Collections.ObjectModel;

@@ -14,7 +14,7 @@ using ZalbeNex.Wpf.RouteTaskEditor.ViewModels;
 namespace RouteTaskEditor.Tests
 {
     /// <summary>
-    /// The waybills (route tasks of the system tables) that 041's view models list, from a firm's system-tables file
+    /// The waybills (route tasks of the system tables) that ZalbeNex.Wpf.RouteTaskEditor's view models list, from a firm's system-tables file
     /// filled here, which the program's system tables worker names.
     /// </summary>
     public class WayBillsTests : IDisposable

@@ -13,7 +13,7 @@ using ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels;
 namespace Wpf.Tests
 {
     /// <summary>
-    /// The vehicles' database editor (038's EditorViewModel, the options' page of the monitoring objects) on a main
+    /// The vehicles' database editor (ZalbeNex.Wpf's EditorViewModel, the options' page of the monitoring objects) on a main
     /// database: what it changes is written when it saves.
     /// </summary>
     public class VehiclesDatabaseEditorTests

@@ -351,7 +351,7 @@ namespace ScoutServer.Data.Databases
         }
 
         /// <summary>
-        /// The script's text is read whole from the resource (020's embedded scripts), then parsed.
+        /// The script's text is read whole from the resource (ZalbeNex.Database's embedded scripts), then parsed.
         /// </summary>
         public static FbScript LoadScriptFromResource(string resourceName)
         {

@@ -1,5 +1,5 @@
-// Stand-in for the data types of the AlvaTro.Windows.Stock chart library that part 001 does not hold
-// (records, grouping intervals, aggregate sets, date formats, the item interfaces). Compiled into 001.
+// Stand-in for the data types of the AlvaTro.Windows.Stock chart library that the AlvaTro.Windows.Stock folder does not hold
+// (records, grouping intervals, aggregate sets, date formats, the item interfaces). Compiled into AlvaTro.Windows.Stock.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
-// Stand-in for the members of the AlvaTro.Windows.Stock library's DataSet that part 001's DataSet.cs does not
-// hold: the graphs that show a data set and its aggregate over a period. Compiled into 001.
+// Stand-in for the members of the AlvaTro.Windows.Stock library's DataSet that the AlvaTro.Windows.Stock folder's DataSet.cs does not
+// hold: the graphs that show a data set and its aggregate over a period. Compiled into AlvaTro.Windows.Stock.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
-// Stand-in for the axis base class and the value axis of the AlvaTro.Windows.Stock chart library (part 001 holds
+// Stand-in for the axis base class and the value axis of the AlvaTro.Windows.Stock chart library (the AlvaTro.Windows.Stock folder holds
 // DateTimeAxis). An axis is a Canvas holding its settings; drawing is the renderer's, except the ticks and labels
-// that DateTimeAxis itself draws. Compiled into 001.
+// that DateTimeAxis itself draws. Compiled into AlvaTro.Windows.Stock.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

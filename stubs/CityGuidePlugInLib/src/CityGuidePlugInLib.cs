@@ -1,7 +1,7 @@
 // Stands in for CityGuidePlugInLib, the COM type library of the MIT CityGuide map component's objects (its charts'
 // catalogue, address search, routing, traffic jams, settings and coordinate converter), which no machine here has:
 // the interfaces with the members the map plug-in calls. Only the component hands out these objects, and the
-// component (part 002's ActiveX wrapper) cannot run without COM, so nothing implements them here. Coordinates are in
+// component (AxCityGuideControlLib's ActiveX wrapper) cannot run without COM, so nothing implements them here. Coordinates are in
 // radians, as the component gives them.
 namespace CityGuidePlugInLib
 {

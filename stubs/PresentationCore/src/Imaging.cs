@@ -1,4 +1,4 @@
-// Stand-in for WPF's bitmap types (PresentationCore), which Mono lacks: 026's AdditionalMonitoringForm keeps its
+// Stand-in for WPF's bitmap types (PresentationCore), which Mono lacks: ZalbeNex.GIS.Controls's AdditionalMonitoringForm keeps its
 // vehicle images for WPF maps in static fields of these types, so the WinForms window loads only where they
 // resolve. Nothing in WinForms code creates one.
 namespace System.Windows.Media.Imaging

@@ -1,5 +1,5 @@
 // Stand-in for WPF's font description types (PresentationCore), which Mono lacks: the members that the WinForms
-// code's static fields build at run time (026's GisRenderer keeps a Typeface for its WPF canvas). They hold
+// code's static fields build at run time (ZalbeNex.GIS.Controls's GisRenderer keeps a Typeface for its WPF canvas). They hold
 // their values and measure or draw nothing.
 namespace System.Windows
 {

@@ -1,5 +1,5 @@
 // Stand-in for WPF's System.Windows.Controls.Canvas (PresentationFramework), which Mono lacks: the map contracts
-// (024's IGisManager and IWpfMapControl) name it in their signatures, so the WinForms classes that implement them
+// (ZalbeNex.GIS's IGisManager and IWpfMapControl) name it in their signatures, so the WinForms classes that implement them
 // load only where the type resolves. Nothing in WinForms code creates one; the WPF map parts stay compile-only.
 namespace System.Windows.Controls
 {

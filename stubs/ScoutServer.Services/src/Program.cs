@@ -1,5 +1,5 @@
 // Stand-in for the tracking server's service host (ScoutServer.Services), another maker's server: a console
-// program that hosts, on this machine only, the client access service that the program's clients (part 003) call,
+// program that hosts, on this machine only, the client access service that the program's clients (ZalbeNex.ClientAccessService) call,
 // and answers from the terminals and track points in a data folder.
 using System;
 using System.Net;

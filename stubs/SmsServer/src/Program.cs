@@ -1,4 +1,4 @@
-// Stand-in for the SMS server (another maker's server) that the program's SMS relay (018's SmsTranslator) sends
+// Stand-in for the SMS server (another maker's server) that the program's SMS relay (SmsTranslator) sends
 // its messages through: a console program on this machine's loopback that takes the relay's requests and, having
 // no GSM modem, writes each message it accepts to sent.txt in its folder instead of sending it.
 using System;

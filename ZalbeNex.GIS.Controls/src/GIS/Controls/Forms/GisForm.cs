@@ -182,7 +182,7 @@ namespace ZalbeNex.GIS.Controls.Forms
 		}
 
 		/// <summary>
-		/// The geozone editor (part 040's WPF view in its host), docked beside the map with the firm's zone groups
+		/// The geozone editor (ZalbeNex.Wpf.GeoZoneEditor's WPF view in its host), docked beside the map with the firm's zone groups
 		/// loaded; it closes with the button, and its closing is told through ZoneEditorClosed.
 		/// </summary>
 		private void TsbZoneEditorCheckedChanged(object sender, EventArgs e)

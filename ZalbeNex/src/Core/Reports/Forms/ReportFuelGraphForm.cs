@@ -280,7 +280,7 @@ namespace ZalbeNex.Core.Reports.Forms
         #region IReportGraphView Members
 
         /// <summary>
-        /// Each of the fuel analysis' panes (035) becomes a pane of the graph: a pane's two plots share it,
+        /// Each of the fuel analysis' panes (ZalbeNex.Reports.Fuel) becomes a pane of the graph: a pane's two plots share it,
         /// the others have one each; a time axis when the plots' X are times, sticks for stick plots.
         /// </summary>
         public void AddPanes(List<Pane> panes)
