@@ -22,7 +22,7 @@ namespace Scout.SystemTables.Repository
         private const string UpdateScriptName = ".main_update";
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        private SystemTablesEntities _сontext;
+        private SystemTablesEntities _context;
         
         private readonly string _connectionString;
         private readonly string _dbFileName;
@@ -219,8 +219,8 @@ namespace Scout.SystemTables.Repository
         {
             try
             {
-                _сontext = new SystemTablesEntities(_connectionString);
-                _сontext.Connection.Open();
+                _context = new SystemTablesEntities(_connectionString);
+                _context.Connection.Open();
             }
             catch (Exception)
             {
@@ -461,72 +461,72 @@ namespace Scout.SystemTables.Repository
 
         public DriverRepository GetDriverRepository()
         {
-            return new DriverRepository(_сontext);
+            return new DriverRepository(_context);
         }
 
         public HistoryRepository GetHistoryRepository()
         {
-            return new HistoryRepository(_сontext);
+            return new HistoryRepository(_context);
         }
 
         public FunctionalityRepository GetFunctionalityRepository()
         {
-            return new FunctionalityRepository(_сontext);
+            return new FunctionalityRepository(_context);
         }
 
         public MessageRepository GetMessageRepository()
         {
-            return new MessageRepository(_сontext);
+            return new MessageRepository(_context);
         }
 
         public TaskRepository GetTaskRepository()
         {
-            return new TaskRepository(_сontext);
+            return new TaskRepository(_context);
         }
 
         public TaskCheckPointRepository GetTaskCheckPointRepository()
         {
-            return new TaskCheckPointRepository(_сontext);
+            return new TaskCheckPointRepository(_context);
         }
 
         public TaskControlAreaRepository GetTaskControlAreaRepository()
         {
-            return new TaskControlAreaRepository(_сontext);
+            return new TaskControlAreaRepository(_context);
         }
 
         public VehicleRepository GetVehicleRepository()
         {
-            return new VehicleRepository(_сontext);
+            return new VehicleRepository(_context);
         }
 
         public WayBillRepository GetWayBillRepository()
         {
-            return new WayBillRepository(_сontext);
+            return new WayBillRepository(_context);
         }
 
         public WayBillFactPointRepository GetWayBillFactPointRepository()
         {
-            return new WayBillFactPointRepository(_сontext);
+            return new WayBillFactPointRepository(_context);
         }
 
         public GeoZoneRepository GetGeoZoneRepository()
         {
-            return new GeoZoneRepository(_сontext);
+            return new GeoZoneRepository(_context);
         }
 
         public GeoZoneGroupRepository GetGeoZoneGroupRepository()
         {
-            return new GeoZoneGroupRepository(_сontext);
+            return new GeoZoneGroupRepository(_context);
         }
 
         public GeoPointRepository GetGeoPointRepository()
         {
-            return new GeoPointRepository(_сontext);
+            return new GeoPointRepository(_context);
         }
 
         public WayBillTaskRepository GetWayBillTaskRepository()
         {
-            return new WayBillTaskRepository(_сontext);
+            return new WayBillTaskRepository(_context);
         }
 
         void Test1()
@@ -543,8 +543,8 @@ namespace Scout.SystemTables.Repository
 
         public void Dispose()
         {
-            if (_сontext != null)
-                _сontext.Dispose();
+            if (_context != null)
+                _context.Dispose();
         }
     }
 }
