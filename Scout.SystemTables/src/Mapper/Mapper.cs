@@ -167,17 +167,17 @@ namespace Scout.SystemTables.Mapper
         /// Needs the HistoryChangeTypes and Tables navigation properties to be loaded. The table is
         /// resolved from its stored name through GetTableByName.
         /// </summary>
-        public static History Map(Scout.SystemTables.History daoHystory)
+        public static History Map(Scout.SystemTables.History daoHistory)
         {
             var result = new History()
             {
-                ChangeClientId = daoHystory.ChangeClientId,
-                ChangeLog = daoHystory.ChangeLog,
-                Date = daoHystory.Date,
-                HistoryChangeType = Map(daoHystory.HistoryChangeTypes),
-                Id = daoHystory.Id,
-                ObjectId = daoHystory.ObjectId,
-                Table = daoHystory.Tables.Name.GetTableByName(),
+                ChangeClientId = daoHistory.ChangeClientId,
+                ChangeLog = daoHistory.ChangeLog,
+                Date = daoHistory.Date,
+                HistoryChangeType = Map(daoHistory.HistoryChangeTypes),
+                Id = daoHistory.Id,
+                ObjectId = daoHistory.ObjectId,
+                Table = daoHistory.Tables.Name.GetTableByName(),
             };
             return result;
         }

@@ -124,11 +124,11 @@ namespace Scout.SystemTables.Repository
             try
             {
 
-                var str = new RepositoryFactory(new Guid("6a70b95d-144d-4bb5-b510-bc3df5c136eb"));
+                var repositoryFactory = new RepositoryFactory(new Guid("6a70b95d-144d-4bb5-b510-bc3df5c136eb"));
 
-                var hst = str.GetHistoryRepository();
+                var historyRepository = repositoryFactory.GetHistoryRepository();
 
-                var query = hst.GetHistory(history => history.Date > new DateTime(2014, 6, 26));
+                var query = historyRepository.GetHistory(history => history.Date > new DateTime(2014, 6, 26));
 
                 var dic = new Dictionary<Table, Dictionary<Guid, int>>();
 

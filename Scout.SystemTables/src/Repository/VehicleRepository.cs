@@ -23,13 +23,13 @@ namespace Scout.SystemTables.Repository
             foreach (var daoVehicle in ObjectSet)
             {
                 var vehicle = Mapper.Map(daoVehicle);
-                var dauVehicleId = daoVehicle.UniqueId;
+                var daoVehicleId = daoVehicle.UniqueId;
                 // Functionality is looked up by the vehicle's FunctionalityId, as in
                 // GetVehicleByTerminalId.
-                var dauFncionality =
+                var daoFunctionality =
                     Context.Functionalities.FirstOrDefault(x => x.UniqueId == daoVehicle.FunctionalityId);
                 // No functionality row gives null to the mapper here.
-                var functionality = Mapper.Map(dauFncionality);
+                var functionality = Mapper.Map(daoFunctionality);
                 vehicle.Functionality = functionality;
                 vehicles.Add(vehicle);
             }
@@ -57,9 +57,9 @@ namespace Scout.SystemTables.Repository
                 return null;
             }
             var vehicle = Mapper.Map(daoVehicle);
-            var dauVehicleId = daoVehicle.UniqueId;
-           var dauFncionality =  Context.Functionalities.FirstOrDefault(x=>x.UniqueId==daoVehicle.FunctionalityId);
-            var functionality = Mapper.Map(dauFncionality);
+            var daoVehicleId = daoVehicle.UniqueId;
+           var daoFunctionality =  Context.Functionalities.FirstOrDefault(x=>x.UniqueId==daoVehicle.FunctionalityId);
+            var functionality = Mapper.Map(daoFunctionality);
             vehicle.Functionality = functionality;
             return vehicle;
         }
@@ -76,8 +76,8 @@ namespace Scout.SystemTables.Repository
             var vehicle = Mapper.Map(daoVehicle);
             var vehicleId = daoVehicle.UniqueId;
             // Here the functionality is found through the vehicle's FunctionalityId.
-            var dauFncionality = Context.Functionalities.FirstOrDefault(x => x.UniqueId == daoVehicle.FunctionalityId);
-            var functionality = Mapper.Map(dauFncionality);
+            var daoFunctionality = Context.Functionalities.FirstOrDefault(x => x.UniqueId == daoVehicle.FunctionalityId);
+            var functionality = Mapper.Map(daoFunctionality);
             vehicle.Functionality = functionality;
             return vehicle;
         } 
