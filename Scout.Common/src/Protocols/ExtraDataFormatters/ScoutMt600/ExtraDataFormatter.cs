@@ -67,10 +67,10 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
         /// </summary>
         public override List<ExExtraDataItem> ExParse(string hexString)
         {
-            var retagageCollection = new List<ExExtraDataItem>();
+            var items = new List<ExExtraDataItem>();
 
             if (string.IsNullOrEmpty(hexString))
-                return retagageCollection;
+                return items;
 
             ExExtraDataItem item;
             switch (hexString[0])
@@ -83,7 +83,7 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
                         // and the items read so far are kept.
                         item = ExExtraDataItem.Deserialize(hexString, ref temp);
                         if (item == null) break;
-                        retagageCollection.Add(item);
+                        items.Add(item);
                     }
                     break;
                 case '1':
@@ -99,7 +99,7 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
                         {
                             item = DeserializeFromStreamOld(br);
                             if (item == null) break;
-                            retagageCollection.Add(item);
+                            items.Add(item);
                         }
                     }
                     break;
@@ -111,13 +111,13 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
                         {
                             item = DeserializeFromStream(br);
                             if (item == null) break;
-                            retagageCollection.Add(item);
+                            items.Add(item);
                         }
                     }
                     break;
             }
             
-            return retagageCollection;
+            return items;
         }
 
         private static readonly Encoding Cp1251 = Encoding.GetEncoding(1251);
