@@ -1276,7 +1276,7 @@ namespace ScoutServer.Data.Databases
         /// <returns>Список загруженных рекордер-мониторингов</returns>
         public List<RecorderInfo> LoadCompletedRecorderInfo()
         {
-            var completedRieratorsInfo = new List<RecorderInfo>();
+            var completedRecorderInfo = new List<RecorderInfo>();
             try
             {
                 using (var connection = new FbConnection(ConnectionString))
@@ -1302,7 +1302,7 @@ namespace ScoutServer.Data.Databases
                                         dr.GetInt64(6),
                                         (RecorderInfoState)dr.GetInt16(7)
                                         );
-                                    completedRieratorsInfo.Add(ri);
+                                    completedRecorderInfo.Add(ri);
                                 }
                             }
                         }
@@ -1315,7 +1315,7 @@ namespace ScoutServer.Data.Databases
             {
                 Logger.Error(ex);
             }
-            return completedRieratorsInfo;
+            return completedRecorderInfo;
         }
 
         /// <summary>
