@@ -41,7 +41,7 @@ namespace CytaNex.ProxyClient.Socks4
 
 				// Read the destination port and address if the proxy
 				// returned them.
-				if (count > 2)
+				if (count > minimumReplyLength)
 				{
 					destinationPort    = Bits.Read16(reader);
 					// Converts the 4 address bytes from the reply into text.
