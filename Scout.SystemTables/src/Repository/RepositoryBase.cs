@@ -93,7 +93,7 @@ namespace Scout.SystemTables.Repository
                         ObjectSet.AddObject(daoObject);
                         // Copies the key read from the freshly added DAO back to the business
                         // object so the history rows below use it.
-                        inseredObject.SetId((daoObject as EntityObject).GetId());
+                        inseredObject.SetId(daoObject.GetId());
                     }
 
                     // SaveChanges returns the number of affected rows, which is never negative, so
