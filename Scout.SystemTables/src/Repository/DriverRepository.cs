@@ -121,8 +121,7 @@ namespace Scout.SystemTables.Repository
         {
             // SingleOrDefault throws if duplicate UniqueIds exist, whereas WriteObject's
             // FirstOrDefault would not.
-            var filteredDrivers = ObjectSet.SingleOrDefault( c => c.UniqueId == uniqueId );
-            return filteredDrivers;
+            return ObjectSet.SingleOrDefault( c => c.UniqueId == uniqueId );
         }
     }
 }

@@ -51,8 +51,7 @@ namespace Scout.SystemTables.Repository
         protected override Functionalities GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
             // Throws if more than one row shares the UniqueId.
-            Functionalities functionality = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return functionality;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
 
 

@@ -95,8 +95,7 @@ namespace Scout.SystemTables.Repository
         {
             // SingleOrDefault throws if two rows share a UniqueId; the exception is caught by the
             // calling Update or Remove.
-            var result = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return result;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

@@ -61,8 +61,7 @@ namespace Scout.SystemTables.Repository
 
         protected override GeoZoneGroups GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
-            var result = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return result;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

@@ -100,8 +100,7 @@ namespace Scout.SystemTables.Repository
         protected override GeoZones GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
             // Throws if the UniqueId is duplicated; the calling Update or Remove logs it.
-            var result = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return result;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

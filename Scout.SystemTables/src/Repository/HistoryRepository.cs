@@ -159,8 +159,7 @@ namespace Scout.SystemTables.Repository
 
         protected override History GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
-            History history = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return history;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

@@ -71,8 +71,7 @@ namespace Scout.SystemTables.Repository
         protected override Messages GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
             // SingleOrDefault throws if the UniqueId is duplicated.
-            Messages message = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return message;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
 
     }

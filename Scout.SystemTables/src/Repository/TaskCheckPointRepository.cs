@@ -82,8 +82,7 @@ namespace Scout.SystemTables.Repository
         protected override daoTaskCheckPoint GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
             // Throws when more than one row shares the UniqueId.
-            var daoCheckPoint = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return daoCheckPoint;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

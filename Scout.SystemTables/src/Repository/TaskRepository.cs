@@ -93,8 +93,7 @@ namespace Scout.SystemTables.Repository
         {
             // SingleOrDefault throws if two rows share the UniqueId; the context argument is not
             // used, ObjectSet is.
-            Tasks task = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return task;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
 
     }

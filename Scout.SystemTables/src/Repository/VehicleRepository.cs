@@ -84,8 +84,7 @@ namespace Scout.SystemTables.Repository
         protected override daoVehicle GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
             // Throws when more than one row shares the UniqueId.
-            var daoVehicle = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return daoVehicle;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

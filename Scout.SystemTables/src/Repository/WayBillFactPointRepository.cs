@@ -130,8 +130,7 @@ namespace Scout.SystemTables.Repository
         {
             // SingleOrDefault throws if two rows share the UniqueId, unlike the FirstOrDefault
             // lookups above.
-            var daoPoint =  ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return daoPoint;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

@@ -200,8 +200,7 @@ namespace Scout.SystemTables.Repository
 
         protected override WayBills GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
-            var daoWayBill = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return daoWayBill;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

@@ -59,8 +59,7 @@ namespace Scout.SystemTables.Repository
 
         protected override Dao GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
-            var filteredWayBillTask = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return filteredWayBillTask;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }
