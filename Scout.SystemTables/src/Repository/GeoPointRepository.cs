@@ -87,8 +87,7 @@ namespace Scout.SystemTables.Repository
 
         private BusinessObjects.GeoPoint MapGeoPoint(GeoPoints daoGeoPoint)
         {
-            var boGeoPoint = Mapper.Mapper.Map(daoGeoPoint);
-            return boGeoPoint;
+            return Mapper.Mapper.Map(daoGeoPoint);
         }
 
         protected override GeoPoints GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)

@@ -236,8 +236,7 @@ namespace Scout.SystemTables.Repository
             var appDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // The file sits next to the executing assembly, one per firm, named by the Guid's
             // default "D" format.
-            var dbFileName = String.Format(appDir + @"\SystemTables_{0}.db3", firmGuid);
-            return dbFileName;
+            return String.Format(appDir + @"\SystemTables_{0}.db3", firmGuid);
         }
 
         public string DbFirmName
@@ -284,8 +283,7 @@ namespace Scout.SystemTables.Repository
             var sql = streamReader.ReadToEnd();
             sql = sql.Replace("\r\n", "");
             sql = sql.Replace("\t", "");
-            var commands = sql.Split(';');
-            return commands;
+            return sql.Split(';');
         }
 
         /// <summary>
@@ -455,8 +453,7 @@ namespace Scout.SystemTables.Repository
             var versionEndIndex = name.LastIndexOf('.');
             var strVersion = name.Substring(versionStartIndex, versionEndIndex - versionStartIndex);
             var parts = strVersion.Split('.');
-            var version = new Version(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
-            return version;
+            return new Version(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
         }
 
         public DriverRepository GetDriverRepository()

@@ -11,8 +11,7 @@ namespace Scout.SystemTables.BusinessLogic.ZoneKit
 		{
 			var p = new PointF { X = x1, Y = y1 };
 			var pp = new PointF { X = x2, Y = y2 };
-			var dist = GetLength(p, pp);
-			return dist;
+			return GetLength(p, pp);
 		}
 		/// <summary>
 		/// Direction rotated by 90 degrees: p1 (0,0), p2 (1,0) gives (0,1).
@@ -145,8 +144,7 @@ namespace Scout.SystemTables.BusinessLogic.ZoneKit
 		public static double AngleBetween(PointF vector1, PointF vector2)
 		{
 			// Result in radians from 0 to pi; a zero-length vector gives NaN.
-			var angle = Math.Acos((vector1.X * vector2.X + vector1.Y * vector2.Y) / (Math.Sqrt(Math.Pow(vector1.X, 2) + Math.Pow(vector1.Y, 2)) * Math.Sqrt(Math.Pow(vector2.X, 2) + Math.Pow(vector2.Y, 2))));
-			return angle;
+			return Math.Acos((vector1.X * vector2.X + vector1.Y * vector2.Y) / (Math.Sqrt(Math.Pow(vector1.X, 2) + Math.Pow(vector1.Y, 2)) * Math.Sqrt(Math.Pow(vector2.X, 2) + Math.Pow(vector2.Y, 2))));
 		}
 
 		public static double ConvertAngle(int angle)
