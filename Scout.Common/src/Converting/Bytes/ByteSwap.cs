@@ -105,8 +105,7 @@ namespace Scout.Common.Converting.Bytes
         /// <returns>Младший байт значения типа ushort.</returns>
         public static byte LoByte(this ushort value)
         {
-            byte result = System.Convert.ToByte(value & 255);
-            return result;
+            return System.Convert.ToByte(value & 255);
         }
 
         /// <summary>
@@ -116,8 +115,7 @@ namespace Scout.Common.Converting.Bytes
         /// <returns>Старший байт значения типа ushort.</returns>
         public static byte HiByte(this ushort value)
         {
-            byte result = System.Convert.ToByte((value >> 8) & 255);
-            return result;
+            return System.Convert.ToByte((value >> 8) & 255);
         }
 
         /// <summary>
@@ -129,8 +127,7 @@ namespace Scout.Common.Converting.Bytes
         {
             // The mask keeps the value in 0..255 even for negative input, so Convert.ToByte does
             // not throw. -1 gives 255.
-            byte result = System.Convert.ToByte(value & 255);
-            return result;
+            return System.Convert.ToByte(value & 255);
         }
 
         /// <summary>
@@ -141,8 +138,7 @@ namespace Scout.Common.Converting.Bytes
         public static byte HiByte(this short value)
         {
             // The shift keeps the sign, but the mask leaves eight bits. -2 (0xFFFE) gives 0xFF.
-            byte result = System.Convert.ToByte((value >> 8) & 255);
-            return result;
+            return System.Convert.ToByte((value >> 8) & 255);
         }
     }
 }

@@ -20,8 +20,7 @@ namespace Scout.Common.Libraries.Converting
                     gZipstream.Write(bufferSource, 0, bufferSource.Length);
                 }
 
-                byte[] compressedBuffer = memoryStream.ToArray();
-                return compressedBuffer;
+                return memoryStream.ToArray();
             }
         }
 

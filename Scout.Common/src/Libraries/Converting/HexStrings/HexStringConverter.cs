@@ -192,8 +192,7 @@ namespace Scout.Common.Libraries.Converting.HexStrings
         {
             // No "0x" prefix or surrounding whitespace is allowed. Eight digits wrap to negative
             // ("FFFFFFFF" gives -1). More than eight digits overflow.
-            int n = int.Parse(asciiString, NumberStyles.AllowHexSpecifier);
-            return n;
+            return int.Parse(asciiString, NumberStyles.AllowHexSpecifier);
         }
 
         /// <summary>

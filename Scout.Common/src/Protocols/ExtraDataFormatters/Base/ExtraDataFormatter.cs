@@ -18,8 +18,7 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.Base
         public List<ExtraDataItem> Parse(string hexString)
         {
             List<ExExtraDataItem> exDataItems = ExParse(hexString);
-            var dataItems = exDataItems.Select(exExDataItem => (ExtraDataItem) exExDataItem).ToList();
-            return dataItems;
+            return exDataItems.Select(exExDataItem => (ExtraDataItem) exExDataItem).ToList();
         }
 
         /// <summary>
