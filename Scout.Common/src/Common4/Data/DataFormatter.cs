@@ -73,8 +73,8 @@ namespace Scout.Common.Common4.Data
                 // читаем данные в соответствии с описанием прибора
                 Type typeByDataType = DataTypesWithCaption.GetTypeByDataType(deviceConfig[index].Type);
 
-                var t1 = typeof (Channel<>).MakeGenericType(new Type[] {typeByDataType});
-                var channel = (Channel)Activator.CreateInstance(t1);
+                var channelType = typeof (Channel<>).MakeGenericType(new Type[] {typeByDataType});
+                var channel = (Channel)Activator.CreateInstance(channelType);
                 channel.FromByte(data, ref position);
                 // Requested channels with no match stay null, and duplicate requests share one
                 // Channel instance.

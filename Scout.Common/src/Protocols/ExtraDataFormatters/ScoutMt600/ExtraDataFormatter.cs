@@ -76,12 +76,12 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
             switch (hexString[0])
             {
                 case '0':
-                    var temp = 3;
-                    while (temp < hexString.Length)
+                    var position = 3;
+                    while (position < hexString.Length)
                     {
-                        // Deserialize advances temp past the item. A null result stops the loop,
+                        // Deserialize advances position past the item. A null result stops the loop,
                         // and the items read so far are kept.
-                        item = ExExtraDataItem.Deserialize(hexString, ref temp);
+                        item = ExExtraDataItem.Deserialize(hexString, ref position);
                         if (item == null) break;
                         items.Add(item);
                     }
