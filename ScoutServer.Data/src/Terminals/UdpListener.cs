@@ -23,9 +23,9 @@ namespace ScoutServer.Data.Terminals
       /// The socket binds here, so the constructor throws SocketException if the port is already in
       /// use.
       /// </summary>
-      public UdpListener (IPAddress ep, int port)
+      public UdpListener (IPAddress ipAddress, int port)
       {
-         ListenerEndPoint = new IPEndPoint (ep, port);
+         ListenerEndPoint = new IPEndPoint (ipAddress, port);
          UdpClient        = new UdpClient (ListenerEndPoint);
 
          Enabled = true;
