@@ -57,7 +57,7 @@ namespace Monitoring.Tests
                     Dialogs.WaitFor(() => form.Routes.Count == 1, "no route was built");
                     Assert.Equal(new[] { "VehicleTrackingForm" }, dialogs.Seen);
 
-                    var periods = ((Route)form.Routes[0]).Periods.Cast<RoutePeriodBase>().ToList();
+                    var periods = form.Routes[0].Periods.Cast<RoutePeriodBase>().ToList();
                     Assert.Equal(new[] { typeof(RouteStopPeriod), typeof(RouteMovePeriod), typeof(RouteStopPeriod) }, periods.Select(p => p.GetType()));
                     Assert.InRange(((RouteMovePeriod)periods[1]).Distance, 19.5, 20.5);
 
@@ -115,7 +115,7 @@ namespace Monitoring.Tests
                 Dialogs.WaitFor(() => vehicle.Terminal.LastPoint.DateTime == TestWorld.Start.AddHours(1), "the day was not replicated");
 
                 Assert.True(form.BuildRoute(vehicle, TestWorld.Start.Date, TestWorld.Start.Date.AddDays(1), false, false, false));
-                var periods = ((Route)form.Routes[0]).Periods.Cast<RoutePeriodBase>().ToList();
+                var periods = form.Routes[0].Periods.Cast<RoutePeriodBase>().ToList();
                 Assert.Equal(new[] { typeof(RouteStopPeriod), typeof(RouteMovePeriod), typeof(RouteStopPeriod) }, periods.Select(p => p.GetType()));
                 Assert.InRange(((RouteMovePeriod)periods[1]).Distance, 19.5, 20.5);
             }
