@@ -9,7 +9,7 @@ namespace AlvaTroStock.Tests
 {
     public class DateTimeExtensionsTests
     {
-        private static DateTime D(string s)
+        private static DateTime Date(string s)
         {
             return DateTime.Parse(s, CultureInfo.InvariantCulture);
         }
@@ -19,7 +19,7 @@ namespace AlvaTroStock.Tests
         [InlineData("ru-RU", "2013-08-18 15:00", "2013-08-12")]
         public void FirstDayOfWeekFollowsCulture(string culture, string date, string expected)
         {
-            Assert.Equal(D(expected), D(date).GetFirstDayOfWeekDate(new CultureInfo(culture)));
+            Assert.Equal(Date(expected), Date(date).GetFirstDayOfWeekDate(new CultureInfo(culture)));
         }
 
         [Fact]
@@ -31,9 +31,9 @@ namespace AlvaTroStock.Tests
             try
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
-                Assert.Equal(D("2013-08-12"), D("2013-08-18 15:00").GetGroupingDateTime(DataGroupingInterval.Week));
+                Assert.Equal(Date("2013-08-12"), Date("2013-08-18 15:00").GetGroupingDateTime(DataGroupingInterval.Week));
                 Thread.CurrentThread.CurrentCulture = thai;
-                Assert.Equal(D("2013-08-18"), D("2013-08-18 15:00").GetGroupingDateTime(DataGroupingInterval.Week));
+                Assert.Equal(Date("2013-08-18"), Date("2013-08-18 15:00").GetGroupingDateTime(DataGroupingInterval.Week));
             }
             finally
             {
@@ -52,7 +52,7 @@ namespace AlvaTroStock.Tests
         [InlineData(DataGroupingInterval.Year, "2013-01-01")]
         public void GroupingDateTimeIsThePeriodStart(DataGroupingInterval interval, string expected)
         {
-            Assert.Equal(D(expected), D("2013-08-14 10:29:45.5").GetGroupingDateTime(interval));
+            Assert.Equal(Date(expected), Date("2013-08-14 10:29:45.5").GetGroupingDateTime(interval));
         }
 
         [Theory]
@@ -64,7 +64,7 @@ namespace AlvaTroStock.Tests
         [InlineData(DataGroupingInterval.Year, "2013-08-14", "2014-01-01")]
         public void ClosestGroupingDateTimeIsTheNearerPeriodStart(DataGroupingInterval interval, string date, string expected)
         {
-            Assert.Equal(D(expected), D(date).GetClosestGroupingDateTime(interval));
+            Assert.Equal(Date(expected), Date(date).GetClosestGroupingDateTime(interval));
         }
     }
 }
