@@ -80,8 +80,7 @@ namespace Program.Tests
                     {
                         answered.Add(form);
                         lock (_seen) _seen.Add(form.GetType().Name);
-                        var shown = form;
-                        shown.BeginInvoke(new MethodInvoker(() => _answer(shown)));
+                        form.BeginInvoke(new MethodInvoker(() => _answer(form)));
                     }
                 }
                 Thread.Sleep(200);
