@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Xunit;
 using ZalbeNex.Core;
@@ -53,7 +52,7 @@ namespace Monitoring.Tests
             get
             {
                 var file = Path.Combine(_folder, "sent.txt");
-                return File.Exists(file) ? File.ReadAllLines(file, Encoding.UTF8).ToArray() : new string[0];
+                return File.Exists(file) ? File.ReadAllLines(file, Encoding.UTF8) : new string[0];
             }
         }
 
