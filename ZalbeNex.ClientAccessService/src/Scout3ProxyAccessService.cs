@@ -245,10 +245,10 @@ namespace ZalbeNex.ClientAccessService
             // По 50 штук запрашиваем
             int n = 50;
             var confList = new List<Scout.Common.Data.DeviceProfile>();
-            var sss = this.GetListOfList(terminalSerials, n);
-            foreach (var term in sss)
+            var serialBatches = this.GetListOfList(terminalSerials, n);
+            foreach (var serialBatch in serialBatches)
             {
-                var conf = _service.LoadDeviceProfiles(term, _identity);
+                var conf = _service.LoadDeviceProfiles(serialBatch, _identity);
                 if (conf != null)
                 {
                     confList.AddRange(conf);

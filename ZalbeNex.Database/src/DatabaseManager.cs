@@ -802,7 +802,7 @@ namespace ZalbeNex.Database
             // The points sorted by Id keep their database identity; coordinates are then copied
             // onto them in the incoming order, so Ids 7,3,5 given in that order end up as 3,5,7
             // holding the coordinates of the first, second and third points.
-            var etalaon = points.OrderBy(o => o.Id).ToList();
+            var pointsById = points.OrderBy(o => o.Id).ToList();
             var points2 = new List<GeoPoint>();
             // Copies are taken first because the sorted list shares the same objects, and writing
             // into it would otherwise overwrite coordinates that are still to be read.
@@ -813,12 +813,12 @@ namespace ZalbeNex.Database
             int i = 0;
             foreach(var p in points2)
             {
-                etalaon[i].Lat = p.Lat;
-                etalaon[i].Lon = p.Lon;
+                pointsById[i].Lat = p.Lat;
+                pointsById[i].Lon = p.Lon;
                 i++;
             }
 
-            return etalaon;
+            return pointsById;
         }
 
         public void Update(object entity)

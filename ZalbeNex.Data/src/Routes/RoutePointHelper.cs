@@ -434,11 +434,11 @@ namespace ZalbeNex.Data.Routes
                 // carrying the requested time, not a stored point.
                 if ((leftPeriod.EndDateTime >= point.DateTime)&&(leftPeriod is RouteStopPeriod))
                 {
-                    var supe =  leftPeriod as RouteStopPeriod;
+                    var stopPeriod =  leftPeriod as RouteStopPeriod;
                     var res = new RoutePoint
                     {
-                        Lat = (float)supe.Lat,
-                        Lon = (float)supe.Lon,
+                        Lat = (float)stopPeriod.Lat,
+                        Lon = (float)stopPeriod.Lon,
                         DateTime = point.DateTime
                     };
                     return res;

@@ -217,8 +217,8 @@ namespace ZalbeNex.Data.DeviceProfiles.Sensors
             // Panels tagged "true" have not yet been shown; the first time one appears it is
             // shifted up by the current scroll offset so it lines up with the scrolled rows, and
             // its tag is then set to "false" so the shift happens only once.
-            var sebscrVerScroll = (string)panelCur.Tag; //Used for workaround
-            if(sebscrVerScroll == "true")
+            var shiftByScroll = (string)panelCur.Tag; //Used for workaround
+            if(shiftByScroll == "true")
             {
                 panelCur.Top -= InputsPanel.VerticalScroll.Value;
             }
