@@ -175,8 +175,7 @@ namespace ZalbeNex.ClientAccessService
 
             var reader = new StringReader(profile);
             var serializer = new XmlSerializer(typeof(DeviceProfiles.DeviceProfile));
-            var res = (DeviceProfiles.DeviceProfile)serializer.Deserialize(reader);
-            return res;
+            return (DeviceProfiles.DeviceProfile)serializer.Deserialize(reader);
         }
 
         private string GetValidProfile(string profileXml)
@@ -357,8 +356,7 @@ namespace ZalbeNex.ClientAccessService
 
         public Dictionary<int, int> LoadDeviceCalibrationTable(string terminalSerial, int portNumer)
         {
-            var res = _service.LoadDeviceCalibrationTable(terminalSerial, portNumer, _identity);
-            return res;
+            return _service.LoadDeviceCalibrationTable(terminalSerial, portNumer, _identity);
         }
 
         #endregion
@@ -495,14 +493,12 @@ namespace ZalbeNex.ClientAccessService
 
         public bool AddChangesToSystemTable(DbChangesInfo changes)
         {
-            var res = _service.AddChangesToSystemTable(changes, _identity);
-            return res;
+            return _service.AddChangesToSystemTable(changes, _identity);
         }
 
         public Guid GetSystemTableDatabaseId()
         {
-            var res = _service.GetSystemTableDatabaseId(_identity);
-            return res;
+            return _service.GetSystemTableDatabaseId(_identity);
         }
 
         #endregion

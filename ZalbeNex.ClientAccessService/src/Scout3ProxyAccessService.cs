@@ -282,8 +282,7 @@ namespace ZalbeNex.ClientAccessService
                 confList = tmpList;
             }
             var strList = confList.Select(item => item != null ? GZip.Decompress(item.DeviceProfileCompressed) : null).ToList();
-            var ss = strList.Select(item => item != null ? Serializer.Deserialize<ZalbeNex.Data.DeviceProfiles.DeviceProfile>(item)  : null).ToList();
-            return ss;
+            return strList.Select(item => item != null ? Serializer.Deserialize<ZalbeNex.Data.DeviceProfiles.DeviceProfile>(item)  : null).ToList();
         }
 
         /// <summary>

@@ -115,8 +115,7 @@ namespace ZalbeNex.Database
         /// </summary>
         private List<GeoZoneGroup> GetGroups()
         {
-            var result = new List<GeoZoneGroup>();
-            return result;
+            return new List<GeoZoneGroup>();
         }
 
         public string GetDbName()

@@ -92,16 +92,14 @@ namespace ZalbeNex.Database
             // empty.
             const string query = "SELECT FIRST 1 SKIP 0 * FROM DATA ORDER BY DATETIME DESC";
 
-            DatabasePack dp = ExecuteQuery(query);
-            return dp;
+            return ExecuteQuery(query);
         }
 
         public DatabasePack LoadFirstPoint()
         {
             const string query = "SELECT FIRST 1 SKIP 0 * FROM DATA ORDER BY DATETIME ASC";
 
-            DatabasePack dp = ExecuteQuery(query);
-            return dp;
+            return ExecuteQuery(query);
         }
 
         public DatabasePack LoadLastPoint(DateTime beginDateTime, DateTime endDateTime)

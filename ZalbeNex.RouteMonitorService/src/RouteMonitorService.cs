@@ -280,8 +280,7 @@ namespace ZalbeNex.RouteMonitorService
          try
          {
             var sessionId = _service.Login(Profile.Login, Profile.Password);
-            var routeremote = _service.SaveOrUpdateRoute(route, sessionId);
-            return routeremote;
+            return _service.SaveOrUpdateRoute(route, sessionId);
          }
          catch (FaultException exc)
          {
@@ -391,8 +390,7 @@ namespace ZalbeNex.RouteMonitorService
          try
          {
             var sessionId = _service.Login(Profile.Login, Profile.Password);
-            var task = _service.SaveOrUpdateRouteTask(routeTask, sessionId);
-            return task;
+            return _service.SaveOrUpdateRouteTask(routeTask, sessionId);
          }
          catch (FaultException exc)
          {

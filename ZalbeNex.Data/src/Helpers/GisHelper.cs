@@ -500,8 +500,7 @@ namespace ZalbeNex.Data.Helpers
                             * Math.Pow(Math.Sin((Math.Abs(Lon2 - Lon1) / 2.0)), 2)));
             // This radius, in kilometres, differs from EarthRad, so this method and CalcStageAngle
             // give slightly different distances.
-            double dist = sig * 6378.135;
-            return dist;
+            return sig * 6378.135;
         }
 
         public static double GetMeasure2(double lat1, double lon1, double lat2, double lon2)
@@ -585,8 +584,7 @@ namespace ZalbeNex.Data.Helpers
             10 -- координаты определены с дифференциальной коррекцией (DGPS)
             11 -- координаты определены по PPS (неплохие значения)
              */
-            bool rval = ((value & 0xC0) >> 6) > 0 ? true : false;
-            return rval;
+            return ((value & 0xC0) >> 6) > 0 ? true : false;
         }
 
         /// <summary>

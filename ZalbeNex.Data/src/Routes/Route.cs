@@ -737,8 +737,7 @@ namespace ZalbeNex.Data.Routes
         /// </summary>
         DateTime GetTimeEndPeriod(DateTime endDateTime)
         {
-            var dateTimePeriod = endDateTime > DateTime.Now ? DateTime.Now : endDateTime;
-            return dateTimePeriod;
+            return endDateTime > DateTime.Now ? DateTime.Now : endDateTime;
         }
 
         void AddBreakPeriodBegin(DateTime dateTime, RoutePoint p, RoutePeriodCollection periodCollection)

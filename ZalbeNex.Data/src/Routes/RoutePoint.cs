@@ -136,8 +136,7 @@ namespace ZalbeNex.Data.Routes
             {
                 // Bit 2 of STAT0 is the power-source flag, shared with PowerState.
                 var s = ((STAT0 >> 2) & 0x1);
-                string result = s>0 ? Properties.Resources.PowerSensor_mainPower_Main : Properties.Resources.PowerSensor_bataryPower_Battery;                
-                return result;
+                return s>0 ? Properties.Resources.PowerSensor_mainPower_Main : Properties.Resources.PowerSensor_bataryPower_Battery;
             }
         }
 
@@ -366,8 +365,7 @@ namespace ZalbeNex.Data.Routes
             {
                 var xmlSz = new XmlSerializer(typeof(RoutePoint));
                 var xmlRdr = new XmlTextReader(memStm);
-                var result = (RoutePoint)xmlSz.Deserialize(xmlRdr);
-                return result;
+                return (RoutePoint)xmlSz.Deserialize(xmlRdr);
             }
         }
         #endregion
