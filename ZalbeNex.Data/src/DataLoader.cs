@@ -54,7 +54,7 @@ namespace ZalbeNex.Data
 
             // Protocol 209 packets go through the SkyWave formatter; every packet after the first
             // is updated from its own non-redundant data.
-            if ((int)terminal.ProtocolCode == 209)
+            if (terminal.ProtocolCode == Scout.Common.Protocols.Enums.ProtocolCode.SkyWave)
             {
                 if (list.Count > 0)
                 {
