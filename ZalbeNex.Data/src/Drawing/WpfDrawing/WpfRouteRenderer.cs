@@ -796,16 +796,16 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
             RoutePoint point = period.Points[1];
             gw.Geo2Dev(point.Lat, point.Lon, out x, out y);
             Polygon polygon = new Polygon();
-            float fa1 = point.Course;
+            float course = point.Course;
             // Same triangle as the move arrows: tip at the course angle, tail corners at ±150°,
             // radius 8 px, centred on the middle break point.
-            float fa3 = fa1 - 90f;
-            float x1 = (float)(8.0 * Math.Cos((Math.PI * fa3) / 180.0) + x);
-            float y1 = (float)(8.0 * Math.Sin((Math.PI * fa3) / 180.0) + y);
-            float x2 = (float)(8.0 * Math.Cos((Math.PI * (fa3 + 150f)) / 180.0) + x);
-            float y2 = (float)(8.0 * Math.Sin((Math.PI * (fa3 + 150f)) / 180.0) + y);
-            float x3 = (float)(8.0 * Math.Cos((Math.PI * (fa3 - 150f)) / 180.0) + x);
-            float y3 = (float)(8.0 * Math.Sin((Math.PI * (fa3 - 150f)) / 180.0) + y);
+            float screenAngle = course - 90f;
+            float x1 = (float)(8.0 * Math.Cos((Math.PI * screenAngle) / 180.0) + x);
+            float y1 = (float)(8.0 * Math.Sin((Math.PI * screenAngle) / 180.0) + y);
+            float x2 = (float)(8.0 * Math.Cos((Math.PI * (screenAngle + 150f)) / 180.0) + x);
+            float y2 = (float)(8.0 * Math.Sin((Math.PI * (screenAngle + 150f)) / 180.0) + y);
+            float x3 = (float)(8.0 * Math.Cos((Math.PI * (screenAngle - 150f)) / 180.0) + x);
+            float y3 = (float)(8.0 * Math.Sin((Math.PI * (screenAngle - 150f)) / 180.0) + y);
             polygon.Points.Add(new System.Windows.Point(x1, y1));
             polygon.Points.Add(new System.Windows.Point(x2, y2));
             polygon.Points.Add(new System.Windows.Point(x3, y3));
@@ -839,17 +839,17 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
                     mapControl.Geo2Dev(point.Lat, point.Lon, out x, out y);
 
                     Polygon polygon = new Polygon();
-                    float num2 = point.Course;
+                    float course = point.Course;
                     // Course is turned 90° back so that 0° points up on a screen whose y axis
                     // grows downward. The tip is at 8 px along the course, and the two tail
                     // corners are at ±150° from the tip.
-                    float num3 = num2 - 90f;
-                    float x1 = (float)(8.0 * Math.Cos((Math.PI * num3) / 180.0) + x);
-                    float y1 = (float)(8.0 * Math.Sin((Math.PI * num3) / 180.0) + y);
-                    float x2 = (float)(8.0 * Math.Cos((Math.PI * (num3 + 150f)) / 180.0) + x);
-                    float y2 = (float)(8.0 * Math.Sin((Math.PI * (num3 + 150f)) / 180.0) + y);
-                    float x3 = (float)(8.0 * Math.Cos((Math.PI * (num3 - 150f)) / 180.0) + x);
-                    float y3 = (float)(8.0 * Math.Sin((Math.PI * (num3 - 150f)) / 180.0) + y);
+                    float screenAngle = course - 90f;
+                    float x1 = (float)(8.0 * Math.Cos((Math.PI * screenAngle) / 180.0) + x);
+                    float y1 = (float)(8.0 * Math.Sin((Math.PI * screenAngle) / 180.0) + y);
+                    float x2 = (float)(8.0 * Math.Cos((Math.PI * (screenAngle + 150f)) / 180.0) + x);
+                    float y2 = (float)(8.0 * Math.Sin((Math.PI * (screenAngle + 150f)) / 180.0) + y);
+                    float x3 = (float)(8.0 * Math.Cos((Math.PI * (screenAngle - 150f)) / 180.0) + x);
+                    float y3 = (float)(8.0 * Math.Sin((Math.PI * (screenAngle - 150f)) / 180.0) + y);
                     polygon.Points.Add(new System.Windows.Point(x1, y1));
                     polygon.Points.Add(new System.Windows.Point(x2, y2));
                     polygon.Points.Add(new System.Windows.Point(x3, y3));
@@ -941,15 +941,15 @@ namespace ZalbeNex.Data.Drawing.WpfDrawing
                     Polygon polygon = new Polygon();
                     // The arrow radius is half of arrowSize, 8 px, the same as the fixed 8.0 used
                     // by the other arrow drawers.
-                    float num2 = arrowSize / 2f;
-                    float num3 = point.Course;
-                    float num4 = num3 - 90f;
-                    float x1 = (float)(num2 * Math.Cos((Math.PI * num4) / 180.0) + x);
-                    float y1 = (float)(num2 * Math.Sin((Math.PI * num4) / 180.0) + y);
-                    float x2 = (float)(num2 * Math.Cos((Math.PI * (num4 + 150f)) / 180.0) + x);
-                    float y2 = (float)(num2 * Math.Sin((Math.PI * (num4 + 150f)) / 180.0) + y);
-                    float x3 = (float)(num2 * Math.Cos((Math.PI * (num4 - 150f)) / 180.0) + x);
-                    float y3 = (float)(num2 * Math.Sin((Math.PI * (num4 - 150f)) / 180.0) + y);
+                    float radius = arrowSize / 2f;
+                    float course = point.Course;
+                    float screenAngle = course - 90f;
+                    float x1 = (float)(radius * Math.Cos((Math.PI * screenAngle) / 180.0) + x);
+                    float y1 = (float)(radius * Math.Sin((Math.PI * screenAngle) / 180.0) + y);
+                    float x2 = (float)(radius * Math.Cos((Math.PI * (screenAngle + 150f)) / 180.0) + x);
+                    float y2 = (float)(radius * Math.Sin((Math.PI * (screenAngle + 150f)) / 180.0) + y);
+                    float x3 = (float)(radius * Math.Cos((Math.PI * (screenAngle - 150f)) / 180.0) + x);
+                    float y3 = (float)(radius * Math.Sin((Math.PI * (screenAngle - 150f)) / 180.0) + y);
                     polygon.Points.Add(new System.Windows.Point(x1, y1));
                     polygon.Points.Add(new System.Windows.Point(x2, y2));
                     polygon.Points.Add(new System.Windows.Point(x3, y3));
