@@ -480,15 +480,15 @@ namespace ZalbeNex.ClientAccessService
 
         public DbChangesInfo GetSystemTableChanges(DateTime lastChangesDate, long userHash)
         {
-            var res = _service.GetSystemTableChanges(lastChangesDate, userHash, _identity);
-            var res2 = new DbChangesInfo
+            var reply = _service.GetSystemTableChanges(lastChangesDate, userHash, _identity);
+            var changes = new DbChangesInfo
             {
-                LastChangeDate = res.LastChangeDate,
-                DataBaseId = res.DataBaseId,
-                HasChanges = res.HasChanges
+                LastChangeDate = reply.LastChangeDate,
+                DataBaseId = reply.DataBaseId,
+                HasChanges = reply.HasChanges
             };
-            res2.ChangedObjects.AddRange(res.ChangedObjects);
-            return res2;
+            changes.ChangedObjects.AddRange(reply.ChangedObjects);
+            return changes;
         }
 
         public bool AddChangesToSystemTable(DbChangesInfo changes)
