@@ -179,10 +179,10 @@ namespace ZalbeNex.ClientAccessService
         {
             // По 50 штук отправляем
             int n = 50;
-            var tt = this.GetListOfList(terminals, n);
-            foreach(var ttItem in tt)
+            var terminalBatches = this.GetListOfList(terminals, n);
+            foreach(var terminalBatch in terminalBatches)
             {
-                var profiles = ttItem.Where(terminal => terminal.Profile != null)
+                var profiles = terminalBatch.Where(terminal => terminal.Profile != null)
                 .Select(terminal => new Scout.Common.Data.DeviceProfile
                 {
                     DeviceProfileCompressed = GZip.Compress(terminal.Profile.ToXmlString()),

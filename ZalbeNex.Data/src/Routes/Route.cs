@@ -1032,9 +1032,9 @@ namespace ZalbeNex.Data.Routes
         {
             var res = DateTime.MinValue;
             // Returns DateTime.MinValue when no move period lies wholly inside the range.
-            var a = _periods.Where(p => p.BeginDateTime >= begin && p.EndDateTime <= end && p.PeriodType == RoutePeriodType.Move).FirstOrDefault();
-            if (a != null)
-                res = a.BeginDateTime;
+            var firstMove = _periods.Where(p => p.BeginDateTime >= begin && p.EndDateTime <= end && p.PeriodType == RoutePeriodType.Move).FirstOrDefault();
+            if (firstMove != null)
+                res = firstMove.BeginDateTime;
 
             return res;
         }
@@ -1047,9 +1047,9 @@ namespace ZalbeNex.Data.Routes
         public DateTime CalcEndMoveTime(DateTime begin, DateTime end)
         {
             var res = DateTime.MinValue;
-            var a = _periods.Where(p => p.BeginDateTime >= begin && p.EndDateTime <= end && p.PeriodType == RoutePeriodType.Move).LastOrDefault();
-            if (a != null)
-                res = a.EndDateTime;
+            var lastMove = _periods.Where(p => p.BeginDateTime >= begin && p.EndDateTime <= end && p.PeriodType == RoutePeriodType.Move).LastOrDefault();
+            if (lastMove != null)
+                res = lastMove.EndDateTime;
 
             return res;
         }

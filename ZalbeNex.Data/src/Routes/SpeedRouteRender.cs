@@ -515,22 +515,22 @@ namespace ZalbeNex.Data.Routes
                     float x1, x2, x3, y1, y2, y3;
                     // The arrow is a triangle inscribed in a circle of radius size/2 = 8 px around
                     // the point.
-                    float a = size / 2.0f;
+                    float radius = size / 2.0f;
                     float angle = (float)apoint.Course;
                     // Course is in degrees clockwise from north. Subtracting 90 maps 0° to the
                     // screen's upward axis, since screen y grows downward.
-                    float an = angle - 90;
+                    float screenAngle = angle - 90;
                     // The back corners sit ±150° from the tip. For example, a course of 0 puts the
                     // tip at (x, y-8) and the corners at about (x±4, y+6.9).
-                    float az = 150;
-                    x1 = (float)(a * Math.Cos(Math.PI * an / 180.0) + x);
-                    y1 = (float)(a * Math.Sin(Math.PI * an / 180.0) + y);
+                    float cornerAngle = 150;
+                    x1 = (float)(radius * Math.Cos(Math.PI * screenAngle / 180.0) + x);
+                    y1 = (float)(radius * Math.Sin(Math.PI * screenAngle / 180.0) + y);
 
-                    x2 = (float)(a * Math.Cos(Math.PI * (an + az) / 180.0) + x);
-                    y2 = (float)(a * Math.Sin(Math.PI * (an + az) / 180.0) + y);
+                    x2 = (float)(radius * Math.Cos(Math.PI * (screenAngle + cornerAngle) / 180.0) + x);
+                    y2 = (float)(radius * Math.Sin(Math.PI * (screenAngle + cornerAngle) / 180.0) + y);
 
-                    x3 = (float)(a * Math.Cos(Math.PI * (an - az) / 180.0) + x);
-                    y3 = (float)(a * Math.Sin(Math.PI * (an - az) / 180.0) + y);
+                    x3 = (float)(radius * Math.Cos(Math.PI * (screenAngle - cornerAngle) / 180.0) + x);
+                    y3 = (float)(radius * Math.Sin(Math.PI * (screenAngle - cornerAngle) / 180.0) + y);
 
                     graphics_path.AddLine(x1, y1, x2, y2);
                     graphics_path.AddLine(x2, y2, x3, y3);
@@ -625,18 +625,18 @@ namespace ZalbeNex.Data.Routes
                     GraphicsPath graphics_path = new GraphicsPath();
 
                     float x1, x2, x3, y1, y2, y3;
-                    float a = size / 2.0f;
+                    float radius = size / 2.0f;
                     float angle = (float)apoint.Course;
-                    float an = angle - 90;
-                    float az = 150;
-                    x1 = (float)(a * Math.Cos(Math.PI * an / 180.0) + x);
-                    y1 = (float)(a * Math.Sin(Math.PI * an / 180.0) + y);
+                    float screenAngle = angle - 90;
+                    float cornerAngle = 150;
+                    x1 = (float)(radius * Math.Cos(Math.PI * screenAngle / 180.0) + x);
+                    y1 = (float)(radius * Math.Sin(Math.PI * screenAngle / 180.0) + y);
 
-                    x2 = (float)(a * Math.Cos(Math.PI * (an + az) / 180.0) + x);
-                    y2 = (float)(a * Math.Sin(Math.PI * (an + az) / 180.0) + y);
+                    x2 = (float)(radius * Math.Cos(Math.PI * (screenAngle + cornerAngle) / 180.0) + x);
+                    y2 = (float)(radius * Math.Sin(Math.PI * (screenAngle + cornerAngle) / 180.0) + y);
 
-                    x3 = (float)(a * Math.Cos(Math.PI * (an - az) / 180.0) + x);
-                    y3 = (float)(a * Math.Sin(Math.PI * (an - az) / 180.0) + y);
+                    x3 = (float)(radius * Math.Cos(Math.PI * (screenAngle - cornerAngle) / 180.0) + x);
+                    y3 = (float)(radius * Math.Sin(Math.PI * (screenAngle - cornerAngle) / 180.0) + y);
 
                     graphics_path.AddLine(x1, y1, x2, y2);
                     graphics_path.AddLine(x2, y2, x3, y3);
