@@ -231,8 +231,8 @@ namespace ZalbeNex.ClientAccessService
             }
 
             var sr = new System.IO.StringReader(configString);
-            var ss = new XmlSerializer(typeof(ZalbeNex.Data.DeviceProfiles.DeviceProfile));
-            return (ZalbeNex.Data.DeviceProfiles.DeviceProfile)ss.Deserialize(sr);
+            var serializer = new XmlSerializer(typeof(ZalbeNex.Data.DeviceProfiles.DeviceProfile));
+            return (ZalbeNex.Data.DeviceProfiles.DeviceProfile)serializer.Deserialize(sr);
         }
 
         /// <summary>

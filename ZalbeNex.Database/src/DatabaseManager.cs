@@ -802,15 +802,15 @@ namespace ZalbeNex.Database
             // onto them in the incoming order, so Ids 7,3,5 given in that order end up as 3,5,7
             // holding the coordinates of the first, second and third points.
             var pointsById = points.OrderBy(o => o.Id).ToList();
-            var points2 = new List<GeoPoint>();
+            var copies = new List<GeoPoint>();
             // Copies are taken first because the sorted list shares the same objects, and writing
             // into it would otherwise overwrite coordinates that are still to be read.
             foreach(var p in points)
             {
-                points2.Add((GeoPoint) p.Clone());
+                copies.Add((GeoPoint) p.Clone());
             }
             int i = 0;
-            foreach(var p in points2)
+            foreach(var p in copies)
             {
                 pointsById[i].Lat = p.Lat;
                 pointsById[i].Lon = p.Lon;
