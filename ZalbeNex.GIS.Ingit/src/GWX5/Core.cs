@@ -389,8 +389,8 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             double SouthLat, EastLon;
             Dev2Geo(Width, 0, out SouthLat, out EastLon);
             GetGeoFrame();
-            double HHeight = Math.Abs(SouthLat - NorthLat);
-            double WWidth = Math.Abs(EastLon - WestLon);
+            double visibleLatSpan = Math.Abs(SouthLat - NorthLat);
+            double visibleLonSpan = Math.Abs(EastLon - WestLon);
 
             // Minimums start at 1000 and maximums at 0, so only points with non-negative
             // coordinates below 1000 move these bounds. If no point passes the map check, the view
@@ -425,17 +425,17 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             {
                 return;
             }
-            double xxx = (MaxLat - MinLat);
-            double yyy = (MaxLon - MinLon);
+            double latSpread = (MaxLat - MinLat);
+            double lonSpread = (MaxLon - MinLon);
 
             // k1 and k2 are the ratios of the point spread to the visible span; the larger one
             // decides the scale so that both axes fit. The 1.1 factor adds a tenth as margin. For
             // example, a scale of 50000 with k1 = 0.4 gives 22000.
-            double k1 = xxx/HHeight;
-            double k2 = yyy/WWidth;
+            double k1 = latSpread/visibleLatSpan;
+            double k2 = lonSpread/visibleLonSpan;
 
-            double newGeoLat = xxx/2 + MinLat;
-            double newGeoLon = yyy/2 + MinLon;
+            double newGeoLat = latSpread/2 + MinLat;
+            double newGeoLon = lonSpread/2 + MinLon;
 
             double s;
             if (k1 > k2)
