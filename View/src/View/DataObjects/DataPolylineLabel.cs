@@ -326,8 +326,8 @@ namespace View.DataObjects
             // label would be too small
             return;
           }
-          double temp = offsetV.X;
-          double temp2 = offsetV.Y;
+          double alongLineOffsetX = offsetV.X;
+          double alongLineOffsetY = offsetV.Y;
           // The perpendicular of the segment, used to move the text off the line by half its
           // height.
           Vector dir = new Vector(vecLine.Y, -1 * vecLine.X);
@@ -354,7 +354,7 @@ namespace View.DataObjects
             Vector stepLine = wholeLine * coef;
             // The squares are taken from the offset along the line, before the perpendicular
             // shift.
-            Rect rect = new Rect(new Point(startPointX + temp, startPointY + temp2), new Point(stepLine.X + temp, stepLine.Y + temp2));
+            Rect rect = new Rect(new Point(startPointX + alongLineOffsetX, startPointY + alongLineOffsetY), new Point(stepLine.X + alongLineOffsetX, stepLine.Y + alongLineOffsetY));
             double dx = steps - rect.Width;
             if (dx > 0)
             {
