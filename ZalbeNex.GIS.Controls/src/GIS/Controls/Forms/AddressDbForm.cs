@@ -123,11 +123,11 @@ namespace ZalbeNex.GIS.Controls.Forms
                         AddressDb addressDb = new AddressDb(filename, coords[0], coords[1], coords[2], coords[3], type, mapEdit.MapName);
                         // Duplicates are found by the user-entered map name, so the same file can
                         // be added twice under different names.
-                        var test = from d in this._adddbList
+                        var sameNameMaps = from d in this._adddbList
                                    where d.MapName == addressDb.MapName
                                    select d.MapType;
 
-                        if (test.Count() != 0)
+                        if (sameNameMaps.Count() != 0)
                         {
                             MessageBox.Show(Resources.AddressDbForm_AddDBtoolStripButton_Click_AlreadyExists,
                                             Resources.AddressDbForm_AddDBtoolStripButton_Click_Error,
@@ -356,11 +356,11 @@ namespace ZalbeNex.GIS.Controls.Forms
                 // The file path serves as both map name and display name, so repeated downloads of
                 // the same file are skipped as duplicates.
                 var addressDb = new AddressDb(dbFilename, coords[0], coords[1], coords[2], coords[3], type, dbFilename);
-                var test = from d in this._adddbList
+                var sameNameMaps = from d in this._adddbList
                            where d.MapName == addressDb.MapName
                            select d.MapType;
 
-                if (test.Count() == 0)
+                if (sameNameMaps.Count() == 0)
                 {
                     this._adddbList.Add(addressDb);
                     lvItemCmp[0] = dbFilename;
