@@ -803,10 +803,10 @@ namespace AlvaTro.Windows.Stock.Data
                     #region Filtering
                     var itemGroups = new List<List<DataItem>>();
 
-                    var tmp = _orderedItems;
+                    var filteredItems = _orderedItems;
 
-                    var start = tmp.First().Date;
-                    var end = tmp.Last().Date;
+                    var start = filteredItems.First().Date;
+                    var end = filteredItems.Last().Date;
 
                     int count;
                     // A zero step happens only when every record shares one date. Count 0 then
@@ -833,9 +833,9 @@ namespace AlvaTro.Windows.Stock.Data
                         DateTime currentStart = start;
                         DateTime currentEnd = (start).AddSeconds(count);
 
-                        for (int i = 0; i < tmp.Count; i++)
+                        for (int i = 0; i < filteredItems.Count; i++)
                         {
-                            DataItem di = tmp[i];
+                            DataItem di = filteredItems[i];
                             DateTime diDate = di.Date;
 
                             // A record inside the current window joins its group.
@@ -862,9 +862,9 @@ namespace AlvaTro.Windows.Stock.Data
                             itemGroups.Add(currentItemGroup);
                         }
 
-                        // Tmp is the same list object as _orderedItems, so Clear and the Adds
+                        // filteredItems is the same list object as _orderedItems, so Clear and the Adds
                         // below change _orderedItems too.
-                        tmp.Clear();
+                        filteredItems.Clear();
 
                         for (int i = 0; i < itemGroups.Count; i++)
                         {
@@ -873,8 +873,8 @@ namespace AlvaTro.Windows.Stock.Data
                             // calls.
                             if (itemGroups[i].Count >= 4)
                             {
-                                tmp.Add(itemGroups[i].Last());
-                                tmp.Add(itemGroups[i].First());
+                                filteredItems.Add(itemGroups[i].Last());
+                                filteredItems.Add(itemGroups[i].First());
 
                                 itemGroups[i].RemoveAt(0);
                                 itemGroups[i].RemoveAt(itemGroups[i].Count - 1);
@@ -882,22 +882,22 @@ namespace AlvaTro.Windows.Stock.Data
                                 // Records are ordered by Value converted to double.
                                 var sorted = itemGroups[i].OrderBy(item => Convert.ToDouble(item.Value)).ToList();
 
-                                tmp.Add(sorted.First());
-                                tmp.Add(sorted.Last());
+                                filteredItems.Add(sorted.First());
+                                filteredItems.Add(sorted.Last());
                             }
                             else
                             {
                                 // Groups smaller than four are kept whole.
-                                tmp.AddRange(itemGroups[i]);
+                                filteredItems.AddRange(itemGroups[i]);
                             }
                         }
                     }
 
                     // Re-sorting is needed because each group was added as last, first, lowest,
-                    // highest. ToList also makes a new list, so tmp stops sharing _orderedItems.
-                    tmp = tmp.OrderBy(i => i.Date).ToList();
+                    // highest. ToList also makes a new list, so filteredItems stops sharing _orderedItems.
+                    filteredItems = filteredItems.OrderBy(i => i.Date).ToList();
 
-                    var items = from di in tmp select new AggregateDataItem { Date = di.Date, 
+                    var items = from di in filteredItems select new AggregateDataItem { Date = di.Date, 
                         Open = di.Open, OpenSum = di.Open, OpenAverage = di.Open,
                         High = di.High, HighSum = di.High, HighAverage = di.High,
                         Low = di.Low, LowSum = di.Low, LowAverage = di.Low,
