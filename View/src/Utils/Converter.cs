@@ -20,7 +20,7 @@ namespace Utils
 				}
 
 				result *= 10;
-				result += (character - (int)48);
+				result += (character - 48);
 			}
 
 			return result;

@@ -479,7 +479,7 @@ namespace View.Renderer
 
             foreach (DataPolygon polygon in _polygons)
             {
-                (polygon as DataPolygon).PreRender();
+                polygon.PreRender();
 
                 if (polygon.IsEnabled)
                 {
@@ -531,7 +531,7 @@ namespace View.Renderer
 
             foreach (DataPolyline polyline in _polylines)
             {
-                (polyline as DataPolyline).PreRender();
+                polyline.PreRender();
 
                 if (polyline.IsEnabled)
                 {
