@@ -192,7 +192,7 @@ namespace ZalbeNex.GIS.Controls
                         // zl is computed but is not used by the drawing below.
                         var zl = GeoHelper.ConvertScoutZoomLevel(gw.CurScale);
                         var tsm = 
-                            new TunnelStageManager((System.Collections.Generic.IEnumerable < GeoPoint > )zone.GeoPoints,
+                            new TunnelStageManager(zone.GeoPoints,
                                                    new GeoHelper.Geo2DevHandler(gw.Geo2Dev), zone.Width);
                         // The two 5 arguments are passed straight to the tunnel drawing routine;
                         // their meaning is defined there.
