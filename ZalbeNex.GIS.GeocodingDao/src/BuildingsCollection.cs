@@ -37,7 +37,7 @@ namespace ZalbeNex.GIS.GeocodingDao.Entities
         {
             get
             {
-                return (Building) this._arrayInternal[index];
+                return this._arrayInternal[index];
             }
             set
             {

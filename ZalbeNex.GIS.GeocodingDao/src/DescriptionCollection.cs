@@ -36,7 +36,7 @@ namespace ZalbeNex.GIS.GeocodingDao.Entities
         {
             get
             {
-                return (Description) this._arrayInternal[index];
+                return this._arrayInternal[index];
             }
             set
             {

@@ -36,7 +36,7 @@ namespace ZalbeNex.GIS.GeocodingDao.Entities
         {
             get
             {
-                return (Street) this._arrayInternal[index];
+                return this._arrayInternal[index];
             }
             set
             {
