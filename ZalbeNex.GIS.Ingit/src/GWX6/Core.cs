@@ -758,8 +758,8 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             {
                 do
                 {
-                    var name = (String)tbl.getText(0);
-                    var code = (String)tbl.getText(1);
+                    var name = tbl.getText(0);
+                    var code = tbl.getText(1);
 
                     var tbl2 = (IGWTable)tbl.getTable(2);
 
