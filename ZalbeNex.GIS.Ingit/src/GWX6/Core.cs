@@ -106,7 +106,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         public MapType MapType
         {
             // This wrapper always reports the first MapType member.
-            get { return (MapType)0; }
+            get { return MapType.Ingit; }
         }
 
         public IMapControlConfig MapControlConfig
