@@ -18,7 +18,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
     {
         private List<Point> _pointsFromDataProvider = new List<Point>();
 
-        private double _k;
+        private double _pixelsPerLength;
 
         private List<int> positions = new List<int>();
 
@@ -41,11 +41,11 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
             var pts = GeoHelper.GetPoints(pointLatLngs, geo2Dev);
 
             var lenth = TunnelStageManager.GetLenth(pointLatLngs);
-            // _k is pixels per unit of ground length, measured on the first segment only. It is
+            // _pixelsPerLength is pixels per unit of ground length, measured on the first segment only. It is
             // used as the scale for the whole route, so both the projection and the first two
             // points must be valid. Fewer than two points fails at the index, and coincident first
             // points make the length zero.
-            this._k = GeometricCalculationsHelper.GetPxLength(pts[0].X, pts[1].X, pts[0].Y, pts[1].Y) / lenth;
+            this._pixelsPerLength = GeometricCalculationsHelper.GetPxLength(pts[0].X, pts[1].X, pts[0].Y, pts[1].Y) / lenth;
             var list = new List<Point>(pts);
             _pointsFromDataProvider = list;
 
@@ -89,7 +89,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
 
         /// <summary>
         /// Ground length of the first segment only, with the CalcStage result scaled by 1000. It is
-        /// used as the divisor for _k.
+        /// used as the divisor for _pixelsPerLength.
         /// </summary>
         private static double GetLenth(IList<PointLatLng> pointsFromDataProvider)
         {
@@ -450,7 +450,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
             while (i < count-1)
             {
                 var point = GeometricCalculationsHelper.GetCoordinates(angle, Stages[i].GetCenterPoint(), Stages[i+1].GetCenterPoint(),
-                                                                      _k * _width * 0.5);
+                                                                      _pixelsPerLength * _width * 0.5);
                 Stages[i].Points.Add(point.CreateTunnelPoint(type));
                 i++;
             }
@@ -749,7 +749,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
         /// The i-th RightTop is paired with the i-th RightBottom in stage order. This assumes both
         /// kinds appear the same number of times and in the same stages.
         /// </summary>
-        public void DrawR(Graphics g, Pen pen)
+        public void DrawRightEdges(Graphics g, Pen pen)
         {
             var first = Stages.SelectMany(stage => stage.Points, (stage, p) => new { stage, p })
                          .Where(e => e.p.Type == PointType.RightTop)
@@ -767,9 +767,9 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
         }
 
         /// <summary>
-        /// Same pairing as DrawR, for the left corners.
+        /// Same pairing as DrawRightEdges, for the left corners.
         /// </summary>
-        public void DrawL(Graphics g, Pen pen)
+        public void DrawLeftEdges(Graphics g, Pen pen)
         {
             var first = Stages.SelectMany(stage => stage.Points, (stage, p) => new { stage, p })
                              .Where(e => e.p.Type == PointType.LeftTop)
@@ -789,7 +789,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
         /// <summary>
         /// Joins the i-th LeftBottom to the i-th RightBottom, drawing the bottom edges.
         /// </summary>
-        public void DrawB(Graphics g, Pen pen)
+        public void DrawBottomEdges(Graphics g, Pen pen)
         {
             var first = Stages.SelectMany(stage => stage.Points, (stage, p) => new { stage, p })
                             .Where(e => e.p.Type == PointType.LeftBottom)
@@ -809,7 +809,7 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
         /// <summary>
         /// Joins the i-th LeftTop to the i-th RightTop, drawing the top edges.
         /// </summary>
-        public void DrawT(Graphics g, Pen pen)
+        public void DrawTopEdges(Graphics g, Pen pen)
         {
             var first = Stages.SelectMany(stage => stage.Points, (stage, p) => new { stage, p })
                 .Where(e => e.p.Type == PointType.LeftTop)
