@@ -356,22 +356,19 @@ namespace View.Renderer
                                                                                      var t =
                                                                                          new TranslateTransform()
                                                                                              {X = i.X, Y = i.Y};
-                                                                                     var dtt = t;
                                                                                      var r = new Rectangle()
                                                                                                  {
                                                                                                      Width = i.Width,
                                                                                                      Height = i.Height,
                                                                                                      RenderTransform =
-                                                                                                         dtt
+                                                                                                         t
                                                                                                  };
 
-                                                                                     var nr = r;
-
-                                                                                     nr.Stroke =
+                                                                                     r.Stroke =
                                                                                          new SolidColorBrush(
                                                                                              Colors.Red);
-                                                                                     nr.StrokeThickness = 1;
-                                                                                     _poiLayer.Children.Add(nr);
+                                                                                     r.StrokeThickness = 1;
+                                                                                     _poiLayer.Children.Add(r);
                                                                                  });
         }
 
