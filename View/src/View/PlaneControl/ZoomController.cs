@@ -54,7 +54,7 @@ namespace View.PlaneControl
 
         private void initScaleSequence()
         {
-            double prebw = 0;
+            double lastAcceptedW = 0;
             double w = 0;
             double g = 2;
             int k = 0;
@@ -66,13 +66,13 @@ namespace View.PlaneControl
             {
                 w = g*g*g;
                 g *= 1.08;
-                if ((int)w <= (int)prebw)
+                if ((int)w <= (int)lastAcceptedW)
                 {
                     continue;
                 }
 
                 _scaleSequenceMPerMm.Add(Math.Round(w)/10);
-                prebw = w;
+                lastAcceptedW = w;
                 ++k;
             }
             
@@ -154,8 +154,8 @@ namespace View.PlaneControl
             zoomFunc(zoomSteps);
 
             Point shiftPoint = _plane.MapMToScreenPx(q);
-            Point lll = new Point(zoomPoint.X - shiftPoint.X, zoomPoint.Y - shiftPoint.Y);
-            _shifter.Shift(lll);
+            Point screenShift = new Point(zoomPoint.X - shiftPoint.X, zoomPoint.Y - shiftPoint.Y);
+            _shifter.Shift(screenShift);
         }
 
         private void zoomIn(uint zoomSteps)
