@@ -63,25 +63,25 @@ namespace ZalbeNex.GIS.Controls
 
             // A database whose four bounds are all 0.0 counts as covering the whole world and wins
             // over every bounded database, whatever the position.
-            var empIE = _addDbList.Where(ad => ad.Lat1 == 0.0 && ad.Lat2 == 0.0 && ad.Lon1 == 0.0 && ad.Lon2 == 0.0);
-            if (empIE.Count() != 0)
+            var matchingDbs = _addDbList.Where(ad => ad.Lat1 == 0.0 && ad.Lat2 == 0.0 && ad.Lon1 == 0.0 && ad.Lon2 == 0.0);
+            if (matchingDbs.Count() != 0)
             {
-                dbPath = empIE.First().MapName;
+                dbPath = matchingDbs.First().MapName;
                 return dbPath;
             }
 
             // Bounds are inclusive on both edges, so a point exactly on a shared border matches
             // both databases. The lower MapType is then taken first.
-            empIE = _addDbList.Where(ad => lat >= ad.Lat1 && lat <= ad.Lat2 && lon >= ad.Lon1 && lon <= ad.Lon2);
+            matchingDbs = _addDbList.Where(ad => lat >= ad.Lat1 && lat <= ad.Lat2 && lon >= ad.Lon1 && lon <= ad.Lon2);
 
-            if (empIE.Count() > 1)
+            if (matchingDbs.Count() > 1)
             {
-                empIE = empIE.OrderBy(ad => ad.MapType);
+                matchingDbs = matchingDbs.OrderBy(ad => ad.MapType);
             }
 
-            if (empIE.Count() != 0)
+            if (matchingDbs.Count() != 0)
             {
-                dbPath = empIE.First().MapName;
+                dbPath = matchingDbs.First().MapName;
             }
 
             return dbPath;
@@ -109,28 +109,28 @@ namespace ZalbeNex.GIS.Controls
                 return dbPath;
             }
 
-            IEnumerable<AddressDb> empIE =
+            IEnumerable<AddressDb> matchingDbs =
                 _addDbList.Where(ad => ad.Lat1 == 0.0 && ad.Lat2 == 0.0 && ad.Lon1 == 0.0 && ad.Lon2 == 0.0);
-            if (empIE.Count() != 0)
+            if (matchingDbs.Count() != 0)
             {
-                dbPath = empIE.First().MapName;
+                dbPath = matchingDbs.First().MapName;
                 return dbPath;
             }
 
             // The whole box must fit inside one database's bounds. A box that crosses a border
             // between two databases matches neither and yields an empty path.
-            empIE = _addDbList.Where(
+            matchingDbs = _addDbList.Where(
                 ad =>
                 lat1 >= ad.Lat1 && lat1 <= ad.Lat2 && lat2 >= ad.Lat1 && lat2 <= ad.Lat2
                 && lon1 >= ad.Lon1 && lon1 <= ad.Lon2 && lon2 >= ad.Lon1 && lon2 <= ad.Lon2).OrderBy(ad => ad.MapType);
 
-            if (empIE.Count() >= 1)
+            if (matchingDbs.Count() >= 1)
             {
                 // When more than one type-0 database covers the box, the rest are queued for later
                 // calls. The first call gets the first name and the queue holds the others. When
                 // only one type-0 database covers it, the lowest MapType is returned and nothing
                 // is queued.
-                var addressDbList = empIE.Where(ad => ad.MapType == 0);
+                var addressDbList = matchingDbs.Where(ad => ad.MapType == 0);
 
                 if (addressDbList.Count() > 1)
                 {
@@ -140,7 +140,7 @@ namespace ZalbeNex.GIS.Controls
                     return dbPath;
                 }
 
-                dbPath = empIE.First().MapName;
+                dbPath = matchingDbs.First().MapName;
             }
 
             return dbPath;
