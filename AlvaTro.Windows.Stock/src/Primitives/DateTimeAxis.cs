@@ -696,37 +696,37 @@ namespace AlvaTro.Windows.Stock.Primitives
             if (GridLinePlaces.Count > 3)
             {
                 var diff = GridLinePlaces[2] - GridLinePlaces[1];
-                var sng = DataGroupingInterval.Raw;
+                var gridLineInterval = DataGroupingInterval.Raw;
                 if (diff.TotalDays >= 365)
                 {
-                    sng = DataGroupingInterval.Year;
+                    gridLineInterval = DataGroupingInterval.Year;
                 }
                 else if (diff.TotalDays >= 30)
                 {
-                    sng = DataGroupingInterval.Month;
+                    gridLineInterval = DataGroupingInterval.Month;
                 }
                 else if (diff.TotalDays >= 1)
                 {
-                    sng = DataGroupingInterval.Day;
+                    gridLineInterval = DataGroupingInterval.Day;
                 }
                 else if (diff.TotalHours >= 1)
                 {
-                    sng = DataGroupingInterval.Hour;
+                    gridLineInterval = DataGroupingInterval.Hour;
                 }
                 else if (diff.TotalMinutes >= 1)
                 {
-                    sng = DataGroupingInterval.Minute;
+                    gridLineInterval = DataGroupingInterval.Minute;
                 }
                 else if (diff.TotalSeconds >= 1)
                 {
-                    sng = DataGroupingInterval.Second;
+                    gridLineInterval = DataGroupingInterval.Second;
                 }
                 else
                 {
-                    sng = DataGroupingInterval.Raw;
+                    gridLineInterval = DataGroupingInterval.Raw;
                 }
 
-                switch (sng)
+                switch (gridLineInterval)
                 {
                     case DataGroupingInterval.Year:
                         return DataGroupingInterval.Year;
@@ -739,7 +739,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                         }
                         else
                         {
-                            return sng;
+                            return gridLineInterval;
                         }
 
                     default:
@@ -749,7 +749,7 @@ namespace AlvaTro.Windows.Stock.Primitives
                         }
                         else
                         {
-                            return sng;
+                            return gridLineInterval;
                         }
                 }
             }
