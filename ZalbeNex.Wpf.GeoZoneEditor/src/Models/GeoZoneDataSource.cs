@@ -107,12 +107,12 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
     /// </summary>
     public static void Save(IList<GeoZoneGroup> geoZoneGroups)
     {
-      var updaedGroups = new GEO_ZONE_GROUP[geoZoneGroups.Count];
+      var updatedGroups = new GEO_ZONE_GROUP[geoZoneGroups.Count];
       var index = 0;
 
       foreach (var geoZoneGroup in geoZoneGroups)
       {
-        var geoZoneGroup1 = new GEO_ZONE_GROUP
+        var updatedGeoZoneGroup = new GEO_ZONE_GROUP
         {
           ID_ON_SERVER = geoZoneGroup.IdOnServer != 0 ? geoZoneGroup.IdOnServer : (int?)null,
           NAME = geoZoneGroup.Name,
@@ -121,8 +121,6 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
           ADDRESS_SEARCH = (int)geoZoneGroup.AddressSearch,
           ARGB_COLOR = geoZoneGroup.ArgbColor
         };
-
-        var updatedGeoZoneGroup = geoZoneGroup1;
 
         // Groups with no zones leave GEO_ZONES unset, and zones with no points leave
         // GEO_ZONE_POINTS unset.
@@ -133,7 +131,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
 
           foreach (var geoZone in geoZoneGroup.GeoZones)
           {
-            var geoZone1 = new GEO_ZONE()
+            var updatedGeozone = new GEO_ZONE()
             {
               ID_ON_SERVER = geoZone.IdOnServer != 0 ? geoZone.IdOnServer : null,
               GEO_ZONE_GROUP = updatedGeoZoneGroup,
@@ -150,8 +148,6 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
               ARGB_COLOR = geoZone.ArgbColor
             };
 
-            var updatedGeozone = geoZone1;
-
             if (geoZone.GeoPoints.Count > 0)
             {
               updatedGeozone.GEO_ZONE_POINTS = new GEO_ZONE_POINT[geoZone.GeoPoints.Count];
@@ -160,7 +156,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
 
               foreach (var geoPoint in geoZone.GeoPoints)
               {
-                var geoPoint1 = new GEO_ZONE_POINT()
+                var updatedGeoPoint = new GEO_ZONE_POINT()
                 {
                   ID_ON_SERVER = geoPoint.IdOnServer != 0 ? geoPoint.IdOnServer : (int?)null,
                   GEO_ZONE = updatedGeozone,
@@ -168,9 +164,7 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
                   LON = geoPoint.Lon
                 };
 
-                var updaedGeoPoint = geoPoint1;
-
-                updatedGeozone.GEO_ZONE_POINTS[pointIndex] = updaedGeoPoint;
+                updatedGeozone.GEO_ZONE_POINTS[pointIndex] = updatedGeoPoint;
 
                 pointIndex++;
               }
@@ -182,12 +176,12 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Models
           }
         }
 
-        updaedGroups[index] = updatedGeoZoneGroup;
+        updatedGroups[index] = updatedGeoZoneGroup;
 
         index++;
       }
 
-      var updated = UploadGeoZoneGroup(updaedGroups);
+      var updated = UploadGeoZoneGroup(updatedGroups);
 
       if (updated == null)
         return;
