@@ -87,9 +87,9 @@ namespace ZalbeNex.Wpf.GeoZoneEditor.Views
                 ((GeoZoneEditorViewModel) DataContext).OnDeleteZone(false);
                 if ((e.TargetDropItem.DataContext) is GeoZoneViewModel)
                 {
-                    var geoZone1 = e.TargetDropItem.DataContext as GeoZoneViewModel;
-                    geoZone.Zone.GeoZoneGroup = geoZone1.Zone.GeoZoneGroup;
-                    geoZone.Zone.GeoZoneGroupId = geoZone1.Zone.GeoZoneGroupId;
+                    var targetZone = e.TargetDropItem.DataContext as GeoZoneViewModel;
+                    geoZone.Zone.GeoZoneGroup = targetZone.Zone.GeoZoneGroup;
+                    geoZone.Zone.GeoZoneGroupId = targetZone.Zone.GeoZoneGroupId;
                     // The handler is attached again after the delete, so property edits on the
                     // moved zone keep reaching the editor.
                     geoZone.PropertyChanged += ((GeoZoneEditorViewModel)DataContext).GeoZonePropertyChanged;
