@@ -70,7 +70,7 @@ namespace ZalbeNex.Wpf.Controls
         /// </summary>
         public void AddChart(int index, System.Collections.IList source, string dataSetId, Brush brush, string title)
         {           
-            Chart chart2 = new Chart
+            Chart chart = new Chart
             {
                 Uid = index.ToString(),
 
@@ -83,28 +83,28 @@ namespace ZalbeNex.Wpf.Controls
                 Title = title
             };
 
-            chart2.DateTimeAxis = new DateTimeAxis
+            chart.DateTimeAxis = new DateTimeAxis
             {
                 ValuesEnabled = true,
                 Stroke = new SolidColorBrush(Colors.Transparent),
                 StrokeThickness = 0
             };
 
-            chart2.LeftValueAxis = new ValueAxis
+            chart.LeftValueAxis = new ValueAxis
             {
                 ValuesFormatString = "0.#",
                 TickLength = 0,
                 Stroke = new SolidColorBrush(Colors.Transparent)
             };
 
-            chart2.Legend = new Legend
+            chart.Legend = new Legend
             {
                 IsDateVisible = false
             };
 
             // The chart must be in Charts before AddGraph runs, because the graph is attached by
             // position as the last chart.
-            StockChart.Charts.Add(chart2);
+            StockChart.Charts.Add(chart);
 
             AddDataSet(dataSetId, brush, source);
 
@@ -120,7 +120,7 @@ namespace ZalbeNex.Wpf.Controls
         /// </summary>
         public void AddChart(int index, System.Collections.IList source, string dataSetId, Brush brush, string title, double normFactor)
         {
-            Chart chart2 = new Chart
+            Chart chart = new Chart
             {
                 Uid = index.ToString(),
 
@@ -133,26 +133,26 @@ namespace ZalbeNex.Wpf.Controls
                 Title = title
             };
 
-            chart2.DateTimeAxis = new DateTimeAxis
+            chart.DateTimeAxis = new DateTimeAxis
             {
                 ValuesEnabled = true,
                 Stroke = new SolidColorBrush(Colors.Transparent),
                 StrokeThickness = 0
             };
 
-            chart2.LeftValueAxis = new ValueAxis
+            chart.LeftValueAxis = new ValueAxis
             {
                 ValuesFormatString = "0.#",
                 TickLength = 0,
                 Stroke = new SolidColorBrush(Colors.Transparent)
             };
 
-            chart2.Legend = new Legend
+            chart.Legend = new Legend
             {
                 IsDateVisible = false
             };
 
-            StockChart.Charts.Add(chart2);
+            StockChart.Charts.Add(chart);
 
             AddDataSet(dataSetId, brush, source);
 
