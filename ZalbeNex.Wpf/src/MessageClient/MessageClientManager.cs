@@ -614,11 +614,10 @@ namespace ZalbeNex.Wpf.MessageClient
 
                         foreach (var user in users)
                         {
-                            var user1 = user;
                             // Users are matched by server code. A known user is updated in place,
                             // which keeps the same object referenced by tasks and by the group
                             // list.
-                            var viewUser = Users.FirstOrDefault(x => x.Id == user1.Code);
+                            var viewUser = Users.FirstOrDefault(x => x.Id == user.Code);
 
                             if (viewUser == null)
                             {
