@@ -114,8 +114,8 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                 CondTreeItem.CondSum = ClosureCondSum;
                 // Assumes CondTreeItems has at least one item.
                 CondTreeItems[0].NotifyPropertyChanged("CondSum");
-                // Tasks with CLOSURE_TYPE 1 cannot be closed by the operator.
-                IsCloseBtnEnabled = !(((RouteTaskVm)e.NewValue).CLOSURE_TYPE == 1);
+                // Tasks closed by condition cannot be closed by the operator.
+                IsCloseBtnEnabled = !(((RouteTaskVm)e.NewValue).CLOSURE_TYPE == (int)RouteTaskClosureType.ByCondition);
             }
 
             foreach (var vehicle in MonitoringBaseVm.Host.Vehicles)
