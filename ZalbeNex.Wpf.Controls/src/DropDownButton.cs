@@ -18,8 +18,8 @@ namespace ZalbeNex.Wpf.Controls
             InitializeComponent();
             // Suppressing the right-click opening means the menu only appears through the
             // left-button handler below.
-            ContextMenuOpening     += b_ContextMenuOpening;
-            PreviewMouseLeftButtonUp += m_PreviewMouseLeftButtonUp;
+            ContextMenuOpening     += DropDownButton_ContextMenuOpening;
+            PreviewMouseLeftButtonUp += DropDownButton_PreviewMouseLeftButtonUp;
         }
 
         public string ImageSource
@@ -46,7 +46,7 @@ namespace ZalbeNex.Wpf.Controls
             }
         }
 
-        private void b_ContextMenuOpening(object sender, ContextMenuEventArgs e)
+        private void DropDownButton_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             // ContextMenu is not checked for null here, unlike the click handler.
             ContextMenu.IsOpen = false;
@@ -57,7 +57,7 @@ namespace ZalbeNex.Wpf.Controls
         /// Preview up-event runs before the button's own click handling, opening the menu below the
         /// button on every left click.
         /// </summary>
-        private void m_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void DropDownButton_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (ContextMenu != null)
             {
