@@ -17,8 +17,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.Models
             // Creates the service on the owner form's thread through Invoke, so the call blocks
             // until that thread is free; calling it from a worker while that thread waits on the
             // worker would deadlock.
-            var terminals = (RouteMonitorService.RouteMonitorService)Host.PluginOwnerForm.Invoke(gt);
-            return terminals;
+            return (RouteMonitorService.RouteMonitorService)Host.PluginOwnerForm.Invoke(gt);
         }
 
         private static RouteMonitorService.RouteMonitorService CreateService()
