@@ -242,9 +242,9 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
                                     // This holds each task's ID_ROUTE. A value that
                                     // Convert.ToInt32 cannot handle throws into the catch below,
                                     // which switches to the 60 s interval.
-                                    var actulaRouteTaskIds = actualRouteTasks.Select(actualRouteTask => Convert.ToInt32(actualRouteTask.ID_ROUTE)).ToList();
+                                    var actualRouteTaskIds = actualRouteTasks.Select(actualRouteTask => Convert.ToInt32(actualRouteTask.ID_ROUTE)).ToList();
 
-                                    var routes = RouteTasksEditorDs.GetRoutesForRouteTasks(actulaRouteTaskIds);
+                                    var routes = RouteTasksEditorDs.GetRoutesForRouteTasks(actualRouteTaskIds);
                                 if (routes == null)
                                 {
                                     // A null route list goes to the same error path as a failed
