@@ -156,8 +156,7 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.Drawing {
                 };
             }
             int x, y;
-            var lp = coordGeoPoint;
-            gw.Geo2Dev(lp.Lat, lp.Lon, out x, out y);
+            gw.Geo2Dev(coordGeoPoint.Lat, coordGeoPoint.Lon, out x, out y);
 
             // рисуем геозону
             if (zone.Shape == GeoZoneShapeType.Rectangle) {
