@@ -111,9 +111,8 @@ namespace ZalbeNex.SkywaveMessaging.ViewModel
                 _deferyTimeErrorText = res == null ? "В поле должен быть интервал времени дд:чч:мм:сс, часы - не более 23, минуты и секунды - не более 59." : null;
                 if (_deferyTimeErrorText == null)
                 {
-                    var timespan = res;
                    //time не должен превышать 5 суток      432 000 секунд == 5 суток
-                    if (timespan > 432000)
+                    if (res > 432000)
                         _deferyTimeErrorText= "Значение не может превышать 5 суток.";
                     
                 }
