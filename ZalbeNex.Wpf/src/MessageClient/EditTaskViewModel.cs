@@ -352,8 +352,7 @@ namespace ZalbeNex.Wpf.MessageClient
           Task.TaskWorkers.Clear();
           foreach (var workerId in users)
           {
-            var i = workerId;
-            Task.TaskWorkers.Add(Workers.FirstOrDefault(x => x.Id == i));
+            Task.TaskWorkers.Add(Workers.FirstOrDefault(x => x.Id == workerId));
           }
         }
       }
