@@ -34,7 +34,7 @@ namespace ZalbeNex.FuelTanksControl
 		{
 			if (drawTimeGraph)
 			{
-				DrawStat7(averageFuelData);
+				DrawFuelFromTime(averageFuelData);
 			}
 			if (drawSpeedGraph)
 			{
@@ -46,14 +46,14 @@ namespace ZalbeNex.FuelTanksControl
 			}
 		}
 
-		private void DrawStat7(IList<IFuelInfo> vTsr1)
+		private void DrawFuelFromTime(IList<IFuelInfo> averageFuelData)
 		{
-			var val = new double[vTsr1.Count];
-			var time = new DateTime[vTsr1.Count];
-			for (var i = 0; i < vTsr1.Count; i++)
+			var val = new double[averageFuelData.Count];
+			var time = new DateTime[averageFuelData.Count];
+			for (var i = 0; i < averageFuelData.Count; i++)
 			{
-				val[i] = vTsr1[i].Value;
-				time[i] = vTsr1[i].Date;
+				val[i] = averageFuelData[i].Value;
+				time[i] = averageFuelData[i].Date;
 			}
 			AddSubPlot(FuelGraphTimeName, time, val, Color.Blue, "Дата/Время", "Топливо, л", XAxisType.DateTime);
 		}
