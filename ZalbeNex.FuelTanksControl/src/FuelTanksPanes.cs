@@ -30,7 +30,7 @@ namespace ZalbeNex.FuelTanksControl
 		/// route.Periods, so they need a route.
 		/// </summary>
 		public void DrawGraphics(IList<IFuelInfo> averageFuelData, bool drawTimeGraph = false, bool drawSpeedGraph = false,
-			bool drawSatgeGraph = false, Route route = null)
+			bool drawStageGraph = false, Route route = null)
 		{
 			if (drawTimeGraph)
 			{
@@ -40,7 +40,7 @@ namespace ZalbeNex.FuelTanksControl
 			{
 				DrawSpeedGraph(route);
 			}
-			if (drawSatgeGraph)
+			if (drawStageGraph)
 			{
 				DrawFuelFromStage(route, averageFuelData);
 			}

@@ -640,14 +640,14 @@ namespace ZalbeNex.Reports.Fuel
         /// Runs the pipeline with the options already held.
         /// </summary>
         public void Process(bool drawTimeGraph = false, bool drawSpeedGraph = false,
-            bool drawSatgeGraph = false, Route route = null)
+            bool drawStageGraph = false, Route route = null)
         {
-            Process(ReportFuelParams, drawTimeGraph, drawSpeedGraph, drawSatgeGraph, route);
+            Process(ReportFuelParams, drawTimeGraph, drawSpeedGraph, drawStageGraph, route);
         }
 
         public void Process(ReportFuelSensorOptions fuelParams,
             bool drawTimeGraph = false, bool drawSpeedGraph = false,
-            bool drawSatgeGraph = false, Route route = null)
+            bool drawStageGraph = false, Route route = null)
         {
             if (Points.Count == 0)
             {
@@ -656,7 +656,7 @@ namespace ZalbeNex.Reports.Fuel
 
             // Formulars are built before trimming. SetStopLimitFlags must run while OzkFormulars
             // and Avozk are still index-aligned, before ExcludeRedundantData removes items.
-            StartCalculate(fuelParams, drawSatgeGraph);
+            StartCalculate(fuelParams, drawStageGraph);
             SetStopLimitFlags();
             ExcludeRedundantData();
 
@@ -670,7 +670,7 @@ namespace ZalbeNex.Reports.Fuel
                 DrawSpeedGraph(route);
             }
 
-            if (drawSatgeGraph)
+            if (drawStageGraph)
             {
                 DrawFuelFromStage(route);
             }
@@ -859,7 +859,7 @@ namespace ZalbeNex.Reports.Fuel
         /// differences, median filter, clipping, events, selection, then Avozk. Several later steps
         /// depend on arrays built by earlier ones, such as Time2, Xd1 and Zag2OnIndexes.
         /// </summary>
-        public void StartCalculate(ReportFuelSensorOptions fuelParams, bool drawSatgeGraph)
+        public void StartCalculate(ReportFuelSensorOptions fuelParams, bool drawStageGraph)
         {
             AvgFuelZag1 = new List<AvgFuelZag1>();
             ReportFuelParams = fuelParams;
