@@ -90,10 +90,7 @@ namespace ZalbeNex.Reporting.Builders
                 {
                     if (CancellationPending) return null;
 
-                    var beg = route;
-                    var zf = zonesFormular;
-
-                    beg.VisitedZones = zf.Where(v => v.InputDateTime >= route.BeginDateTime 
+                    route.VisitedZones = zonesFormular.Where(v => v.InputDateTime >= route.BeginDateTime 
                                                 && v.InputDateTime < route.EndDateTime)
                                         .ToList();
 

@@ -574,12 +574,11 @@ namespace ZalbeNex.Reporting.Builders
             {
                 foreach (VehicleZoneReport zoneReport in report.VehicleZoneReports)
                 {
-                    VehicleZoneReport report1 = zoneReport;
                     // The object group is matched by plate number. Two vehicles with the same
                     // number would share one group.
                     ObjectGroup objectGroup =
                         report.VehicleReportObject.ObjectGroupList.Find(
-                            group => group.VehicleName == report1.ObjectName);
+                            group => group.VehicleName == zoneReport.ObjectName);
                     TimeSpan endTime = zoneReport.EndDateTime - zoneReport.BeginDateTime; 
 
                     List<ZoneFormular> formulars = zoneReport.ZoneFormulars;
