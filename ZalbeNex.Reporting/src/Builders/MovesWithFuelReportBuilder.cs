@@ -193,8 +193,8 @@ namespace ZalbeNex.Reporting.Builders
             if (CancellationPending) return null;
             current = UpdateProgress(current, percentByStep, Resources.Reports_HandleStopsAndMovies);
             var route = new Route(terminal, beginDate, endDate, points);
-            FilterParams options1 = route.Terminal.Vehicle.Params.FilterOptions;
-            route.ProcessDataByDays(options1);
+            FilterParams filterOptions = route.Terminal.Vehicle.Params.FilterOptions;
+            route.ProcessDataByDays(filterOptions);
             route.CalcMoveTime();
             route.CalcStopTime();
             route.CalcAvgSpeed();
@@ -341,7 +341,7 @@ namespace ZalbeNex.Reporting.Builders
             double filling = 0;
 
             double stage = 0;
-            double swp =0;
+            double moveSpent =0;
             double hm = 0;
             double idle = 0;
             double stopSpent = 0;
@@ -366,7 +366,7 @@ namespace ZalbeNex.Reporting.Builders
                 {
                     stage += period.Stage;
                     hm += period.Duration.TotalHours;
-                    swp += period.FuelSpent;
+                    moveSpent += period.FuelSpent;
                 }
                 else if (period.PeriodType == PeriodType.Stop || period.PeriodType == PeriodType.StopIdle)
                 {
@@ -378,7 +378,7 @@ namespace ZalbeNex.Reporting.Builders
             // Consumption per 100 km over the day's mileage. For example, 12 l spent over 150 km
             // gives 8.0 l/100 km. The sign flip makes the same formula serve both the global total
             // and the summed move and stop spend.
-            double middleSpent = stage > 0 ? -100 * (globalFuelSpent != 0 ? - globalFuelSpent : swp + stopSpent)/ stage : 0;
+            double middleSpent = stage > 0 ? -100 * (globalFuelSpent != 0 ? - globalFuelSpent : moveSpent + stopSpent)/ stage : 0;
             string strStage = string.Format(StageFormat, stage, average, middleSpent);
 
             // lastMove is non-null whenever firstMove is, since both search the same group.
