@@ -3710,7 +3710,7 @@ namespace ZalbeNex.Reports.Fuel
             // 10:15:42.300 gives 10:15:00.
             if (app == 60)
             {
-                left = dateTime[0].Subtract(new TimeSpan(0, 0, 0, (int)dateTime[0].Second, dateTime[0].Millisecond));
+                left = dateTime[0].Subtract(new TimeSpan(0, 0, 0, dateTime[0].Second, dateTime[0].Millisecond));
             }
             else
             {

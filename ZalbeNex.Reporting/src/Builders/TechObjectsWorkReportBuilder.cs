@@ -88,7 +88,7 @@ namespace ZalbeNex.Reporting.Builders
 					double progress = (double) num * _progressPart;
 					UpdateProgress(progress, "Обработка данных для объекта " + current2.GosNumber);
 					num++;
-					List<RoutePoint> source = LoadDataTrack((Terminal) current2.Terminal, techObjectsWorkReportParams.BeginDateTime, techObjectsWorkReportParams.EndDateTime);
+					List<RoutePoint> source = LoadDataTrack(current2.Terminal, techObjectsWorkReportParams.BeginDateTime, techObjectsWorkReportParams.EndDateTime);
 					DateTime dateTime = techObjectsWorkReportParams.EndDateTime;
 					// Subtracting the begin ticks from the end date gives a DateTime near year
 					// one, so this filter only drops points older than that and keeps nearly the
@@ -115,7 +115,7 @@ namespace ZalbeNex.Reporting.Builders
 						}
 						));
 						SetZonePoints(list, filteredPoints);
-						Route route = new Route((Terminal) current2.Terminal, techObjectsWorkReportParams.BeginDateTime, techObjectsWorkReportParams.EndDateTime, filteredPoints);
+						Route route = new Route(current2.Terminal, techObjectsWorkReportParams.BeginDateTime, techObjectsWorkReportParams.EndDateTime, filteredPoints);
 						FilterParams filterOptions = current2.Params.FilterOptions;
 						route.ProcessDataByDays(filterOptions);
 						CalculateDistance(list, route);
@@ -744,8 +744,8 @@ namespace ZalbeNex.Reporting.Builders
 
 		private List<RoutePeriodBase> CreateRoute(Vehicle vehicle, DateTime beginDateTime, DateTime endDateTime)
 		{
-			List<RoutePoint> source = LoadDataTrack((Terminal)vehicle.Terminal, beginDateTime, endDateTime);
-			Route route = new Route((Terminal)vehicle.Terminal, beginDateTime, endDateTime, source);
+			List<RoutePoint> source = LoadDataTrack(vehicle.Terminal, beginDateTime, endDateTime);
+			Route route = new Route(vehicle.Terminal, beginDateTime, endDateTime, source);
 			route.ProcessDataByDays(vehicle.Params.FilterOptions);
 			return route.Periods.ToList<RoutePeriodBase>();
 		}

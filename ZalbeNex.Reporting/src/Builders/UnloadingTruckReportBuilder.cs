@@ -77,7 +77,7 @@ namespace ZalbeNex.Reporting.Builders
                     List<UnloadingRow> rows = reportObject.UnloadingTable;
 
                     IEnumerable<IGrouping<string, UnloadingRow>> tt =
-                       rows.Where(o => ((DateTime)o.UnloadingBegin).Date.ToString() == unloadingDate && o.PointAdress == unloadingAddress).GroupBy(
+                       rows.Where(o => o.UnloadingBegin.Date.ToString() == unloadingDate && o.PointAdress == unloadingAddress).GroupBy(
                             o => o.GosNumber);
 
                     foreach (var r in tt)
