@@ -260,7 +260,7 @@ namespace ZalbeNex.Reporting.Builders
 			// inside zones stays.
 			if (!options.IsShowPeriods)
 			{
-				techObjectCollection.RemoveAll(new Predicate<TechObject>(p => p.ZoneName == "---"));
+				techObjectCollection.RemoveAll(new Predicate<TechObject>(p => p.ZoneName == EmptyPlace));
 			}
 		}
 
@@ -276,7 +276,7 @@ namespace ZalbeNex.Reporting.Builders
 				{
 					if (current2.ZoneName != ZalbeNex.Reporting.Properties.Resources.TechObjectsWorkReportBuilder_Total)
 					{
-						current2.ColorIndex = ((current2.ZoneName == "---") ? 0 : num);
+						current2.ColorIndex = ((current2.ZoneName == EmptyPlace) ? White : num);
 					}
 				}
 				num++;
@@ -316,7 +316,7 @@ namespace ZalbeNex.Reporting.Builders
 					techObject.ColorIndex = current2.ColorIndex;
 					// The label is built from the name of the last row in the group. All rows in
 					// the group share one zone name, so they all give the same label.
-					techObject.ZoneName = ((current2.ZoneName == "---") ? ZalbeNex.Reporting.Properties.Resources.TechObjectsWorkReportBuilder_AllOutside : string.Format(ZalbeNex.Reporting.Properties.Resources.TechObjectsWorkReportBuilder_TotalIn, new object[]
+					techObject.ZoneName = ((current2.ZoneName == EmptyPlace) ? ZalbeNex.Reporting.Properties.Resources.TechObjectsWorkReportBuilder_AllOutside : string.Format(ZalbeNex.Reporting.Properties.Resources.TechObjectsWorkReportBuilder_TotalIn, new object[]
 					{
 						current2.ZoneName
 					}));
@@ -341,8 +341,8 @@ namespace ZalbeNex.Reporting.Builders
 			techObject.EndDateTime = list.Max((TechObject v) => v.EndDateTime);
 			techObject.Duration = SubtractMilliseconds(techObject.EndDateTime.Subtract(techObject.BeginDateTime));
 			techObject.TotalTime = string.Format(ZalbeNex.Reporting.Properties.Resources.TechObjectsWorkReportBuilder_TotalTime, techObject.Duration.Days, techObject.Duration.Hours, techObject.Duration.Minutes);
-			// 999 is the LemonChiffon index that marks the grand total row.
-			techObject.ColorIndex = 999;
+			// The LemonChiffon index marks the grand total row.
+			techObject.ColorIndex = LemonChiffon;
 			techObject.IsTotalRow = true;
 			// Fuel spent is taken from the whole-track value stored by CalcFuelSpent, not summed
 			// from the per-zone rows. The field is reset afterwards so the next vehicle without a
@@ -559,7 +559,7 @@ namespace ZalbeNex.Reporting.Builders
 				{
 					BeginDateTime = dateTime,
 					EndDateTime = dateTime2,
-					ZoneName = "---",
+					ZoneName = EmptyPlace,
 					TechObjectName = techObject.TechObjectName
 				};
 				techObjectCollection.Add(techObject2);
@@ -570,7 +570,7 @@ namespace ZalbeNex.Reporting.Builders
 				{
 					BeginDateTime = dateTime,
 					EndDateTime = techObjectCollection.First<TechObject>().BeginDateTime,
-					ZoneName = "---",
+					ZoneName = EmptyPlace,
 					TechObjectName = techObjectCollection.First<TechObject>().TechObjectName
 				};
 				techObjectCollection.Insert(0, techObject3);
@@ -586,7 +586,7 @@ namespace ZalbeNex.Reporting.Builders
 					{
 						BeginDateTime = techObjectCollection[num2].EndDateTime,
 						EndDateTime = techObjectCollection[num2 + 1].BeginDateTime,
-						ZoneName = "---",
+						ZoneName = EmptyPlace,
 						TechObjectName = techObjectCollection.First<TechObject>().TechObjectName
 					};
 					techObjectCollection.Insert(num2 + 1, techObject3);
@@ -597,7 +597,7 @@ namespace ZalbeNex.Reporting.Builders
 				{
 					BeginDateTime = techObjectCollection[techObjectCollection.Count - 1].EndDateTime,
 					EndDateTime = dateTime2,
-					ZoneName = "---",
+					ZoneName = EmptyPlace,
 					TechObjectName = techObjectCollection.First<TechObject>().TechObjectName
 				};
 				techObjectCollection.Insert(techObjectCollection.Count, techObject3);
