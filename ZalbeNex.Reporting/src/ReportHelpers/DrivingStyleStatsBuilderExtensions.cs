@@ -64,7 +64,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 
                 // The speed mark is not clamped at zero, unlike the other marks. For example,
                 // penalties 50 and 100 with fractions 0.2 and 0.1 give 100 - 10 - 10 = 80.
-                double speedModeMark = 100.0 - allowedOverspeedPenalty * tAllowed - criticalOverspeedPenalty * tCritical;
+                double speedModeMark = MaxMark - allowedOverspeedPenalty * tAllowed - criticalOverspeedPenalty * tCritical;
                 // For example, penalty 10 with 12 events per 100 km gives 100 - 120, which is
                 // clamped to 0.
                 int accelMark = Math.Max(MaxMark - accelerationPenalty * acceleration, 0);
