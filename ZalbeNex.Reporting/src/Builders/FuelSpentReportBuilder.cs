@@ -49,7 +49,7 @@ namespace ZalbeNex.Reporting.Builders
             };
 
             var reportVehicles = new List<VehicleReportObj>();
-            var testigentsTotalinfos = new List<TotalStatistic>();
+            var totalsInfo = new List<TotalStatistic>();
 
             var graph = new ZedGraphControl();
             var vehiclesNoData = new List<VehicleNoData>();
@@ -113,12 +113,12 @@ namespace ZalbeNex.Reporting.Builders
                         return null;
                     }
 
-                    var ventid = vhcinfo.IsMotoSensor ? (int)motorSensor.EngineData.VehicleType : 0;
+                    var vehicleTypeCode = vhcinfo.IsMotoSensor ? (int)motorSensor.EngineData.VehicleType : 0;
                     var dayInfo = new DayInfo
                     {
                         Date = dayPeriod.Key,
                         TeriminalId = vehicle.Terminal.Id,
-                        VehicleTypeCode = ventid
+                        VehicleTypeCode = vehicleTypeCode
                 };
                 // Both bounds are the same date, so this keeps exactly the points whose date
                 // equals the day's key.
@@ -214,44 +214,44 @@ namespace ZalbeNex.Reporting.Builders
 
             // The period totals are built only from days that had periods. The charts for the
             // period use every loaded point.
-            var totalpertest = CalculateTotalData(daysInfo);
-            testigentsTotalinfos.Add(totalpertest);
-            totalpertest.TeriminalId = vehicle.Terminal.Id;
-            totalpertest.GosNumber = vehicle.GosNumber;
+            var vehicleTotal = CalculateTotalData(daysInfo);
+            totalsInfo.Add(vehicleTotal);
+            vehicleTotal.TeriminalId = vehicle.Terminal.Id;
+            vehicleTotal.GosNumber = vehicle.GosNumber;
             // The vehicle type code is 0 when no enabled motor sensor exists, matching the daily
             // rows.
-            totalpertest.VehicleTypeCode = vhcinfo.IsMotoSensor ? (int)motorSensor.EngineData.VehicleType : 0;
+            vehicleTotal.VehicleTypeCode = vhcinfo.IsMotoSensor ? (int)motorSensor.EngineData.VehicleType : 0;
             if (fuelSpentOptions.BuildGraphs)
             {
                 for (var k = 0; k < fuelSensor.Count; k++)
                 {
                     var master = new MasterImage {TeriminalId = vehicle.Terminal.Id};
-                    var drt = totalpertest[k];
+                    var drt = vehicleTotal[k];
                     var allDRTPoints = currentRoute.AllPoints.DetermineFuelSpentInPoints2(fuelSensor[k]);
                     master.Image = GetGraphFuelImage(allDRTPoints, graph, drt.Name);
-                    totalpertest.Imags.Add(master);
+                    vehicleTotal.Imags.Add(master);
                 }
             }
 
             if (fuelSpentOptions.BuildGraphs)
             {
-                GetGraphEngineAndSpeedImage(motorSensor, currentRoute.AllPoints, vehicle, graph, null, totalpertest);
+                GetGraphEngineAndSpeedImage(motorSensor, currentRoute.AllPoints, vehicle, graph, null, vehicleTotal);
             }
 
             var totalAllStat = new TotalAllStatistic()
             {
                 GosNumber = vehicle.GosNumber,
-                Stage = totalpertest.Stage,
-                IdleTime = totalpertest.IdleTime.ToString(),
-                ActiveWork = totalpertest.ActiveWork.ToString(),
-                VehicleTypeCode = totalpertest.VehicleTypeCode,
+                Stage = vehicleTotal.Stage,
+                IdleTime = vehicleTotal.IdleTime.ToString(),
+                ActiveWork = vehicleTotal.ActiveWork.ToString(),
+                VehicleTypeCode = vehicleTotal.VehicleTypeCode,
                 IsMotoSensor = vhcinfo.IsMotoSensor,
             };
 
             for (var k = 0; k < fuelSensor.Count; k++)
             {
                 var st = totalAllStat[k];
-                var drt = totalpertest[k];
+                var drt = vehicleTotal[k];
                 st.Exist = true;
                 st.FactSpentL = Math.Round(drt.FactSpentL, 1).ToString();
                 st.FactSpentKg = drt.FactSpentKlg;
@@ -271,7 +271,7 @@ namespace ZalbeNex.Reporting.Builders
         }
 
             result.VehicleReportObjects = reportVehicles;
-            result.TotalsInfo = testigentsTotalinfos;
+            result.TotalsInfo = totalsInfo;
             return result;
         }
 

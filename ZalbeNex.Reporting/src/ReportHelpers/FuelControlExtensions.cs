@@ -265,8 +265,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 .Where(a => a.Dt > fc.End).ToList();
             if (filtered.Any())
             {
-                var ziro = filtered.Min(a => a.Dt);
-                result = GetIndexByDate(fc, ziro);
+                var eventDate = filtered.Min(a => a.Dt);
+                result = GetIndexByDate(fc, eventDate);
             }
 
             return result;
@@ -280,8 +280,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 .ToList();
             if (filtered.Any())
             {
-                var ziro = filtered.First().Dt;
-                result = GetIndexByDate(fc, ziro);
+                var eventDate = filtered.First().Dt;
+                result = GetIndexByDate(fc, eventDate);
             }
 
             return result;
@@ -296,8 +296,8 @@ namespace ZalbeNex.Reporting.ReportHelpers
                 .ToList();
             if (filtered.Any())
             {
-                var ziro = filtered.First().Dt;
-                result = GetIndexByDate(fc, ziro);
+                var eventDate = filtered.First().Dt;
+                result = GetIndexByDate(fc, eventDate);
             }
 
             return result;
@@ -306,23 +306,23 @@ namespace ZalbeNex.Reporting.ReportHelpers
         private static int GetBeforeIndex(FuelControl fc)
         {
             var result = -1;
-            var ziro = new DateTime();
+            var eventDate = new DateTime();
 
             var filtered = fc.Avozk
                 .Where(a => a.BeginDateTime < fc.Begin && a.Dt > fc.Begin)
                 .ToList();
             if (filtered.Any())
             {
-                ziro = filtered.First().Dt;
-                result = GetIndexByDate(fc, ziro);
+                eventDate = filtered.First().Dt;
+                result = GetIndexByDate(fc, eventDate);
             }
             else
             {
                 filtered = fc.Avozk.Where(a => a.Dt < fc.Begin).ToList();
                 if (filtered.Any())
                 {
-                    ziro = filtered.Max(a => a.Dt);
-                    result = GetIndexByDate(fc, ziro);
+                    eventDate = filtered.Max(a => a.Dt);
+                    result = GetIndexByDate(fc, eventDate);
                 }
             }
             return result;

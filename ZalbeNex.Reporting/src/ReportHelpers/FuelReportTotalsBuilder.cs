@@ -755,7 +755,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 				// with its sign flipped.
 				var valueUp = fuelUp > 0 ? -fuelUp : -fuelDown;
 				var str = fuelUp > 0 ? Resources.FuelFillings : Resources.FuelDrain;
-				var enm = fuelUp > 0 ? PeriodType.Filling : PeriodType.Draining;
+				var periodType = fuelUp > 0 ? PeriodType.Filling : PeriodType.Draining;
 
 				var firstDebugValueControl = fuelBeforeFil;
 				var timeFirst = fillingDt.Subtract(p.BeginDateTime);
@@ -790,7 +790,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 					BeginFuelLevel = firstDebugValueControl,
 					FuelSpent = valueUp,
 					PeriodName = str,
-					PeriodType = enm,
+					PeriodType = periodType,
 					Duration = TimeSpan.Zero,
 					Stage = 0.0,
 					Address = p.Address
