@@ -874,8 +874,7 @@ namespace ZalbeNex.Reporting.Builders
 
         private static Route GetRoute(Data.Vehicles.Vehicle vehicle, DateTime beginPeriod, DateTime endPeriod, List<RoutePoint> points)
         {
-            var route = new Route(vehicle.Terminal, beginPeriod, endPeriod, points);
-            return route;
+            return new Route(vehicle.Terminal, beginPeriod, endPeriod, points);
         }
 
         private void ShowAllFillings(bool visible, IReportView viewForm)

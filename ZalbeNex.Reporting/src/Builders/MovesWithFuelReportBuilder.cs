@@ -670,8 +670,7 @@ namespace ZalbeNex.Reporting.Builders
         private static ReportEventPoint AddFillingEvent(FuelReportPeriod filling, RoutePoint point)
         {
             string text = string.Format("{0}: {1:0.0} л\r\n{2}", filling.PeriodName, filling.FuelSpent, filling.BeginDateTime.ToString("dd.MM.yy HH:mm"));
-            var result = new ReportEventPoint(point, text, ReportEventPointType.FuelEvent, filling.PeriodName);
-            return result;
+            return new ReportEventPoint(point, text, ReportEventPointType.FuelEvent, filling.PeriodName);
         }
 
         #endregion

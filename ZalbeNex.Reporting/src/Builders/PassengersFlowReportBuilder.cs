@@ -193,8 +193,7 @@ namespace ZalbeNex.Reporting.Builders
             // both-way 10, in 7, out 5 gives 15.
             var pastrough = totalIn < totalOut ? totalIn : totalOut;
 
-            var totalPassengers = total + pastrough;
-            return totalPassengers;
+            return total + pastrough;
         }
 
         /// <summary>

@@ -28,8 +28,7 @@ namespace ZalbeNex.Reporting.Builders
         /// </summary>
         public static IReportBuilder GetBuilder(string reportName)
         {
-            var builder = ReportBuilders.ContainsKey(reportName) ? ReportBuilders[reportName] : CreateBuilder(reportName);
-            return builder;
+            return ReportBuilders.ContainsKey(reportName) ? ReportBuilders[reportName] : CreateBuilder(reportName);
         }
         /// <summary>
         /// Lists only builders created so far, not every name CreateBuilder knows.

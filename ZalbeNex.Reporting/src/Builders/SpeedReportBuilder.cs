@@ -594,8 +594,7 @@ namespace ZalbeNex.Reporting.Builders
             zgc.AxisChange();
             zgc.RestoreScale(zgc.GraphPane);
 
-            var image = zgc.GetImage();
-            return image;
+            return zgc.GetImage();
         }
 
     }

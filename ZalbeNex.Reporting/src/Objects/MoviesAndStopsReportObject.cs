@@ -47,8 +47,7 @@ namespace ZalbeNex.Reporting.Objects
 
             if ( vehicleReportObj != null )
             {
-                var periods = vehicleReportObj.GetRoutePeriods();
-                return periods;
+                return vehicleReportObj.GetRoutePeriods();
             }
 
             return null;
@@ -68,8 +67,7 @@ namespace ZalbeNex.Reporting.Objects
             {
                 var periods = vehicleReportObj.GetRoutePeriods();
                 // FirstOrDefault keeps only the first period if several share a number.
-                var period = periods.Where( o => o.NumberThrough == num).FirstOrDefault();
-                return period;
+                return periods.Where( o => o.NumberThrough == num).FirstOrDefault();
             }
 
             return null;

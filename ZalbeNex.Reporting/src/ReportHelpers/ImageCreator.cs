@@ -740,8 +740,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
             Point leftTop = new Point { X = pointList.Min(i => i.X), Y = pointList.Min(i => i.Y) };
 
             var pointsWithOffset = pointList.Select(item => new Point { X = item.X - leftTop.X, Y = item.Y - leftTop.Y }).ToList();
-            var points = pointsWithOffset.Select(i => new Point { X = i.X, Y = i.Y }).ToArray();
-            return points;
+            return pointsWithOffset.Select(i => new Point { X = i.X, Y = i.Y }).ToArray();
         }
 
         /// <summary>
@@ -751,8 +750,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
         public static Point GetCenterPoligoneZoneWithOffset(IEnumerable<PointLatLng> coordinates, int scale)
         {
             var points = GetPoligoneZonePointsWithOffset(coordinates, scale);
-            Point centerPoint = new Point { X = points.Sum(pt => pt.X) / points.Count(), Y = points.Sum(pt => pt.Y) / points.Count() };
-            return centerPoint;
+            return new Point { X = points.Sum(pt => pt.X) / points.Count(), Y = points.Sum(pt => pt.Y) / points.Count() };
         }
 
 

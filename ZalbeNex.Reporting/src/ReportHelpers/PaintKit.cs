@@ -39,8 +39,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
         
         public Pen GetQueuePen()
         {
-            var pen = new Pen(GetQueueColor());
-            return pen;
+            return new Pen(GetQueueColor());
         }
 
         /// <summary>
@@ -64,8 +63,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 
         public static Pen GetRandomColorPen(int alpha)
         {
-            var colorPen = new Pen(GetRandomTransparentColor(alpha));
-            return colorPen;
+            return new Pen(GetRandomTransparentColor(alpha));
         }
 
         public static Color GetRandomTransparentColor(int alpha)

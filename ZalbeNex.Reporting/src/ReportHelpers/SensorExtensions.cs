@@ -22,8 +22,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			/// </summary>
 			public static List<FuelReportPoint> ToFuelPointsByConcreteSensor(this List<RoutePoint> points, Terminal terminal, bool useInternalEngineFlag, int resampleFilter, FuelCalculationSesnor fuelCalcSensor)
 			{
-				var result = CalculateFuelPoints(points, terminal, useInternalEngineFlag, resampleFilter, fuelCalcSensor);
-				return result;
+				return CalculateFuelPoints(points, terminal, useInternalEngineFlag, resampleFilter, fuelCalcSensor);
 			}
 		#endregion ToFuelPointsByConcreteSensor
 
@@ -223,8 +222,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			public static List<FuelReportPoint> ToFuelPoints(this List<RoutePoint> points, Terminal terminal, bool useInternalEngineFlag, int resampleFilter)
 			{
 				var fuelCalcSensor = terminal.Profile.Sensors.GetSensor<FuelCalculationSesnor>();
-				var result = CalculateFuelPoints(points, terminal, useInternalEngineFlag, resampleFilter, fuelCalcSensor);
-				return result;
+				return CalculateFuelPoints(points, terminal, useInternalEngineFlag, resampleFilter, fuelCalcSensor);
 			}
 		#endregion ToFuelPoints
 
