@@ -120,7 +120,7 @@ namespace ZalbeNex.FuelTanksControl
 			{
 				var duration = EndDateTime.Subtract(BeginDateTime);
 				// Minutes between first and last reading: 10:00 to 10:45 gives 45.
-				return new TimeSpan(duration.Ticks).TotalMinutes;
+				return duration.TotalMinutes;
 			}
 		}
 
