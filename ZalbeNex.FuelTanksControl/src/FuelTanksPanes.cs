@@ -199,14 +199,14 @@ namespace ZalbeNex.FuelTanksControl
 						{
 							break;
 						}
-						var clj = j + 1;
-						stage += GisHelper.CalcStage(routePeriod.Points[j], routePeriod.Points[clj]);
+						var nextIndex = j + 1;
+						stage += GisHelper.CalcStage(routePeriod.Points[j], routePeriod.Points[nextIndex]);
 						var valuesCount = values.Count;
 						for (var x = 0; x < valuesCount; x++)
 						{
 							// Both ends are inclusive, so a reading exactly at a point's time is
 							// plotted for both segments that share that point.
-							if (values[x].Date >= routePeriod.Points[j].DateTime && values[x].Date <= routePeriod.Points[clj].DateTime)
+							if (values[x].Date >= routePeriod.Points[j].DateTime && values[x].Date <= routePeriod.Points[nextIndex].DateTime)
 							{
 								actualFuelValues.Add(values[x].Value);
 								stages.Add(stage);
