@@ -32,7 +32,7 @@ namespace ZalbeNex.Reporting.Builders
 
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        private IReportGraphView _gf;
+        private IReportGraphView _graphView;
         private List<Pane> _panes = new List<Pane>();
 
         public FuelReportBuilder()
@@ -317,9 +317,9 @@ namespace ZalbeNex.Reporting.Builders
             // kept in _panes.
             panes.RemoveAll(p => p.Title == "запрвки в нахлестах");
 
-            this._gf = this.ReportManager.CreateGraphView("Графики отчета по топливу");
-            this._gf.AddPanes(panes);
-            ShowGraphForms(this._gf);
+            this._graphView = this.ReportManager.CreateGraphView("Графики отчета по топливу");
+            this._graphView.AddPanes(panes);
+            ShowGraphForms(this._graphView);
         }
 
         private void ShowGraphForms(IReportGraphView gf)
