@@ -878,7 +878,7 @@ namespace ZalbeNex.Reporting.Builders
                 FuelSensorPrecision = infoVehicle.FuelSensor.Options.Precision,
                 AllowSpentAtStops = true
             };
-            List<FuelSpentDataInfo> tmp = fuelReport.CalculateTotals(rPeriods,
+            List<FuelSpentDataInfo> totals = fuelReport.CalculateTotals(rPeriods,
                                                                         fuelSensor.Options.Type,
                                                                         fuelSpentNorms,
                                                                         fuelSpentData,
@@ -886,7 +886,7 @@ namespace ZalbeNex.Reporting.Builders
                                                                         newRoute.Distance,
                                                                         permissibleUploadLevel);
             double summary = 0;
-            foreach (var data in tmp)
+            foreach (var data in totals)
             {
                 summary += data.Data.FactSpent;
 
@@ -919,7 +919,7 @@ namespace ZalbeNex.Reporting.Builders
                     isLessThan = true;
                 }
 
-                foreach (FuelSpentDataInfo fuelMove in tmp)
+                foreach (FuelSpentDataInfo fuelMove in totals)
                 {
                     //с удельным весом
                     double spaprocent = fuelMove.Data.FactSpent == 0 ? 0 : (fuelMove.Data.FactSpent * 100) / summary;
