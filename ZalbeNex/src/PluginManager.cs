@@ -38,7 +38,7 @@ namespace ZalbeNex
                     {
                         // If the instance is null or not an IPlugin, this line throws, and the
                         // whole load returns null.
-                        var o = CreateInstance((Assembly) ObjAssembly, string.Format("{0}.{1}", t.Namespace, t.Name));
+                        var o = CreateInstance(ObjAssembly, string.Format("{0}.{1}", t.Namespace, t.Name));
                         o.Host = host;
                         pluginlist.Add(o);
                     }

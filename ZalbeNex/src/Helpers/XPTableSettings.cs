@@ -121,7 +121,7 @@ namespace ZalbeNex.Helpers
 
 			System.Xml.Serialization.XmlSerializer tablesettings = new System.Xml.Serialization.XmlSerializer(typeof(XPTableSettings[]));
         
-			XPTableSettings[] settings = (XPTableSettings[])this.List.OfType<XPTableSettings>().ToArray();
+			XPTableSettings[] settings = this.List.OfType<XPTableSettings>().ToArray();
         
 			tablesettings.Serialize(isTableSettings, settings);
 			isTableSettings.Close(); 
@@ -151,7 +151,7 @@ namespace ZalbeNex.Helpers
 
 		public void GetSettings(XPTable.Models.Table table)
 		{
-			XPTableSettings val = (XPTableSettings) this.List.OfType<XPTableSettings>().Where(t => t.TableName == table.Name).FirstOrDefault();
+			XPTableSettings val = this.List.OfType<XPTableSettings>().Where(t => t.TableName == table.Name).FirstOrDefault();
 						
 			// If the stored column count differs from the table, the stored layout is discarded
 			// and defaults are added. A duplicate entry with the same name may then follow the

@@ -631,7 +631,7 @@ namespace ZalbeNex.Core.Events
                     e.Node.Parent.Checked = true;
                 }
 
-                var n = e.Node.Parent as Node;
+                var n = e.Node.Parent;
 
                 e.Node.Parent.CheckBox = false;
                 

@@ -116,13 +116,13 @@ namespace ZalbeNex.Core.Forms
       int destHeight = (int)(sourceHeight * nPercent);
 
       Bitmap b = new Bitmap(destWidth, destHeight);
-      Graphics g = Graphics.FromImage((Image)b);
+      Graphics g = Graphics.FromImage(b);
       g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
       g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
       g.Dispose();
 
-      return (Image)b;
+      return b;
     }
 
     /// <summary>

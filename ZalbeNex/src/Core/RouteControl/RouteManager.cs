@@ -1099,8 +1099,8 @@ namespace ZalbeNex.Core.RouteControl
                 _routeEditorForm = new RouteEditorForm(this, true);
                 // The saved location and size are cast to their types and would throw if Config
                 // holds something else.
-                _routeEditorForm.Location = (Point)Config.Instance.RouteFormLocation;
-                _routeEditorForm.Size = (Size)Config.Instance.RouteFormSize;
+                _routeEditorForm.Location = Config.Instance.RouteFormLocation;
+                _routeEditorForm.Size = Config.Instance.RouteFormSize;
                 _routeEditorForm.Show(Host.DockingManager, DockPosition.Bottom);
 
 

@@ -469,7 +469,7 @@ namespace ZalbeNex.Core.StageControl
 
                 foreach (var v in l) ve.AddWithoutCheck(v);
 
-                var selitem = (ListViewItem) lvwClients.SelectedItems[0];
+                var selitem = lvwClients.SelectedItems[0];
                 var selectedClient = (VehicleClient) selitem.Tag;
 
                 f.FillData(selectedClient, ve, Vehicles);
@@ -725,7 +725,7 @@ namespace ZalbeNex.Core.StageControl
                 // Default Windows credentials are turned off so the login and password typed here
                 // are used.
                 client1.UseDefaultCredentials = false;
-                client1.Credentials = (ICredentialsByHost)new NetworkCredential(tbxMailLogin.Text, tbxMailPassword.Text);
+                client1.Credentials = new NetworkCredential(tbxMailLogin.Text, tbxMailPassword.Text);
                 // Send is synchronous, so the dialog stops responding until the server replies or
                 // times out.
                 client1.Send(message);

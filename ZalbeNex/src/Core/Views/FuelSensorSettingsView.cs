@@ -176,7 +176,7 @@ namespace ZalbeNex.Core.Views
         /// </summary>
         private ReportFuelOptions Options
         {
-            get { return _tankSensor != null ? (ReportFuelOptions)_tankSensor.Options : _sensor.Options; }
+            get { return _tankSensor != null ? _tankSensor.Options : _sensor.Options; }
         }
 
         /// <summary>

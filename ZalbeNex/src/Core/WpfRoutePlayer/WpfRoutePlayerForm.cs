@@ -249,7 +249,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             // below.
             var analogSensors = _player.Device.Terminal.GetSensorProfileObjects<AnalogSensorCollection, AnalogSensor>().Where(sensor => sensor.DisplayOnGraphs);
 
-            var menuItems = ((IEnumerable<CheckedListItem>)_chartList).Where(menuItem => menuItem.IsChecked).ToArray();
+            var menuItems = _chartList.Where(menuItem => menuItem.IsChecked).ToArray();
             _chartsCount = menuItems.Length;
 
             if (_chartsCount > 0)
@@ -334,9 +334,9 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                             {
                                 var graphAxisValue = _graphicControl.stockChart.StockPanels[0].ValueAxes[0];
 
-                                graphAxisValue.Title = ((AnalogSensor)item).UnitName;
+                                graphAxisValue.Title = item.UnitName;
                                 graphAxisValue.ForceShowFirstValue = true;
-                                graphAxisValue.UnitName = ((AnalogSensor)item).UnitName;
+                                graphAxisValue.UnitName = item.UnitName;
 
                                 if (item.UnitName.Contains("км/ч") || item.UnitName.Contains("rpm"))
                                 {
@@ -712,12 +712,12 @@ namespace ZalbeNex.Core.WpfRoutePlayer
 
                     // Speed and ignition take the last entry of each sensor's value dictionary.
                     // "None" is used when there is no entry.
-                    foreach (var item1 in (Dictionary<string, object>)currentSpeedSensor.GetValue(point))
+                    foreach (var item1 in currentSpeedSensor.GetValue(point))
                     {
                         item.Speed        = Double.Parse((item1.Value).ToString()).ToString(CultureInfo.InvariantCulture);
                     }
 
-                    foreach (var item1 in (Dictionary<string, object>)ignitionSensor.GetValue(point))
+                    foreach (var item1 in ignitionSensor.GetValue(point))
                     {
                         item.IgnitionCaption = item1.Value.ToString();
                     }

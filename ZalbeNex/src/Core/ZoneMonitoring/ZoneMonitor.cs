@@ -233,7 +233,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
                     {
                         // The as cast yields null for non-GeoZone entries, and that null is stored
                         // in the formular as it is.
-                        GeoZone item = zoneFile.GeoZones[j] as GeoZone;
+                        GeoZone item = zoneFile.GeoZones[j];
 
                         result.Add(new ZoneFormular(item, zoneFile, group));
                     }

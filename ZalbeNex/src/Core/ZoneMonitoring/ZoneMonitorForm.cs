@@ -219,7 +219,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
                 for (int i = 0; i < vehicles.Count; i++)
                 {
-                    VehicleFormular item = vehicles[i] as VehicleFormular;
+                    VehicleFormular item = vehicles[i];
 
                     if (item != null)
                     {
@@ -314,7 +314,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
             for (int i = 0; i < collection.Count; i++)
             {
-                VehicleFormular item = collection[i] as VehicleFormular;
+                VehicleFormular item = collection[i];
 
                 if (item != null)
                 {

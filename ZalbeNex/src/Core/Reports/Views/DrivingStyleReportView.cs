@@ -62,11 +62,11 @@ namespace ZalbeNex.Core.Reports.Views
         {
             _isInit = true;
             
-            speedModeCompliance.Value = (decimal)_reportOptions.SpeedWeight;
-		    sharpAccelerationsPenalty.Value = (decimal) _reportOptions.AccelerationPenalty;
-		    sharpAccelerationsWeight.Value = (decimal) _reportOptions.AccelerationWeight;
-		    hardBrakingsPenalty.Value = (decimal) _reportOptions.BrakingPenalty;
-		    hardBrakingsWeight.Value = (decimal) _reportOptions.BrakingWeight;
+            speedModeCompliance.Value = _reportOptions.SpeedWeight;
+		    sharpAccelerationsPenalty.Value = _reportOptions.AccelerationPenalty;
+		    sharpAccelerationsWeight.Value = _reportOptions.AccelerationWeight;
+		    hardBrakingsPenalty.Value = _reportOptions.BrakingPenalty;
+		    hardBrakingsWeight.Value = _reportOptions.BrakingWeight;
 		    goodRequirement.Value = (decimal) _reportOptions.RequirementGood / 100;
 		    satisfactorilyRequirement.Value = (decimal)_reportOptions.RequirementSatisfactorily / 100;
 
