@@ -23,8 +23,6 @@ using ZalbeNex.UI.Forms;
 using DataGridViewColumn = System.Windows.Forms.DataGridViewColumn;
 using DataGridViewCellStyle = System.Windows.Forms.DataGridViewCellStyle;
 
-using Telerex = Telerik.WinControls.UI;
-
 namespace ZalbeNex.Core.Forms
 {
     /// <summary>
@@ -36,7 +34,7 @@ namespace ZalbeNex.Core.Forms
         #region Fields
 
         public ChartType SelectedChartType { get; set; }
-        private Telerex.RadGridView grid;
+        private Telerik.WinControls.UI.RadGridView grid;
         private ZalbeNex.Wpf.Controls.GraphicControl _graphicControl;
         private readonly LineGraphicControl _lineGraphicControl;
         private readonly AnalogSensor _asensor;
@@ -161,7 +159,7 @@ namespace ZalbeNex.Core.Forms
         {
             var by = new List<CalibrationPoint>();
 
-            foreach (Telerex.GridViewRowInfo row in grid.Rows)
+            foreach (Telerik.WinControls.UI.GridViewRowInfo row in grid.Rows)
             {
                 by.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
             }
@@ -289,7 +287,7 @@ namespace ZalbeNex.Core.Forms
         /// </summary>
         private void RemoveButtonClick(object sender, EventArgs e)
         {
-            foreach (Telerex.GridViewRowInfo row in grid.SelectedRows.ToList())
+            foreach (Telerik.WinControls.UI.GridViewRowInfo row in grid.SelectedRows.ToList())
             {
                 grid.Rows.Remove(row);
             }
