@@ -11,7 +11,7 @@ namespace ZalbeNex.Core.Forms.FullScreen
 		private FormBorderStyle _formBorderState;
 		private Rectangle _formBounds;
 		private bool _fullScreenFlag;
-		private readonly FullScreenBackBorm _backForm;
+		private readonly FullScreenBackForm _backForm;
 
 		public FullScreen(IPluginHost host, Form form)
 		{

@@ -5,7 +5,7 @@ namespace ZalbeNex.Core.Forms.FullScreen
 	/// <summary>
 	/// The window that FullScreen closes behind the form when full screen ends.
 	/// </summary>
-	public class FullScreenBackBorm : Form
+	public class FullScreenBackForm : Form
 	{
 	}
 }
