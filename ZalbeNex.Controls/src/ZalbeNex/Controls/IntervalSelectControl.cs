@@ -41,10 +41,10 @@ namespace ZalbeNex.Controls {
             label2.BackColor = color;
         }
 
-        public void SetGroupBoxIsVisible(bool isVisble)
+        public void SetGroupBoxIsVisible(bool isVisible)
         {
-            this.intervalGroupBox.Visible = isVisble;
-            this.intervalGroupBox.Enabled = isVisble;
+            this.intervalGroupBox.Visible = isVisible;
+            this.intervalGroupBox.Enabled = isVisible;
         }
 
         public DateTime BeginDateTime

@@ -81,7 +81,7 @@ namespace ZalbeNex.Core.Events
             this.isDateControlDateCheckBox = new KryptonCheckBox();
             this.isTimeControlTimeCheckBox = new KryptonCheckBox();
             this.isWeekDaysControlCheckBox = new KryptonCheckBox();
-            this.isRepeatNonificationCheckBox = new KryptonCheckBox();
+            this.isRepeatNotificationCheckBox = new KryptonCheckBox();
             this.infringementMinTimeKryptonCheckBox = new KryptonCheckBox();
             this.sensorMinValueControlCheckBox = new KryptonCheckBox();
             this.sensorMaxValueControlCheckBox = new KryptonCheckBox();
@@ -399,11 +399,11 @@ namespace ZalbeNex.Core.Events
                     this.isWeekDaysControlCheckBox, this.weekDaysFlowLayoutPanel
                 });
             // the repeat, the analysis interval and the fuel reserve
-            this.isRepeatNonificationCheckBox.Values.Text = "Повторять уведомление через";
+            this.isRepeatNotificationCheckBox.Values.Text = "Повторять уведомление через";
             SetTimePicker(this.notificationRepeatTimeDateTimePicker, "notificationRepeatTimeDateTimePicker");
             this.notificationRepeatParamsFlowLayoutPanel.Name = "notificationRepeatParamsFlowLayoutPanel";
             this.notificationRepeatParamsFlowLayoutPanel.AutoSize = true;
-            this.notificationRepeatParamsFlowLayoutPanel.Controls.AddRange(new Control[] { this.isRepeatNonificationCheckBox, this.notificationRepeatTimeDateTimePicker });
+            this.notificationRepeatParamsFlowLayoutPanel.Controls.AddRange(new Control[] { this.isRepeatNotificationCheckBox, this.notificationRepeatTimeDateTimePicker });
             this.analyzeIntervalRadLabel1.Text = "Интервал анализа";
             this.analyzeIntervalTextBox.Name = "analyzeIntervalTextBox";
             this.analyzeIntervalRadLabel2.Text = "мин.";

@@ -142,7 +142,7 @@ namespace ZalbeNex.Core.Events
         private Panel zonesPanel;
         private FlowLayoutPanel ruleRegionFlowLayoutPanel;
         private FlowLayoutPanel notificationRepeatParamsFlowLayoutPanel;
-        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isRepeatNonificationCheckBox;
+        private ComponentFactory.Krypton.Toolkit.KryptonCheckBox isRepeatNotificationCheckBox;
         private DateTimePicker notificationRepeatTimeDateTimePicker;
         private FlowLayoutPanel analyzeIntervalFlowLayoutPanel;
         private Telerik.WinControls.UI.RadLabel analyzeIntervalRadLabel1;
@@ -319,7 +319,7 @@ namespace ZalbeNex.Core.Events
             }
 
             isShowAlarmMessageKryptonCheckBox.Checked = param.IsShowAlarmMessageParam;
-            isRepeatNonificationCheckBox.Checked = param.IsRepeatNotificationParam;
+            isRepeatNotificationCheckBox.Checked = param.IsRepeatNotificationParam;
 
             // NotificationRepeatTime is taken as a tick count after the picker's MinDate, so its time
             // of day shows the interval; for example 36000000000 ticks reads as 01:00:00.
@@ -432,7 +432,7 @@ namespace ZalbeNex.Core.Events
             param.IsSunday = sundayCheckBox.Checked;
 
             param.IsShowAlarmMessageParam = isShowAlarmMessageKryptonCheckBox.Checked;
-            param.IsRepeatNotificationParam = isRepeatNonificationCheckBox.Checked;
+            param.IsRepeatNotificationParam = isRepeatNotificationCheckBox.Checked;
             param.NotificationRepeatTimeParam = notificationRepeatTimeDateTimePicker.Value;
 
             int interval;
@@ -768,7 +768,7 @@ namespace ZalbeNex.Core.Events
             }
             // MinDate counts as "no interval set", so repeat cannot be enabled with a zero step.
             if (notificationRepeatTimeDateTimePicker.Value == notificationRepeatTimeDateTimePicker.MinDate &&
-                isRepeatNonificationCheckBox.Checked)
+                isRepeatNotificationCheckBox.Checked)
             {
                 MessageBoxAdv.Show(Resources.CheckRepeatNotificationTimerValue);
                 tabControl.SelectedIndex = tabControl.TabPages.IndexOf(rulesTabPage);

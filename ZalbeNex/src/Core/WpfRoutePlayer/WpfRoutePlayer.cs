@@ -553,7 +553,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
         /// its stops as marks with their times, and the car at the current point (a mark when no image is
         /// given).
         /// </summary>
-        public Canvas WpfDraw(Route route, System.Windows.Controls.Image movingCar, System.Windows.Controls.Image sroppedCar, double minStopSpeed, double scale)
+        public Canvas WpfDraw(Route route, System.Windows.Controls.Image movingCar, System.Windows.Controls.Image stoppedCar, double minStopSpeed, double scale)
         {
             var canvas = new Canvas();
             var mapControl = MapControl;
@@ -586,7 +586,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             }
             int cx, cy;
             mapControl.Geo2Dev(CurrentLat, CurrentLon, out cx, out cy);
-            var car = CurrentSpeed > minStopSpeed ? movingCar : sroppedCar;
+            var car = CurrentSpeed > minStopSpeed ? movingCar : stoppedCar;
             System.Windows.FrameworkElement position = car ?? (System.Windows.FrameworkElement)new Ellipse { Width = 12 * scale, Height = 12 * scale, Fill = _marksBrush };
             if (car != null)
             {
@@ -603,14 +603,14 @@ namespace ZalbeNex.Core.WpfRoutePlayer
         /// <summary>
         /// Draws the played route's track and the car at the current point on the map (a GDI map).
         /// </summary>
-        public void Draw(System.Drawing.Graphics gr, Route route, System.Drawing.Image movingCar, System.Drawing.Image sroppedCar, double minStopSpeed, double scale)
+        public void Draw(System.Drawing.Graphics gr, Route route, System.Drawing.Image movingCar, System.Drawing.Image stoppedCar, double minStopSpeed, double scale)
         {
             if (!Enabled || route == null || Count == 0)
             {
                 return;
             }
             DrawFullTrack(gr, route, false);
-            DrawCurrentPosition(gr, movingCar, sroppedCar, route.Terminal == null ? null : route.Terminal.Vehicle, CurrentLat, CurrentLon,
+            DrawCurrentPosition(gr, movingCar, stoppedCar, route.Terminal == null ? null : route.Terminal.Vehicle, CurrentLat, CurrentLon,
                                 CurrentSpeed, CurrentCourse, minStopSpeed, scale);
         }
 

@@ -22,7 +22,7 @@ namespace ZalbeNex.Core.Reports.Views
         private System.Windows.Forms.Panel panel1;
         public IntervalSelectControl intervalSelectControl;
         private RadLabel kryptonLabel1;
-        private RadCheckBox checkAllKkryptonCheckBox;
+        private RadCheckBox checkAllCheckBox;
         public VehiclesTreeView vehiclesTreeView;
         private System.Windows.Forms.Panel panel2;
         protected RadPanel radPanel1;
@@ -116,7 +116,7 @@ namespace ZalbeNex.Core.Reports.Views
         {
         }
 
-        private void CheckAllKkryptonCheckBoxToggleStateChanged(object sender, StateChangedEventArgs args)
+        private void CheckAllCheckBoxToggleStateChanged(object sender, StateChangedEventArgs args)
         {
             if (args.ToggleState == Telerik.WinControls.Enumerations.ToggleState.On)
                 this.vehiclesTreeView.CheckAll();
@@ -190,11 +190,11 @@ namespace ZalbeNex.Core.Reports.Views
             this.intervalSelectControl = new ZalbeNex.Controls.IntervalSelectControl();
             this.panel2 = new System.Windows.Forms.Panel();
             this.kryptonLabel1 = new Telerik.WinControls.UI.RadLabel();
-            this.checkAllKkryptonCheckBox = new Telerik.WinControls.UI.RadCheckBox();
+            this.checkAllCheckBox = new Telerik.WinControls.UI.RadCheckBox();
             this.vehiclesTreeView = new ZalbeNex.Controls.VehiclesTreeView();
             this.radPanel1 = new Telerik.WinControls.UI.RadPanel();
             ((System.ComponentModel.ISupportInitialize)(this.kryptonLabel1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.checkAllKkryptonCheckBox)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.checkAllCheckBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.radPanel1)).BeginInit();
             this.radPanel1.SuspendLayout();
             this.panel1.SuspendLayout();
@@ -220,7 +220,7 @@ namespace ZalbeNex.Core.Reports.Views
             // 
             // panel2
             // 
-            this.panel2.Controls.Add(this.checkAllKkryptonCheckBox);
+            this.panel2.Controls.Add(this.checkAllCheckBox);
             this.panel2.Controls.Add(this.kryptonLabel1);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel2.Location = new System.Drawing.Point(0, 60);
@@ -236,14 +236,14 @@ namespace ZalbeNex.Core.Reports.Views
             this.kryptonLabel1.TabIndex = 0;
             this.kryptonLabel1.Text = "Vehicles:";
             // 
-            // checkAllKkryptonCheckBox
+            // checkAllCheckBox
             // 
-            this.checkAllKkryptonCheckBox.Location = new System.Drawing.Point(200, 4);
-            this.checkAllKkryptonCheckBox.Name = "checkAllKkryptonCheckBox";
-            this.checkAllKkryptonCheckBox.Size = new System.Drawing.Size(90, 18);
-            this.checkAllKkryptonCheckBox.TabIndex = 1;
-            this.checkAllKkryptonCheckBox.Text = "Select all";
-            this.checkAllKkryptonCheckBox.ToggleStateChanged += new Telerik.WinControls.UI.StateChangedEventHandler(this.CheckAllKkryptonCheckBoxToggleStateChanged);
+            this.checkAllCheckBox.Location = new System.Drawing.Point(200, 4);
+            this.checkAllCheckBox.Name = "checkAllCheckBox";
+            this.checkAllCheckBox.Size = new System.Drawing.Size(90, 18);
+            this.checkAllCheckBox.TabIndex = 1;
+            this.checkAllCheckBox.Text = "Select all";
+            this.checkAllCheckBox.ToggleStateChanged += new Telerik.WinControls.UI.StateChangedEventHandler(this.CheckAllCheckBoxToggleStateChanged);
             // 
             // vehiclesTreeView
             // 
@@ -270,7 +270,7 @@ namespace ZalbeNex.Core.Reports.Views
             this.Name = "BaseReportView2";
             this.Size = new System.Drawing.Size(300, 400);
             ((System.ComponentModel.ISupportInitialize)(this.kryptonLabel1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.checkAllKkryptonCheckBox)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.checkAllCheckBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radPanel1)).EndInit();
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
