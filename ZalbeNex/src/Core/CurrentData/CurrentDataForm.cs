@@ -169,15 +169,15 @@ namespace ZalbeNex.Core.CurrentData
         /// TabPageMoved is subscribed only after every page is added, so adding pages does not
         /// trigger a save.
         /// </summary>
-        public void Init(CarsGroupCollection agroups, VehicleCollection vehicles, EventHandler onGridClick, EventHandler onGridDoubleClick,
+        public void Init(CarsGroupCollection groups, VehicleCollection vehicles, EventHandler onGridClick, EventHandler onGridDoubleClick,
             SelectTabHandler onTabIndexChanged)
         {
-            this._groups = agroups;
+            this._groups = groups;
             
             grid = AddGroupPage("Все");
 
 
-            foreach ( var group in agroups.OrderBy(o => o.SortOrder))
+            foreach ( var group in groups.OrderBy(o => o.SortOrder))
             {
                 // Groups with no vehicles get no tab, so tab indices do not line up with group
                 // positions.

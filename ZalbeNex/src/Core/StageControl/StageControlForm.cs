@@ -155,16 +155,16 @@ namespace ZalbeNex.Core.StageControl
         /// distance of the vehicle's track since it was last taken (from its terminal's database),
         /// the real stage by that distance times the vehicle's coefficient.
         /// </summary>
-        private void FillData(VehicleCollection avehicles)
+        private void FillData(VehicleCollection vehicles)
         {
-            if (avehicles == null)
+            if (vehicles == null)
             {
                 return;
             }
 
             lvwTransport.Items.Clear();
 
-            foreach (Vehicle vehicle in avehicles)
+            foreach (Vehicle vehicle in vehicles)
             {
                 if (vehicle.Params == null)
                     continue;
