@@ -26,7 +26,7 @@ namespace ZalbeNex.Core.Reports.Forms
         }
 
 
-        #region ToolBar braphs listeners
+        #region ToolBar graphs listeners
 
         private void tbtnZoomAll_Click(object sender, EventArgs e)
         {

@@ -80,7 +80,7 @@ namespace ZalbeNex.Core.Reports.PlanningTool
             set { storagePlace = value; }
         }
         /// <summary>
-        /// Need to create folader or not
+        /// Need to create folder or not
         /// </summary>
         public bool CreateFolder
         {
