@@ -1154,10 +1154,9 @@ namespace ZalbeNex
 
         #endregion
 
-        #region IPluginHost: the parts that join this window later
+        #region IPluginHost
 
-        // Current data, routes, reports and the options join this window in their own
-        // issues; until then these members answer with the current state: nothing of theirs.
+        // The window holds no warning notifier and no current date controller: those two members answer null.
 
         public IWarningMessageNotifier WarningMessageNotifier
         {
