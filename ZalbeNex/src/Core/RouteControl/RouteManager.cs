@@ -609,7 +609,7 @@ namespace ZalbeNex.Core.RouteControl
         private void HandleOnRoute(VehicleControlFormular vehicleFormular, RouteTrack track, RouteControlParams stateParams)
         {
             var currentDt = DateTime.Now;
-            bool flag = false;
+            bool switchZone = false;
             var vehicle = vehicleFormular.Vehicle;
             // With no reference points yet, SearchPosition seeds both of them from the track
             // start.
@@ -627,8 +627,7 @@ namespace ZalbeNex.Core.RouteControl
                     
                     TrackPlaceFormular? nearestWayPoint = vehicleFormular.Desc.Track.GetNearestWayPoint(latitude, longitude);
                     vehicleFormular.WayPoint = nearestWayPoint;
-                    bool flag3 = !vehicleFormular.WayPoint.HasValue;
-                    if (!flag3)
+                    if (vehicleFormular.WayPoint.HasValue)
                     {
                         TrackPlaceFormular? nearPoint = vehicleFormular.Desc.Track.GetNearestWayPoint(vehicleFormular.ControlGisPoint.Lat, vehicleFormular.ControlGisPoint.Lon);
                         if (nearPoint.HasValue)
@@ -637,11 +636,10 @@ namespace ZalbeNex.Core.RouteControl
                             // A change in distance whose sign is opposite to the waypoint
                             // indicator, or to the previous point's distance, counts as leaving
                             // the expected direction.
-                            bool flag5 = differenc * vehicleFormular.WayPoint.Value.GeneralIndicator < 0.0 ||
+                            if (differenc * vehicleFormular.WayPoint.Value.GeneralIndicator < 0.0 ||
                                          differenc * vehicleFormular.Desc.Track.GetNearestWayPoint(
                                              vehicleFormular.PrevСontrolGisPoint.Lat,
-                                             vehicleFormular.PrevСontrolGisPoint.Lon).Value.Distance < 0.0;
-                            if (flag5)
+                                             vehicleFormular.PrevСontrolGisPoint.Lon).Value.Distance < 0.0)
                             {
                                 // Rolls the control point back to the previous one and marks that
                                 // the predicted zone should be switched in below.
@@ -650,7 +648,7 @@ namespace ZalbeNex.Core.RouteControl
                                 vehicleFormular.DistanceTarget = vehicleFormular.WayPoint.Value;
                                 var time = DateTime.Now - vehicleFormular.ControlTimeStart;
                                 AddRouteControlMessage(vehicleFormular, vehicleFormular.ControlZone, "", time, RouteControlStep.OnRoute);
-                                flag = true;                                
+                                switchZone = true;                                
                             }
                             
                         }
@@ -672,7 +670,7 @@ namespace ZalbeNex.Core.RouteControl
             HandleControlZone(vehicleFormular, currentDt, stateParams);
             // Clears IsNow on the old zone and the predicted zone before promoting the predicted
             // zone, so only the new current zone stays flagged.
-            if (flag)
+            if (switchZone)
             {
                 if (vehicleFormular.ControlZone != null)
                 {
@@ -721,10 +719,8 @@ namespace ZalbeNex.Core.RouteControl
             if (vehicleFormular.ControlZone == null || !vehicleFormular.ControlZone.IsNow)
             {
 
-                Vehicle vehicle2 = vehicle;
                 TrackPlaceFormular currentPoint = new TrackPlaceFormular();
-                bool flag2 = GisManager.SearchWayPoint(vehicle2, ref currentPoint, ref message);
-                if (flag2)
+                if (GisManager.SearchWayPoint(vehicle, ref currentPoint, ref message))
                 {
 
                     if (vehicleFormular.PredictedControlZone == null || !vehicleFormular.PredictedControlZone.IsNow)
@@ -735,8 +731,7 @@ namespace ZalbeNex.Core.RouteControl
                         if (vehicleFormular.PredictedControlZone != null)
                         {
 
-                            bool flag3 = currentPoint.Distance >= vehicleFormular.PredictedControlZone.Distance;
-                            if (flag3)
+                            if (currentPoint.Distance >= vehicleFormular.PredictedControlZone.Distance)
                             {
 
                                 // WayPoint.Value throws if no waypoint has been set yet;
@@ -756,8 +751,7 @@ namespace ZalbeNex.Core.RouteControl
                                         z =>
                                             z.GeoZoneName.ToLower()
                                                 .Equals(vehicle.Places.ToLower())); 
-                                bool flag5 = formular != null;
-                                if (flag5)
+                                if (formular != null)
                                 {
 
                                     vehicleFormular.ControlZone = vehicleFormular.PredictedControlZone;
@@ -785,9 +779,8 @@ namespace ZalbeNex.Core.RouteControl
                     
                     else
                     {
-                        bool isPointOnTrack2 = IsPointOnTrack(vehicleFormular.Desc.Track, vehicle.Lat, vehicle.Lon,
-                            Settings.DefaultTrackPorog);
-                        if (isPointOnTrack2)
+                        if (IsPointOnTrack(vehicleFormular.Desc.Track, vehicle.Lat, vehicle.Lon,
+                            Settings.DefaultTrackPorog))
                         {
                             vehicleFormular.DistanceTarget = vehicleFormular.WayPoint.Value;
                             vehicleFormular.ControlZone = vehicleFormular.PredictedControlZone;
@@ -803,10 +796,9 @@ namespace ZalbeNex.Core.RouteControl
             
             else
             {
-                var vehicleFormular2 = vehicleFormular;
-                var target = vehicleFormular2.WayPoint;
+                var target = vehicleFormular.WayPoint;
                 // A missing waypoint resets the target to the default value.
-                vehicleFormular2.DistanceTarget = target != null ? target.GetValueOrDefault() : default(TrackPlaceFormular);
+                vehicleFormular.DistanceTarget = target != null ? target.GetValueOrDefault() : default(TrackPlaceFormular);
             }
 
             if (vehicleFormular.ControlZone != null)
@@ -832,15 +824,15 @@ namespace ZalbeNex.Core.RouteControl
 
                     Vehicle v = Vehicles.FirstOrDefault(o => o == controlFormular.Vehicle);
 
-                    bool flag2 = GisManager.SearchWayPoint(v, ref p, ref message);
-                    if (v != null && flag2)
+                    bool found = GisManager.SearchWayPoint(v, ref p, ref message);
+                    if (v != null && found)
                     {
                         // The search only counts as a success when the vehicle also has a positive
                         // position on the track.
-                        flag2 = GisManager.GetTrackPos(v) > 0.0;
+                        found = GisManager.GetTrackPos(v) > 0.0;
                     }
 
-                    if (!flag2)
+                    if (!found)
                     {
                         // The fixed seed makes the "random" fallback point the same on every call
                         // for a given track size.
@@ -890,27 +882,23 @@ namespace ZalbeNex.Core.RouteControl
 
         private static RouteControlStep CheckRouteBegin(RouteTrack track, Issue issue, DateTime dt, RouteControlParams stateParams)
         {
-            bool flag = issue == null;
-            if (flag)
+            if (issue == null)
             {
                 return RouteControlStep.Missing;
             }
 
             // Still Waiting while the first zone is further in the future than MaxDeltaTime
             // allows.
-            bool flag2 = track.ZoneFormulars.Count != 0 && (track.ZoneFormulars[0].PlanDateTime - dt) > stateParams.MaxDeltaTime;
-            if (flag2)
+            if (track.ZoneFormulars.Count != 0 && (track.ZoneFormulars[0].PlanDateTime - dt) > stateParams.MaxDeltaTime)
             {
                 return RouteControlStep.Waiting;
             }
 
-            bool value = issue.CarTurnoutTime.HasValue;
-            if (value)
+            if (issue.CarTurnoutTime.HasValue)
             {
                 // Lifted nullable addition: if DepartureDateTime is null the sum is null, the
                 // comparison is false, and the check falls through.
-                bool flag3 = issue.DepartureDateTime + issue.CarTurnoutTime > dt;
-                if (flag3)
+                if (issue.DepartureDateTime + issue.CarTurnoutTime > dt)
                 {
                     return RouteControlStep.Waiting;
                 }
@@ -918,8 +906,8 @@ namespace ZalbeNex.Core.RouteControl
 
             var controlStep = RouteControlStep.Waiting;
             DateTime? departureDateTime = issue.DepartureDateTime;
-            bool flag5 = !departureDateTime.HasValue || dt < departureDateTime.Value;
-            if (!flag5)
+            bool beforeDeparture = !departureDateTime.HasValue || dt < departureDateTime.Value;
+            if (!beforeDeparture)
             {
                 // Event code 1 marks the departure and is stamped with the planned departure time.
                 issue.Events.AddEvent(1, issue.DepartureDateTime ?? DateTime.Now);
@@ -933,35 +921,30 @@ namespace ZalbeNex.Core.RouteControl
         {
             // Any break time already present returns the step unchanged, so the OnRoute→OnPause
             // branch below, which needs a BreakDateTime, never records event 2.
-            bool flag = issue.BreakDateTime.HasValue;
-            if (flag)
+            if (issue.BreakDateTime.HasValue)
             {
                 return step;
             }
 
-            bool flag2 = issue.GoBreakDateTime.HasValue;
-            if (flag2)
+            if (issue.GoBreakDateTime.HasValue)
             {
                 return step;
             }
 
-            RouteControlStep routeControlStep = step;
-            if (routeControlStep != RouteControlStep.OnRoute)
+            if (step != RouteControlStep.OnRoute)
             {
-                if (routeControlStep == RouteControlStep.OnPause)
+                if (step == RouteControlStep.OnPause)
                 {
                     return RouteControlStep.OnRoute;
                 }
             }
             else
             {
-                RouteControlStep result = RouteControlStep.OnPause;
                 DateTime? breakDateTime = issue.BreakDateTime;
-                bool flag3 = breakDateTime.HasValue && dt >= breakDateTime.Value;
-                if (flag3)
+                if (breakDateTime.HasValue && dt >= breakDateTime.Value)
                 {
                     issue.Events.AddEvent(2, issue.BreakDateTime ?? DateTime.Now);
-                    return result;
+                    return RouteControlStep.OnPause;
                 }
             }
 
