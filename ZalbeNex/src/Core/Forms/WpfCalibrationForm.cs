@@ -157,21 +157,21 @@ namespace ZalbeNex.Core.Forms
         /// </summary>
         public void SortGrid()
         {
-            var by = new List<CalibrationPoint>();
+            var points = new List<CalibrationPoint>();
 
             foreach (Telerik.WinControls.UI.GridViewRowInfo row in grid.Rows)
             {
-                by.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
+                points.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
             }
 
 
-            by = by.OrderBy(o => o.InputValue).ToList();
+            points = points.OrderBy(o => o.InputValue).ToList();
 
             grid.Rows.Clear();
 
-            foreach (var variable in by)
+            foreach (var point in points)
             {
-                grid.Rows.Add(variable.InputValue, variable.OutputValue);
+                grid.Rows.Add(point.InputValue, point.OutputValue);
             }
 
         }

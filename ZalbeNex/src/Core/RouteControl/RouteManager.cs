@@ -527,9 +527,9 @@ namespace ZalbeNex.Core.RouteControl
         {
             var routeControlMessage = new RouteControlMessage();
             Vehicle vehicle = vehicleFormular.Vehicle;
-            // Position of the vehicle in Vehicles. If it is not found, num ends equal to
+            // Position of the vehicle in Vehicles. If it is not found, vehicleIndex ends equal to
             // Vehicles.Count.
-            int num = 0;
+            int vehicleIndex = 0;
             foreach (Vehicle current in Vehicles)
             {
                 if (vehicle == current)
@@ -537,7 +537,7 @@ namespace ZalbeNex.Core.RouteControl
                     break;
                 }
 
-                num++;
+                vehicleIndex++;
             }
 
             routeControlMessage.Name = vehicle.RegNumber;
@@ -562,9 +562,9 @@ namespace ZalbeNex.Core.RouteControl
 
             routeControlMessage.Issue = ((vehicleFormular.CurrentIssue != null) ? vehicleFormular.CurrentIssue.ToString() : "---");
             TrackPlaceFormular currentPoint = new TrackPlaceFormular();
-            // num is also used as an index into ControlFormulars, so this code relies on Vehicles
+            // vehicleIndex is also used as an index into ControlFormulars, so this code relies on Vehicles
             // and ControlFormulars being in the same order.
-            bool result = GisManager.SearchWayPoint(Vehicles[num], ref currentPoint, ref message);
+            bool result = GisManager.SearchWayPoint(Vehicles[vehicleIndex], ref currentPoint, ref message);
             double? currentValue = default(double?);
             double? pviValue = default(double?);
             double? productivity = default(double?);
@@ -580,7 +580,7 @@ namespace ZalbeNex.Core.RouteControl
             // Deviation as a percentage of the productivity index: (current − planned) × 100 /
             // productivity. For example, current 12, planned 10 and productivity 4 give (12 − 10)
             // × 100 / 4 = 50.00.
-            routeControlMessage.Delta = ControlFormulars[num].ControlTrack != null
+            routeControlMessage.Delta = ControlFormulars[vehicleIndex].ControlTrack != null
                 ? result && currentValue.HasValue && pviValue.HasValue
                     ? $"{((currentValue.Value - pviValue.Value) * 100.0 / productivity.Value):F}"
                     : "---"
@@ -593,7 +593,7 @@ namespace ZalbeNex.Core.RouteControl
             routeControlMessage.Step = step;
             if (!string.IsNullOrWhiteSpace(routeControlMessage.Route.Trim()))
             {
-                ControlFormulars[num].ControlMessages.Add(routeControlMessage);
+                ControlFormulars[vehicleIndex].ControlMessages.Add(routeControlMessage);
             }
 
             _controlMessages.Add(routeControlMessage);
