@@ -7,7 +7,7 @@ namespace ZalbeNex.Controls
     /// <summary>
     /// The program's list view: double-buffered, so that the rows that change all the time do not
     /// flicker; it sorts its rows by the column clicked: by the column's texts with ListViewItemSorter
-    /// (a ListViewColumnSorter), by their numbers with ListViewItemSorter2 (a ListViewColumnSorterInt) where all
+    /// (a ListViewColumnSorter), by their numbers with NumericItemSorter (a ListViewColumnSorterInt) where all
     /// of them are numbers; the same column again reverses the order.
     /// </summary>
     public class ListViewExt : ListView
@@ -17,7 +17,7 @@ namespace ZalbeNex.Controls
             DoubleBuffered = true;
         }
 
-        public IComparer ListViewItemSorter2 { get; set; }
+        public IComparer NumericItemSorter { get; set; }
 
         /// <summary>
         /// Sorts the rows by the column, ascending, or the other way round when they are sorted by it already.
@@ -30,7 +30,7 @@ namespace ZalbeNex.Controls
                 double value;
                 numbers &= column < item.SubItems.Count && double.TryParse(item.SubItems[column].Text, NumberStyles.Float, CultureInfo.CurrentCulture, out value);
             }
-            ListViewColumnSorter sorter = (numbers ? ListViewItemSorter2 : ListViewItemSorter) as ListViewColumnSorter;
+            ListViewColumnSorter sorter = (numbers ? NumericItemSorter : ListViewItemSorter) as ListViewColumnSorter;
             if (sorter == null)
             {
                 return;

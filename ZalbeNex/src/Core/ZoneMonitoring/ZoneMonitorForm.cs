@@ -382,10 +382,10 @@ namespace ZalbeNex.Core.ZoneMonitoring
         private void ZoneMonitorForm_Load(object sender, EventArgs e)
         {
             lvZonesByGroups.ListViewItemSorter = new ListViewColumnSorter();
-            lvZonesByGroups.ListViewItemSorter2 = new ListViewColumnSorterInt();
+            lvZonesByGroups.NumericItemSorter = new ListViewColumnSorterInt();
 
             lvZonesByVisit.ListViewItemSorter = new ListViewColumnSorter();
-            lvZonesByVisit.ListViewItemSorter2 = new ListViewColumnSorterInt();
+            lvZonesByVisit.NumericItemSorter = new ListViewColumnSorterInt();
 
             lvZonesByGroups.Sort();
             lvZonesByGroups.Sort(1);
