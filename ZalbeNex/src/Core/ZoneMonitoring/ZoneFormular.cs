@@ -17,12 +17,12 @@ namespace ZalbeNex.Core.ZoneMonitoring
         /// Row in the all-zones list. While it is null, the form creates it and stores it here,
         /// which is why no zone is ever listed twice.
         /// </summary>
-        private ListViewItem _zoneListViewItem1;
+        private ListViewItem _allZonesListViewItem;
 
         /// <summary>
         /// Row in the visited-zones list, filled the same way as the first row.
         /// </summary>
-        private ListViewItem _zoneListViewItem2;
+        private ListViewItem _visitedZonesListViewItem;
 
         private ListViewGroup _listViewGroup;
 
@@ -44,27 +44,27 @@ namespace ZalbeNex.Core.ZoneMonitoring
             }
         }
 
-        public ListViewItem ZoneListViewItem1
+        public ListViewItem AllZonesListViewItem
         {
             get
             {
-                return _zoneListViewItem1;
+                return _allZonesListViewItem;
             }
             set
             {
-                _zoneListViewItem1 = value;
+                _allZonesListViewItem = value;
             }
         }
 
-        public ListViewItem ZoneListViewItem2
+        public ListViewItem VisitedZonesListViewItem
         {
             get
             {
-                return _zoneListViewItem2;
+                return _visitedZonesListViewItem;
             }
             set
             {
-                _zoneListViewItem2 = value;
+                _visitedZonesListViewItem = value;
             }
         }
 
@@ -130,11 +130,11 @@ namespace ZalbeNex.Core.ZoneMonitoring
         /// <summary>
         /// Constructor that takes existing rows. It sets no group and no zone file.
         /// </summary>
-        public ZoneFormular(GeoZone zone, ListViewItem zoneListViewItem1, ListViewItem zoneListViewItem2)
+        public ZoneFormular(GeoZone zone, ListViewItem allZonesListViewItem, ListViewItem visitedZonesListViewItem)
         {
             MapZone = zone;
-            ZoneListViewItem1 = zoneListViewItem1;
-            ZoneListViewItem2 = zoneListViewItem2;
+            AllZonesListViewItem = allZonesListViewItem;
+            VisitedZonesListViewItem = visitedZonesListViewItem;
         }
     }
 }

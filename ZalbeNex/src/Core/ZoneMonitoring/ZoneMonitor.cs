@@ -277,7 +277,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
                 {
                     kept.MapZone = zones[i].MapZone;
                     kept.ZoneFile = zones[i].ZoneFile;
-                    kept.ZoneListViewItem1.Text = kept.ZoneListViewItem2.Text = kept.MapZone.Name;
+                    kept.AllZonesListViewItem.Text = kept.VisitedZonesListViewItem.Text = kept.MapZone.Name;
                     zones[i] = kept;
                 }
             }

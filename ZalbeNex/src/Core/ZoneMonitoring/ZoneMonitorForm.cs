@@ -127,14 +127,14 @@ namespace ZalbeNex.Core.ZoneMonitoring
                 lvTransport.Items.Clear();
             }
 
-            if (formular.ZoneListViewItem1 != null)
+            if (formular.AllZonesListViewItem != null)
             {
-                formular.ZoneListViewItem1.Remove();
+                formular.AllZonesListViewItem.Remove();
             }
 
-            if (formular.ZoneListViewItem2 != null)
+            if (formular.VisitedZonesListViewItem != null)
             {
-                formular.ZoneListViewItem2.Remove();
+                formular.VisitedZonesListViewItem.Remove();
             }
         }
 
@@ -145,7 +145,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
         private void AddZoneFormular(ZoneFormular formular)
         {
             // First item
-            if (formular.ZoneListViewItem1 == null)
+            if (formular.AllZonesListViewItem == null)
             {
                 // The row joins its group before its list, which Mono asks of a row whose group is in no list.
                 ListViewItem item1 = lvZonesByGroups.Items.Add(new ListViewItem(formular.MapZone.Name) { Group = formular.ListViewGroup });
@@ -156,10 +156,10 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
                 item1.Tag = formular.VisitedVehicles;
 
-                formular.ZoneListViewItem1 = item1;
+                formular.AllZonesListViewItem = item1;
             }
             // Second item
-            if (formular.ZoneListViewItem2 == null)
+            if (formular.VisitedZonesListViewItem == null)
             {
                 // The row joins its group before its list, which Mono asks of a row whose group is in no list.
                 ListViewItem item2 = lvZonesByVisit.Items.Add(new ListViewItem(formular.MapZone.Name) { Group = formular.ListViewGroup });
@@ -175,7 +175,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
 
                 item2.Tag = formular.VisitedVehicles;
 
-                formular.ZoneListViewItem2 = item2;
+                formular.VisitedZonesListViewItem = item2;
             }
         }
 
@@ -240,16 +240,16 @@ namespace ZalbeNex.Core.ZoneMonitoring
                     // update all related list view items
                     string visitCount = vehicles.Count.ToString();
 
-                    if (zone.ZoneListViewItem1 != null)
+                    if (zone.AllZonesListViewItem != null)
                     {
-                        zone.ZoneListViewItem1.SubItems[1].Text = visitCount;
-                        zone.ZoneListViewItem1.BackColor = _visitedColor;
+                        zone.AllZonesListViewItem.SubItems[1].Text = visitCount;
+                        zone.AllZonesListViewItem.BackColor = _visitedColor;
                     }
 
-                    if (zone.ZoneListViewItem2 != null)
+                    if (zone.VisitedZonesListViewItem != null)
                     {
-                        zone.ZoneListViewItem2.SubItems[1].Text = visitCount;
-                        zone.ZoneListViewItem2.BackColor = _visitedColor;
+                        zone.VisitedZonesListViewItem.SubItems[1].Text = visitCount;
+                        zone.VisitedZonesListViewItem.BackColor = _visitedColor;
                     }
                 }
 
