@@ -847,7 +847,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
         #endregion
         #region Events Handlers
 
-        private void TsbSkipBackClick1(object sender, EventArgs e)
+        private void TsbSkipBackClick(object sender, EventArgs e)
         {
             _player.SkipBack();
         }
@@ -1014,7 +1014,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             this.tsbSkipBack.Name = "tsbSkipBack";
             this.tsbSkipBack.Size = new System.Drawing.Size(29, 28);
             this.tsbSkipBack.Text = "Rewind";
-            this.tsbSkipBack.Click += new System.EventHandler(this.TsbSkipBackClick1);
+            this.tsbSkipBack.Click += new System.EventHandler(this.TsbSkipBackClick);
             // 
             // tsbStop
             // 
