@@ -1,4 +1,4 @@
-/* The main database: what DatabaseManager's mappings (021's *.hbm.xml) and its SQL read and write.
+/* The main database: what DatabaseManager's mappings (ZalbeNex.Database.DAO's *.hbm.xml) and its SQL read and write.
    The zone tables keep quoted names, in the column order that DatabaseManager reads by position. */
 
 CREATE TABLE DBVERSION (
