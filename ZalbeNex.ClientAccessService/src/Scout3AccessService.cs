@@ -175,8 +175,7 @@ namespace ZalbeNex.ClientAccessService
 
             var reader = new StringReader(profile);
             var serializer = new XmlSerializer(typeof(DeviceProfiles.DeviceProfile));
-            var res = (DeviceProfiles.DeviceProfile)serializer.Deserialize(reader);
-            return res;
+            return (DeviceProfiles.DeviceProfile)serializer.Deserialize(reader);
         }
 
         private string GetValidProfile(string profileXml)
@@ -357,8 +356,7 @@ namespace ZalbeNex.ClientAccessService
 
         public Dictionary<int, int> LoadDeviceCalibrationTable(string terminalSerial, int portNumer)
         {
-            var res = _service.LoadDeviceCalibrationTable(terminalSerial, portNumer, _identity);
-            return res;
+            return _service.LoadDeviceCalibrationTable(terminalSerial, portNumer, _identity);
         }
 
         #endregion
@@ -482,27 +480,25 @@ namespace ZalbeNex.ClientAccessService
 
         public DbChangesInfo GetSystemTableChanges(DateTime lastChangesDate, long userHash)
         {
-            var res = _service.GetSystemTableChanges(lastChangesDate, userHash, _identity);
-            var res2 = new DbChangesInfo
+            var reply = _service.GetSystemTableChanges(lastChangesDate, userHash, _identity);
+            var changes = new DbChangesInfo
             {
-                LastChangeDate = res.LastChangeDate,
-                DataBaseId = res.DataBaseId,
-                HasChanges = res.HasChanges
+                LastChangeDate = reply.LastChangeDate,
+                DataBaseId = reply.DataBaseId,
+                HasChanges = reply.HasChanges
             };
-            res2.ChangedObjects.AddRange(res.ChangedObjects);
-            return res2;
+            changes.ChangedObjects.AddRange(reply.ChangedObjects);
+            return changes;
         }
 
         public bool AddChangesToSystemTable(DbChangesInfo changes)
         {
-            var res = _service.AddChangesToSystemTable(changes, _identity);
-            return res;
+            return _service.AddChangesToSystemTable(changes, _identity);
         }
 
         public Guid GetSystemTableDatabaseId()
         {
-            var res = _service.GetSystemTableDatabaseId(_identity);
-            return res;
+            return _service.GetSystemTableDatabaseId(_identity);
         }
 
         #endregion

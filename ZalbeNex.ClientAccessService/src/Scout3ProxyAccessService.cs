@@ -179,10 +179,10 @@ namespace ZalbeNex.ClientAccessService
         {
             // По 50 штук отправляем
             int n = 50;
-            var tt = this.GetListOfList(terminals, n);
-            foreach(var ttItem in tt)
+            var terminalBatches = this.GetListOfList(terminals, n);
+            foreach(var terminalBatch in terminalBatches)
             {
-                var profiles = ttItem.Where(terminal => terminal.Profile != null)
+                var profiles = terminalBatch.Where(terminal => terminal.Profile != null)
                 .Select(terminal => new Scout.Common.Data.DeviceProfile
                 {
                     DeviceProfileCompressed = GZip.Compress(terminal.Profile.ToXmlString()),
@@ -231,8 +231,8 @@ namespace ZalbeNex.ClientAccessService
             }
 
             var sr = new System.IO.StringReader(configString);
-            var ss = new XmlSerializer(typeof(ZalbeNex.Data.DeviceProfiles.DeviceProfile));
-            return (ZalbeNex.Data.DeviceProfiles.DeviceProfile)ss.Deserialize(sr);
+            var serializer = new XmlSerializer(typeof(ZalbeNex.Data.DeviceProfiles.DeviceProfile));
+            return (ZalbeNex.Data.DeviceProfiles.DeviceProfile)serializer.Deserialize(sr);
         }
 
         /// <summary>
@@ -245,10 +245,10 @@ namespace ZalbeNex.ClientAccessService
             // По 50 штук запрашиваем
             int n = 50;
             var confList = new List<Scout.Common.Data.DeviceProfile>();
-            var sss = this.GetListOfList(terminalSerials, n);
-            foreach (var term in sss)
+            var serialBatches = this.GetListOfList(terminalSerials, n);
+            foreach (var serialBatch in serialBatches)
             {
-                var conf = _service.LoadDeviceProfiles(term, _identity);
+                var conf = _service.LoadDeviceProfiles(serialBatch, _identity);
                 if (conf != null)
                 {
                     confList.AddRange(conf);
@@ -282,8 +282,7 @@ namespace ZalbeNex.ClientAccessService
                 confList = tmpList;
             }
             var strList = confList.Select(item => item != null ? GZip.Decompress(item.DeviceProfileCompressed) : null).ToList();
-            var ss = strList.Select(item => item != null ? Serializer.Deserialize<ZalbeNex.Data.DeviceProfiles.DeviceProfile>(item)  : null).ToList();
-            return ss;
+            return strList.Select(item => item != null ? Serializer.Deserialize<ZalbeNex.Data.DeviceProfiles.DeviceProfile>(item)  : null).ToList();
         }
 
         /// <summary>

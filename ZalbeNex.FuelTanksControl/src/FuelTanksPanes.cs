@@ -30,30 +30,30 @@ namespace ZalbeNex.FuelTanksControl
 		/// route.Periods, so they need a route.
 		/// </summary>
 		public void DrawGraphics(IList<IFuelInfo> averageFuelData, bool drawTimeGraph = false, bool drawSpeedGraph = false,
-			bool drawSatgeGraph = false, Route route = null)
+			bool drawStageGraph = false, Route route = null)
 		{
 			if (drawTimeGraph)
 			{
-				DrawStat7(averageFuelData);
+				DrawFuelFromTime(averageFuelData);
 			}
 			if (drawSpeedGraph)
 			{
 				DrawSpeedGraph(route);
 			}
-			if (drawSatgeGraph)
+			if (drawStageGraph)
 			{
 				DrawFuelFromStage(route, averageFuelData);
 			}
 		}
 
-		private void DrawStat7(IList<IFuelInfo> vTsr1)
+		private void DrawFuelFromTime(IList<IFuelInfo> averageFuelData)
 		{
-			var val = new double[vTsr1.Count];
-			var time = new DateTime[vTsr1.Count];
-			for (var i = 0; i < vTsr1.Count; i++)
+			var val = new double[averageFuelData.Count];
+			var time = new DateTime[averageFuelData.Count];
+			for (var i = 0; i < averageFuelData.Count; i++)
 			{
-				val[i] = vTsr1[i].Value;
-				time[i] = vTsr1[i].Date;
+				val[i] = averageFuelData[i].Value;
+				time[i] = averageFuelData[i].Date;
 			}
 			AddSubPlot(FuelGraphTimeName, time, val, Color.Blue, "Дата/Время", "Топливо, л", XAxisType.DateTime);
 		}
@@ -199,14 +199,14 @@ namespace ZalbeNex.FuelTanksControl
 						{
 							break;
 						}
-						var clj = j + 1;
-						stage += GisHelper.CalcStage(routePeriod.Points[j], routePeriod.Points[clj]);
+						var nextIndex = j + 1;
+						stage += GisHelper.CalcStage(routePeriod.Points[j], routePeriod.Points[nextIndex]);
 						var valuesCount = values.Count;
 						for (var x = 0; x < valuesCount; x++)
 						{
 							// Both ends are inclusive, so a reading exactly at a point's time is
 							// plotted for both segments that share that point.
-							if (values[x].Date >= routePeriod.Points[j].DateTime && values[x].Date <= routePeriod.Points[clj].DateTime)
+							if (values[x].Date >= routePeriod.Points[j].DateTime && values[x].Date <= routePeriod.Points[nextIndex].DateTime)
 							{
 								actualFuelValues.Add(values[x].Value);
 								stages.Add(stage);

@@ -87,16 +87,14 @@ namespace Scout.SystemTables.Repository
 
         private BusinessObjects.GeoPoint MapGeoPoint(GeoPoints daoGeoPoint)
         {
-            var boGeoPoint = Mapper.Mapper.Map(daoGeoPoint);
-            return boGeoPoint;
+            return Mapper.Mapper.Map(daoGeoPoint);
         }
 
         protected override GeoPoints GetDaoObjectByUniqueId(SystemTablesEntities context, Guid uniqueId)
         {
             // SingleOrDefault throws if two rows share a UniqueId; the exception is caught by the
             // calling Update or Remove.
-            var result = ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
-            return result;
+            return ObjectSet.SingleOrDefault(c => c.UniqueId == uniqueId);
         }
     }
 }

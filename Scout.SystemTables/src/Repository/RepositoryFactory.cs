@@ -22,7 +22,7 @@ namespace Scout.SystemTables.Repository
         private const string UpdateScriptName = ".main_update";
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        private SystemTablesEntities _сontext;
+        private SystemTablesEntities _context;
         
         private readonly string _connectionString;
         private readonly string _dbFileName;
@@ -124,11 +124,11 @@ namespace Scout.SystemTables.Repository
             try
             {
 
-                var str = new RepositoryFactory(new Guid("6a70b95d-144d-4bb5-b510-bc3df5c136eb"));
+                var repositoryFactory = new RepositoryFactory(new Guid("6a70b95d-144d-4bb5-b510-bc3df5c136eb"));
 
-                var hst = str.GetHistoryRepository();
+                var historyRepository = repositoryFactory.GetHistoryRepository();
 
-                var query = hst.GetHistory(history => history.Date > new DateTime(2014, 6, 26));
+                var query = historyRepository.GetHistory(history => history.Date > new DateTime(2014, 6, 26));
 
                 var dic = new Dictionary<Table, Dictionary<Guid, int>>();
 
@@ -219,8 +219,8 @@ namespace Scout.SystemTables.Repository
         {
             try
             {
-                _сontext = new SystemTablesEntities(_connectionString);
-                _сontext.Connection.Open();
+                _context = new SystemTablesEntities(_connectionString);
+                _context.Connection.Open();
             }
             catch (Exception)
             {
@@ -236,8 +236,7 @@ namespace Scout.SystemTables.Repository
             var appDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // The file sits next to the executing assembly, one per firm, named by the Guid's
             // default "D" format.
-            var dbFileName = String.Format(appDir + @"\SystemTables_{0}.db3", firmGuid);
-            return dbFileName;
+            return String.Format(appDir + @"\SystemTables_{0}.db3", firmGuid);
         }
 
         public string DbFirmName
@@ -284,8 +283,7 @@ namespace Scout.SystemTables.Repository
             var sql = streamReader.ReadToEnd();
             sql = sql.Replace("\r\n", "");
             sql = sql.Replace("\t", "");
-            var commands = sql.Split(';');
-            return commands;
+            return sql.Split(';');
         }
 
         /// <summary>
@@ -455,78 +453,77 @@ namespace Scout.SystemTables.Repository
             var versionEndIndex = name.LastIndexOf('.');
             var strVersion = name.Substring(versionStartIndex, versionEndIndex - versionStartIndex);
             var parts = strVersion.Split('.');
-            var version = new Version(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
-            return version;
+            return new Version(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
         }
 
         public DriverRepository GetDriverRepository()
         {
-            return new DriverRepository(_сontext);
+            return new DriverRepository(_context);
         }
 
         public HistoryRepository GetHistoryRepository()
         {
-            return new HistoryRepository(_сontext);
+            return new HistoryRepository(_context);
         }
 
         public FunctionalityRepository GetFunctionalityRepository()
         {
-            return new FunctionalityRepository(_сontext);
+            return new FunctionalityRepository(_context);
         }
 
         public MessageRepository GetMessageRepository()
         {
-            return new MessageRepository(_сontext);
+            return new MessageRepository(_context);
         }
 
         public TaskRepository GetTaskRepository()
         {
-            return new TaskRepository(_сontext);
+            return new TaskRepository(_context);
         }
 
         public TaskCheckPointRepository GetTaskCheckPointRepository()
         {
-            return new TaskCheckPointRepository(_сontext);
+            return new TaskCheckPointRepository(_context);
         }
 
         public TaskControlAreaRepository GetTaskControlAreaRepository()
         {
-            return new TaskControlAreaRepository(_сontext);
+            return new TaskControlAreaRepository(_context);
         }
 
         public VehicleRepository GetVehicleRepository()
         {
-            return new VehicleRepository(_сontext);
+            return new VehicleRepository(_context);
         }
 
         public WayBillRepository GetWayBillRepository()
         {
-            return new WayBillRepository(_сontext);
+            return new WayBillRepository(_context);
         }
 
         public WayBillFactPointRepository GetWayBillFactPointRepository()
         {
-            return new WayBillFactPointRepository(_сontext);
+            return new WayBillFactPointRepository(_context);
         }
 
         public GeoZoneRepository GetGeoZoneRepository()
         {
-            return new GeoZoneRepository(_сontext);
+            return new GeoZoneRepository(_context);
         }
 
         public GeoZoneGroupRepository GetGeoZoneGroupRepository()
         {
-            return new GeoZoneGroupRepository(_сontext);
+            return new GeoZoneGroupRepository(_context);
         }
 
         public GeoPointRepository GetGeoPointRepository()
         {
-            return new GeoPointRepository(_сontext);
+            return new GeoPointRepository(_context);
         }
 
         public WayBillTaskRepository GetWayBillTaskRepository()
         {
-            return new WayBillTaskRepository(_сontext);
+            return new WayBillTaskRepository(_context);
         }
 
         void Test1()
@@ -543,8 +540,8 @@ namespace Scout.SystemTables.Repository
 
         public void Dispose()
         {
-            if (_сontext != null)
-                _сontext.Dispose();
+            if (_context != null)
+                _context.Dispose();
         }
     }
 }

@@ -106,7 +106,7 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         public MapType MapType
         {
             // This wrapper always reports the first MapType member.
-            get { return (MapType)0; }
+            get { return MapType.Ingit; }
         }
 
         public IMapControlConfig MapControlConfig
@@ -758,8 +758,8 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             {
                 do
                 {
-                    var name = (String)tbl.getText(0);
-                    var code = (String)tbl.getText(1);
+                    var name = tbl.getText(0);
+                    var code = tbl.getText(1);
 
                     var tbl2 = (IGWTable)tbl.getTable(2);
 

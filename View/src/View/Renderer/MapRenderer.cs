@@ -356,22 +356,19 @@ namespace View.Renderer
                                                                                      var t =
                                                                                          new TranslateTransform()
                                                                                              {X = i.X, Y = i.Y};
-                                                                                     var dtt = t;
                                                                                      var r = new Rectangle()
                                                                                                  {
                                                                                                      Width = i.Width,
                                                                                                      Height = i.Height,
                                                                                                      RenderTransform =
-                                                                                                         dtt
+                                                                                                         t
                                                                                                  };
 
-                                                                                     var nr = r;
-
-                                                                                     nr.Stroke =
+                                                                                     r.Stroke =
                                                                                          new SolidColorBrush(
                                                                                              Colors.Red);
-                                                                                     nr.StrokeThickness = 1;
-                                                                                     _poiLayer.Children.Add(nr);
+                                                                                     r.StrokeThickness = 1;
+                                                                                     _poiLayer.Children.Add(r);
                                                                                  });
         }
 
@@ -479,7 +476,7 @@ namespace View.Renderer
 
             foreach (DataPolygon polygon in _polygons)
             {
-                (polygon as DataPolygon).PreRender();
+                polygon.PreRender();
 
                 if (polygon.IsEnabled)
                 {
@@ -531,7 +528,7 @@ namespace View.Renderer
 
             foreach (DataPolyline polyline in _polylines)
             {
-                (polyline as DataPolyline).PreRender();
+                polyline.PreRender();
 
                 if (polyline.IsEnabled)
                 {

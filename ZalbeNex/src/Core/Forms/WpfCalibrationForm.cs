@@ -23,8 +23,6 @@ using ZalbeNex.UI.Forms;
 using DataGridViewColumn = System.Windows.Forms.DataGridViewColumn;
 using DataGridViewCellStyle = System.Windows.Forms.DataGridViewCellStyle;
 
-using Telerex = Telerik.WinControls.UI;
-
 namespace ZalbeNex.Core.Forms
 {
     /// <summary>
@@ -36,7 +34,7 @@ namespace ZalbeNex.Core.Forms
         #region Fields
 
         public ChartType SelectedChartType { get; set; }
-        private Telerex.RadGridView grid;
+        private Telerik.WinControls.UI.RadGridView grid;
         private ZalbeNex.Wpf.Controls.GraphicControl _graphicControl;
         private readonly LineGraphicControl _lineGraphicControl;
         private readonly AnalogSensor _asensor;
@@ -159,21 +157,21 @@ namespace ZalbeNex.Core.Forms
         /// </summary>
         public void SortGrid()
         {
-            var by = new List<CalibrationPoint>();
+            var points = new List<CalibrationPoint>();
 
-            foreach (Telerex.GridViewRowInfo row in grid.Rows)
+            foreach (Telerik.WinControls.UI.GridViewRowInfo row in grid.Rows)
             {
-                by.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
+                points.Add(new CalibrationPoint(Convert.ToInt32(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
             }
 
 
-            by = by.OrderBy(o => o.InputValue).ToList();
+            points = points.OrderBy(o => o.InputValue).ToList();
 
             grid.Rows.Clear();
 
-            foreach (var variable in by)
+            foreach (var point in points)
             {
-                grid.Rows.Add(variable.InputValue, variable.OutputValue);
+                grid.Rows.Add(point.InputValue, point.OutputValue);
             }
 
         }
@@ -289,7 +287,7 @@ namespace ZalbeNex.Core.Forms
         /// </summary>
         private void RemoveButtonClick(object sender, EventArgs e)
         {
-            foreach (Telerex.GridViewRowInfo row in grid.SelectedRows.ToList())
+            foreach (Telerik.WinControls.UI.GridViewRowInfo row in grid.SelectedRows.ToList())
             {
                 grid.Rows.Remove(row);
             }

@@ -233,7 +233,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
                     {
                         // The as cast yields null for non-GeoZone entries, and that null is stored
                         // in the formular as it is.
-                        GeoZone item = zoneFile.GeoZones[j] as GeoZone;
+                        GeoZone item = zoneFile.GeoZones[j];
 
                         result.Add(new ZoneFormular(item, zoneFile, group));
                     }
@@ -277,7 +277,7 @@ namespace ZalbeNex.Core.ZoneMonitoring
                 {
                     kept.MapZone = zones[i].MapZone;
                     kept.ZoneFile = zones[i].ZoneFile;
-                    kept.ZoneListViewItem1.Text = kept.ZoneListViewItem2.Text = kept.MapZone.Name;
+                    kept.AllZonesListViewItem.Text = kept.VisitedZonesListViewItem.Text = kept.MapZone.Name;
                     zones[i] = kept;
                 }
             }

@@ -67,23 +67,23 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
         /// </summary>
         public override List<ExExtraDataItem> ExParse(string hexString)
         {
-            var retagageCollection = new List<ExExtraDataItem>();
+            var items = new List<ExExtraDataItem>();
 
             if (string.IsNullOrEmpty(hexString))
-                return retagageCollection;
+                return items;
 
             ExExtraDataItem item;
             switch (hexString[0])
             {
                 case '0':
-                    var temp = 3;
-                    while (temp < hexString.Length)
+                    var position = 3;
+                    while (position < hexString.Length)
                     {
-                        // Deserialize advances temp past the item. A null result stops the loop,
+                        // Deserialize advances position past the item. A null result stops the loop,
                         // and the items read so far are kept.
-                        item = ExExtraDataItem.Deserialize(hexString, ref temp);
+                        item = ExExtraDataItem.Deserialize(hexString, ref position);
                         if (item == null) break;
-                        retagageCollection.Add(item);
+                        items.Add(item);
                     }
                     break;
                 case '1':
@@ -99,7 +99,7 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
                         {
                             item = DeserializeFromStreamOld(br);
                             if (item == null) break;
-                            retagageCollection.Add(item);
+                            items.Add(item);
                         }
                     }
                     break;
@@ -111,13 +111,13 @@ namespace Scout.Common.Protocols.ExtraDataFormatters.ScoutMt600
                         {
                             item = DeserializeFromStream(br);
                             if (item == null) break;
-                            retagageCollection.Add(item);
+                            items.Add(item);
                         }
                     }
                     break;
             }
             
-            return retagageCollection;
+            return items;
         }
 
         private static readonly Encoding Cp1251 = Encoding.GetEncoding(1251);
