@@ -376,7 +376,7 @@ namespace ZalbeNex.ClientAccessService
             var msg = FromMessageBodyStream(resStream);
             if (msg.Length > 0)
             {
-                var binaryFormatter = new BinaryFormatter();
+                var binaryFormatter = new BinaryFormatter { Binder = new ResponseTypesBinder(typeof(ReplicatorServiceResponse)) };
                 var response = (ReplicatorServiceResponse)binaryFormatter.Deserialize(msg);
                 return ProcessResponse(response);
             }
@@ -405,7 +405,7 @@ namespace ZalbeNex.ClientAccessService
             var msg = FromMessageBodyStream(resStream);
             if (msg.Length > 0)
             {
-                var binaryFormatter = new BinaryFormatter();
+                var binaryFormatter = new BinaryFormatter { Binder = new ResponseTypesBinder(typeof(ReplicatorServiceResponse)) };
                 var response = (ReplicatorServiceResponse)binaryFormatter.Deserialize(msg);
                 return ProcessResponse(response);
             }

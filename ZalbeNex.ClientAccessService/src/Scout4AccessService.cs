@@ -150,7 +150,7 @@ namespace ZalbeNex.ClientAccessService
                             stream.Write(buffer, 0, bytesRead);
 
                         stream.Position = 0;
-                        var formatter = new BinaryFormatter();
+                        var formatter = new BinaryFormatter { Binder = new ResponseTypesBinder(typeof(DataMessage)) };
                         var deserializedMessages = (List<DataMessage>)formatter.Deserialize(stream);
 
                         return deserializedMessages;
