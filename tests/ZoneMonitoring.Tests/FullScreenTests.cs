@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZalbeNex;
@@ -35,6 +37,31 @@ namespace ZoneMonitoring.Tests
                 Assert.Equal(FormWindowState.Maximized, form.WindowState);
                 Assert.Equal(new Rectangle(40, 30, 500, 400), form.RestoreBounds);
             }
+        }
+
+        /// <summary>
+        /// In full screen, the main window left for another one is as it was, and back in it, full screen again.
+        /// </summary>
+        [Fact]
+        public void BackInTheMainWindowFullScreenIsThereAgain()
+        {
+            using (var form = new MainForm { FormBorderStyle = FormBorderStyle.Sizable, Bounds = new Rectangle(40, 30, 500, 400) })
+            {
+                form.ToggleFullScreenMode();
+
+                Raise(form, "OnDeactivate");
+                Assert.Equal(FormBorderStyle.Sizable, form.FormBorderStyle);
+                Assert.Equal(new Rectangle(40, 30, 500, 400), form.Bounds);
+
+                Raise(form, "OnActivated");
+                Assert.Equal(FormBorderStyle.None, form.FormBorderStyle);
+                Assert.Equal(Screen.FromControl(form).Bounds, form.Bounds);
+            }
+        }
+
+        private static void Raise(Form form, string onEvent)
+        {
+            typeof(Form).GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });
         }
     }
 }

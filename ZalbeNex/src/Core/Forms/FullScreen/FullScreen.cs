@@ -63,9 +63,9 @@ namespace ZalbeNex.Core.Forms.FullScreen
 
 			_form.Activated += delegate {
 				if (_fullScreenFlag) {
-					_form.FormBorderStyle = _formBorderState;
-					_form.Bounds = _formBounds;
-					_form.WindowState = _formWindowState;
+					_form.WindowState = FormWindowState.Normal;
+					_form.FormBorderStyle = FormBorderStyle.None;
+					_form.Bounds = Screen.FromControl(_form).Bounds;
 				}
 			};
 
