@@ -33,23 +33,20 @@ namespace ZalbeNex.Core.Replication
         }
 
         /// <summary>
-        /// Reads a short line count, then that many Unicode lines through a StreamReader over the
-        /// same stream. The StreamReader buffers ahead, so the BinaryReader position afterwards may
-        /// lie past the consumed lines.
+        /// Reads what ToStream writes after its leading zero byte (the marker the collection's
+        /// FromStream has already taken): a short pack count, then that many packs into DataList.
         /// </summary>
         public static ReplicatorDataQuery FromStream(BinaryReader br,out bool result)
 	  {
           ReplicatorDataQuery resultQuery = new ReplicatorDataQuery();
           result = false;
 
-          StreamReader sr = new StreamReader(br.BaseStream, System.Text.Encoding.Unicode);
-
-          StringWriter stringWriter = new StringWriter();
+          resultQuery.DataList = new List<DatabasePack>();
 
           short count = br.ReadInt16();
 
           for(int i=0;i< count;i++)
-          stringWriter.Write(sr.ReadLine());
+          resultQuery.DataList.Add(DatabasePack.FromBinaryReader(br));
         
           result = true;
 
