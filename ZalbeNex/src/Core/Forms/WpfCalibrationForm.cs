@@ -356,6 +356,8 @@ namespace ZalbeNex.Core.Forms
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WpfCalibrationForm));
+            Telerik.WinControls.UI.GridViewTextBoxColumn gridViewTextBoxColumn1 = new Telerik.WinControls.UI.GridViewTextBoxColumn();
+            Telerik.WinControls.UI.GridViewTextBoxColumn gridViewTextBoxColumn2 = new Telerik.WinControls.UI.GridViewTextBoxColumn();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this._elementHost = new System.Windows.Forms.Integration.ElementHost();
@@ -538,6 +540,12 @@ namespace ZalbeNex.Core.Forms
             this.grid.MasterTemplate.AllowDragToGroup = false;
             this.grid.MasterTemplate.AllowRowResize = false;
             this.grid.MasterTemplate.AllowSearchRow = true;
+            gridViewTextBoxColumn1.HeaderText = "АЦП";
+            gridViewTextBoxColumn1.Name = "Adc";
+            gridViewTextBoxColumn2.HeaderText = "Значение";
+            gridViewTextBoxColumn2.Name = "Value";
+            this.grid.MasterTemplate.Columns.Add(gridViewTextBoxColumn1);
+            this.grid.MasterTemplate.Columns.Add(gridViewTextBoxColumn2);
             this.grid.MasterTemplate.ShowFilteringRow = false;
             this.grid.MasterTemplate.ShowHeaderCellButtons = true;
             this.grid.MasterTemplate.ShowRowHeaderColumn = false;
