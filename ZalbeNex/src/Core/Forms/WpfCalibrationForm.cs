@@ -550,7 +550,7 @@ namespace ZalbeNex.Core.Forms
             this.grid.MasterTemplate.ShowHeaderCellButtons = true;
             this.grid.MasterTemplate.ShowRowHeaderColumn = false;
             this.grid.Name = "grid";
-            this.grid.ReadOnly = true;
+            this.grid.ReadOnly = false;
             this.grid.ShowGroupPanel = false;
             this.grid.Size = new System.Drawing.Size(285, 144);
             this.grid.TabIndex = 15;
