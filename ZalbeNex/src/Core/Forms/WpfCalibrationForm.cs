@@ -195,6 +195,16 @@ namespace ZalbeNex.Core.Forms
             BuildFuelGraph();
         }
 
+        /// <summary>
+        /// Saves the grid, with the value being typed, into the sensor's calibrations and closes.
+        /// </summary>
+        private void BtnCloseClick(object sender, EventArgs e)
+        {
+            grid.EndEdit();
+            GetCalibrationData();
+            Close();
+        }
+
         private void BuildCurve(int channel)
         {
             // A negative channel draws the "no data" message. Execution still goes on to the point
@@ -447,6 +457,7 @@ namespace ZalbeNex.Core.Forms
             this.btnClose.Size = new System.Drawing.Size(110, 30);
             this.btnClose.TabIndex = 17;
             this.btnClose.Text = "Сохранить";
+            this.btnClose.Click += new System.EventHandler(this.BtnCloseClick);
             // 
             // btnBuild
             // 
