@@ -63,5 +63,20 @@ namespace GIS.Tests
             Assert.Equal(inner, tunnel.Stages[3].Points.Single(p => p.Type == after).Location);
             Assert.Equal(4, tunnel.Shapes.Count);
         }
+
+        [Theory]
+        [InlineData(55.76, CrossType.RightTopToInternal, PointType.RightTop, PointType.LeftTop)]
+        [InlineData(55.74, CrossType.RightTopToExternal, PointType.RightBottom, PointType.LeftBottom)]
+        public void TurnAfterAStraightJunctionGetsItsOwnSide(double endLat, CrossType cross, PointType before, PointType after)
+        {
+            var tunnel = Tunnel(100, 55.75, 37.60, 55.75, 37.61, 55.75, 37.62, endLat, 37.62);
+
+            Assert.Equal(new[] { StageType.Left, StageType.Right, StageType.Left, StageType.Right, StageType.Additional, StageType.Left, StageType.Right },
+                         tunnel.Stages.Select(s => s.StageType).ToArray());
+            Assert.Equal(cross, tunnel.Stages[3].CrossType);
+            var inner = tunnel.Stages[4].GetInternalPoint().Location;
+            Assert.Equal(inner, tunnel.Stages[3].Points.Single(p => p.Type == before).Location);
+            Assert.Equal(inner, tunnel.Stages[5].Points.Single(p => p.Type == after).Location);
+        }
     }
 }

@@ -412,14 +412,14 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
                 var p2 = Stages[i].GetLeftTopPoint().Location;
                 var p3 = Stages[i - 1].GetRightTopPoint().Location;
                 var pos = GeometricCalculationsHelper.PointNearLine(p1, p2, p3);
-                // One entry is added per junction visited, in order. AddAverageInternalPoints
-                // reads these entries in the same order as it meets additional stages.
-                positions.Add(pos);
                 var point = GeometricCalculationsHelper.GetAverageExternalPointCoordinate(p2, p3, p1, pos);
                 // A zero result means no external point is produced, and in that case no
                 // additional stage is inserted.
                 if (point != new PointF())
                 {
+                    // One entry is added per additional stage, in order. AddAverageInternalPoints
+                    // reads these entries in the same order as it meets additional stages.
+                    positions.Add(pos);
                     var stage = p1.CreateStage();
                     // The helper returns an offset, so the centre p1 is added back to get the
                     // screen position.
