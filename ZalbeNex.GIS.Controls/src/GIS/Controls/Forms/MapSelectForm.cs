@@ -101,7 +101,7 @@ namespace ZalbeNex.GIS.Controls.Forms
                                 string mapName = _mapControl.GetMapName(s);
                                 try
                                 {
-                                    var item2 = new MapInfo(mapName, MapType.Ingit, s);
+                                    var item2 = new MapInfo(mapName, MapType.Map2011, s);
                                     var item0 = new ListItem(mapName, item2);
                                     lbxMaps.Items.Add(item0);
                                 }
