@@ -178,8 +178,7 @@ namespace ZalbeNex.GIS.Controls.MpParser
         {
             var ret = new List<Bulding>();
 
-            // This variant requires Label and adds no building to the result. Its only visible
-            // effect is adding settlements through CityName.
+            // This variant requires Label.
             MatchCollection matches = Regex.Matches(text, @"\[(RGN|PO).*\][^\]][^\[]*Label[^\[]*\[EN.*\]");
             foreach (Match match in matches)
             {
@@ -244,6 +243,8 @@ namespace ZalbeNex.GIS.Controls.MpParser
                         } 
                     }
                 }
+
+                ret.Add(bulding);
             }
             return ret;
         }
