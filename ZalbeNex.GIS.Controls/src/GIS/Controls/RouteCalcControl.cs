@@ -300,17 +300,17 @@ namespace ZalbeNex.GIS.Controls
         }
 
         /// <summary>
-        /// A click is only recognised as a mouse-down followed by a mouse move, not on button-up.
-        /// The point is then added at the coordinates of that move event, and the flag is cleared
-        /// so that one press adds only one point.
+        /// A click is only recognised as a mouse-down followed by a button-up with no mouse move
+        /// between them, so dragging the map adds no point. The point is then added at the
+        /// coordinates of the button-up, and the flag is cleared so that one press adds only one point.
         /// </summary>
         private void MapControlMouseAction(object sender, MouseActionEventArgs e)
         {
             if (e.action == GIS_MouseAction.GIS_LButtonDown) _lButtonDown = true;
 
-            if (e.action == GIS_MouseAction.GIS_LButtonUp) _lButtonDown = false;
+            if (e.action == GIS_MouseAction.GIS_MouseMove) _lButtonDown = false;
 
-            if ((e.action == GIS_MouseAction.GIS_MouseMove) && _lButtonDown)
+            if ((e.action == GIS_MouseAction.GIS_LButtonUp) && _lButtonDown)
             {
                 _lButtonClick = true;
                 _lButtonDown = false;
