@@ -912,7 +912,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 		/// <summary>
 		/// Maps a scale denominator onto a tile zoom level, where each level doubles the scale:
 		/// 3000 gives 16, 100000 gives 11. Anything under 250, including zero and negative values,
-		/// gives 20. Values of 24800000 and above fall through to 10.
+		/// gives 20. Values of 32768000 and above give 2, the widest level the map allows.
 		/// </summary>
 		private static double ConvertToGoogleZoomLevel(double zoom)
 		{
@@ -968,11 +968,27 @@ namespace ZalbeNex.GIS.GoogleMaps
 			{
 				return 8;
 			}
-			if ((zoom >= 1240000) && (zoom < 24800000))
+			if ((zoom >= 1240000) && (zoom < 2048000))
 			{
 				return 7;
 			}
-			return 10;
+			if ((zoom >= 2048000) && (zoom < 4096000))
+			{
+				return 6;
+			}
+			if ((zoom >= 4096000) && (zoom < 8192000))
+			{
+				return 5;
+			}
+			if ((zoom >= 8192000) && (zoom < 16384000))
+			{
+				return 4;
+			}
+			if ((zoom >= 16384000) && (zoom < 32768000))
+			{
+				return 3;
+			}
+			return 2;
 		}
 
 		/// <summary>
