@@ -103,7 +103,7 @@ namespace ZalbeNex.GIS.PolishFormat
                     (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                 {
                     // A rectangle with zero width or zero height never zooms, so a plain click
-                    // leaves the view unchanged. _endZoomPoint changes only in the wheel branch
+                    // leaves the view unchanged. _endZoomPoint changes only in the move branch
                     // below and in the select-object release. The rectangle therefore runs from
                     // the press point to the last point recorded there.
                     if (Math.Abs(_beginZoomPoint.X - _endZoomPoint.X) > 0 &&
@@ -171,7 +171,7 @@ namespace ZalbeNex.GIS.PolishFormat
                     Cursor = System.Windows.Forms.Cursors.Cross;
                 }
             }
-            else if (e.action == GIS_MouseAction.GIS_MouseWheel)
+            else if (e.action == GIS_MouseAction.GIS_MouseMove)
             {
                 _curMousePoint = new Point(e.x, e.y);
 
