@@ -44,7 +44,7 @@ namespace ZalbeNex.GIS.PolishFormat
         private string _selectedMap;
         private bool _isInitiated;
         private GIS_MouseType _mouseLeftType = GIS_MouseType.GIS_MouseTypeMove;
-        private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeSelectWindow;
+        private GIS_MouseType _mouseRightType = GIS_MouseType.GIS_MouseTypeZoomWindow;
         private readonly SolidColorBrush _selectionBrush = new SolidColorBrush(System.Windows.Media.Color.FromArgb(70, 41, 105, 171));
         private readonly SolidColorBrush _frameBrush = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 51, 151, 255));
 
@@ -99,12 +99,12 @@ namespace ZalbeNex.GIS.PolishFormat
                     Cursor = System.Windows.Forms.Cursors.Arrow;
                 }
 
-                if ((e.action == GIS_MouseAction.GIS_LButtonUp && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
-                    (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
+                if ((e.action == GIS_MouseAction.GIS_LButtonUp && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) ||
+                    (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
                 {
                     // A rectangle with zero width or zero height never zooms, so a plain click
                     // leaves the view unchanged. _endZoomPoint changes only in the move branch
-                    // below and in the select-object release. The rectangle therefore runs from
+                    // below and in the select-window release. The rectangle therefore runs from
                     // the press point to the last point recorded there.
                     if (Math.Abs(_beginZoomPoint.X - _endZoomPoint.X) > 0 &&
                         Math.Abs(_beginZoomPoint.Y - _endZoomPoint.Y) > 0)
@@ -113,14 +113,14 @@ namespace ZalbeNex.GIS.PolishFormat
                     }
 
                     // The right-button flag is cleared here as well, also after a left-button
-                    // select-rect release.
+                    // zoom-window release.
                     _rightMouseDown = false;
                 }
 
-                if ((e.action == GIS_MouseAction.GIS_LButtonUp && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject) ||
-                    (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectObject))
+                if ((e.action == GIS_MouseAction.GIS_LButtonUp && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                    (e.action == GIS_MouseAction.GIS_RButtonUp && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                 {
-                    // In select-object mode the release point is the far corner, and the press
+                    // In select-window mode the release point is the far corner, and the press
                     // point is the near one.
                     _endZoomPoint = new Point(e.x, e.y);
                     if (MouseSelect != null)
@@ -160,11 +160,11 @@ namespace ZalbeNex.GIS.PolishFormat
                 _curMousePoint = new Point(e.x, e.y);
 
                 // In the select modes a press restarts the rectangle at the press point and shows
-                // the cross cursor. The left button in select-rect mode keeps the begin and end
+                // the cross cursor. The left button in zoom-window mode keeps the begin and end
                 // points set just above.
-                if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject)
-                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow)
-                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectObject))
+                if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
+                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)
+                    || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
                 {
                     _beginZoomPoint = _curMousePoint;
                     _endZoomPoint = _curMousePoint;
@@ -184,8 +184,8 @@ namespace ZalbeNex.GIS.PolishFormat
                 }
 
                 if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove) ||
-                    (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject) ||
-                    (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow))
+                    (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                    (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
                 {
                     var point = new Point(e.x, e.y);
                     // The point is clamped to the control bounds, so dragging outside keeps the
@@ -762,8 +762,8 @@ namespace ZalbeNex.GIS.PolishFormat
             if (_beginZoomPoint != Point.Empty)
             {
                 // && binds tighter than ||. The rectangle is drawn while the right button is down
-                // in any mode, or while the left button is down in select-object mode.
-                if (_rightMouseDown || _leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectObject)
+                // in any mode, or while the left button is down in select-window mode.
+                if (_rightMouseDown || _leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
                 {
 
                     var curMousePos = PointToClient(MousePosition);
