@@ -48,24 +48,25 @@ namespace ZalbeNex.GIS.Controls.Forms
         }
 
         /// <summary>
-        /// Only a click that follows a button-down seen by this form adds a point; a button-up
-        /// clears that flag and shows the released point's coordinates, so a click that comes after
-        /// the button-up adds nothing.
+        /// Only a button-up that follows a button-down seen by this form, with no mouse move between
+        /// them, adds a point, so dragging the map adds none. A button-up also shows the released
+        /// point's coordinates.
         /// </summary>
         private void MapControlMouseAction(object sender, MouseActionEventArgs e)
         {
             // нажата ЛК
             if (e.action == GIS_MouseAction.GIS_LButtonDown)
                 _lButtonDown = true;
+            if (e.action == GIS_MouseAction.GIS_MouseMove)
+                _lButtonDown = false;
             if (e.action == GIS_MouseAction.GIS_LButtonUp)
             {
-                _lButtonDown = false;
                 double lat, lon;
                 _mapControl.Dev2Geo(e.x, e.y, out lat, out lon);
                 latLonLabel.Text = string.Format("Lat = {0}, Lon = {1}", lat.ToString("#.0000"), lon.ToString("#.0000"));
             }
             // ЛК была нажата
-            if (e.action == GIS_MouseAction.GIS_LButtonDown && _lButtonDown)
+            if (e.action == GIS_MouseAction.GIS_LButtonUp && _lButtonDown)
             {
                 _lButtonClick = true;
                 _lButtonDown = false;
