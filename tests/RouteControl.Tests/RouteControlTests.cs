@@ -148,6 +148,35 @@ namespace RouteControl.Tests
         }
 
         [Fact]
+        public void AVehicleStandingInItsZoneIsReportedArrivedThereWhenTheRouteControlsVehiclesNoLongerHoldIt()
+        {
+            if (OwnProcess.Ran(this, nameof(AVehicleStandingInItsZoneIsReportedArrivedThereWhenTheRouteControlsVehiclesNoLongerHoldIt)))
+            {
+                return;
+            }
+            var now = DateTime.Now;
+            using (var track = new TestTrack())
+            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
+            {
+                // standing in A, past its middle
+                track.Vehicle.Terminal.LastPoint = new RoutePoint { DateTime = now, Lat = 55.0, Lon = 37.0 + 5.2 * TestRoute.Km, Speed = 0 };
+                track.Vehicle.RegNumber = "A123BC";
+                var manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
+                var formular = (VehicleControlFormular)manager.ControlFormulars.Single();
+                // The routes taken up anew while the control thread is on its formulars (a timetable saved that
+                // puts the vehicle on no route today): the new vehicles come first, the old formulars still run.
+                manager.Vehicles = new ZalbeNex.Data.Vehicles.VehicleCollection();
+                typeof(RouteManager).GetMethod("HandleRoutes", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { DateTime.Now });
+
+                var arrival = formular.ControlMessages.Single(m => m.Step == RouteControlStep.Arrived);
+                Assert.Equal(new[] { "A123BC", "A" }, new[] { arrival.Name, arrival.Plan });
+                // taken up on the route where it stands: the route's point nearest to it, the 5th km
+                Assert.InRange(formular.WayPoint.Value.Distance, 4.9, 5.1);
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute()
         {
             if (OwnProcess.Ran(this, nameof(TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute)))

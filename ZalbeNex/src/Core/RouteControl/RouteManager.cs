@@ -527,18 +527,6 @@ namespace ZalbeNex.Core.RouteControl
         {
             var routeControlMessage = new RouteControlMessage();
             Vehicle vehicle = vehicleFormular.Vehicle;
-            // Position of the vehicle in Vehicles. If it is not found, vehicleIndex ends equal to
-            // Vehicles.Count.
-            int vehicleIndex = 0;
-            foreach (Vehicle current in Vehicles)
-            {
-                if (vehicle == current)
-                {
-                    break;
-                }
-
-                vehicleIndex++;
-            }
 
             routeControlMessage.Name = vehicle.RegNumber;
             // Waiting and earlier steps show an empty route. An empty route also keeps the message
@@ -562,9 +550,7 @@ namespace ZalbeNex.Core.RouteControl
 
             routeControlMessage.Issue = ((vehicleFormular.CurrentIssue != null) ? vehicleFormular.CurrentIssue.ToString() : "---");
             TrackPlaceFormular currentPoint = new TrackPlaceFormular();
-            // vehicleIndex is also used as an index into ControlFormulars, so this code relies on Vehicles
-            // and ControlFormulars being in the same order.
-            bool result = GisManager.SearchWayPoint(Vehicles[vehicleIndex], ref currentPoint, ref message);
+            bool result = GisManager.SearchWayPoint(vehicle, ref currentPoint, ref message);
             double? currentValue = default(double?);
             double? pviValue = default(double?);
             double? productivity = default(double?);
@@ -580,7 +566,7 @@ namespace ZalbeNex.Core.RouteControl
             // Deviation as a percentage of the productivity index: (current − planned) × 100 /
             // productivity. For example, current 12, planned 10 and productivity 4 give (12 − 10)
             // × 100 / 4 = 50.00.
-            routeControlMessage.Delta = ControlFormulars[vehicleIndex].ControlTrack != null
+            routeControlMessage.Delta = vehicleFormular.ControlTrack != null
                 ? result && currentValue.HasValue && pviValue.HasValue
                     ? $"{((currentValue.Value - pviValue.Value) * 100.0 / productivity.Value):F}"
                     : "---"
@@ -593,7 +579,7 @@ namespace ZalbeNex.Core.RouteControl
             routeControlMessage.Step = step;
             if (!string.IsNullOrWhiteSpace(routeControlMessage.Route.Trim()))
             {
-                ControlFormulars[vehicleIndex].ControlMessages.Add(routeControlMessage);
+                vehicleFormular.ControlMessages.Add(routeControlMessage);
             }
 
             _controlMessages.Add(routeControlMessage);
@@ -822,7 +808,7 @@ namespace ZalbeNex.Core.RouteControl
                     var message = "";
                     var p = new TrackPlaceFormular();
 
-                    Vehicle v = Vehicles.FirstOrDefault(o => o == controlFormular.Vehicle);
+                    Vehicle v = controlFormular.Vehicle;
 
                     bool found = GisManager.SearchWayPoint(v, ref p, ref message);
                     if (v != null && found)
