@@ -228,6 +228,32 @@ namespace RouteControl.Tests
         }
 
         [Fact]
+        public void TheTimetablesWindowLeftAsItOpensGivesTheRouteThisMonthsTimetable()
+        {
+            if (OwnProcess.Ran(this, nameof(TheTimetablesWindowLeftAsItOpensGivesTheRouteThisMonthsTimetable)))
+            {
+                return;
+            }
+            var today = DateTime.Today;
+            using (var track = new TestTrack())
+            using (new TestRoute(today.AddMonths(-1), TimeSpan.FromHours(8), TimeSpan.FromHours(9), TimeSpan.FromHours(10)))
+            using (new Dialogs(window => ((Button)window.Controls.Find("btnOK", false)[0]).PerformClick()))
+            {
+                var manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
+                var editorButton = track.Form.MainToolStrip.Items.Cast<ToolStripItem>().Last(i => "RouteControlPlugin".Equals(i.Tag));
+                editorButton.Visible = true;
+                editorButton.PerformClick();
+                var editor = track.Form.DockingManager.ToolWindows.OfType<RouteEditorForm>().Single();
+                // its timetable button, OK pressed on the month and year the window opens with
+                typeof(RouteEditorForm).GetMethod("BtnAddTimeTableClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, EventArgs.Empty });
+                var timeTable = (System.Data.DataTable)editor.dgvTable.DataSource;
+                Assert.Equal(string.Format("{0} {1}", today.ToString("MMMM"), today.Year), timeTable.TableName);
+                Assert.Equal(DateTime.DaysInMonth(today.Year, today.Month) + 1, timeTable.Columns.Count);
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheRouteTripsReportOfACheckedRouteGivesItsVehiclesDay()
         {
             if (OwnProcess.Ran(this, nameof(TheRouteTripsReportOfACheckedRouteGivesItsVehiclesDay)))

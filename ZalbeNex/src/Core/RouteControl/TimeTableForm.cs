@@ -43,7 +43,8 @@ namespace ZalbeNex.Core.RouteControl
         {
             InitializeComponent();
 
-            // Starts the year picker on the current date instead of the designer's fixed value.
+            // Starts on the current month and year instead of no month and the designer's fixed date.
+            cbxMonth.SelectedIndex = DateTime.Now.Month - 1;
             dtpYear.Value = DateTime.Now;
         }
 
