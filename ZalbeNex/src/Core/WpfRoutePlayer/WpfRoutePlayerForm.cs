@@ -112,10 +112,6 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             _calibrateValues = UserSettings.Default.CalibrateGraphValues;
             _normalizeGraphs = UserSettings.Default.NormalizeGraphs;
  
-            // Setting CheckState raises CheckStateChanged, which runs BtnShowAllClick and writes
-            // the same value back to the settings.
-            _btnShowAll.CheckState = _showAllGraphsOnOneChart ? CheckState.Checked : CheckState.Unchecked;
-
             // The WPF chart is hosted inside the WinForms panel through the ElementHost created
             // above.
             _graphicControl = new GraphicControl();
@@ -123,6 +119,10 @@ namespace ZalbeNex.Core.WpfRoutePlayer
             _graphicControl.CalibrateValues = UserSettings.Default.CalibrateGraphValues;
             _graphicControl.MouseEnter += GraphicControlMouseEnter;
             _elementHostControl.Child = _graphicControl;
+
+            // Setting CheckState raises CheckStateChanged, which runs BtnShowAllClick and writes
+            // the same value back to the settings and the chart, so the chart must exist by now.
+            _btnShowAll.CheckState = _showAllGraphsOnOneChart ? CheckState.Checked : CheckState.Unchecked;
 
             // The chart cursor moves the player position through GraphValueChanged.
             _graphicControl.ValueChanged+= GraphValueChanged;
