@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using Program.Tests;
 using Scout.Common.Data;
@@ -16,6 +17,8 @@ using ZalbeNex.Data.Interfaces;
 using ZalbeNex.Data.Terminals;
 using ZalbeNex.Database;
 using ZalbeNex.Database.DAO;
+using ZalbeNex.Forms;
+using ZalbeNex.UI.Components.Wizards;
 using Xunit;
 using ServerType = ZalbeNex.Database.ServerType;
 using Terminal = ZalbeNex.Database.DAO.Entities.Terminal;
@@ -90,6 +93,45 @@ namespace Replication.Tests
                     Assert.Equal(ReplicatorStatus.Error, replicator.Status);
                     Assert.Contains("Доступ запрещен", replicator.Message);
                     Assert.Null(terminals.GetBySerialNumber("1001").Database);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheImportWizardMakesEachTerminalsDatabaseAndListsWhatItDid()
+        {
+            if (OwnProcess.Ran(this, nameof(TheImportWizardMakesEachTerminalsDatabaseAndListsWhatItDid)))
+            {
+                return;
+            }
+            using (var database = new MainDatabase())
+            {
+                var manager = database.Open();
+                var terminals = Terminals(manager);
+                // A control's handle refused on a thread other than its own, as .NET does under a debugger.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                using (var form = new DatabaseImportForm(terminals, manager.TerminalDbPath + Path.DirectorySeparatorChar, new DatabaseManagerControl()))
+                {
+                    var status = (ListBox)form.Controls.Find("lbxStatus", true).Single();
+                    form.Show();
+                    // Next on the welcome page, then on the database page, an empty database chosen
+                    var wizard = form.Controls.OfType<Wizard>().Single();
+                    wizard.Step(1);
+                    wizard.Step(1);
+                    var end = DateTime.Now.AddMinutes(1);
+                    while (form.Visible)
+                    {
+                        Assert.True(DateTime.Now < end, "the import did not end");
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+
+                    var first = terminals.GetBySerialNumber("1001");
+                    Assert.NotNull(first.Database);
+                    Assert.NotNull(terminals.GetBySerialNumber("1002").Database);
+                    Assert.Equal(6, status.Items.Count);
+                    Assert.Equal(new[] { "Импорт терминала: 1001", " - Создание базы терминала: " + Path.Combine(manager.TerminalDbPath, first.Id + ".fdb"), " - Импорт терминала окончен" },
+                                 status.Items.Cast<string>().Take(3));
                 }
             }
         }

@@ -71,7 +71,7 @@ namespace ZalbeNex.Forms
             try
             {
                 worker.ReportProgress(0);
-                Cursor = Cursors.WaitCursor;
+                Invoke(new MethodInvoker(() => Cursor = Cursors.WaitCursor));
 
                 foreach (Terminal terminal in m_terminals)
                 {
@@ -86,7 +86,7 @@ namespace ZalbeNex.Forms
             }
             finally
             {
-                Cursor = Cursors.Arrow;
+                Invoke(new MethodInvoker(() => Cursor = Cursors.Arrow));
             }
         }
 
@@ -171,6 +171,11 @@ namespace ZalbeNex.Forms
         /// </summary>
         private void WriteStatus(string msg)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(WriteStatus), msg);
+                return;
+            }
             Debug.WriteLine(msg);
             lbxStatus.Items.Add(msg);
             lbxStatus.Refresh();
