@@ -17,6 +17,7 @@ using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Reports.Fuel;
 using Xunit;
 
 namespace Reporting.Tests
@@ -294,6 +295,29 @@ namespace Reporting.Tests
                 Assert.Same(wizard, Application.OpenForms.OfType<ReportWizardForm>().Single());
                 Assert.Equal(new[] { TestTrack.Start.AddMinutes(40), TestTrack.Start.AddMinutes(60) }, new[] { wizard.View.BeginDateTime, wizard.View.EndDateTime });
                 wizard.Close();
+            }
+        }
+
+        [Fact]
+        public void TheGraphsWindowsZoomOutButtonWidensTheViewThatItsZoomInButtonNarrowed()
+        {
+            if (OwnProcess.Ran(this, nameof(TheGraphsWindowsZoomOutButtonWidensTheViewThatItsZoomInButtonNarrowed)))
+            {
+                return;
+            }
+            // the fuel report's graphs: a fuel level over 100 minutes
+            var times = Enumerable.Range(0, 101).Select(minute => TestTrack.Start.AddMinutes(minute)).ToArray();
+            var fuel = new Plot { X = times, Y = times.Select((time, minute) => 100.0 - minute / 2.0).ToArray(), Color = Color.Red };
+            using (var graphs = new ReportFuelGraphForm("Fuel"))
+            {
+                graphs.AddPanes(new List<Pane> { new Pane { Title = "Fuel", Plots = { fuel } } });
+                graphs.Show();
+                var pane = graphs.GraphControl.MasterPane.PaneList.Last();
+                var buttons = graphs.Controls.OfType<ToolStrip>().Single().Items;
+                buttons["tbtnZoomIn"].PerformClick();
+                var span = pane.XAxis.Scale.Max - pane.XAxis.Scale.Min;
+                buttons["tbtnZoomOut"].PerformClick();
+                Assert.Equal(3 * span, pane.XAxis.Scale.Max - pane.XAxis.Scale.Min, 6);
             }
         }
 

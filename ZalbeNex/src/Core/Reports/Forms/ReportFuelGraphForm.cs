@@ -64,10 +64,10 @@ namespace ZalbeNex.Core.Reports.Forms
             double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min) / 2;
             double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
 
-            // A half-width of 15% of the span makes the new span 30% of the old one. For example,
-            // 0..100 becomes 35..65, so this button also narrows the view.
-            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 0.15;
-            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 0.15;
+            // A half-width of 150% of the span makes the new span three times the old one. For
+            // example, 40..60 becomes 20..80.
+            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 1.5;
+            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 1.5;
 
             for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
             {
