@@ -299,9 +299,9 @@ namespace Reporting.Tests
         }
 
         [Fact]
-        public void TheGraphsWindowsZoomOutButtonWidensTheViewThatItsZoomInButtonNarrowed()
+        public void TheFuelGraphsWindowShowsTheReportsPaneWhoseViewItsZoomOutButtonWidensAfterItsZoomInButtonNarrowedIt()
         {
-            if (OwnProcess.Ran(this, nameof(TheGraphsWindowsZoomOutButtonWidensTheViewThatItsZoomInButtonNarrowed)))
+            if (OwnProcess.Ran(this, nameof(TheFuelGraphsWindowShowsTheReportsPaneWhoseViewItsZoomOutButtonWidensAfterItsZoomInButtonNarrowedIt)))
             {
                 return;
             }
@@ -312,7 +312,9 @@ namespace Reporting.Tests
             {
                 graphs.AddPanes(new List<Pane> { new Pane { Title = "Fuel", Plots = { fuel } } });
                 graphs.Show();
-                var pane = graphs.GraphControl.MasterPane.PaneList.Last();
+                // the report's pane alone, not beside the graph control's own empty one
+                var pane = graphs.GraphControl.MasterPane.PaneList.Single();
+                Assert.Equal("Fuel", pane.Title.Text);
                 var buttons = graphs.Controls.OfType<ToolStrip>().Single().Items;
                 buttons["tbtnZoomIn"].PerformClick();
                 var span = pane.XAxis.Scale.Max - pane.XAxis.Scale.Min;

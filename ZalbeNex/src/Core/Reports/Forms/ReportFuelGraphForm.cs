@@ -281,10 +281,12 @@ namespace ZalbeNex.Core.Reports.Forms
 
         /// <summary>
         /// Each of the fuel analysis' panes (ZalbeNex.Reports.Fuel) becomes a pane of the graph: a pane's two plots share it,
-        /// the others have one each; a time axis when the plots' X are times, sticks for stick plots.
+        /// the others have one each; a time axis when the plots' X are times, sticks for stick plots. The control's own
+        /// empty pane is taken out first.
         /// </summary>
         public void AddPanes(List<Pane> panes)
         {
+            graph.MasterPane.PaneList.Clear();
             foreach (Pane p in panes)
             {
                 if (p.Plots.Count == 2 && p.Plots[0].X is DateTime[] && p.Plots[1].X is DateTime[])
