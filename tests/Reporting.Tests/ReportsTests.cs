@@ -299,27 +299,37 @@ namespace Reporting.Tests
         }
 
         [Fact]
-        public void TheFuelGraphsWindowShowsTheReportsPaneWhoseViewItsZoomOutButtonWidensAfterItsZoomInButtonNarrowedIt()
+        public void TheFuelGraphsWindowShowsTheReportsPanesAndItsZoomButtonsZoomEachAboutItsOwnView()
         {
-            if (OwnProcess.Ran(this, nameof(TheFuelGraphsWindowShowsTheReportsPaneWhoseViewItsZoomOutButtonWidensAfterItsZoomInButtonNarrowedIt)))
+            if (OwnProcess.Ran(this, nameof(TheFuelGraphsWindowShowsTheReportsPanesAndItsZoomButtonsZoomEachAboutItsOwnView)))
             {
                 return;
             }
-            // the fuel report's graphs: a fuel level over 100 minutes
+            // the fuel report's graphs over 100 minutes: a fuel level falling from 100 l, and a speed of 0 or 60 km/h
             var times = Enumerable.Range(0, 101).Select(minute => TestTrack.Start.AddMinutes(minute)).ToArray();
             var fuel = new Plot { X = times, Y = times.Select((time, minute) => 100.0 - minute / 2.0).ToArray(), Color = Color.Red };
+            var speed = new Plot { X = times, Y = times.Select((time, minute) => minute % 2 * 60.0).ToArray(), Color = Color.Blue };
             using (var graphs = new ReportFuelGraphForm("Fuel"))
             {
-                graphs.AddPanes(new List<Pane> { new Pane { Title = "Fuel", Plots = { fuel } } });
+                graphs.AddPanes(new List<Pane> { new Pane { Title = "Fuel", Plots = { fuel } }, new Pane { Title = "Speed", Plots = { speed } } });
                 graphs.Show();
-                // the report's pane alone, not beside the graph control's own empty one
-                var pane = graphs.GraphControl.MasterPane.PaneList.Single();
-                Assert.Equal("Fuel", pane.Title.Text);
+                // the report's panes alone, not below the graph control's own empty one
+                var panes = graphs.GraphControl.MasterPane.PaneList;
+                Assert.Equal(new[] { "Fuel", "Speed" }, panes.Select(pane => pane.Title.Text));
+                var views = panes.Select(pane => new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max, pane.YAxis.Scale.Min, pane.YAxis.Scale.Max }).ToList();
+
+                // zoomed in to a fifth of each pane's view about its middle, then out to three times that
                 var buttons = graphs.Controls.OfType<ToolStrip>().Single().Items;
                 buttons["tbtnZoomIn"].PerformClick();
-                var span = pane.XAxis.Scale.Max - pane.XAxis.Scale.Min;
                 buttons["tbtnZoomOut"].PerformClick();
-                Assert.Equal(3 * span, pane.XAxis.Scale.Max - pane.XAxis.Scale.Min, 6);
+                for (int i = 0; i < panes.Count; i++)
+                {
+                    var view = views[i];
+                    Assert.Equal((view[0] + view[1]) / 2, (panes[i].XAxis.Scale.Min + panes[i].XAxis.Scale.Max) / 2, 6);
+                    Assert.Equal((view[1] - view[0]) * 0.6, panes[i].XAxis.Scale.Max - panes[i].XAxis.Scale.Min, 6);
+                    Assert.Equal((view[2] + view[3]) / 2, (panes[i].YAxis.Scale.Min + panes[i].YAxis.Scale.Max) / 2, 6);
+                    Assert.Equal((view[3] - view[2]) * 0.6, panes[i].YAxis.Scale.Max - panes[i].YAxis.Scale.Min, 6);
+                }
             }
         }
 

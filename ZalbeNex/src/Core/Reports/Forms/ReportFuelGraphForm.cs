@@ -37,19 +37,18 @@ namespace ZalbeNex.Core.Reports.Forms
 
         private void tbtnZoomIn_Click(object sender, EventArgs e)
         {
-            // The centre and half-widths come from graph.GraphPane only, and the result is then
-            // copied to every pane. Panes with different ranges all snap to the first pane's
-            // window.
-            double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min)/2;
-            double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
-
-            // A half-width of 10% of the span leaves 20% of the range visible. For example, a span
-            // of 0..100 becomes 40..60, a five-fold zoom in.
-            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 0.1;
-            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 0.1;
-
+            // Each pane is zoomed about its own centre, by its own span.
             for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
             {
+                GraphPane pane = graph.MasterPane.PaneList[i];
+                double x = (pane.XAxis.Scale.Max + pane.XAxis.Scale.Min)/2;
+                double y = (pane.YAxis.Scale.Max + pane.YAxis.Scale.Min) / 2;
+
+                // A half-width of 10% of the span leaves 20% of the range visible. For example, a span
+                // of 0..100 becomes 40..60, a five-fold zoom in.
+                double xd = (pane.XAxis.Scale.Max - pane.XAxis.Scale.Min) * 0.1;
+                double yd = (pane.YAxis.Scale.Max - pane.YAxis.Scale.Min) * 0.1;
+
                 graph.MasterPane.PaneList[i].XAxis.Scale.Max = x + xd;
                 graph.MasterPane.PaneList[i].XAxis.Scale.Min = x - xd;
 
@@ -61,16 +60,17 @@ namespace ZalbeNex.Core.Reports.Forms
 
         private void tbtnZoomOut_Click(object sender, EventArgs e)
         {
-            double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min) / 2;
-            double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
-
-            // A half-width of 150% of the span makes the new span three times the old one. For
-            // example, 40..60 becomes 20..80.
-            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 1.5;
-            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 1.5;
-
             for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
             {
+                GraphPane pane = graph.MasterPane.PaneList[i];
+                double x = (pane.XAxis.Scale.Max + pane.XAxis.Scale.Min) / 2;
+                double y = (pane.YAxis.Scale.Max + pane.YAxis.Scale.Min) / 2;
+
+                // A half-width of 150% of the span makes the new span three times the old one. For
+                // example, 40..60 becomes 20..80.
+                double xd = (pane.XAxis.Scale.Max - pane.XAxis.Scale.Min) * 1.5;
+                double yd = (pane.YAxis.Scale.Max - pane.YAxis.Scale.Min) * 1.5;
+
                 graph.MasterPane.PaneList[i].XAxis.Scale.Max = x + xd;
                 graph.MasterPane.PaneList[i].XAxis.Scale.Min = x - xd;
 
