@@ -299,9 +299,9 @@ namespace Reporting.Tests
         }
 
         [Fact]
-        public void TheFuelGraphsWindowShowsTheReportsPanesAndItsZoomButtonsZoomEachAboutItsOwnView()
+        public void TheFuelGraphsWindowShowsTheReportsPanesAndItsZoomButtonsZoomEachAboutItsOwnViewAndBack()
         {
-            if (OwnProcess.Ran(this, nameof(TheFuelGraphsWindowShowsTheReportsPanesAndItsZoomButtonsZoomEachAboutItsOwnView)))
+            if (OwnProcess.Ran(this, nameof(TheFuelGraphsWindowShowsTheReportsPanesAndItsZoomButtonsZoomEachAboutItsOwnViewAndBack)))
             {
                 return;
             }
@@ -330,6 +330,9 @@ namespace Reporting.Tests
                     Assert.Equal((view[2] + view[3]) / 2, (panes[i].YAxis.Scale.Min + panes[i].YAxis.Scale.Max) / 2, 6);
                     Assert.Equal((view[3] - view[2]) * 0.6, panes[i].YAxis.Scale.Max - panes[i].YAxis.Scale.Min, 6);
                 }
+                // and back to each one's whole view
+                buttons["tbtnZoomAll"].PerformClick();
+                Assert.Equal(views, panes.Select(pane => new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max, pane.YAxis.Scale.Min, pane.YAxis.Scale.Max }));
             }
         }
 

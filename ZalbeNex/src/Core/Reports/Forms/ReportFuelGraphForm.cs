@@ -30,9 +30,10 @@ namespace ZalbeNex.Core.Reports.Forms
 
         private void tbtnZoomAll_Click(object sender, EventArgs e)
         {
-            // Restores the first pane to its full extent. Other panes in the master pane are not
-            // reset here.
-            graph.ZoomOutAll(graph.MasterPane.PaneList[0]);
+            // Restores every pane to its full extent. The zoom buttons keep no zoom history, so
+            // ZoomOutAll would find none to go back through.
+            foreach (GraphPane pane in graph.MasterPane.PaneList)
+                graph.RestoreScale(pane);
         }
 
         private void tbtnZoomIn_Click(object sender, EventArgs e)
