@@ -148,6 +148,35 @@ namespace RouteControl.Tests
         }
 
         [Fact]
+        public void AVehicleStandingInItsZoneIsReportedArrivedThereWhenTheRouteControlsVehiclesNoLongerHoldIt()
+        {
+            if (OwnProcess.Ran(this, nameof(AVehicleStandingInItsZoneIsReportedArrivedThereWhenTheRouteControlsVehiclesNoLongerHoldIt)))
+            {
+                return;
+            }
+            var now = DateTime.Now;
+            using (var track = new TestTrack())
+            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
+            {
+                // standing in A, past its middle
+                track.Vehicle.Terminal.LastPoint = new RoutePoint { DateTime = now, Lat = 55.0, Lon = 37.0 + 5.2 * TestRoute.Km, Speed = 0 };
+                track.Vehicle.RegNumber = "A123BC";
+                var manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
+                var formular = (VehicleControlFormular)manager.ControlFormulars.Single();
+                // The routes taken up anew while the control thread is on its formulars (a timetable saved that
+                // puts the vehicle on no route today): the new vehicles come first, the old formulars still run.
+                manager.Vehicles = new ZalbeNex.Data.Vehicles.VehicleCollection();
+                typeof(RouteManager).GetMethod("HandleRoutes", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { DateTime.Now });
+
+                var arrival = formular.ControlMessages.Single(m => m.Step == RouteControlStep.Arrived);
+                Assert.Equal(new[] { "A123BC", "A" }, new[] { arrival.Name, arrival.Plan });
+                // taken up on the route where it stands: the route's point nearest to it, the 5th km
+                Assert.InRange(formular.WayPoint.Value.Distance, 4.9, 5.1);
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute()
         {
             if (OwnProcess.Ran(this, nameof(TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute)))
@@ -194,6 +223,32 @@ namespace RouteControl.Tests
                 Assert.Equal("Выпуск №1", formular.CurrentIssue.Name);
                 Assert.Equal(new[] { today.AddHours(8), today.AddHours(9), today.AddHours(10) }, formular.Desc.Track.ZoneFormulars.Select(z => z.PlanDateTime));
                 Assert.True(RouteTrack.Load(route.Track.FileName).TimeTableDataSet.Tables.Contains(timeTable.TableName));
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheTimetablesWindowLeftAsItOpensGivesTheRouteThisMonthsTimetable()
+        {
+            if (OwnProcess.Ran(this, nameof(TheTimetablesWindowLeftAsItOpensGivesTheRouteThisMonthsTimetable)))
+            {
+                return;
+            }
+            var today = DateTime.Today;
+            using (var track = new TestTrack())
+            using (new TestRoute(today.AddMonths(-1), TimeSpan.FromHours(8), TimeSpan.FromHours(9), TimeSpan.FromHours(10)))
+            using (new Dialogs(window => ((Button)window.Controls.Find("btnOK", false)[0]).PerformClick()))
+            {
+                var manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
+                var editorButton = track.Form.MainToolStrip.Items.Cast<ToolStripItem>().Last(i => "RouteControlPlugin".Equals(i.Tag));
+                editorButton.Visible = true;
+                editorButton.PerformClick();
+                var editor = track.Form.DockingManager.ToolWindows.OfType<RouteEditorForm>().Single();
+                // its timetable button, OK pressed on the month and year the window opens with
+                typeof(RouteEditorForm).GetMethod("BtnAddTimeTableClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, EventArgs.Empty });
+                var timeTable = (System.Data.DataTable)editor.dgvTable.DataSource;
+                Assert.Equal(string.Format("{0} {1}", today.ToString("MMMM"), today.Year), timeTable.TableName);
+                Assert.Equal(DateTime.DaysInMonth(today.Year, today.Month) + 1, timeTable.Columns.Count);
                 manager.Dispose();
             }
         }

@@ -195,6 +195,16 @@ namespace ZalbeNex.Core.Forms
             BuildFuelGraph();
         }
 
+        /// <summary>
+        /// Saves the grid, with the value being typed, into the sensor's calibrations and closes.
+        /// </summary>
+        private void BtnCloseClick(object sender, EventArgs e)
+        {
+            grid.EndEdit();
+            GetCalibrationData();
+            Close();
+        }
+
         private void BuildCurve(int channel)
         {
             // A negative channel draws the "no data" message. Execution still goes on to the point
@@ -356,6 +366,8 @@ namespace ZalbeNex.Core.Forms
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WpfCalibrationForm));
+            Telerik.WinControls.UI.GridViewTextBoxColumn gridViewTextBoxColumn1 = new Telerik.WinControls.UI.GridViewTextBoxColumn();
+            Telerik.WinControls.UI.GridViewTextBoxColumn gridViewTextBoxColumn2 = new Telerik.WinControls.UI.GridViewTextBoxColumn();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this._elementHost = new System.Windows.Forms.Integration.ElementHost();
@@ -445,6 +457,7 @@ namespace ZalbeNex.Core.Forms
             this.btnClose.Size = new System.Drawing.Size(110, 30);
             this.btnClose.TabIndex = 17;
             this.btnClose.Text = "Сохранить";
+            this.btnClose.Click += new System.EventHandler(this.BtnCloseClick);
             // 
             // btnBuild
             // 
@@ -538,11 +551,17 @@ namespace ZalbeNex.Core.Forms
             this.grid.MasterTemplate.AllowDragToGroup = false;
             this.grid.MasterTemplate.AllowRowResize = false;
             this.grid.MasterTemplate.AllowSearchRow = true;
+            gridViewTextBoxColumn1.HeaderText = "АЦП";
+            gridViewTextBoxColumn1.Name = "Adc";
+            gridViewTextBoxColumn2.HeaderText = "Значение";
+            gridViewTextBoxColumn2.Name = "Value";
+            this.grid.MasterTemplate.Columns.Add(gridViewTextBoxColumn1);
+            this.grid.MasterTemplate.Columns.Add(gridViewTextBoxColumn2);
             this.grid.MasterTemplate.ShowFilteringRow = false;
             this.grid.MasterTemplate.ShowHeaderCellButtons = true;
             this.grid.MasterTemplate.ShowRowHeaderColumn = false;
             this.grid.Name = "grid";
-            this.grid.ReadOnly = true;
+            this.grid.ReadOnly = false;
             this.grid.ShowGroupPanel = false;
             this.grid.Size = new System.Drawing.Size(285, 144);
             this.grid.TabIndex = 15;

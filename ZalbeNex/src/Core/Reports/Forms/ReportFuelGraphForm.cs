@@ -30,26 +30,26 @@ namespace ZalbeNex.Core.Reports.Forms
 
         private void tbtnZoomAll_Click(object sender, EventArgs e)
         {
-            // Restores the first pane to its full extent. Other panes in the master pane are not
-            // reset here.
-            graph.ZoomOutAll(graph.MasterPane.PaneList[0]);
+            // Restores every pane to its full extent. The zoom buttons keep no zoom history, so
+            // ZoomOutAll would find none to go back through.
+            foreach (GraphPane pane in graph.MasterPane.PaneList)
+                graph.RestoreScale(pane);
         }
 
         private void tbtnZoomIn_Click(object sender, EventArgs e)
         {
-            // The centre and half-widths come from graph.GraphPane only, and the result is then
-            // copied to every pane. Panes with different ranges all snap to the first pane's
-            // window.
-            double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min)/2;
-            double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
-
-            // A half-width of 10% of the span leaves 20% of the range visible. For example, a span
-            // of 0..100 becomes 40..60, a five-fold zoom in.
-            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 0.1;
-            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 0.1;
-
+            // Each pane is zoomed about its own centre, by its own span.
             for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
             {
+                GraphPane pane = graph.MasterPane.PaneList[i];
+                double x = (pane.XAxis.Scale.Max + pane.XAxis.Scale.Min)/2;
+                double y = (pane.YAxis.Scale.Max + pane.YAxis.Scale.Min) / 2;
+
+                // A half-width of 10% of the span leaves 20% of the range visible. For example, a span
+                // of 0..100 becomes 40..60, a five-fold zoom in.
+                double xd = (pane.XAxis.Scale.Max - pane.XAxis.Scale.Min) * 0.1;
+                double yd = (pane.YAxis.Scale.Max - pane.YAxis.Scale.Min) * 0.1;
+
                 graph.MasterPane.PaneList[i].XAxis.Scale.Max = x + xd;
                 graph.MasterPane.PaneList[i].XAxis.Scale.Min = x - xd;
 
@@ -61,16 +61,17 @@ namespace ZalbeNex.Core.Reports.Forms
 
         private void tbtnZoomOut_Click(object sender, EventArgs e)
         {
-            double x = (graph.GraphPane.XAxis.Scale.Max + graph.GraphPane.XAxis.Scale.Min) / 2;
-            double y = (graph.GraphPane.YAxis.Scale.Max + graph.GraphPane.YAxis.Scale.Min) / 2;
-
-            // A half-width of 15% of the span makes the new span 30% of the old one. For example,
-            // 0..100 becomes 35..65, so this button also narrows the view.
-            double xd = (graph.GraphPane.XAxis.Scale.Max - graph.GraphPane.XAxis.Scale.Min) * 0.15;
-            double yd = (graph.GraphPane.YAxis.Scale.Max - graph.GraphPane.YAxis.Scale.Min) * 0.15;
-
             for (int i = 0; i < graph.MasterPane.PaneList.Count; ++i)
             {
+                GraphPane pane = graph.MasterPane.PaneList[i];
+                double x = (pane.XAxis.Scale.Max + pane.XAxis.Scale.Min) / 2;
+                double y = (pane.YAxis.Scale.Max + pane.YAxis.Scale.Min) / 2;
+
+                // A half-width of 150% of the span makes the new span three times the old one. For
+                // example, 40..60 becomes 20..80.
+                double xd = (pane.XAxis.Scale.Max - pane.XAxis.Scale.Min) * 1.5;
+                double yd = (pane.YAxis.Scale.Max - pane.YAxis.Scale.Min) * 1.5;
+
                 graph.MasterPane.PaneList[i].XAxis.Scale.Max = x + xd;
                 graph.MasterPane.PaneList[i].XAxis.Scale.Min = x - xd;
 
@@ -281,10 +282,12 @@ namespace ZalbeNex.Core.Reports.Forms
 
         /// <summary>
         /// Each of the fuel analysis' panes (ZalbeNex.Reports.Fuel) becomes a pane of the graph: a pane's two plots share it,
-        /// the others have one each; a time axis when the plots' X are times, sticks for stick plots.
+        /// the others have one each; a time axis when the plots' X are times, sticks for stick plots. The control's own
+        /// empty pane is taken out first.
         /// </summary>
         public void AddPanes(List<Pane> panes)
         {
+            graph.MasterPane.PaneList.Clear();
             foreach (Pane p in panes)
             {
                 if (p.Plots.Count == 2 && p.Plots[0].X is DateTime[] && p.Plots[1].X is DateTime[])
