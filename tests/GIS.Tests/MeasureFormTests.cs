@@ -9,26 +9,6 @@ namespace GIS.Tests
 {
     public class MeasureFormTests
     {
-        [Fact]
-        public void TheRulerShowsTheDistanceBetweenTheTwoPointsClickedOnTheMap()
-        {
-            using (var map = new GoogleMapsControl { Width = 800, Height = 600, Position = new PointLatLng(55.755, 37.6), Zoom = 17 })
-            using (var button = new ToolStripButton { Checked = true })
-            using (var form = new MeasureForm(map, button))
-            {
-                int x, y;
-                map.Geo2Dev(55.75, 37.6, out x, out y);
-                form.ProcessMeasure(x, y);
-                map.Geo2Dev(55.76, 37.6, out x, out y);
-                form.ProcessMeasure(x, y);
-
-                // 0.01 degrees of a meridian is 1112 m, give or take the metre of a pixel at this zoom.
-                var distance = form.Controls.Find("lblDistance", true)[0].Text;
-                Assert.EndsWith(" м", distance);
-                Assert.InRange(int.Parse(distance.Split(' ')[0]), 1111, 1113);
-            }
-        }
-
         private static void Mouse(Control control, string method, int x, int y)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
@@ -36,7 +16,7 @@ namespace GIS.Tests
         }
 
         [Fact]
-        public void TheRulerTakesThePointsClickedOnTheMapAndNoneWhereTheMapIsDraggedToPanIt()
+        public void TheRulerShowsTheDistanceBetweenTheTwoPointsClickedOnTheMapAndTakesNoneWhereTheMapIsDraggedToPanIt()
         {
             using (var map = new GoogleMapsControl { Width = 800, Height = 600, Position = new PointLatLng(55.755, 37.6), Zoom = 17 })
             using (var button = new ToolStripButton { Checked = true })
@@ -54,7 +34,9 @@ namespace GIS.Tests
                 Mouse(map, "OnMouseDown", x, y);
                 Mouse(map, "OnMouseUp", x, y);
 
+                // 0.01 degrees of a meridian is 1112 m, give or take the metre of a pixel at this zoom.
                 var distance = form.Controls.Find("lblDistance", true)[0].Text;
+                Assert.EndsWith(" м", distance);
                 Assert.InRange(int.Parse(distance.Split(' ')[0]), 1111, 1113);
             }
         }
