@@ -161,6 +161,33 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages()
+        {
+            if (OwnProcess.Ran(this, nameof(ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // a passenger in on the first day, two more two days later; no message in between
+                var sensor = new PassengerSensor { SensorType = PassengerSensorType.Digital, Din = 3, CountSettings = PassengerSensorCountSettings.In };
+                track.Vehicle.Terminal.Profile.Sensors.Add(sensor);
+                var later = InputOn(minute => minute == 10 || minute == 20);
+                later.ForEach(point => point.DateTime = point.DateTime.AddDays(2));
+                track.Write(InputOn(minute => minute == 10).Concat(later).ToList());
+                var builder = track.Form.ReportManager.Reports.OfType<PassengersFlowReportBuilder>().Single();
+                var built = builder.Build(new PassengersFlowReportParams
+                    {
+                        Vehicle = track.Vehicle, BeginDateTime = TestTrack.Start.Date, EndDateTime = TestTrack.Start.Date.AddDays(3),
+                        Sensors = new List<PassengerSensor> { sensor }
+                    });
+                Assert.True(built.Status is FinishedReportStatus, built.Status.Message);
+                var days = ((PassengersFlowReportObject)built.ReportObject).PassengerSensorFormulars.Single().DayFormulars;
+                Assert.Equal(new[] { "10.05: 1", "12.05: 2" }, days.Select(day => day.Date.ToString("dd.MM") + ": " + day.PassengersCount));
+            }
+        }
+
+        [Fact]
         public void AFuelFlowSensorsCoefficientSetInTheSensorsWindowLetsTheFuelTankerReportBeBuilt()
         {
             if (OwnProcess.Ran(this, nameof(AFuelFlowSensorsCoefficientSetInTheSensorsWindowLetsTheFuelTankerReportBeBuilt)))

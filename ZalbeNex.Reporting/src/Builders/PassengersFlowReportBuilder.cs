@@ -87,7 +87,8 @@ namespace ZalbeNex.Reporting.Builders
 
                 var stop = ProcessPeriod((RouteStopPeriod)period, sensors);
                 // A stop that starts after the current day boundary closes the current group. The
-                // boundary moves forward by only one day, even if the stop is several days later.
+                // boundary moves forward to the day of the stop, even if the stop is several days
+                // later.
                 if (stop.BeginDateTime > dayPlusOne)
                 {
                     if (currentGroupedStop.DayStops.Count > 0)
@@ -96,8 +97,11 @@ namespace ZalbeNex.Reporting.Builders
                         groupedStopsCollection.Add(currentGroupedStop);
                     }
 
-                    currentDay = dayPlusOne;
-                    dayPlusOne = currentDay.AddDays(1);
+                    while (stop.BeginDateTime > dayPlusOne)
+                    {
+                        currentDay = dayPlusOne;
+                        dayPlusOne = currentDay.AddDays(1);
+                    }
                     currentGroupedStop = new DayGroupedStops
                     {
                         DayBegin = stop.BeginDateTime
