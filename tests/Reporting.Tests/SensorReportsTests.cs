@@ -161,6 +161,24 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void ThePassengersReportCountsAnAnalogSensorsPassengersFromItsInput()
+        {
+            if (OwnProcess.Ran(this, nameof(ThePassengersReportCountsAnAnalogSensorsPassengersFromItsInput)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // three passengers in, one in each of three messages of the first analog input
+                track.Vehicle.Terminal.Profile.Sensors.Add(new PassengerSensor { SensorType = PassengerSensorType.Analog, Din = 0, CountSettings = PassengerSensorCountSettings.In });
+                track.Write(Enumerable.Range(0, 61).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(minute == 10 || minute == 20 || minute == 30 ? 1 : 0))).ToList());
+                var builder = track.Form.ReportManager.Reports.OfType<PassengersFlowReportBuilder>().Single();
+                var report = (PassengersFlowReportObject)FromItsWindow<PassengersFlowReportView>(track, builder, view => view.sensorsListView.Items[0].Checked = true);
+                Assert.Equal(3, report.PassengerSensorFormulars.Single().TotalPassengers);
+            }
+        }
+
+        [Fact]
         public void ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages()
         {
             if (OwnProcess.Ran(this, nameof(ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages)))

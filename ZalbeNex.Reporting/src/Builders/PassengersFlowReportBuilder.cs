@@ -149,9 +149,11 @@ namespace ZalbeNex.Reporting.Builders
                     foreach (var stops in dayGroupedStop.DayStops)
                     {
                        // Points can hold passengers both ways, so CalcDig reads only the DIG_IO
-                       // inputs through the digital sensor at Din, whatever the sensor type is set
-                       // to.
-                       totalPassengers += CalcDig(stops.Points, sensor);
+                       // inputs through the digital sensor at Din; an analog sensor's passengers
+                       // are read from its input at Din.
+                       totalPassengers += sensor.SensorType == PassengerSensorType.Analog
+                           ? ProceedPointsForSensor(stops.Points, sensor)
+                           : CalcDig(stops.Points, sensor);
                     }
                     var dayFormular = new PassengerSensorDayFormular()
                     {
@@ -159,10 +161,11 @@ namespace ZalbeNex.Reporting.Builders
                         PassengersCount = totalPassengers
                     };
                     // Converts the raw toggle count from CalcDig into passengers: 12 toggles give
-                    // 3 on a both-way sensor or 6 on a one-way sensor.
-                    if (sensor.CountSettings == PassengerSensorCountSettings.All)
+                    // 3 on a both-way sensor or 6 on a one-way sensor. Analog counts are
+                    // passengers already.
+                    if (sensor.SensorType == PassengerSensorType.Digital && sensor.CountSettings == PassengerSensorCountSettings.All)
                         dayFormular.PassengersCount = dayFormular.PassengersCount/4;
-                    else
+                    else if (sensor.SensorType == PassengerSensorType.Digital)
                         dayFormular.PassengersCount = dayFormular.PassengersCount/2;
                     formular.DayFormulars.Add(dayFormular);
                     formular.TotalPassengers += dayFormular.PassengersCount;
