@@ -65,15 +65,16 @@ namespace ZalbeNex.Data.Reports {
                     var spentRateParams = (StopFuelSpentRateParams)value;
 
                     // ConvertFrom splits this text on commas and colons, so the labels must keep
-                    // one colon each and no commas of their own.
+                    // one colon each and no commas of their own, and the numbers are written with
+                    // the invariant culture's decimal point.
                     return
-                        $"Расход на холостом ходу: {spentRateParams.IdleRate}, Расход под нагрузкой: {spentRateParams.WorkRate}, Дополнительный потребитель: {spentRateParams.AdditionalFuel}";
+                        System.FormattableString.Invariant($"Расход на холостом ходу: {spentRateParams.IdleRate}, Расход под нагрузкой: {spentRateParams.WorkRate}, Дополнительный потребитель: {spentRateParams.AdditionalFuel}");
                 }
                 else if (value is StopFuelSpentWeightedMethodParams)
                 {
                     var spentWeightParams = (StopFuelSpentWeightedMethodParams)value;
 
-                    return $"Точность измерений ДУТ: {spentWeightParams.Precision}";
+                    return System.FormattableString.Invariant($"Точность измерений ДУТ: {spentWeightParams.Precision}");
                 }
                 else
                 {
@@ -118,9 +119,9 @@ namespace ZalbeNex.Data.Reports {
                             var additionalFuel = s.Substring(indexBegin + 1);
                             return new StopFuelSpentRateParams
                             {
-                                IdleRate = double.Parse(idleRate),
-                                WorkRate = double.Parse(workRate),
-                                AdditionalFuel = double.Parse(additionalFuel)
+                                IdleRate = double.Parse(idleRate, CultureInfo.InvariantCulture),
+                                WorkRate = double.Parse(workRate, CultureInfo.InvariantCulture),
+                                AdditionalFuel = double.Parse(additionalFuel, CultureInfo.InvariantCulture)
                             };
                         }
                         else
@@ -128,7 +129,7 @@ namespace ZalbeNex.Data.Reports {
                             var s1 = s.Substring(indexBegin + 1);
                             return new StopFuelSpentWeightedMethodParams
                             {
-                                Precision = double.Parse(s1)
+                                Precision = double.Parse(s1, CultureInfo.InvariantCulture)
                             };
                         }
                     }
