@@ -5,6 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using Program.Tests;
+using Scout.Common.Data;
+using ZalbeNex.Data.DeviceProfiles.Sensors;
+using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.Core.Forms;
 using ZalbeNex.Core.Reports.Forms;
 using ZalbeNex.Core.Reports.Views;
@@ -123,6 +126,48 @@ namespace Reporting.Tests
                     // the profiles' page, whose bar adds a profile with its zones
                     var profiles = ((Control)view).Controls.Find("radCommandBar1", true).Single();
                     Assert.All(new[] { profiles, view.vehiclesTreeView }, control => Assert.True(Reaches(wizard, control), control.Name));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheTechObjectsWorkReportIsBuiltWhenTheFuelLevelIsReadOnlyAfterThePeriod()
+        {
+            if (OwnProcess.Ran(this, nameof(TheTechObjectsWorkReportIsBuiltWhenTheFuelLevelIsReadOnlyAfterThePeriod)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            using (new Dialogs(null, typeof(ReportWizardForm)))
+            {
+                // three hours in the field, its level sensor on the first analog input reading below its calibration for
+                // the first hour and 50 l after it
+                var profile = track.Vehicle.Terminal.Profile;
+                profile.AnalogSensors[0].Enabled = true;
+                profile.AnalogSensors[0].CalibrationPoints = new CalibrationPointCollection { new CalibrationPoint(100, 0), new CalibrationPoint(1000, 100) };
+                var sensor = new FuelSensor();
+                sensor.Options.AinCollection[0].Ain = true;
+                sensor.Options.UseFuelDigitalSensor = true;
+                sensor.Options.UseDigitalSensors = false;
+                profile.Sensors.Add(sensor);
+                track.Write(Enumerable.Range(0, 181).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(minute <= 60 ? 0 : 500))).ToList());
+                var manager = track.Form.ReportManager;
+                manager.GeoZoneGroups = new List<GeoZoneGroup>
+                    {
+                        new GeoZoneGroup { Id = 1, Name = "Fields", Visible = 1, GeoZones = new List<GeoZone> { Polygon(7, "Field", -0.5, 0.5) } }
+                    };
+                var builder = manager.Reports.Single(report => report.GetType().Name == "TechObjectsWorkReportBuilder");
+                ((TechObjectsWorkReportParams)manager.GetParams(builder)).ReportZonesSettings = new List<ZonesReportParamsZone>
+                    {
+                        new ZonesReportParamsZone { IdZone = 7, IdGroup = 1, ZoneName = "Field", ZoneRadius = -1 }
+                    };
+                using (var wizard = new ReportWizardForm(manager, builder))
+                {
+                    // the report's hour is the first one
+                    wizard.SetParams(track.Vehicle, TestTrack.Start, TestTrack.Start.AddHours(1));
+
+                    var report = manager.BuildReport(wizard.View);
+                    Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
                 }
             }
         }

@@ -218,7 +218,9 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			var isAvozkInPeriod = false;
 
 			//Первое значение из таблицы Avg_Fuel_Zag1
-			var prp = fc.AvgFuelZag1[0];
+			// With no averaged readings in the period the first value is a zero reading, which
+			// counts as an unknown level below.
+			var prp = fc.AvgFuelZag1.FirstOrDefault();
 			var previousValue = prp.Value;
 			double maxY = 0;
 
