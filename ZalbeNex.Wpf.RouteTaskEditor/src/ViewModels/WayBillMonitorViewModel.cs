@@ -78,13 +78,15 @@ namespace ZalbeNex.Wpf.RouteTaskEditor.ViewModels
         {
             try
             {
+                // Taken before the worker's updates are subscribed and before the first load, so
+                // neither an update raised meanwhile nor a failed first load leaves it null.
+                _dispatcher = Dispatcher.CurrentDispatcher;
                 _onlineWayBills = new ObservableCollection<WayBill>();
                 _selectedWayBillCheckPoints = new ObservableCollection<TaskCheckPoint>();
                 var systemTablesWorker = IoC.Container.Resolve<ISystemTablesWorker>();
                 if (systemTablesWorker != null)
                     systemTablesWorker.DatabaseUpdated += SystemTablesWorkerDatabaseUpdated;
                 UpdateOnlineWayBills();
-                _dispatcher = Dispatcher.CurrentDispatcher;
 
             }
             catch
