@@ -103,7 +103,6 @@ namespace ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels
         public static void IsPropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var vehicleViewModel = (GroupViewModel)d;
-            vehicleViewModel.Editor.IsDataChanged = true;
             if (e.OldValue == e.NewValue || vehicleViewModel.IsInit) return;
             var propertyName = e.Property.Name;
             var value = e.NewValue as string;
@@ -119,6 +118,7 @@ namespace ZalbeNex.Wpf.VehiclesDatabaseEditor.ViewModels
                 vehicleViewModel.Editor.Groups.RemoveAt(tvIndex);
                 vehicleViewModel.Editor.Groups.Insert(tvIndex, currentGroup);
                 vehicleViewModel.VehiclesGroup.IsChanged = true;
+                vehicleViewModel.Editor.IsDataChanged = true;
 
                 vehicleViewModel.Editor.CurrentGroup = currentGroup;
             }
