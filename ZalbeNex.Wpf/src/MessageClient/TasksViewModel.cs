@@ -345,8 +345,8 @@ namespace ZalbeNex.Wpf.MessageClient
                     MessageAdditional = (int)TaskStatus.Deleted,
                 };
 
-                // A false result shows a warning but does not return, so the local status below is
-                // still set to Deleted.
+                // A false result shows a warning and returns, so the local status stays as the
+                // server has it.
                 if (!MessageClientManager.Instance.SetTaskStatus(task.Id, TaskStatus.Deleted, messageForPassanger))
                 {
                     MessageBox.Show(
@@ -354,6 +354,7 @@ namespace ZalbeNex.Wpf.MessageClient
                         Resources.TasksViewModel_RemoveTask_Caption,
                         MessageBoxButton.OK,
                         MessageBoxImage.Warning);
+                    return;
                 }
                 task.Status = TaskViewInfo.TaskStatus.Deleted;
             }
