@@ -1362,7 +1362,7 @@ namespace WpfDrawing
                     return;
                 var lastPoint = vehicle.Terminal.LastPoint;
 
-                double currentLat, currentLon, currentSpeed;
+                double currentLat, currentLon, currentSpeed, currentCourse;
 
                 // A zero CurrentLat means "use the terminal's last point". This is what the short
                 // overload passes.
@@ -1371,12 +1371,14 @@ namespace WpfDrawing
                     currentLat = lastPoint.Lat;
                     currentLon = lastPoint.Lon;
                     currentSpeed = lastPoint.Speed;
+                    currentCourse = lastPoint.Course;
                 }
                 else
                 {
                     currentLat = CurrentLat;
                     currentLon = CurrentLon;
                     currentSpeed = CurrentSpeed;
+                    currentCourse = CurrentCourse;
                 }
                 //координаты
                 if (CurrentLat == 0 && ((lastPoint.STAT0 & 16) > 0))
@@ -1493,6 +1495,47 @@ namespace WpfDrawing
                             textBlockRect.Margin = new Thickness(x0, y0 + 2 + bits.Height / 2, 0, 0);
                             canvas.Children.Add(textBlockRect);
                         }
+                    }
+                    else
+                    {
+                        // The moving car (red for the current vehicle, blue for the others) is
+                        // centred on the point and turned by its course, with the plate below it.
+                        var carImage = isCurrent ? _redImage : _blueImage;
+                        var carRect = new System.Windows.Shapes.Rectangle();
+                        carRect.Width = carImage.Width;
+                        carRect.Height = carImage.Height;
+                        carRect.Fill = new ImageBrush(carImage);
+                        carRect.RenderTransform = new RotateTransform(currentCourse, carImage.Width / 2, carImage.Height / 2);
+                        carRect.Margin = new Thickness(x0 - carImage.Width / 2, y0 - carImage.Height / 2, 0, 0);
+                        canvas.Children.Add(carRect);
+                        // Рисуем номер машины
+                        var text = vehicle.GosNumber;
+                        var formattedText = new FormattedText(text, new CultureInfo("ru-ru"), FlowDirection.LeftToRight, _selectedResources.Font, _selectedResources.MainFontSize, _selectedResources.StopFontBrush);
+                        var textBlockBrush = new VisualBrush();
+                        var textBlock = new TextBlock
+                        {
+                            FontSize = _selectedResources.MainFontSize,
+                            FontWeight = _selectedResources.MainFontWeight,
+                            FontFamily = _selectedResources.MainFontFamily,
+                            Background = isCurrent ? System.Windows.Media.Brushes.Red : _selectedResources.FontWhiteBrush,
+                            Foreground = isCurrent ? System.Windows.Media.Brushes.Yellow : _selectedResources.FontBlackBrush,
+                            Padding = new Thickness(2, 0, 2, 0)
+                        };
+                        textBlockBrush.Visual = textBlock;
+
+                        var textBlockRect = new System.Windows.Shapes.Rectangle();
+                        textBlockRect.Width = formattedText.Width + 4;
+                        textBlockRect.Height = formattedText.Height;
+                        textBlockRect.RadiusX = 3.0;
+                        textBlockRect.RadiusY = 3.0;
+                        textBlockRect.Stroke = isCurrent ? System.Windows.Media.Brushes.Yellow : _selectedResources.FontBlackBrush;
+                        textBlockRect.StrokeThickness = 1.0;
+                        textBlock.Width = textBlockRect.Width;
+                        textBlock.Height = textBlockRect.Height;
+                        textBlock.Text = text;
+                        textBlockRect.Fill = textBlockBrush;
+                        textBlockRect.Margin = new Thickness(x0, y0 + 2 + carImage.Height / 2, 0, 0);
+                        canvas.Children.Add(textBlockRect);
                     }
 
                 }
