@@ -48,6 +48,34 @@ namespace GIS.Tests
             }
         }
 
+        [Fact]
+        public void AWideTunnelPointIsDrawnAsAnEllipseCentredOnThePoint()
+        {
+            var tunnel = Tunnel(100, 55.75, 37.60, 55.75, 37.61);
+
+            using (var bitmap = new Bitmap(100, 100))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                tunnel.DrawTunnelPoint(g, Pens.Blue, new PointF(50, 50).CreateTunnelPoint(), 40, 10);
+
+                int minX = 100, maxX = -1, minY = 100, maxY = -1;
+                for (int x = 0; x < 100; x++)
+                    for (int y = 0; y < 100; y++)
+                        if (bitmap.GetPixel(x, y).A != 0)
+                        {
+                            minX = System.Math.Min(minX, x);
+                            maxX = System.Math.Max(maxX, x);
+                            minY = System.Math.Min(minY, y);
+                            maxY = System.Math.Max(maxY, y);
+                        }
+                // 40 wide and 10 high about (50, 50): from (30, 45) to (70, 55).
+                Assert.InRange(minX, 29, 31);
+                Assert.InRange(maxX, 69, 71);
+                Assert.InRange(minY, 44, 46);
+                Assert.InRange(maxY, 54, 56);
+            }
+        }
+
         [Theory]
         [InlineData(55.76, CrossType.RightTopToInternal, PointType.RightTop, PointType.LeftTop)]
         [InlineData(55.74, CrossType.RightTopToExternal, PointType.RightBottom, PointType.LeftBottom)]

@@ -60,16 +60,16 @@ namespace ZalbeNex.GIS.Common.TunnelZoneKit
         public static PointF ToLeftTop(this TunnelPoint current, int width, int heigth)
         {
             var loc = current.Location;
-            // Integer division truncates before the subtraction, so a height of 5 moves X by 2,
+            // Integer division truncates before the subtraction, so a width of 5 moves X by 2,
             // not 2.5.
-            return new PointF(loc.X-(heigth/2), current.Location.Y-(width/2));
+            return new PointF(loc.X-(width/2), current.Location.Y-(heigth/2));
         }
         public static PointF FromLeftTop(this TunnelPoint current, int width, int heigth)
         {
             var loc = current.Location;
             // Uses the same truncated halves as ToLeftTop, so when both sizes are even the two
             // methods undo each other.
-            return new PointF(loc.X+(heigth/2),current.Location.Y+(width/2));
+            return new PointF(loc.X+(width/2),current.Location.Y+(heigth/2));
         }
 
         public static double GetAngleBetweenLines(PointF start,PointF middle,PointF finish)
