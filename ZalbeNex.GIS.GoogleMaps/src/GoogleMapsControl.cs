@@ -782,6 +782,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 			// Проверяем выделить область или переместить карту.
 			if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove) ||
 				((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+				 (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) ||
 				 (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
 			{
 				CanDragMap = false;
@@ -849,7 +850,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 			_curMousePoint = new Point(e.X, e.Y);
 			// Box modes take over from dragging. Both corners start at the pressed point, so a
 			// press without movement gives a zero-size box.
-			if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) || 
+			if ((_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) || (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) || 
 				((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeSelectWindow || (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))))
 			{
 				CanDragMap = false;
@@ -1150,7 +1151,7 @@ namespace ZalbeNex.GIS.GoogleMaps
 				// Начало обработки рисования прямоугольника в ручную.
 				if (_beginZoomPoint != Point.Empty)
 				{
-					if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow))
+					if (_rightMouseDown || (_leftMouseDown && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow || _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
 					{
 						// The live mouse position is used rather than the stored end point, so the
 						// box follows the cursor between move events.

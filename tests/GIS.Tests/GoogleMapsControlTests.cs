@@ -1,11 +1,20 @@
+using System.Reflection;
+using System.Windows.Forms;
 using GMap.NET;
 using Xunit;
 using ZalbeNex.GIS.GoogleMaps;
+using ZalbeNex.GIS.Interface;
 
 namespace GIS.Tests
 {
     public class GoogleMapsControlTests
     {
+        private static void Mouse(Control control, string method, int x, int y)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                           .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
         [Fact]
         public void TheScaleReadOffAWideViewOfTheWebMapAndWrittenBackKeepsThatView()
         {
@@ -22,6 +31,27 @@ namespace GIS.Tests
                     map.CurScale = map.CurScale;
                     Assert.Equal(zoom, map.Zoom);
                 }
+            }
+        }
+
+        [Fact]
+        public void ABoxDraggedWithTheLeftButtonInZoomWindowModeZoomsTheWebMapOntoItWithoutPanning()
+        {
+            using (var map = new GoogleMapsControl { Width = 800, Height = 600, Position = new PointLatLng(55.755, 37.6), Zoom = 12 })
+            {
+                map.MouseLeftType = GIS_MouseType.GIS_MouseTypeZoomWindow;
+                double lat, lon;
+                map.Dev2Geo(500, 400, out lat, out lon);
+
+                Mouse(map, "OnMouseDown", 400, 300);
+                Mouse(map, "OnMouseMove", 500, 380);
+                Mouse(map, "OnMouseMove", 600, 500);
+                Mouse(map, "OnMouseUp", 600, 500);
+
+                // A box of 200 by 200 pixels in a view of 800 by 600 fits one level closer; the view is centred on the box.
+                Assert.Equal(13, map.Zoom);
+                Assert.InRange(map.Position.Lat, lat - 0.0001, lat + 0.0001);
+                Assert.InRange(map.Position.Lng, lon - 0.0001, lon + 0.0001);
             }
         }
     }
