@@ -912,52 +912,53 @@ namespace ZalbeNex.GIS.GoogleMaps
 
 		/// <summary>
 		/// Maps a scale denominator onto a tile zoom level, where each level doubles the scale:
-		/// 3000 gives 16, 100000 gives 11. Anything under 250, including zero and negative values,
-		/// gives 20. Values of 32768000 and above give 2, the widest level the map allows.
+		/// 3000 gives 16, 100000 gives 11. From level 20 to 11 a level's band ends at the scale
+		/// that level reads as. Anything up to 250, including zero and negative values, gives 20.
+		/// Values of 32768000 and above give 2, the widest level the map allows.
 		/// </summary>
 		private static double ConvertToGoogleZoomLevel(double zoom)
 		{
-			if (zoom < 250)
+			if (zoom <= 250)
 			{
 				return 20;
 			}
-			if ((zoom >= 250) && (zoom < 500))
+			if ((zoom > 250) && (zoom <= 500))
 			{
 				return 19;
 			}
-			if ((zoom >= 500) && (zoom < 1000))
+			if ((zoom > 500) && (zoom <= 1000))
 			{
 				return 18;
 			}
-			if ((zoom >= 1000) && (zoom < 2000))
+			if ((zoom > 1000) && (zoom <= 2500))
 			{
 				return 17;
 			}
-			if ((zoom >= 2000) && (zoom < 4000))
+			if ((zoom > 2500) && (zoom <= 4000))
 			{
 				return 16;
 			}
-			if ((zoom >= 4000) && (zoom < 8000))
+			if ((zoom > 4000) && (zoom <= 8000))
 			{
 				return 15;
 			}
-			if ((zoom >= 8000) && (zoom < 16000))
+			if ((zoom > 8000) && (zoom <= 16000))
 			{
 				return 14;
 			}
-			if ((zoom >= 16000) && (zoom < 32000))
+			if ((zoom > 16000) && (zoom <= 34000))
 			{
 				return 13;
 			}
-			if ((zoom >= 32000) && (zoom < 64000))
+			if ((zoom > 34000) && (zoom <= 66000))
 			{
 				return 12;
 			}
-			if ((zoom >= 64000) && (zoom < 128000))
+			if ((zoom > 66000) && (zoom <= 132000))
 			{
 				return 11;
 			}
-			if ((zoom >= 128000) && (zoom < 256000))
+			if ((zoom > 132000) && (zoom < 256000))
 			{
 				return 10;
 			}
@@ -994,8 +995,8 @@ namespace ZalbeNex.GIS.GoogleMaps
 
 		/// <summary>
 		/// Reverse of ConvertToGoogleZoomLevel, from tile zoom to scale denominator. Only whole
-		/// levels 0 to 20 match an entry; any other value gives 1000000. A round trip does not
-		/// always return the same number: 17 gives 2500, and 2500 maps back to 16.
+		/// levels 0 to 20 match an entry; any other value gives 1000000. A round trip returns the
+		/// same level from 2 to 20: 17 gives 2500, and 2500 maps back to 17.
 		/// </summary>
 		private static double ConvertToScoutZoomLevel(double zoom)
 		{

@@ -16,7 +16,7 @@ namespace GIS.Tests
         }
 
         [Fact]
-        public void TheScaleReadOffAWideViewOfTheWebMapAndWrittenBackKeepsThatView()
+        public void TheScaleReadOffAViewOfTheWebMapAndWrittenBackKeepsThatView()
         {
             using (var map = new GoogleMapsControl { Width = 800, Height = 600, Position = new PointLatLng(55.755, 37.6), Zoom = 17 })
             {
@@ -25,7 +25,7 @@ namespace GIS.Tests
                 map.CurScale = map.CurScale;
                 Assert.Equal(3, map.Zoom);
 
-                foreach (var zoom in new[] { 2, 4, 5, 6, 7 })
+                foreach (var zoom in new[] { 2, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 })
                 {
                     map.Zoom = zoom;
                     map.CurScale = map.CurScale;
