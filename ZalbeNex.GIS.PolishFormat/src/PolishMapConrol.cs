@@ -392,9 +392,9 @@ namespace ZalbeNex.GIS.PolishFormat
             get
             {
                 // The getter maps the controller level to a scale value, and the setter maps a
-                // scale value back to a level. The round trip is not always exact. Level 3 gives
-                // 800, and 800 lies in [700,1000), so it maps back to level 4. With no controller
-                // the getter returns 0.
+                // scale value back to a level. The round trip is exact. Level 3 gives 800, and 800
+                // lies in (400,800], so it maps back to level 3. With no controller the getter
+                // returns 0.
                 var res = _polishMapWpfControl.MapController != null ? ConvertToScoutZoomLevel(_polishMapWpfControl.MapController.Zoom) : 0;
                 return res;
             }
@@ -835,69 +835,70 @@ namespace ZalbeNex.GIS.PolishFormat
         #endregion
         #region Static Methods
         /// <summary>
-        /// The bands are half-open, [lower, upper). For example, 5000 maps to 8 and 250 maps to 2.
-        /// Anything below 250, including negative values, maps to 1, and 430000 and above maps to
-        /// 29. The final return is reached only by NaN, because every comparison with NaN is false.
+        /// The bands are half-open, (lower, upper], and each ends at the scale its level reads as in
+        /// ConvertToScoutZoomLevel. For example, 5000 maps to 8 and 250 maps to 1. Anything up to
+        /// 250, including negative values, maps to 1, and anything above 430000 maps to 29. The
+        /// final return is reached only by NaN, because every comparison with NaN is false.
         /// </summary>
         private static double ConvertToGoogleZoomLevel(double zoom)
         {
-            if (zoom < 250)
+            if (zoom <= 250)
                 return 1;
-            if (zoom >= 250 && zoom < 400)
+            if (zoom > 250 && zoom <= 400)
                 return 2;
-            if (zoom >= 400 && zoom < 700)
+            if (zoom > 400 && zoom <= 800)
                 return 3;
-            if (zoom >= 700 && zoom < 1000)
+            if (zoom > 800 && zoom <= 1000)
                 return 4;
-            if (zoom >= 1000 && zoom < 1800)
+            if (zoom > 1000 && zoom <= 1800)
                 return 5;
-            if (zoom >= 1800 && zoom < 2500)
+            if (zoom > 1800 && zoom <= 2500)
                 return 6;
-            if (zoom >= 2500 && zoom < 4000)
+            if (zoom > 2500 && zoom <= 4000)
                 return 7;
-            if (zoom >= 4000 && zoom < 6000)
+            if (zoom > 4000 && zoom <= 6000)
                 return 8;
-            if (zoom >= 6000 && zoom < 8000)
+            if (zoom > 6000 && zoom <= 8000)
                 return 9;
-            if (zoom >= 8000 && zoom < 10000)
+            if (zoom > 8000 && zoom <= 10000)
                 return 10;
-            if (zoom >= 10000 && zoom < 12000)
+            if (zoom > 10000 && zoom <= 12000)
                 return 11;
-            if (zoom >= 12000 && zoom < 16000)
+            if (zoom > 12000 && zoom <= 16000)
                 return 12;
-            if (zoom >= 16000 && zoom < 20000)
+            if (zoom > 16000 && zoom <= 20000)
                 return 13;
-            if (zoom >= 20000 && zoom < 25000)
+            if (zoom > 20000 && zoom <= 25000)
                 return 14;
-            if (zoom >= 25000 && zoom < 30000)
+            if (zoom > 25000 && zoom <= 30000)
                 return 15;
-            if (zoom >= 30000 && zoom < 34000)
+            if (zoom > 30000 && zoom <= 34000)
                 return 16;
-            if (zoom >= 34000 && zoom < 43000)
+            if (zoom > 34000 && zoom <= 43000)
                 return 17;
-            if (zoom >= 43000 && zoom < 55000)
+            if (zoom > 43000 && zoom <= 55000)
                 return 18;
-            if (zoom >= 55000 && zoom < 66000)
+            if (zoom > 55000 && zoom <= 66000)
                 return 19;
-            if (zoom >= 66000 && zoom < 88000)
+            if (zoom > 66000 && zoom <= 88000)
                 return 20;
-            if (zoom >= 88000 && zoom < 110000)
+            if (zoom > 88000 && zoom <= 110000)
                 return 21;
-            if (zoom >= 110000 && zoom < 132000)
+            if (zoom > 110000 && zoom <= 132000)
                 return 22;
-            if (zoom >= 132000 && zoom < 160000)
+            if (zoom > 132000 && zoom <= 160000)
                 return 23;
-            if (zoom >= 160000 && zoom < 200000)
+            if (zoom > 160000 && zoom <= 200000)
                 return 24;
-            if (zoom >= 200000 && zoom < 250000)
+            if (zoom > 200000 && zoom <= 250000)
                 return 25;
-            if (zoom >= 250000 && zoom < 310000)
+            if (zoom > 250000 && zoom <= 310000)
                 return 26;
-            if (zoom >= 310000 && zoom < 375000)
+            if (zoom > 310000 && zoom <= 375000)
                 return 27;
-            if (zoom >= 375000 && zoom < 430000)
+            if (zoom > 375000 && zoom <= 430000)
                 return 28;
-            if (zoom >= 430000)
+            if (zoom > 430000)
             {
                 return 29;
             }
