@@ -234,7 +234,7 @@ namespace ZalbeNex.GIS.Controls.Forms
 
         /// <summary>
         /// A new canvas is built on each redraw from _points; the parameter is not read. The canvas
-        /// is handed to the map only inside the point loop, so with no points it is never set.
+        /// is handed to the map after the point loop, so with no points an empty one is set.
         /// </summary>
         private void WpfDrawMeasureRoute(List<RoutePoint> routePoints)
         {
@@ -274,8 +274,8 @@ namespace ZalbeNex.GIS.Controls.Forms
                         Margin = new Thickness(x - 4, y - 4, 0, 0)
                     };
                 canvas.Children.Add(markEllipse);
-                ((IWpfMapControl) _mapControl).SetMarkLayer(canvas);
             }
+            ((IWpfMapControl) _mapControl).SetMarkLayer(canvas);
         }
     }
 }
