@@ -1110,6 +1110,7 @@ namespace ZalbeNex.GIS.CityGuide
 
             if (e.Button == MouseButtons.Right)
             {
+                _rightMouseDown = false;
                 if (MouseAction != null)
                 {
                     MouseAction(this, new MouseActionEventArgs(GIS_MouseAction.GIS_RButtonUp, e.X, e.Y));
