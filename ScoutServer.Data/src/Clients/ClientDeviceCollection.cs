@@ -78,11 +78,11 @@ namespace ScoutServer.Data.Clients
         /// </summary>
         public void Delete(string id)
         {
-            int index = FindIndex(id);
-
-            if (index >= 0)
+            lock (SyncRoot)
             {
-                lock (SyncRoot)
+                int index = FindIndex(id);
+
+                if (index >= 0)
                 {
                     RemoveAt(index);
                 }
