@@ -31,7 +31,7 @@ namespace ScoutServer.Data.Databases
         /// <summary>
         /// Запись информации о рекордер-мониторинге
         /// </summary>
-        public const string InsertRecorderInfoQuery = "INSERT INTO RECORDER_INFO (TERMINAL_ID, RECORD_DAY, BEGIN_DT, END_DT, BEGIN_IDX, END_IDX, STATE) VALUES (@TERMINAL_ID, @RECORD_DAY, @BEGIN_DT, @END_DT, @BEGIN_IDX, @END_IDX, @STATE);";
+        public const string InsertRecorderInfoQuery = "INSERT INTO RECORDER_INFO (TERMINAL_ID, RECORD_DAY, BEGIN_DT, END_DT, BEGIN_IDX, END_IDX, STATE) VALUES (@TERMINAL_ID, @RECORD_DAY, @BEGIN_DT, @END_DT, @BEGIN_IDX, @END_IDX, @STATE) RETURNING RECORDER_INFO_ID;";
 
         /// <summary>
         /// Получить id последней записи о трекинге
@@ -74,7 +74,7 @@ namespace ScoutServer.Data.Databases
         /// Записать информацию о рекордер-мониторинге
         /// </summary>
         public const string InsertRecorderDataQuery = "INSERT INTO RECORDER_DATA (RECORDER_INFO_ID, DATE_TIME, LAT, LON, SPEED, COURSE, DIO, ADC0, ADC1, STAT0, STAT1, DATA) " +
-                                                      "VALUES (@RECORDER_INFO_ID, @DATE_TIME, @LAT, @LON, @SPEED, @COURSE, @DIO, @ADC0, @ADC1, @STAT0, @STAT1, @DATA);";
+                                                      "VALUES (@RECORDER_INFO_ID, @DATE_TIME, @LAT, @LON, @SPEED, @COURSE, @DIO, @ADC0, @ADC1, @STAT0, @STAT1, @DATA) RETURNING RECORDER_DATA_ID;";
 
         /// <summary>
         /// Получить id последней записи о блоке данных, принятых от рекордера
@@ -85,7 +85,7 @@ namespace ScoutServer.Data.Databases
         /// Записать информацию о трэкинге
         /// </summary>
         public const string InsertTrackInfoQuery = "INSERT INTO TRACK_INFO (TERMINAL_ID, RECORD_DAY, BEGIN_DT, END_DT, BEGIN_IDX, END_IDX) " +
-                                                   "VALUES (@TERMINAL_ID, @RECORD_DAY, @BEGIN_DT, @END_DT, @BEGIN_IDX, @END_IDX);";
+                                                   "VALUES (@TERMINAL_ID, @RECORD_DAY, @BEGIN_DT, @END_DT, @BEGIN_IDX, @END_IDX) RETURNING TRACK_INFO_ID;";
 
         /// <summary>
         /// Получить id последней записи о трэкинге
@@ -96,7 +96,7 @@ namespace ScoutServer.Data.Databases
         /// Записать информацию о блоке данных трэкинга
         /// </summary>
         public const string InsertTrackDataQuery = "INSERT INTO TRACK_DATA (TRACK_INFO_ID, DATE_TIME, LAT, LON, SPEED, COURSE, DIO, ADC0, ADC1, STAT0, STAT1, DATA) " +
-                                                   "VALUES (@TRACK_INFO_ID, @DATE_TIME, @LAT, @LON, @SPEED, @COURSE, @DIO, @ADC0, @ADC1, @STAT0, @STAT1, @DATA);";
+                                                   "VALUES (@TRACK_INFO_ID, @DATE_TIME, @LAT, @LON, @SPEED, @COURSE, @DIO, @ADC0, @ADC1, @STAT0, @STAT1, @DATA) RETURNING TRACK_DATA_ID;";
 
         /// <summary>
         /// Получить id последней записи о блоке данных, принятых от терминала
@@ -480,7 +480,7 @@ namespace ScoutServer.Data.Databases
                         {
                             cmd.Transaction = transaction;
                             cmd.CommandText = "INSERT INTO TERMINALS (SERIAL_ID, REPLICATOR_ID, PROTOCOL_ID, REG_DATE, PAY_DATE, GROUP_NAME,COMMENT, SIM_NO, GOS_NO, FIRM_ID, ENABLE_LOG, LAST_DATA_INDEX, LAST_DATE_TIME, USE_PASSWORD, PASSWRD) " +
-                                              "VALUES (@SERIAL_ID, @REPLICATOR_ID, @PROTOCOL_ID, @REG_DATE, @PAY_DATE, @GROUP_NAME,@COMMENT, @SIM_NO, @GOS_NO, @FIRM_ID, @ENABLE_LOG, @LAST_DATA_INDEX, @LAST_DATE_TIME, @USE_PASSWORD, @PASSWRD);";
+                                              "VALUES (@SERIAL_ID, @REPLICATOR_ID, @PROTOCOL_ID, @REG_DATE, @PAY_DATE, @GROUP_NAME,@COMMENT, @SIM_NO, @GOS_NO, @FIRM_ID, @ENABLE_LOG, @LAST_DATA_INDEX, @LAST_DATE_TIME, @USE_PASSWORD, @PASSWRD) RETURNING TERMINAL_ID;";
                             cmd.CommandType = CommandType.Text;
 
 
@@ -517,9 +517,7 @@ namespace ScoutServer.Data.Databases
                             cmd.Parameters[14].Value = terminal.Password;
 
                             // execute insert command
-                            cmd.ExecuteNonQuery();
-
-                            long id = GetId(cmd, "SELECT GEN_ID( TERMINAL_ID_SEQ, 0 ) FROM RDB$DATABASE;");
+                            long id = Convert.ToInt64(cmd.ExecuteScalar());
                             terminal.TerminalId = (int)id;
 
                             // set lasdata to terminal
@@ -719,9 +717,7 @@ namespace ScoutServer.Data.Databases
                             cmd.Parameters[4].Value = trackInfo.BeginIndex;
                             cmd.Parameters[5].Value = trackInfo.EndIndex;
 
-                            cmd.ExecuteNonQuery();
-
-                            long id = GetId(cmd, GetTrackInfoIdQuery);
+                            long id = Convert.ToInt64(cmd.ExecuteScalar());
                             
                             if (id == 0)
                                 throw new Exception("Ошибка при получении id track_info");
@@ -751,8 +747,7 @@ namespace ScoutServer.Data.Databases
             try
             {
                 DatabasePack point = trackInfo.Points[0];
-                InsertTrackDataPoint(cmd, trackInfo.TrackInfoId, point);
-                trackInfo.BeginIndex = GetId(cmd, GetTrackDataIdQuery);
+                trackInfo.BeginIndex = InsertTrackDataPoint(cmd, trackInfo.TrackInfoId, point);
 
                 if (trackInfo.Points.Count > 2)
                 {
@@ -764,8 +759,7 @@ namespace ScoutServer.Data.Databases
                 }
 
                 point = trackInfo.Points[trackInfo.Points.Count - 1];
-                InsertTrackDataPoint(cmd, trackInfo.TrackInfoId, point);
-                trackInfo.EndIndex = GetId(cmd, GetTrackDataIdQuery);
+                trackInfo.EndIndex = InsertTrackDataPoint(cmd, trackInfo.TrackInfoId, point);
                 UpdateTrackInfo(cmd, trackInfo);
             }
             catch (Exception x)
@@ -812,7 +806,8 @@ namespace ScoutServer.Data.Databases
         /// <param name="cmd"></param>
         /// <param name="id">id блока информации о данных</param>
         /// <param name="point">пакет данных</param>
-        private void InsertTrackDataPoint(FbCommand cmd, long id, DatabasePack point)
+        /// <returns>id записанного блока</returns>
+        private long InsertTrackDataPoint(FbCommand cmd, long id, DatabasePack point)
         {
             if (cmd.CommandText != InsertTrackDataQuery)
             {
@@ -846,7 +841,7 @@ namespace ScoutServer.Data.Databases
             cmd.Parameters[9].Value = point.STAT0;
             cmd.Parameters[10].Value = point.STAT1;
             cmd.Parameters[11].Value = point.Data;
-            cmd.ExecuteNonQuery();
+            return Convert.ToInt64(cmd.ExecuteScalar());
         }
 
         /// <summary>
@@ -931,7 +926,7 @@ namespace ScoutServer.Data.Databases
 
                             InsertRecorderInfo(cmd, recordInfo);
 
-                            long id = GetId(cmd, GetRecorderInfoIdQuery);
+                            long id = recordInfo.TrackInfoId;
 
                             if (id == 0)
                                 throw new Exception("Ошибка при получении id track_info");
@@ -980,17 +975,15 @@ namespace ScoutServer.Data.Databases
             if (points.Count > 0)
             {
                 DatabasePack point = points[0]; // first point
-                InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
-                ri.BeginIndex = GetId(cmd, GetRecorderDataIdQuery);
+                ri.BeginIndex = InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
 
                 if (points.Count > 1)
                 {
                     for (int i = 1; i < points.Count; i++)  // next points
                     {
                         point = points[i];
-                        InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
+                        ri.EndIndex = InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
                     }
-                    ri.EndIndex = GetId(cmd, GetRecorderDataIdQuery);
                 }
                 else
                 {
@@ -1015,8 +1008,8 @@ namespace ScoutServer.Data.Databases
                 if (ri.BeginIndex == 0)
                 {
                     point = points[0]; // first point
-                    InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
-                    ri.BeginIndex = GetId(cmd, GetRecorderDataIdQuery);
+                    ri.BeginIndex = InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
+                    ri.EndIndex = ri.BeginIndex;
                     ri.BeginDateTime = point.DateTime;
                     offset = 1;
                 }
@@ -1024,11 +1017,10 @@ namespace ScoutServer.Data.Databases
                 for (int i = offset; i < points.Count; i++)  // next points
                 {
                     point = points[i];
-                    InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
+                    ri.EndIndex = InsertRecorderDataPoint(cmd, ri.TrackInfoId, point);
                 }
 
                 point = points[points.Count - 1];
-                ri.EndIndex = GetId(cmd, GetRecorderDataIdQuery);
                 ri.EndDateTime = point.DateTime;
             }
         }
@@ -1097,7 +1089,8 @@ namespace ScoutServer.Data.Databases
         /// <param name="cmd"></param>
         /// <param name="recorderId">id блока информации о данных</param>
         /// <param name="point">пакет данных</param>
-        private void InsertRecorderDataPoint(FbCommand cmd, long recorderId, DatabasePack point)
+        /// <returns>id записанного блока</returns>
+        private long InsertRecorderDataPoint(FbCommand cmd, long recorderId, DatabasePack point)
         {
             if (cmd.CommandText != InsertRecorderDataQuery)
             {
@@ -1131,7 +1124,7 @@ namespace ScoutServer.Data.Databases
             cmd.Parameters[9].Value = point.STAT0;
             cmd.Parameters[10].Value = point.STAT1;
             cmd.Parameters[11].Value = point.Data;
-            cmd.ExecuteNonQuery();
+            return Convert.ToInt64(cmd.ExecuteScalar());
         }
 
         /// <summary>
@@ -1210,9 +1203,7 @@ namespace ScoutServer.Data.Databases
             cmd.Parameters[4].Value = ri.BeginIndex;
             cmd.Parameters[5].Value = ri.EndIndex;
             cmd.Parameters[6].Value = (short)ri.State;
-            cmd.ExecuteNonQuery();
-
-            ri.TrackInfoId = GetId(cmd, GetRecorderInfoIdQuery);
+            ri.TrackInfoId = Convert.ToInt64(cmd.ExecuteScalar());
         }
 
         /// <summary>
@@ -1405,9 +1396,7 @@ namespace ScoutServer.Data.Databases
             cmd.Parameters[4].Value = trackInfo.BeginIndex;
             cmd.Parameters[5].Value = trackInfo.EndIndex;
 
-            cmd.ExecuteNonQuery();
-
-            long id = GetId(cmd, GetTrackInfoIdQuery);
+            long id = Convert.ToInt64(cmd.ExecuteScalar());
             
             if (id == 0)
                 throw new Exception("Ошибка при получении id track_info");
