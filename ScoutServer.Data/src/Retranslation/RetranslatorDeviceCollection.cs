@@ -107,19 +107,17 @@ namespace ScoutServer.Data.Retranslation
         /// <param name="id">Идентификатор объекта</param>
         public void Delete(string id)
         {
-            // Получаем позицию объекта в списке
-            int index = FindIndex(id); 
-
-            // Удаляем объекта из списка, если он присутствует
-            if (index >= 0)
+            lock (SyncRoot)
             {
-				// FindIndex and RemoveAt take the lock separately, so the index can go stale if
-				// another thread changes the list in between.
-				lock (SyncRoot)
-				{
-					RemoveAt(index);
-				}
-            } // if
+                // Получаем позицию объекта в списке
+                int index = FindIndex(id);
+
+                // Удаляем объекта из списка, если он присутствует
+                if (index >= 0)
+                {
+                    RemoveAt(index);
+                } // if
+            }
         }
 
 
