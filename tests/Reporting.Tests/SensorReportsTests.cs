@@ -161,6 +161,51 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void ThePassengersReportCountsAnAnalogSensorsPassengersFromItsInput()
+        {
+            if (OwnProcess.Ran(this, nameof(ThePassengersReportCountsAnAnalogSensorsPassengersFromItsInput)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // three passengers in, one in each of three messages of the first analog input
+                track.Vehicle.Terminal.Profile.Sensors.Add(new PassengerSensor { SensorType = PassengerSensorType.Analog, Din = 0, CountSettings = PassengerSensorCountSettings.In });
+                track.Write(Enumerable.Range(0, 61).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(minute == 10 || minute == 20 || minute == 30 ? 1 : 0))).ToList());
+                var builder = track.Form.ReportManager.Reports.OfType<PassengersFlowReportBuilder>().Single();
+                var report = (PassengersFlowReportObject)FromItsWindow<PassengersFlowReportView>(track, builder, view => view.sensorsListView.Items[0].Checked = true);
+                Assert.Equal(3, report.PassengerSensorFormulars.Single().TotalPassengers);
+            }
+        }
+
+        [Fact]
+        public void ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages()
+        {
+            if (OwnProcess.Ran(this, nameof(ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // a passenger in on the first day, two more two days later; no message in between
+                var sensor = new PassengerSensor { SensorType = PassengerSensorType.Digital, Din = 3, CountSettings = PassengerSensorCountSettings.In };
+                track.Vehicle.Terminal.Profile.Sensors.Add(sensor);
+                var later = InputOn(minute => minute == 10 || minute == 20);
+                later.ForEach(point => point.DateTime = point.DateTime.AddDays(2));
+                track.Write(InputOn(minute => minute == 10).Concat(later).ToList());
+                var builder = track.Form.ReportManager.Reports.OfType<PassengersFlowReportBuilder>().Single();
+                var built = builder.Build(new PassengersFlowReportParams
+                    {
+                        Vehicle = track.Vehicle, BeginDateTime = TestTrack.Start.Date, EndDateTime = TestTrack.Start.Date.AddDays(3),
+                        Sensors = new List<PassengerSensor> { sensor }
+                    });
+                Assert.True(built.Status is FinishedReportStatus, built.Status.Message);
+                var days = ((PassengersFlowReportObject)built.ReportObject).PassengerSensorFormulars.Single().DayFormulars;
+                Assert.Equal(new[] { "10.05: 1", "12.05: 2" }, days.Select(day => day.Date.ToString("dd.MM") + ": " + day.PassengersCount));
+            }
+        }
+
+        [Fact]
         public void AFuelFlowSensorsCoefficientSetInTheSensorsWindowLetsTheFuelTankerReportBeBuilt()
         {
             if (OwnProcess.Ran(this, nameof(AFuelFlowSensorsCoefficientSetInTheSensorsWindowLetsTheFuelTankerReportBeBuilt)))

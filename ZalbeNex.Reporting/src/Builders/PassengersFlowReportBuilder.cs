@@ -87,7 +87,8 @@ namespace ZalbeNex.Reporting.Builders
 
                 var stop = ProcessPeriod((RouteStopPeriod)period, sensors);
                 // A stop that starts after the current day boundary closes the current group. The
-                // boundary moves forward by only one day, even if the stop is several days later.
+                // boundary moves forward to the day of the stop, even if the stop is several days
+                // later.
                 if (stop.BeginDateTime > dayPlusOne)
                 {
                     if (currentGroupedStop.DayStops.Count > 0)
@@ -96,8 +97,11 @@ namespace ZalbeNex.Reporting.Builders
                         groupedStopsCollection.Add(currentGroupedStop);
                     }
 
-                    currentDay = dayPlusOne;
-                    dayPlusOne = currentDay.AddDays(1);
+                    while (stop.BeginDateTime > dayPlusOne)
+                    {
+                        currentDay = dayPlusOne;
+                        dayPlusOne = currentDay.AddDays(1);
+                    }
                     currentGroupedStop = new DayGroupedStops
                     {
                         DayBegin = stop.BeginDateTime
@@ -145,9 +149,11 @@ namespace ZalbeNex.Reporting.Builders
                     foreach (var stops in dayGroupedStop.DayStops)
                     {
                        // Points can hold passengers both ways, so CalcDig reads only the DIG_IO
-                       // inputs through the digital sensor at Din, whatever the sensor type is set
-                       // to.
-                       totalPassengers += CalcDig(stops.Points, sensor);
+                       // inputs through the digital sensor at Din; an analog sensor's passengers
+                       // are read from its input at Din.
+                       totalPassengers += sensor.SensorType == PassengerSensorType.Analog
+                           ? ProceedPointsForSensor(stops.Points, sensor)
+                           : CalcDig(stops.Points, sensor);
                     }
                     var dayFormular = new PassengerSensorDayFormular()
                     {
@@ -155,10 +161,11 @@ namespace ZalbeNex.Reporting.Builders
                         PassengersCount = totalPassengers
                     };
                     // Converts the raw toggle count from CalcDig into passengers: 12 toggles give
-                    // 3 on a both-way sensor or 6 on a one-way sensor.
-                    if (sensor.CountSettings == PassengerSensorCountSettings.All)
+                    // 3 on a both-way sensor or 6 on a one-way sensor. Analog counts are
+                    // passengers already.
+                    if (sensor.SensorType == PassengerSensorType.Digital && sensor.CountSettings == PassengerSensorCountSettings.All)
                         dayFormular.PassengersCount = dayFormular.PassengersCount/4;
-                    else
+                    else if (sensor.SensorType == PassengerSensorType.Digital)
                         dayFormular.PassengersCount = dayFormular.PassengersCount/2;
                     formular.DayFormulars.Add(dayFormular);
                     formular.TotalPassengers += dayFormular.PassengersCount;
