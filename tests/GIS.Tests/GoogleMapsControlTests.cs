@@ -1,20 +1,14 @@
-using System.Reflection;
 using System.Windows.Forms;
 using GMap.NET;
 using Xunit;
 using ZalbeNex.GIS.GoogleMaps;
 using ZalbeNex.GIS.Interface;
+using static GIS.Tests.LeftButton;
 
 namespace GIS.Tests
 {
     public class GoogleMapsControlTests
     {
-        private static void Mouse(Control control, string method, int x, int y)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
-                           .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
         [Fact]
         public void TheScaleReadOffAViewOfTheWebMapAndWrittenBackKeepsThatView()
         {

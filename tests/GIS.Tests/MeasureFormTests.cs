@@ -1,20 +1,14 @@
-using System.Reflection;
 using System.Windows.Forms;
 using GMap.NET;
 using Xunit;
 using ZalbeNex.GIS.Controls.Forms;
 using ZalbeNex.GIS.GoogleMaps;
+using static GIS.Tests.LeftButton;
 
 namespace GIS.Tests
 {
     public class MeasureFormTests
     {
-        private static void Mouse(Control control, string method, int x, int y)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
-                           .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
         [Fact]
         public void TheRulerShowsTheDistanceBetweenTheTwoPointsClickedOnTheMapAndTakesNoneWhereTheMapIsDraggedToPanIt()
         {

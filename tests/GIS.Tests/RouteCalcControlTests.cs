@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Scout.Common.Libraries.MicrosoftUnity;
 using Unity;
@@ -11,17 +10,12 @@ using ZalbeNex.GIS.Controls;
 using ZalbeNex.GIS.Interface;
 using ZalbeNex.GIS.Maps;
 using ZalbeNex.Routes;
+using static GIS.Tests.LeftButton;
 
 namespace GIS.Tests
 {
     public class RouteCalcControlTests
     {
-        private static void Mouse(Control control, string method, int x, int y)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
-                           .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
         [Fact]
         public void WithTheStartFlagPickedAClickOnTheWebMapPlacesTheStartThereAndADragThatPansTheMapPlacesNone()
         {
