@@ -213,6 +213,47 @@ namespace Reporting.Tests
             }
         }
 
+        [Fact]
+        public void TheDrivingStyleViewAddsAProfileToParametersGivenWithoutAProfileList()
+        {
+            if (OwnProcess.Ran(this, nameof(TheDrivingStyleViewAddsAProfileToParametersGivenWithoutAProfileList)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                var manager = track.Form.ReportManager;
+                manager.GeoZoneGroups = new List<GeoZoneGroup>
+                    {
+                        new GeoZoneGroup { Id = 1, Name = "Fields", Visible = 1, GeoZones = new List<GeoZone> { Across(7, "Field", 4.5, 9.5) } }
+                    };
+                // the new profile's editor takes all the program's zones
+                Action<Form> takeAllZones = form =>
+                    {
+                        if (form is DrivingStyleProfileEditor)
+                        {
+                            ((Button)form.Controls.Find("addAllButton", true).Single()).PerformClick();
+                            ((Button)form.Controls.Find("okButton", true).Single()).PerformClick();
+                        }
+                        else
+                        {
+                            form.Close();
+                        }
+                    };
+                using (new Dialogs(takeAllZones, typeof(ReportWizardForm)))
+                using (var wizard = new ReportWizardForm(manager, manager.Reports.OfType<DrivingStyleReportBuilder>().Single()))
+                {
+                    var view = Assert.IsType<DrivingStyleReportView>(wizard.View);
+                    wizard.Show();
+                    var options = new DrivingStyleReportParams { Profiles = null };
+                    view.Options = options;
+
+                    ((ToolStrip)view.Controls.Find("radCommandBar1", true).Single()).Items[0].PerformClick();
+                    Assert.Equal(new[] { "Профиль #1" }, options.Profiles.Select(profile => profile.Name));
+                }
+            }
+        }
+
         /// <summary>
         /// The fuel control module's report, as the report manager lists it once the module is licensed, in its
         /// parameters window with the vehicle chosen in the window's tree.

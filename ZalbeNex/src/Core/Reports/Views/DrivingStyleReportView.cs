@@ -71,11 +71,12 @@ namespace ZalbeNex.Core.Reports.Views
 		    satisfactorilyRequirement.Value = (decimal)_reportOptions.RequirementSatisfactorily / 100;
 
             // The grid is cleared before refilling so a repeated call does not duplicate rows.
-            // Null Profiles leaves the grid empty.
+            // Null Profiles gets an empty list, which leaves the grid empty and takes the profiles added.
             profilesGrid.Rows.Clear();
-            if (_reportOptions.Profiles != null)
-                foreach (DrivingStyleReportProfile profile in _reportOptions.Profiles)
-                    AddProfile(profile);
+            if (_reportOptions.Profiles == null)
+                _reportOptions.Profiles = new List<DrivingStyleReportProfile>();
+            foreach (DrivingStyleReportProfile profile in _reportOptions.Profiles)
+                AddProfile(profile);
 
             _isInit = false;
         }
