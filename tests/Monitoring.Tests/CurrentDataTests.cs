@@ -64,6 +64,25 @@ namespace Monitoring.Tests
         }
 
         [Fact]
+        public void ARowChosenInAGroupsTabSelectsItsVehicle()
+        {
+            if (OwnProcess.Ran(this, nameof(ARowChosenInAGroupsTabSelectsItsVehicle)))
+            {
+                return;
+            }
+            using (var world = new TestWorld())
+            {
+                var form = world.Run();
+                var west = (Table)TestWorld.CurrentData(form).tab.TabPages.Cast<System.Windows.Forms.TabPage>().Single(p => p.Text == "West").Controls[0];
+                Vehicle selected = null;
+                form.OnSelectedVehicleChanged += (sender, vehicle) => selected = vehicle;
+
+                west.Rows[0].Selected = true;
+                Assert.Same(form.Vehicles.GetByGosNo("B456CD"), selected);
+            }
+        }
+
+        [Fact]
         public void TheMapDrawsAVehicleOfTheTabShownAtItsPositionWithItsIconAtTheSettingsScale()
         {
             if (OwnProcess.Ran(this, nameof(TheMapDrawsAVehicleOfTheTabShownAtItsPositionWithItsIconAtTheSettingsScale)))

@@ -326,15 +326,15 @@ namespace ZalbeNex.Core.CurrentData
                 return;
             }
 
-            // Subscribers receive the row's index in the main grid. If the row came from a group
-            // tab and is not in that grid, IndexOf gives -1.
+            // Subscribers receive the index of the row's vehicle in the main grid. A group tab has
+            // rows of its own, so its row is found there by the vehicle.
             _currentRow = ((Table)sender).TableModel.Rows[indicies[0]];
 
             var ev = SelectedRowChanged;
 
             if (ev != null)
             {
-                ev(grid.TableModel.Rows.IndexOf(_currentRow));
+                ev(grid.TableModel.Rows.IndexOf(grid.TableModel.Rows.Cast<Row>().FirstOrDefault(row => row.Tag == _currentRow.Tag)));
             }
         }
 
