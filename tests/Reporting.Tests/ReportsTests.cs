@@ -318,10 +318,15 @@ namespace Reporting.Tests
                 Assert.Equal(new[] { "Fuel", "Speed" }, panes.Select(pane => pane.Title.Text));
                 var views = panes.Select(pane => new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max, pane.YAxis.Scale.Min, pane.YAxis.Scale.Max }).ToList();
 
-                // zoomed in to a fifth of each pane's view about its middle, then out to three times that
+                // zoomed in to a fifth of each pane's view about its middle, then out to three times that, each zoom
+                // redrawing the graphs
                 var buttons = graphs.Controls.OfType<ToolStrip>().Single().Items;
+                var redrawn = 0;
+                graphs.GraphControl.Invalidated += (sender, e) => redrawn++;
                 buttons["tbtnZoomIn"].PerformClick();
+                var zoomedIn = redrawn;
                 buttons["tbtnZoomOut"].PerformClick();
+                Assert.Equal(new[] { true, true }, new[] { zoomedIn > 0, redrawn > zoomedIn });
                 for (int i = 0; i < panes.Count; i++)
                 {
                     var view = views[i];

@@ -57,6 +57,7 @@ namespace ZalbeNex.Core.Reports.Forms
                 graph.MasterPane.PaneList[i].YAxis.Scale.Min = y - yd;
             }
             graph.AxisChange();  
+            graph.Invalidate();
         }
 
         private void tbtnZoomOut_Click(object sender, EventArgs e)
@@ -79,6 +80,7 @@ namespace ZalbeNex.Core.Reports.Forms
                 graph.MasterPane.PaneList[i].YAxis.Scale.Min = y - yd;
             }
             graph.AxisChange();  
+            graph.Invalidate();
         }
         #endregion
         #region ToolBar button listeners
