@@ -419,8 +419,6 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                         for (j2 = i; j2 > 0; j2--)
                         {
                             if (!chart.DataSets[j2].Graphs[0].Visible) break;
-
-                            break;
                         }
                         
                         if (i - j2 == 0) continue;
