@@ -57,6 +57,26 @@ namespace RouteControl.Tests
             return ((RouteControlReportObject)viewer.ReportResult.ReportObject).DayReports.Single();
         }
 
+        /// <summary>
+        /// The route control's formular of A123BC, whose last point, now, is in A past its middle at the speed given
+        /// (standing: its engine on, a pause).
+        /// </summary>
+        private static VehicleControlFormular InZoneA(TestTrack track, double speed, out RouteManager manager)
+        {
+            track.Vehicle.Terminal.LastPoint = new RoutePoint { DateTime = DateTime.Now, Lat = 55.0, Lon = 37.0 + 5.2 * TestRoute.Km, Speed = speed };
+            track.Vehicle.RegNumber = "A123BC";
+            manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
+            return (VehicleControlFormular)manager.ControlFormulars.Single();
+        }
+
+        /// <summary>
+        /// A tick of the control thread.
+        /// </summary>
+        private static void Tick(RouteManager manager)
+        {
+            typeof(RouteManager).GetMethod("HandleRoutes", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager, new object[] { DateTime.Now });
+        }
+
         [Fact]
         public void TheDayOfAVehicleOnItsRouteMarksEachZonePassedOnTimeAndTheOneItReachedLateLate()
         {
@@ -172,6 +192,27 @@ namespace RouteControl.Tests
                 Assert.Equal(new[] { "A123BC", "A" }, new[] { arrival.Name, arrival.Plan });
                 // taken up on the route where it stands: the route's point nearest to it, the 5th km
                 Assert.InRange(formular.WayPoint.Value.Distance, 4.9, 5.1);
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AVehicleOnItsRouteWhoseFormularHasNoIssueIsStillReportedArrivedAtItsZone()
+        {
+            if (OwnProcess.Ran(this, nameof(AVehicleOnItsRouteWhoseFormularHasNoIssueIsStillReportedArrivedAtItsZone)))
+            {
+                return;
+            }
+            var now = DateTime.Now;
+            using (var track = new TestTrack())
+            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
+            {
+                RouteManager manager;
+                var formular = InZoneA(track, 60, out manager);
+                formular.CurrentIssue = null;
+                Tick(manager);
+
+                Assert.Equal("A", formular.ControlMessages.Single(m => m.Step == RouteControlStep.Arrived).Plan);
                 manager.Dispose();
             }
         }
