@@ -218,6 +218,29 @@ namespace RouteControl.Tests
         }
 
         [Fact]
+        public void AVehicleOnItsRoutePastItsIssuesBreakTimeHasTheBreakAmongTheIssuesEvents()
+        {
+            if (OwnProcess.Ran(this, nameof(AVehicleOnItsRoutePastItsIssuesBreakTimeHasTheBreakAmongTheIssuesEvents)))
+            {
+                return;
+            }
+            var now = DateTime.Now;
+            using (var track = new TestTrack())
+            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
+            {
+                RouteManager manager;
+                var formular = InZoneA(track, 60, out manager);
+                formular.CurrentIssue.BreakDateTime = now.AddMinutes(-1);
+                Tick(manager);
+
+                // 2: the break, at its time
+                var pause = formular.CurrentIssue.Events.Single();
+                Assert.Equal(new object[] { 2, now.AddMinutes(-1) }, new object[] { pause.Code, pause.Time });
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute()
         {
             if (OwnProcess.Ran(this, nameof(TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute)))

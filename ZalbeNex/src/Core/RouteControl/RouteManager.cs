@@ -905,9 +905,9 @@ namespace ZalbeNex.Core.RouteControl
 
         private static RouteControlStep CheckRouteBreakTime(Issue issue, DateTime dt, RouteControlStep step)
         {
-            // No issue, or any break time already present, returns the step unchanged, so the
-            // OnRoute→OnPause branch below, which needs a BreakDateTime, never records event 2.
-            if (issue == null || issue.BreakDateTime.HasValue)
+            // No issue, or no break time, returns the step unchanged: the OnRoute→OnPause branch
+            // below, which records event 2, needs a BreakDateTime.
+            if (issue == null || !issue.BreakDateTime.HasValue)
             {
                 return step;
             }
