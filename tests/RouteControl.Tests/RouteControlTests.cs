@@ -241,6 +241,30 @@ namespace RouteControl.Tests
         }
 
         [Fact]
+        public void AVehicleStandingOnItsRouteForMoreThanFiveMinutesIsReportedStandingTickAfterTick()
+        {
+            if (OwnProcess.Ran(this, nameof(AVehicleStandingOnItsRouteForMoreThanFiveMinutesIsReportedStandingTickAfterTick)))
+            {
+                return;
+            }
+            var now = DateTime.Now;
+            using (var track = new TestTrack())
+            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
+            {
+                RouteManager manager;
+                var formular = InZoneA(track, 0, out manager);
+                // last seen moving 6 minutes ago
+                formular.VelocityControlTime = now.AddMinutes(-6);
+                Tick(manager);
+                formular.ControlMessages.Clear();
+                Tick(manager);
+
+                Assert.Single(formular.ControlMessages, m => m.Step == RouteControlStep.Standing);
+                manager.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute()
         {
             if (OwnProcess.Ran(this, nameof(TheRoutesWindowGivesARouteAMonthsTimetableAndTheRouteControlPutsTheVehicleOnTheRoute)))

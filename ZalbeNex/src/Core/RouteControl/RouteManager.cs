@@ -643,7 +643,7 @@ namespace ZalbeNex.Core.RouteControl
                 else
                 {
                     // Speed at or below epsilon is treated as standing still, but it is only
-                    // reported once the last velocity check is more than 5 minutes old.
+                    // reported once the vehicle was last seen moving more than 5 minutes ago.
                     if (vehicleFormular.VelocityControlTime + TimeSpan.FromMinutes(5.0) < DateTime.Now)
                     {
                         TimeSpan t = DateTime.Now - vehicleFormular.ControlTimeStart;
@@ -674,9 +674,12 @@ namespace ZalbeNex.Core.RouteControl
                     vehicleFormular.ControlZone.IsNow = true;
                 }
             }
-            // Refreshed on every tick, so the standing check above measures from the previous tick
-            // rather than from when the vehicle stopped.
-            vehicleFormular.VelocityControlTime = DateTime.Now;
+            // Refreshed only while the vehicle moves, so the standing check above measures from
+            // when it stopped.
+            if (vehicle.Speed > double.Epsilon)
+            {
+                vehicleFormular.VelocityControlTime = DateTime.Now;
+            }
             // The previous point only advances while on route, so a paused vehicle keeps comparing
             // against its last on-route point.
             if (vehicleFormular.ControlStep == RouteControlStep.OnRoute)
