@@ -317,7 +317,7 @@ namespace ZalbeNex.GIS.CityGuide
                 if (_beginZoomPoint != Point.Empty)
                 {
                     // Увеличение области по прямоугольному выделению
-                    if (_rightMouseDown || (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow))
+                    if (_rightMouseDown || (_leftMouseDown && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow || _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
                     {
                         Point curMousePoint = PointToClient(MousePosition);
                         // The rectangle is normalized so dragging in any direction works. Example:
@@ -1209,6 +1209,8 @@ namespace ZalbeNex.GIS.CityGuide
             if (((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove)
                  ||
                  (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
+                 ||
+                 (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow)
                  ||
                  (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow)))
             {
