@@ -185,6 +185,7 @@ namespace ZalbeNex.GIS.PolishFormat
 
                 if ((_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeMove) ||
                     (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow) ||
+                    (_leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow) ||
                     (_rightMouseDown && _mouseRightType == GIS_MouseType.GIS_MouseTypeZoomWindow))
                 {
                     var point = new Point(e.x, e.y);
@@ -762,8 +763,8 @@ namespace ZalbeNex.GIS.PolishFormat
             if (_beginZoomPoint != Point.Empty)
             {
                 // && binds tighter than ||. The rectangle is drawn while the right button is down
-                // in any mode, or while the left button is down in select-window mode.
-                if (_rightMouseDown || _leftMouseDown && _mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow)
+                // in any mode, or while the left button is down in select-window or zoom-window mode.
+                if (_rightMouseDown || _leftMouseDown && (_mouseLeftType == GIS_MouseType.GIS_MouseTypeSelectWindow || _mouseLeftType == GIS_MouseType.GIS_MouseTypeZoomWindow))
                 {
 
                     var curMousePos = PointToClient(MousePosition);
