@@ -8,6 +8,7 @@ using Scout.Common.Libraries.MicrosoftUnity;
 using Unity;
 using Xunit;
 using ZalbeNex.ClientAccessService.SystemTables;
+using ZalbeNex.Data.Helpers;
 using ZalbeNex.GIS;
 using ZalbeNex.GIS.Controls;
 using ZalbeNex.GIS.GoogleMaps;
@@ -136,6 +137,16 @@ namespace GIS.Tests
             // Nearer to the address.
             var metres = Scout.Common.Geo.GeoHelper.CalcStage(55.765, 37.600, 55.757, 37.613) * 1000;
             Assert.Equal(string.Format("Тверская ул., 1 ({0} м)", metres.ToString("##0")), gis.GetPointAddress(55.765, 37.600, false));
+        }
+
+        [Theory]
+        [InlineData(5)]
+        [InlineData(6)]
+        public void TheIngitMapsFrameSouthOfTheEquatorHoldsThePointsItShows(int version)
+        {
+            var ingit = new IngitMapControl(null, version);
+            ingit.SetGeoCenter(-33.92, 18.42);
+            Assert.True(GisHelper.CheckPointInMap(ingit, -33.92, 18.42));
         }
 
         [Fact]

@@ -151,12 +151,11 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             result.EastLon = ((double[]) paGeoFrame)[2];
             result.SouthLat = ((double[]) paGeoFrame)[3];
 
-            // Negative values from the control are shifted into a 0..360 longitude range, and
-            // latitude into 0..180, before ordering; e.g. a west edge of -10 becomes 350.
+            // Negative longitudes from the control are shifted into a 0..360 range before ordering;
+            // e.g. a west edge of -10 becomes 350. Latitudes keep the control's signed degrees,
+            // which the points tested against the frame have.
             result.WestLon = ConvertLon(result.WestLon);
             result.EastLon = ConvertLon(result.EastLon);
-            result.SouthLat = ConvertLat(result.SouthLat);
-            result.NorthLat = ConvertLat(result.NorthLat);
 
             // After the shift the corners may arrive reversed, so the bounds are swapped to keep
             // WestLon <= EastLon for range queries built from them.
@@ -689,17 +688,6 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             // ToString uses the current culture, so a decimal comma is turned into a point for use
             // in SQL text; e.g. "47,5" becomes "47.5". Group separators are not handled.
             return aVal.ToString().Replace(",", ".");
-        }
-
-        private static double ConvertLat(double value)
-        {
-            if (value < 0)
-            {
-                // Maps a negative latitude v to 180 + v, so -30 becomes 150; non-negative values
-                // pass unchanged.
-                return (90 + (90 + value));
-            }
-            return value;
         }
 
         private static double ConvertLon(double value)

@@ -179,9 +179,9 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         }
 
         /// <summary>
-        /// The control returns the frame as {west, north, east, south}. Negative values are shifted
-        /// into 0..180 for latitude and 0..360 for longitude. Each pair is then ordered so that
-        /// West &lt;= East and South &lt;= North.
+        /// The control returns the frame as {west, north, east, south}. Negative longitudes are
+        /// shifted into 0..360; latitudes keep the control's signed degrees. Each pair is then
+        /// ordered so that West &lt;= East and South &lt;= North.
         /// </summary>
         public GeoFrame GetGeoFrame()
         {
@@ -201,8 +201,6 @@ namespace ZalbeNex.GIS.Ingit.GWX6
 
             geoFrame.WestLon = ConvertLon(geoFrame.WestLon);
             geoFrame.EastLon = ConvertLon(geoFrame.EastLon);
-            geoFrame.SouthLat = ConvertLat(geoFrame.SouthLat);
-            geoFrame.NorthLat = ConvertLat(geoFrame.NorthLat);
 
             // After the shift a frame that crossed zero can come out reversed, so the bounds are
             // swapped to keep min before max.
@@ -726,16 +724,6 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             // a dot so that decimal-comma cultures produce SQL-style numbers. For example, "55,75"
             // becomes "55.75".
             return aVal.ToString().Replace(",", ".");
-        }
-
-        private static double ConvertLat(double value)
-        {
-            if (value < 0)
-            {
-                // Negative values are mapped by adding 180. For example, -10 becomes 170.
-                return 90 + (90 + value);
-            }
-            return value;
         }
 
         private static double ConvertLon(double value)
