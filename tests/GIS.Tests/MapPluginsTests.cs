@@ -149,6 +149,18 @@ namespace GIS.Tests
             Assert.True(GisHelper.CheckPointInMap(ingit, -33.92, 18.42));
         }
 
+        [Theory]
+        [InlineData(5)]
+        [InlineData(6)]
+        public void TheIngitMapsFrameAcrossTheZeroMeridianHoldsThePointsItShowsAndNotTheOtherSideOfTheGlobe(int version)
+        {
+            var ingit = new IngitMapControl(null, version);
+            ingit.SetGeoCenter(51.51, -0.01);
+            Assert.True(GisHelper.CheckPointInMap(ingit, 51.51, -0.01));
+            Assert.True(GisHelper.CheckPointInMap(ingit, 51.51, 0.01));
+            Assert.False(GisHelper.CheckPointInMap(ingit, 51.51, 90));
+        }
+
         [Fact]
         public void TheResidentMapsSettingsAreSavedAndLoadedBackTheirNetModeByNameAndAnUnknownModeOrNoFileGivesTheDefaults()
         {

@@ -151,14 +151,16 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             result.EastLon = ((double[]) paGeoFrame)[2];
             result.SouthLat = ((double[]) paGeoFrame)[3];
 
-            // Negative longitudes from the control are shifted into a 0..360 range before ordering;
-            // e.g. a west edge of -10 becomes 350. Latitudes keep the control's signed degrees,
-            // which the points tested against the frame have.
-            result.WestLon = ConvertLon(result.WestLon);
-            result.EastLon = ConvertLon(result.EastLon);
+            // The frame keeps the control's signed degrees, which the points tested against it
+            // have. Only an east edge past the 180th meridian, negative and so west of the west
+            // edge, is shifted into 180..360; e.g. an east edge of -170 becomes 190.
+            if (result.EastLon < result.WestLon)
+            {
+                result.EastLon = ConvertLon(result.EastLon);
+            }
 
-            // After the shift the corners may arrive reversed, so the bounds are swapped to keep
-            // WestLon <= EastLon for range queries built from them.
+            // Corners that still arrive reversed are swapped to keep WestLon <= EastLon for range
+            // queries built from them.
             if (result.WestLon > result.EastLon)
             {
                 double tmp = result.EastLon;

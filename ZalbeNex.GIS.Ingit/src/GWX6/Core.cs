@@ -179,9 +179,9 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         }
 
         /// <summary>
-        /// The control returns the frame as {west, north, east, south}. Negative longitudes are
-        /// shifted into 0..360; latitudes keep the control's signed degrees. Each pair is then
-        /// ordered so that West &lt;= East and South &lt;= North.
+        /// The control returns the frame as {west, north, east, south}, kept in its signed degrees;
+        /// only an east edge past the 180th meridian (negative, west of the west edge) is shifted
+        /// into 180..360. Each pair is then ordered so that West &lt;= East and South &lt;= North.
         /// </summary>
         public GeoFrame GetGeoFrame()
         {
@@ -199,11 +199,12 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             geoFrame.EastLon = arrGeoF[2];
             geoFrame.SouthLat = arrGeoF[3];
 
-            geoFrame.WestLon = ConvertLon(geoFrame.WestLon);
-            geoFrame.EastLon = ConvertLon(geoFrame.EastLon);
+            if (geoFrame.EastLon < geoFrame.WestLon)
+            {
+                geoFrame.EastLon = ConvertLon(geoFrame.EastLon);
+            }
 
-            // After the shift a frame that crossed zero can come out reversed, so the bounds are
-            // swapped to keep min before max.
+            // Corners that still come out reversed are swapped to keep min before max.
             if (geoFrame.WestLon > geoFrame.EastLon)
             {
                 double tmp = geoFrame.EastLon;
