@@ -279,10 +279,10 @@ namespace ZalbeNex.GIS.Ingit
 			double screenLonDiff = Math.Abs(right - left);
 
 			#region Сначала переводим расстояние в географические координаты
-			// Starting values for the maximum latitude and longitude are 0 and for the minimums
-			// 1000, so the bounds only suit positive coordinates below 1000.
-			double tmpResult = 0;
-			double maxLon = 0;
+			// Starting values for the maximum latitude and longitude are -1000 and for the minimums
+			// 1000, beyond any coordinate, so the first point on the map sets all four.
+			double tmpResult = -1000;
+			double maxLon = -1000;
 			double minLat = 1000;
 			double minLon = 1000;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Scout.Common.Libraries.MicrosoftUnity;
@@ -159,6 +160,26 @@ namespace GIS.Tests
             Assert.True(GisHelper.CheckPointInMap(ingit, 51.51, -0.01));
             Assert.True(GisHelper.CheckPointInMap(ingit, 51.51, 0.01));
             Assert.False(GisHelper.CheckPointInMap(ingit, 51.51, 90));
+        }
+
+        [Theory]
+        [InlineData(5)]
+        [InlineData(6)]
+        public void TheIngitMapFittedToPointsSouthAndWestOfZeroIsCentredOnTheirMiddle(int version)
+        {
+            var ingit = new IngitMapControl(null, version);
+            // The map itself and the engine's core behind it, each fitted in turn.
+            var core = (IMapControl)typeof(IngitMapControl).GetField("_core", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ingit);
+            foreach (var map in new[] { ingit, core })
+            {
+                map.CurScale = 100000;
+                map.SetGeoCenter(-34.60, -58.38);
+                map.ScaleMap(new List<GeoPoint> { new GeoPoint(-34.60, -58.38), new GeoPoint(-34.62, -58.40) });
+                double lat, lon;
+                map.Dev2Geo(map.Width / 2, map.Height / 2, out lat, out lon);
+                Assert.Equal(-34.61, lat, 6);
+                Assert.Equal(-58.39, lon, 6);
+            }
         }
 
         [Fact]

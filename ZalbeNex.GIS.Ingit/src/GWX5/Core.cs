@@ -393,10 +393,10 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             double visibleLatSpan = Math.Abs(SouthLat - NorthLat);
             double visibleLonSpan = Math.Abs(EastLon - WestLon);
 
-            // Minimums start at 1000 and maximums at 0, so only points with non-negative
-            // coordinates below 1000 move these bounds. If no point passes the map check, the view
-            // is left as it is.
-            double MaxLat = 0, MaxLon = 0, MinLat = 1000, MinLon = 1000;
+            // Minimums start at 1000 and maximums at -1000, beyond any coordinate, so the first
+            // point inside the map sets all four. If no point passes the map check, the view is
+            // left as it is.
+            double MaxLat = -1000, MaxLon = -1000, MinLat = 1000, MinLon = 1000;
             foreach (GeoPoint geoPoint in geoPoins)
             {
                 if (GisHelper.CheckPointInMap(this, geoPoint.Lat, geoPoint.Lon))

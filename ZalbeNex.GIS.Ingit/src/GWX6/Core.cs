@@ -436,11 +436,11 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             var latLenPx = Math.Abs(tmpRightLat - tmpLeftLat);
             var lonLenPx = Math.Abs(tmpRightLon - tmpLeftLon);
 
-            var maxLatMap = 0.0;
-            var maxLonMap = 0.0;
+            var maxLatMap = -1000.0;
+            var maxLonMap = -1000.0;
 
-            // The minimum starts at 1000 and the maximum at 0, so the first point inside the map
-            // overwrites both.
+            // The minimum starts at 1000 and the maximum at -1000, so the first point inside the
+            // map overwrites both.
             var minLatMap = 1000.0;
             var minLonMap = 1000.0;
 
