@@ -179,6 +179,30 @@ namespace Reporting.Tests
         }
 
         [Fact]
+        public void ThePassengersReportCountsABothWaySensorsPassengersAtAStopWhereTheInSensorCountedNone()
+        {
+            if (OwnProcess.Ran(this, nameof(ThePassengersReportCountsABothWaySensorsPassengersAtAStopWhereTheInSensorCountedNone)))
+            {
+                return;
+            }
+            using (var track = new TestTrack())
+            {
+                // three passengers on the both-way sensor at the first analog input, none on the in sensor at the second
+                var all = new PassengerSensor { SensorType = PassengerSensorType.Analog, Din = 0, CountSettings = PassengerSensorCountSettings.All };
+                var @in = new PassengerSensor { SensorType = PassengerSensorType.Analog, Din = 1, CountSettings = PassengerSensorCountSettings.In };
+                track.Write(Enumerable.Range(0, 61).Select(minute => TestTrack.Point(minute, 55.0, 37.0, 0, (ushort)(minute == 10 || minute == 20 || minute == 30 ? 1 : 0))).ToList());
+                var builder = track.Form.ReportManager.Reports.OfType<PassengersFlowReportBuilder>().Single();
+                var built = builder.Build(new PassengersFlowReportParams
+                    {
+                        Vehicle = track.Vehicle, BeginDateTime = TestTrack.Start, EndDateTime = TestTrack.Start.AddHours(1),
+                        Sensors = new List<PassengerSensor> { all, @in }
+                    });
+                Assert.True(built.Status is FinishedReportStatus, built.Status.Message);
+                Assert.Equal(3, ((PassengersFlowReportObject)built.ReportObject).TotalPassengers);
+            }
+        }
+
+        [Fact]
         public void ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages()
         {
             if (OwnProcess.Ran(this, nameof(ThePassengersReportGivesEachDayItsOwnPassengersAfterDaysWithoutMessages)))

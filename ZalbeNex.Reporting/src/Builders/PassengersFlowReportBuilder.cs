@@ -107,7 +107,7 @@ namespace ZalbeNex.Reporting.Builders
                         DayBegin = stop.BeginDateTime
                     };
                 }
-                if (stop.PassengersIn + stop.PassengersOut > 0)
+                if (stop.PassengersIn + stop.PassengersOut + stop.PassengersAll > 0)
                 {
                     // For a stop with separate in and out sensors, the smaller of the two counts
                     // is taken as the number of passengers who rode through; 7 in and 5 out give
@@ -116,10 +116,9 @@ namespace ZalbeNex.Reporting.Builders
                     currentGroupedStop.DayStops.Add(stop);
                     currentGroupedStop.TotalPassengers += totalRotation;
                 }
-                // With only both-way sensors, every stop is added here. A stop that also passed
-                // the count check above is then added twice, and each copy adds its toggles again
-                // in the daily sums.
-                if (isOnlyAllSensor(sensors))
+                // With only both-way sensors, every stop is added, so one without passengers is
+                // added here.
+                else if (isOnlyAllSensor(sensors))
                     currentGroupedStop.DayStops.Add(stop);
             }
 
