@@ -17,6 +17,7 @@ using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Reports.Fuel;
 using Xunit;
 
@@ -338,6 +339,22 @@ namespace Reporting.Tests
                 // and back to each one's whole view
                 buttons["tbtnZoomAll"].PerformClick();
                 Assert.Equal(views, panes.Select(pane => new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max, pane.YAxis.Scale.Min, pane.YAxis.Scale.Max }));
+            }
+        }
+
+        [Fact]
+        public void ADailyStatisticsRowsTimesAreWrittenToXmlAndReadBack()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                Serializer.Serialize(file, new ReportRow { SummaryMoveTime = TimeSpan.FromMinutes(90), TimeOfEngineIdle = TimeSpan.FromMinutes(5) });
+                var row = Serializer.Deserialize<ReportRow>(file);
+                Assert.Equal(new[] { TimeSpan.FromMinutes(90), TimeSpan.FromMinutes(5) }, new[] { row.SummaryMoveTime, row.TimeOfEngineIdle });
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

@@ -104,11 +104,17 @@ namespace ZalbeNex.Reporting.Objects
         [System.Xml.Serialization.XmlAttribute]
         public DateTime TimeOfEngineStop { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlIgnore]
         public TimeSpan TimeOfEngineIdle { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlAttribute("TimeOfEngineIdle")]
+        public string TimeOfEngineIdleXml { get { return TimeOfEngineIdle.ToString(); } set { TimeOfEngineIdle = TimeSpan.Parse(value); } }
+
+        [System.Xml.Serialization.XmlIgnore]
         public TimeSpan TimeOfEngineActiveWork { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute("TimeOfEngineActiveWork")]
+        public string TimeOfEngineActiveWorkXml { get { return TimeOfEngineActiveWork.ToString(); } set { TimeOfEngineActiveWork = TimeSpan.Parse(value); } }
 
         [System.Xml.Serialization.XmlAttribute]
         public string ExtraWorkingTimeInfo { get; set; }
@@ -119,11 +125,17 @@ namespace ZalbeNex.Reporting.Objects
         [System.Xml.Serialization.XmlAttribute]
         public int ReservePowerTurnsCount { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlIgnore]
         public TimeSpan SummaryStopTime { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlAttribute("SummaryStopTime")]
+        public string SummaryStopTimeXml { get { return SummaryStopTime.ToString(); } set { SummaryStopTime = TimeSpan.Parse(value); } }
+
+        [System.Xml.Serialization.XmlIgnore]
         public TimeSpan SummaryMoveTime { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute("SummaryMoveTime")]
+        public string SummaryMoveTimeXml { get { return SummaryMoveTime.ToString(); } set { SummaryMoveTime = TimeSpan.Parse(value); } }
 
         [System.Xml.Serialization.XmlAttribute]
         public DateTime FirstMoveTime { get; set; }
@@ -131,11 +143,17 @@ namespace ZalbeNex.Reporting.Objects
         [System.Xml.Serialization.XmlAttribute]
         public DateTime LastMoveTime { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlIgnore]
         public TimeSpan SummaryBreakTime { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlAttribute("SummaryBreakTime")]
+        public string SummaryBreakTimeXml { get { return SummaryBreakTime.ToString(); } set { SummaryBreakTime = TimeSpan.Parse(value); } }
+
+        [System.Xml.Serialization.XmlIgnore]
         public TimeSpan SummeryRezPowerTime { get; set; }
+
+        [System.Xml.Serialization.XmlAttribute("SummeryRezPowerTime")]
+        public string SummeryRezPowerTimeXml { get { return SummeryRezPowerTime.ToString(); } set { SummeryRezPowerTime = TimeSpan.Parse(value); } }
 
         [System.Xml.Serialization.XmlAttribute]
         public double Drt { get; set; }
