@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using Program.Tests;
 using Scout.Common.Data;
+using Scout.Interfaces;
+using ZalbeNex.Data.Reports;
 using ZalbeNex.Data.DeviceProfiles.Sensors;
 using ZalbeNex.Data.DeviceProfiles.Sensors.Analog;
 using ZalbeNex.Reporting.Base;
 using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Reporting.ReportHelpers;
+using ZalbeNex.Reports.Fuel;
 using Xunit;
 
 namespace Reporting.Tests
@@ -43,6 +47,22 @@ namespace Reporting.Tests
                 Assert.True(report.Status is FinishedReportStatus, report.Status.Message);
                 return ((FuelReportObject)report.ReportObject).Results;
             }
+        }
+
+        [Fact]
+        public void ALevelRiseWithoutAFillingInTheLastButOnePeriodAddsNothingToTheLastPeriodsSpending()
+        {
+            // the level noisily rises from 50 to 55 l in the first hour, then falls to 45 l in the second
+            var start = new DateTime(2024, 5, 10, 10, 0, 0);
+            var levels = new[] { 50.0, 51, 52, 53, 55 }.Select((l, i) => new AvgFuelZag1(start.AddMinutes(i * 10), l))
+                .Concat(new[] { 50.0, 48, 46, 45 }.Select((l, i) => new AvgFuelZag1(start.AddMinutes(70 + i * 10), l))).ToList();
+            var periods = new List<IFuelPeriod>
+                {
+                    new ReportRow { BeginDateTime = start, EndDateTime = start.AddHours(1) },
+                    new ReportRow { BeginDateTime = start.AddHours(1), EndDateTime = start.AddHours(2) }
+                };
+            new FuelReportTotalsBuilder { AllowSpentAtStops = true }.CalculateTotals(periods, levels, StopFuelSpentType.SensorValues, new FuelReportResults());
+            Assert.Equal(new[] { 0.0, 5.0 }, periods.Select(period => period.FuelSpent));
         }
 
         [Fact]

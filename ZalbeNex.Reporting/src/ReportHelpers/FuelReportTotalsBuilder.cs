@@ -348,7 +348,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			var fillingsList = new List<FuelFillingFormular>(results.FuelFillings ?? new List<FuelFillingFormular>());
 
 			var periodscount = periods.Count;
-			var counter = 1;
+			var counter = 0;
 
 			var maxFuel = 0.0;
 			
@@ -507,7 +507,7 @@ namespace ZalbeNex.Reporting.ReportHelpers
 			var fillingsList = new List<FuelFillingFormular>(results.FuelFillings ?? new List<FuelFillingFormular>());
 
 			var periodscount = periods.Count;
-			var counter = 1;
+			var counter = 0;
 
 			var maxFuel = 0.0;
 			
