@@ -333,10 +333,9 @@ namespace ZalbeNex.Wpf.MessageClient
             {
                 _beginMessagesDateTime = startIntervalDate;
                 _endMessagesDateTime = endIntervalDate;
-                // Reads by StartInterval and EndInterval, not by the arguments just saved; the
-                // arguments only replace the remembered interval that CreateServiceWorker passes
-                // back in on the next start.
-                var messages = Storage.GetMessages(StartInterval, EndInterval);
+                // The arguments are also remembered, so CreateServiceWorker passes them back in
+                // on the next start.
+                var messages = Storage.GetMessages(startIntervalDate, endIntervalDate);
                 ChatMessages.Clear();
                 Messages.Clear();
                 MessagesToMessageList.Clear();
