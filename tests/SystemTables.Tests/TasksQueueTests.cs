@@ -67,6 +67,27 @@ namespace SystemTables.Tests
             }
         }
 
+        [Fact]
+        public void NonBlockingTasksStoppedAndStartedAgainAtOnceStillRunTheirActions()
+        {
+            var tasks = new NonBlockingTasks();
+            tasks.Start();
+            tasks.Stop();
+            tasks.Start();
+            using (var ran = new ManualResetEventSlim())
+            {
+                tasks.AddNewBusinessObjects(ran.Set);
+                try
+                {
+                    Assert.True(ran.Wait(TimeSpan.FromSeconds(5)));
+                }
+                finally
+                {
+                    tasks.Stop();
+                }
+            }
+        }
+
         /// <summary>
         /// The group with its zones and their points, or null while the queue has not written it.
         /// </summary>

@@ -30,29 +30,35 @@ namespace Scout.SystemTables.AsyncWrite
 
 					// After Stop the thread still drains every action already queued before it
 					// exits.
-					if (!_workTasks.CanApplyTasks && !_workTasks.HasItems)
+					lock (_sync)
 					{
-						break;
+						if (!_workTasks.CanApplyTasks && !_workTasks.HasItems)
+						{
+							_working = false;
+							break;
+						}
 					}
 				}
 			}
-
-			_working = false;
 		}
 
 		public void Start()
 		{
-			if (_working)
+			lock (_sync)
 			{
-				return;
+				// Must be set before the thread starts, or Enqueue would silently drop actions;
+				// a worker still running after Stop goes on.
+				_workTasks.CanApplyTasks = true;
+
+				if (_working)
+				{
+					return;
+				}
+
+				_working = true;
+				_workerThread = new Thread(Work);
+				_workerThread.Start();
 			}
-
-			// Must be set before the thread starts, or Enqueue would silently drop actions.
-			_workTasks.CanApplyTasks = true;
-
-			_working = true;
-			_workerThread = new Thread(Work);
-			_workerThread.Start();
 		}
 
 		public void Stop()
@@ -76,6 +82,8 @@ namespace Scout.SystemTables.AsyncWrite
 			                };
 			return action;
 		}
+
+		private readonly object _sync = new object();
 
 		private Thread _workerThread;
 		private bool _working;
