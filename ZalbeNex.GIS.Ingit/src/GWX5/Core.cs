@@ -692,6 +692,17 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             return aVal.ToString().Replace(",", ".");
         }
 
+        private static double ConvertLat(double value)
+        {
+            if (value < 0)
+            {
+                // Maps a negative latitude v to 180 + v, so -30 becomes 150; non-negative values
+                // pass unchanged.
+                return (90 + (90 + value));
+            }
+            return value;
+        }
+
         private static double ConvertLon(double value)
         {
             if (value < 0)

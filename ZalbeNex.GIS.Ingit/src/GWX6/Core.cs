@@ -727,6 +727,16 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             return aVal.ToString().Replace(",", ".");
         }
 
+        private static double ConvertLat(double value)
+        {
+            if (value < 0)
+            {
+                // Negative values are mapped by adding 180. For example, -10 becomes 170.
+                return 90 + (90 + value);
+            }
+            return value;
+        }
+
         private static double ConvertLon(double value)
         {
             if (value < 0)
