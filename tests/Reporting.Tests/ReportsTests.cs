@@ -17,6 +17,7 @@ using ZalbeNex.Reporting.Builders;
 using ZalbeNex.Reporting.Objects;
 using ZalbeNex.Reporting.Options;
 using ZalbeNex.Reporting.Options.Params;
+using ZalbeNex.Reporting.ReportHelpers;
 using ZalbeNex.Reports.Fuel;
 using Xunit;
 
@@ -318,10 +319,15 @@ namespace Reporting.Tests
                 Assert.Equal(new[] { "Fuel", "Speed" }, panes.Select(pane => pane.Title.Text));
                 var views = panes.Select(pane => new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max, pane.YAxis.Scale.Min, pane.YAxis.Scale.Max }).ToList();
 
-                // zoomed in to a fifth of each pane's view about its middle, then out to three times that
+                // zoomed in to a fifth of each pane's view about its middle, then out to three times that, each zoom
+                // redrawing the graphs
                 var buttons = graphs.Controls.OfType<ToolStrip>().Single().Items;
+                var redrawn = 0;
+                graphs.GraphControl.Invalidated += (sender, e) => redrawn++;
                 buttons["tbtnZoomIn"].PerformClick();
+                var zoomedIn = redrawn;
                 buttons["tbtnZoomOut"].PerformClick();
+                Assert.Equal(new[] { true, true }, new[] { zoomedIn > 0, redrawn > zoomedIn });
                 for (int i = 0; i < panes.Count; i++)
                 {
                     var view = views[i];
@@ -333,6 +339,22 @@ namespace Reporting.Tests
                 // and back to each one's whole view
                 buttons["tbtnZoomAll"].PerformClick();
                 Assert.Equal(views, panes.Select(pane => new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max, pane.YAxis.Scale.Min, pane.YAxis.Scale.Max }));
+            }
+        }
+
+        [Fact]
+        public void ADailyStatisticsRowsTimesAreWrittenToXmlAndReadBack()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                Serializer.Serialize(file, new ReportRow { SummaryMoveTime = TimeSpan.FromMinutes(90), TimeOfEngineIdle = TimeSpan.FromMinutes(5) });
+                var row = Serializer.Deserialize<ReportRow>(file);
+                Assert.Equal(new[] { TimeSpan.FromMinutes(90), TimeSpan.FromMinutes(5) }, new[] { row.SummaryMoveTime, row.TimeOfEngineIdle });
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

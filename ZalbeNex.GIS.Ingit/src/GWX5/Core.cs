@@ -151,15 +151,16 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             result.EastLon = ((double[]) paGeoFrame)[2];
             result.SouthLat = ((double[]) paGeoFrame)[3];
 
-            // Negative values from the control are shifted into a 0..360 longitude range, and
-            // latitude into 0..180, before ordering; e.g. a west edge of -10 becomes 350.
-            result.WestLon = ConvertLon(result.WestLon);
-            result.EastLon = ConvertLon(result.EastLon);
-            result.SouthLat = ConvertLat(result.SouthLat);
-            result.NorthLat = ConvertLat(result.NorthLat);
+            // The frame keeps the control's signed degrees, which the points tested against it
+            // have. Only an east edge past the 180th meridian, negative and so west of the west
+            // edge, is shifted into 180..360; e.g. an east edge of -170 becomes 190.
+            if (result.EastLon < result.WestLon)
+            {
+                result.EastLon = ConvertLon(result.EastLon);
+            }
 
-            // After the shift the corners may arrive reversed, so the bounds are swapped to keep
-            // WestLon <= EastLon for range queries built from them.
+            // Corners that still arrive reversed are swapped to keep WestLon <= EastLon for range
+            // queries built from them.
             if (result.WestLon > result.EastLon)
             {
                 double tmp = result.EastLon;
@@ -392,10 +393,10 @@ namespace ZalbeNex.GIS.Ingit.GWX5
             double visibleLatSpan = Math.Abs(SouthLat - NorthLat);
             double visibleLonSpan = Math.Abs(EastLon - WestLon);
 
-            // Minimums start at 1000 and maximums at 0, so only points with non-negative
-            // coordinates below 1000 move these bounds. If no point passes the map check, the view
-            // is left as it is.
-            double MaxLat = 0, MaxLon = 0, MinLat = 1000, MinLon = 1000;
+            // Minimums start at 1000 and maximums at -1000, beyond any coordinate, so the first
+            // point inside the map sets all four. If no point passes the map check, the view is
+            // left as it is.
+            double MaxLat = -1000, MaxLon = -1000, MinLat = 1000, MinLon = 1000;
             foreach (GeoPoint geoPoint in geoPoins)
             {
                 if (GisHelper.CheckPointInMap(this, geoPoint.Lat, geoPoint.Lon))

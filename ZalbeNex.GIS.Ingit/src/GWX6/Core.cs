@@ -179,9 +179,9 @@ namespace ZalbeNex.GIS.Ingit.GWX6
         }
 
         /// <summary>
-        /// The control returns the frame as {west, north, east, south}. Negative values are shifted
-        /// into 0..180 for latitude and 0..360 for longitude. Each pair is then ordered so that
-        /// West &lt;= East and South &lt;= North.
+        /// The control returns the frame as {west, north, east, south}, kept in its signed degrees;
+        /// only an east edge past the 180th meridian (negative, west of the west edge) is shifted
+        /// into 180..360. Each pair is then ordered so that West &lt;= East and South &lt;= North.
         /// </summary>
         public GeoFrame GetGeoFrame()
         {
@@ -199,13 +199,12 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             geoFrame.EastLon = arrGeoF[2];
             geoFrame.SouthLat = arrGeoF[3];
 
-            geoFrame.WestLon = ConvertLon(geoFrame.WestLon);
-            geoFrame.EastLon = ConvertLon(geoFrame.EastLon);
-            geoFrame.SouthLat = ConvertLat(geoFrame.SouthLat);
-            geoFrame.NorthLat = ConvertLat(geoFrame.NorthLat);
+            if (geoFrame.EastLon < geoFrame.WestLon)
+            {
+                geoFrame.EastLon = ConvertLon(geoFrame.EastLon);
+            }
 
-            // After the shift a frame that crossed zero can come out reversed, so the bounds are
-            // swapped to keep min before max.
+            // Corners that still come out reversed are swapped to keep min before max.
             if (geoFrame.WestLon > geoFrame.EastLon)
             {
                 double tmp = geoFrame.EastLon;
@@ -437,11 +436,11 @@ namespace ZalbeNex.GIS.Ingit.GWX6
             var latLenPx = Math.Abs(tmpRightLat - tmpLeftLat);
             var lonLenPx = Math.Abs(tmpRightLon - tmpLeftLon);
 
-            var maxLatMap = 0.0;
-            var maxLonMap = 0.0;
+            var maxLatMap = -1000.0;
+            var maxLonMap = -1000.0;
 
-            // The minimum starts at 1000 and the maximum at 0, so the first point inside the map
-            // overwrites both.
+            // The minimum starts at 1000 and the maximum at -1000, so the first point inside the
+            // map overwrites both.
             var minLatMap = 1000.0;
             var minLonMap = 1000.0;
 
