@@ -58,15 +58,21 @@ namespace RouteControl.Tests
         }
 
         /// <summary>
-        /// The route control's formular of A123BC, whose last point, now, is in A past its middle at the speed given
-        /// (standing: its engine on, a pause).
+        /// Runs the check given on the route control's formular of A123BC, on its route of today from ten minutes ago,
+        /// whose last point, now, is in A past its middle at the speed given (standing: its engine on, a pause).
         /// </summary>
-        private static VehicleControlFormular InZoneA(TestTrack track, double speed, out RouteManager manager)
+        private static void InZoneA(double speed, Action<VehicleControlFormular, RouteManager, DateTime> check)
         {
-            track.Vehicle.Terminal.LastPoint = new RoutePoint { DateTime = DateTime.Now, Lat = 55.0, Lon = 37.0 + 5.2 * TestRoute.Km, Speed = speed };
-            track.Vehicle.RegNumber = "A123BC";
-            manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
-            return (VehicleControlFormular)manager.ControlFormulars.Single();
+            var now = DateTime.Now;
+            using (var track = new TestTrack())
+            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
+            {
+                track.Vehicle.Terminal.LastPoint = new RoutePoint { DateTime = now, Lat = 55.0, Lon = 37.0 + 5.2 * TestRoute.Km, Speed = speed };
+                track.Vehicle.RegNumber = "A123BC";
+                var manager = new RouteManager(track.Form, track.Form.ReportManager, (GisManager)track.Form.GisManager);
+                check((VehicleControlFormular)manager.ControlFormulars.Single(), manager, now);
+                manager.Dispose();
+            }
         }
 
         /// <summary>
@@ -203,18 +209,13 @@ namespace RouteControl.Tests
             {
                 return;
             }
-            var now = DateTime.Now;
-            using (var track = new TestTrack())
-            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
-            {
-                RouteManager manager;
-                var formular = InZoneA(track, 60, out manager);
-                formular.CurrentIssue = null;
-                Tick(manager);
+            InZoneA(60, (formular, manager, now) =>
+                {
+                    formular.CurrentIssue = null;
+                    Tick(manager);
 
-                Assert.Equal("A", formular.ControlMessages.Single(m => m.Step == RouteControlStep.Arrived).Plan);
-                manager.Dispose();
-            }
+                    Assert.Equal("A", formular.ControlMessages.Single(m => m.Step == RouteControlStep.Arrived).Plan);
+                });
         }
 
         [Fact]
@@ -224,20 +225,15 @@ namespace RouteControl.Tests
             {
                 return;
             }
-            var now = DateTime.Now;
-            using (var track = new TestTrack())
-            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
-            {
-                RouteManager manager;
-                var formular = InZoneA(track, 60, out manager);
-                formular.CurrentIssue.BreakDateTime = now.AddMinutes(-1);
-                Tick(manager);
+            InZoneA(60, (formular, manager, now) =>
+                {
+                    formular.CurrentIssue.BreakDateTime = now.AddMinutes(-1);
+                    Tick(manager);
 
-                // 2: the break, at its time
-                var pause = formular.CurrentIssue.Events.Single();
-                Assert.Equal(new object[] { 2, now.AddMinutes(-1) }, new object[] { pause.Code, pause.Time });
-                manager.Dispose();
-            }
+                    // 2: the break, at its time
+                    var pause = formular.CurrentIssue.Events.Single();
+                    Assert.Equal(new object[] { 2, now.AddMinutes(-1) }, new object[] { pause.Code, pause.Time });
+                });
         }
 
         [Fact]
@@ -247,21 +243,16 @@ namespace RouteControl.Tests
             {
                 return;
             }
-            var now = DateTime.Now;
-            using (var track = new TestTrack())
-            using (new TestRoute(now.Date, now.AddMinutes(-10).TimeOfDay, now.AddMinutes(10).TimeOfDay, now.AddMinutes(30).TimeOfDay))
-            {
-                RouteManager manager;
-                var formular = InZoneA(track, 0, out manager);
-                // last seen moving 6 minutes ago
-                formular.VelocityControlTime = now.AddMinutes(-6);
-                Tick(manager);
-                formular.ControlMessages.Clear();
-                Tick(manager);
+            InZoneA(0, (formular, manager, now) =>
+                {
+                    // last seen moving 6 minutes ago
+                    formular.VelocityControlTime = now.AddMinutes(-6);
+                    Tick(manager);
+                    formular.ControlMessages.Clear();
+                    Tick(manager);
 
-                Assert.Single(formular.ControlMessages, m => m.Step == RouteControlStep.Standing);
-                manager.Dispose();
-            }
+                    Assert.Single(formular.ControlMessages, m => m.Step == RouteControlStep.Standing);
+                });
         }
 
         [Fact]
