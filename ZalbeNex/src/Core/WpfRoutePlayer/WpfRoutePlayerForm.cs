@@ -62,8 +62,8 @@ namespace ZalbeNex.Core.WpfRoutePlayer
         private int _chartsCount;
 
         /// <summary>
-        /// Indexed by graph position in UpdateCharts, so there are only nine colours. A tenth
-        /// checked graph would index past the end and throw.
+        /// Indexed by graph position in UpdateCharts; with more than nine graphs the colours
+        /// repeat from the first.
         /// </summary>
         private readonly Color[] _graphColors =
         {
@@ -283,7 +283,7 @@ namespace ZalbeNex.Core.WpfRoutePlayer
                     {
                         FieldIndex = i + 1,
                         Title = menuItem.ToString(),
-                        LineColor = _graphColors[i],
+                        LineColor = _graphColors[i % _graphColors.Length],
                         Get = t => ((AnalogSensor)menuItem.Data).GetValue(t.RoutePoint.Ain),
                         GetValueSuffix = () => ((AnalogSensor)menuItem.Data).UnitName,
                         ChartMax = max,
