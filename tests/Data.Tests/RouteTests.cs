@@ -79,5 +79,19 @@ namespace Data.Tests
             Assert.DoesNotContain(duplicate, filtered);
             Assert.Equal(Track((6, 36)).Select(p => p.DateTime), filtered.Select(p => p.DateTime));
         }
+
+        [Fact]
+        public void ATripPointsClonesChangesLeaveTheOriginalPoints()
+        {
+            var points = new ZalbeNex.Routes.RouteTripPointCollection();
+            points.Add(new ZalbeNex.Routes.RouteTripPoint(0, "A", Start, Start));
+
+            var clone = (ZalbeNex.Routes.RouteTripPointCollection)points.Clone();
+            clone.Add(new ZalbeNex.Routes.RouteTripPoint(1, "B", Start, Start));
+            clone.RemoveAt(0);
+
+            Assert.Equal(1, points.Count);
+            Assert.Equal("A", points[0].Name);
+        }
     }
 }

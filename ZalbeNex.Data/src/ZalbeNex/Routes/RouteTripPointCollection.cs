@@ -35,12 +35,17 @@ namespace ZalbeNex.Routes
         #region ICloneable Members
 
         /// <summary>
-        /// Shallow copy: the clone shares the same underlying list and point objects as the
+        /// Shallow copy: the clone has its own list holding the same point objects as the
         /// original.
         /// </summary>
         public object Clone()
         {
-            return this.MemberwiseClone();
+            RouteTripPointCollection clone = new RouteTripPointCollection();
+            foreach (object point in base.List)
+            {
+                clone.Add(point);
+            }
+            return clone;
         }
 
         #endregion
